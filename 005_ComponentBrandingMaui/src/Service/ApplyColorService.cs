@@ -1,0 +1,41 @@
+using Component.Branding.Abstractions;
+
+namespace Component.Branding.Maui.Service;
+
+/// <summary>
+/// Copies the active brand's colours into the application resource dictionary, overwriting existing
+/// keys and adding new ones.
+/// </summary>
+internal class ApplyColorService : IApplyColorService
+{
+    private readonly IActiveBrandProvider _activeBrandProvider;
+
+    public ApplyColorService(IActiveBrandProvider activeBrandProvider)
+    {
+        _activeBrandProvider = activeBrandProvider;
+    }
+
+    public async Task ApplyColors()
+    {
+        
+        // GetActiveBrand returns null when resolution fails, which makes the Colors access below
+        // throw.
+        var brand = await _activeBrandProvider.GetActiveBrand();
+
+        if (brand.Colors.Any())
+        {
+            foreach (var maoping in brand.Colors)
+            {
+                if (Application.Current.Resources.ContainsKey(maoping.Key))
+                {
+                    // Each value is parsed as an ARGB hex string by Color.FromArgb.
+                    Application.Current.Resources[maoping.Key] = Color.FromArgb(maoping.Value);
+                }
+                else
+                {
+                    Application.Current.Resources.Add(maoping.Key, Color.FromArgb(maoping.Value));
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Component.CloudProMobile.BleHearingAidAccess.Models;
+
+/// <summary>
+/// Lists the two supported mobile platforms.
+/// </summary>
+public enum AppOperatingSystem
+{
+    Android,
+
+    iOS,
+}

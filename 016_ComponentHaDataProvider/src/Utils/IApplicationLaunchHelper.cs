@@ -1,0 +1,11 @@
+using System.Threading.Tasks;
+
+namespace Component.HaDataProvider.Utils;
+
+public interface IApplicationLaunchHelper
+{
+	/// <summary>
+	/// Opens the provider's official app.
+	/// </summary>
+	Task LaunchFenroRenOfficialAsync();
+}

@@ -1,0 +1,6 @@
+namespace Component.Telecare.AsyncRemoteFitting.Models;
+
+public static class DataTrackingEventType
+{
+    public static readonly string AsyncRemoteFitting = "AsyncRemoteFitting";
+}

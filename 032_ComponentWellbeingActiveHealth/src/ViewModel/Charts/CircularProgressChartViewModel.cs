@@ -1,0 +1,81 @@
+using Component.Contracts;
+using Component.Contracts.Commands;
+using Component.UI.Elements.Mvvm;
+using Microsoft.Maui.Graphics;
+
+namespace Component.Wellbeing.ActiveHealth.ViewModel.Charts;
+
+/// <summary>
+/// Bindable state for a circular progress chart. The view draws from these properties.
+/// </summary>
+public class CircularProgressChartViewModel: ViewModelBase
+{
+    private float _chartLineSize;
+    private float _startAngle;
+    private float _radius;
+    private float _currentProgress;
+    private Color _chartBackgroundColor;
+    private Color _entryColor;
+    private ICommand _invalidateCommand;
+
+    public float ChartLineSize
+    {
+        get => _chartLineSize;
+        set => SetValue(ref _chartLineSize, value);
+    }
+
+    public float StartAngle
+    {
+        get => _startAngle;
+        set => SetValue(ref _startAngle, value);
+    }
+
+    public float Radius
+    {
+        get => _radius;
+        set => SetValue(ref _radius, value);
+    }
+
+    public float CurrentProgress
+    {
+        get => _currentProgress;
+        set => SetValue(ref _currentProgress, value);
+    }
+
+    public Color ChartBackgroundColor
+    {
+        get => _chartBackgroundColor;
+        set => SetValue(ref _chartBackgroundColor, value);
+    }
+
+    public Color EntryColor
+    {
+        get => _entryColor;
+        set => SetValue(ref _entryColor, value);
+    }
+
+    public ICommand InvalidateCommand
+    {
+        get => _invalidateCommand;
+        set => SetValue(ref _invalidateCommand, value);
+    }
+
+    public CircularProgressChartViewModel(IUiThreadService uiThreadService)
+        : base(uiThreadService)
+    {
+    }
+
+    /// <summary>
+    /// All values are assigned before InvalidateCommand runs, so the view redraws once with the
+    /// full new state. InvalidateCommand stays null until the view sets it, so calls made before
+    /// that change only the properties.
+    /// </summary>
+    public void Initialize(float chartLineSize, float currentProgress, Color chartBackgroundColor, Color entryColor)
+    {
+        ChartLineSize = chartLineSize;
+        CurrentProgress = currentProgress;
+        ChartBackgroundColor = chartBackgroundColor;
+        EntryColor = entryColor;
+        InvalidateCommand?.Execute(null);
+    }
+}

@@ -1,0 +1,8 @@
+namespace Component.Wellbeing.Core.Models;
+
+public class EvaluationStatus
+{
+    public bool IsEvaluationSuccessful { get; set; }
+
+    public bool EvaluationResult { get; set; }
+}

@@ -1,0 +1,21 @@
+using System.Threading;
+using System.Threading.Tasks;
+using RENBEVIA.Foundation.Bluetooth.Wellbeing.Abstractions.Models;
+
+namespace Component.Wellbeing.Data.DeviceReadout.Interfaces.Services;
+
+/// <summary>
+/// Low-level reads from the connected hearing aids for one readout.
+/// </summary>
+public interface IFitDataReadout
+{
+    Task<bool> AreHearingAidsConnected();
+    /// <summary>
+    /// Offset selects which stored packet is read.
+    /// </summary>
+    Task<FitPacketDto> ReadFitPacket(uint offset, CancellationToken cancellationToken);
+    Task<uint> ReadOperationTimer(CancellationToken cancellationToken);
+    Task<uint> ReadLatestFitMinute(CancellationToken cancellationToken);
+    Task<DataLoggingWellbeingDto> ReadLongTermActivity(CancellationToken cancellationToken);
+    Task<string> ReadCurrentSerialNumber();
+}
