@@ -10,5 +10,6 @@ public enum PermissionStatus
     Disabled = 2,
     Granted = 3,
     Restricted = 4,
-    Limited = 5
+    Limited = 5,
+    DeniedNeverAskAgain = 6
 }

@@ -13,5 +13,11 @@ public enum PermissionType
     Activity = 5,
     Bluetooth = 6,
     StorageWrite = 7,
-    Notifications = 8
+    Notifications = 8,
+    StorageRead = Storage,
+    Phone = PhoneState,
+    PhoneCallState = PhoneState,
+    BlueTooth = Bluetooth,
+    CameraPlugin = Camera,
+    LocationWhenInUse = Location
 }

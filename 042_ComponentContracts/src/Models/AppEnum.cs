@@ -7,7 +7,9 @@ namespace Component.Contracts.Models
     {
         New,
         All,
-        AllWithWelcome
+        AllWithWelcome,
+        Feature = New,
+        App = AllWithWelcome
     }
 
     /// <summary>
@@ -17,7 +19,14 @@ namespace Component.Contracts.Models
     {
         Start,
         Sleep,
-        Resume
+        Resume,
+        OnResume = Resume,
+        Resumed = Resume,
+        ResumedFromBackground = Resume,
+        Foreground = Resume,
+        Pausing = Sleep,
+        GoingToBackground = Sleep,
+        Background = Sleep
     }
 
     /// <summary>
@@ -28,6 +37,14 @@ namespace Component.Contracts.Models
         Unknown,
         Enabled,
         Disabled,
-        Unavailable
+        Unavailable,
+        On = Enabled,
+        Available = Enabled,
+        Visible = Enabled,
+        Active = Enabled,
+        Valid = Enabled,
+        Off = Disabled,
+        Invalid = Disabled,
+        Unsupported = Unavailable
     }
 }

@@ -1,0 +1,9 @@
+namespace Component.Contracts.Models
+{
+    /// <summary>
+    /// Outcome of pairing with hearing aids.
+    /// </summary>
+    public class PairingResult
+    {
+    }
+}
