@@ -11,6 +11,7 @@ namespace Component.Contracts
     {
         Task Run(Action action, CancellationToken cancellationToken = default);
         Task Run<TResult>(Func<TResult> function, CancellationToken cancellationToken = default);
+        Task Run(Func<Task> function, CancellationToken cancellationToken = default);
         Task<TResult> Run<TResult>(Func<Task<TResult>> function, CancellationToken cancellationToken = default);
         Task Delay(int delayInMilliseconds, CancellationToken cancellationToken = default);
     }

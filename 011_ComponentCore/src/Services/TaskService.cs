@@ -23,6 +23,14 @@ namespace Component.Core.Services
             return Task.Run(function, cancellationToken);
         }
 
+        /// <summary>
+        /// Completes when the asynchronous function has finished, not when it first awaits.
+        /// </summary>
+        public Task Run(Func<Task> function, CancellationToken cancellationToken = default)
+        {
+            return Task.Run(function, cancellationToken);
+        }
+
         public Task<TResult> Run<TResult>(Func<Task<TResult>> function, CancellationToken cancellationToken = default)
         {
             return Task.Run(function, cancellationToken);
