@@ -11,7 +11,7 @@ public class AuthenticationServiceTests
     private class TokenProvider : IAuthenticationTokenProvider
     {
         public Task<AuthenticationToken> GetToken(bool silent = false) =>
-            Task.FromResult(new AuthenticationToken { AccessToken = silent ? "silent" : "interactive" });
+            Task.FromResult(new AuthenticationToken { Token = silent ? "silent" : "interactive" });
     }
 
     private class AccountProvider : ILogoutProvider, IDeleteAccountProvider
@@ -37,7 +37,7 @@ public class AuthenticationServiceTests
 
         var token = await service.GetToken("Telecare", silent: true);
 
-        Assert.Equal("silent", token.AccessToken);
+        Assert.Equal("silent", token.Token);
         await Assert.ThrowsAsync<ArgumentException>(() => service.GetToken("Other"));
     }
 

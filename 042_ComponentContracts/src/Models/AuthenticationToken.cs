@@ -5,7 +5,7 @@ namespace Component.Contracts.Models
     /// </summary>
     public class AuthenticationToken
     {
-        public string AccessToken { get; set; }
+        public string Token { get; set; }
         public string Payload { get; set; }
     }
 }
