@@ -9,7 +9,11 @@ namespace Component.Permission.Maui.Android.Bluetooth
     [ExcludeFromCodeCoverage]
     public class BluetoothPermission : Microsoft.Maui.ApplicationModel.Permissions.BasePlatformPermission
     {
+#if ANDROID
         public override (string androidPermission, bool isRuntime)[] RequiredPermissions
+#else
+        public (string androidPermission, bool isRuntime)[] RequiredPermissions
+#endif
         {
             get
             {

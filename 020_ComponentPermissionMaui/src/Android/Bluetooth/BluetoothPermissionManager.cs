@@ -14,6 +14,15 @@ namespace Component.Permission.Maui.Android.Bluetooth
     [ExcludeFromCodeCoverage]
     public class BluetoothPermissionManager : IBluetoothPermissionManager
     {
+        private readonly IPermissions _permissions;
+        private readonly IMainThread _mainThread;
+
+        public BluetoothPermissionManager(IPermissions permissions, IMainThread mainThread)
+        {
+            _permissions = permissions;
+            _mainThread = mainThread;
+        }
+
         /// <summary>
         /// From API level S (31) on, the Bluetooth permissions are checked. Before that,
         /// LocationWhenInUse is checked, and the returned Type shows which one was used.
@@ -24,11 +33,11 @@ namespace Component.Permission.Maui.Android.Bluetooth
             // its permission list.
             if (global::Android.OS.Build.VERSION.SdkInt >= global::Android.OS.BuildVersionCodes.S)
             {
-                return new Tuple<Abstractions.Enums.PermissionStatus, Type>((await CheckStatusAsync<BluetoothPermission>()).ToPermissionStatus(), typeof(BluetoothPermission));
+                return new Tuple<Abstractions.Enums.PermissionStatus, Type>((await _permissions.CheckStatusAsync<BluetoothPermission>()).ToPermissionStatus(), typeof(BluetoothPermission));
             }
             else
             {
-                return new Tuple<Abstractions.Enums.PermissionStatus, Type>((await CheckStatusAsync<LocationWhenInUse>()).ToPermissionStatus(), typeof(LocationWhenInUse));
+                return new Tuple<Abstractions.Enums.PermissionStatus, Type>((await _permissions.CheckStatusAsync<LocationWhenInUse>()).ToPermissionStatus(), typeof(LocationWhenInUse));
             }
         }
 
@@ -43,16 +52,16 @@ namespace Component.Permission.Maui.Android.Bluetooth
 
             if (global::Android.OS.Build.VERSION.SdkInt >= global::Android.OS.BuildVersionCodes.S)
             {
-                result = await CheckStatusAsync<BluetoothPermission>();
+                result = await _permissions.CheckStatusAsync<BluetoothPermission>();
                 var status = result.ToPermissionStatus();
                 if (status != Abstractions.Enums.PermissionStatus.Granted)
                 {
-                    await MainThread.InvokeOnMainThreadAsync(async () =>
+                    await _mainThread.InvokeOnMainThreadAsync(async () =>
                     {
-                        var result = await RequestAsync<BluetoothPermission>();
+                        var result = await _permissions.RequestAsync<BluetoothPermission>();
                         status = result.ToPermissionStatus();
                     });
-                    result = await CheckStatusAsync<BluetoothPermission>();
+                    result = await _permissions.CheckStatusAsync<BluetoothPermission>();
                     status = result.ToPermissionStatus();
                 }
 
@@ -63,16 +72,16 @@ namespace Component.Permission.Maui.Android.Bluetooth
             {
                 // On older Android the request goes to location, so the user sees a location
                 // prompt instead of a Bluetooth one.
-                result = await CheckStatusAsync<LocationWhenInUse>();
+                result = await _permissions.CheckStatusAsync<LocationWhenInUse>();
                 var status = result.ToPermissionStatus();
                 if (status != Abstractions.Enums.PermissionStatus.Granted)
                 {
-                    await MainThread.InvokeOnMainThreadAsync(async () =>
+                    await _mainThread.InvokeOnMainThreadAsync(async () =>
                     {
-                        var result = await RequestAsync<LocationWhenInUse>();
+                        var result = await _permissions.RequestAsync<LocationWhenInUse>();
                         status = result.ToPermissionStatus();
                     });
-                    result = await CheckStatusAsync<LocationWhenInUse>();
+                    result = await _permissions.CheckStatusAsync<LocationWhenInUse>();
                     status = result.ToPermissionStatus();
 
                 }

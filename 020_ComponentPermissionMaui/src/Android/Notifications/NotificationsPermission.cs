@@ -15,7 +15,11 @@ public class NotificationsPermission : Microsoft.Maui.ApplicationModel.Permissio
     /// <summary>
     /// The list is rebuilt on every read; there is only one entry.
     /// </summary>
+#if ANDROID
     public override (string androidPermission, bool isRuntime)[] RequiredPermissions =>
+#else
+    public (string androidPermission, bool isRuntime)[] RequiredPermissions =>
+#endif
         new List<(string androidPermission, bool isRuntime)>
         {
             ("android.permission.POST_NOTIFICATIONS", true),

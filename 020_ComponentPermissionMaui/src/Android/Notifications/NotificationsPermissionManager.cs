@@ -13,13 +13,22 @@ namespace Component.Permission.Maui.Android.Notifications;
 [ExcludeFromCodeCoverage]
 public class NotificationsPermissionManager : INotificationsPermissionManager
 {
+    private readonly IPermissions _permissions;
+    private readonly IMainThread _mainThread;
+
+    public NotificationsPermissionManager(IPermissions permissions, IMainThread mainThread)
+    {
+        _permissions = permissions;
+        _mainThread = mainThread;
+    }
+
     /// <summary>
     /// Returns the type that was checked alongside the status so callers know which permission the
     /// result refers to.
     /// </summary>
     public async Task<(Abstractions.Enums.PermissionStatus,Type)> CheckPermissionStatus()
     {
-        var status = (await CheckStatusAsync<NotificationsPermission>()).ToPermissionStatus();
+        var status = (await _permissions.CheckStatusAsync<NotificationsPermission>()).ToPermissionStatus();
 
         return (status, typeof(NotificationsPermission));
     }
@@ -30,19 +39,19 @@ public class NotificationsPermissionManager : INotificationsPermissionManager
     /// </summary>
     public async Task<(Abstractions.Enums.PermissionStatus, Type)> RequestPermission()
     {
-        var result = await CheckStatusAsync<NotificationsPermission>();
+        var result = await _permissions.CheckStatusAsync<NotificationsPermission>();
         var status = result.ToPermissionStatus();
         if (status != Abstractions.Enums.PermissionStatus.Granted)
         {
             // The request must run on the main thread. The status assigned inside the lambda is
             // overwritten by the check that follows.
-            await MainThread.InvokeOnMainThreadAsync(async () =>
+            await _mainThread.InvokeOnMainThreadAsync(async () =>
             {
-                var result = await RequestAsync<NotificationsPermission>();
+                var result = await _permissions.RequestAsync<NotificationsPermission>();
                 status = result.ToPermissionStatus();
             });
             // Checks again after the prompt so the result reflects the actual granted state.
-            result = await CheckStatusAsync<NotificationsPermission>();
+            result = await _permissions.CheckStatusAsync<NotificationsPermission>();
             status = result.ToPermissionStatus();
         }
 
