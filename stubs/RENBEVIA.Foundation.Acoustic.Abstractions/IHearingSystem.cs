@@ -1,4 +1,6 @@
 // Stand-in for the hearing-aid SDK's RENBEVIA.Foundation.Acoustic.Abstractions (not served by any registry).
+using RENBEVIA.Foundation.Shared.Abstractions.Models;
+
 namespace RENBEVIA.Foundation.Acoustic.Abstractions
 {
     /// <summary>
@@ -6,5 +8,39 @@ namespace RENBEVIA.Foundation.Acoustic.Abstractions
     /// </summary>
     public interface IHearingSystem
     {
+        /// <summary>
+        /// Side that leads the system.
+        /// </summary>
+        Side MasterSide { get; }
+
+        /// <summary>
+        /// Sides the system has.
+        /// </summary>
+        IEnumerable<Side> Sides { get; }
+
+        /// <summary>
+        /// Whether the system has the side.
+        /// </summary>
+        bool HasSide(Side side);
+
+        /// <summary>
+        /// Text that names the system for one side.
+        /// </summary>
+        string ToString(Side side);
+
+        /// <summary>
+        /// Selects the system; true on success.
+        /// </summary>
+        Task<bool> SelectAsync(CancellationToken cancellationToken);
+
+        /// <summary>
+        /// Deselects the system.
+        /// </summary>
+        Task DeselectAsync(CancellationToken cancellationToken);
+
+        /// <summary>
+        /// Device information of the system.
+        /// </summary>
+        IDeviceInformationExtension DeviceInformation();
     }
 }

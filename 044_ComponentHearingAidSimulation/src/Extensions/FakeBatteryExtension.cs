@@ -29,10 +29,10 @@ public class FakeBatteryExtension : IBatteryExtension
         => await _repository.GetBatteryLevelAsync(side);
 
     public async ValueTask<BeepInterval> GetLowBatteryBeepIntervalAsync(Side side, CancellationToken cancellationToken)
-        => await _repository.GetLowBatteryBeepIntervalAsync(side);
+        => await _repository.GetLowBatteryBeepIntervalAsync(side) ?? BeepInterval.Unknown;
 
     public async ValueTask<Delay> GetPowerOnDelayAsync(Side side, CancellationToken cancellationToken)
-        => await _repository.GetPowerOnDelayAsync(side);
+        => await _repository.GetPowerOnDelayAsync(side) ?? Delay.Unknown;
 
     public async ValueTask<bool> IsRechargeableAsync(Side side, CancellationToken cancellationToken)
         => await _repository.IsRechargeableAsync(side);
@@ -86,7 +86,7 @@ public class FakeBatteryExtension : IBatteryExtension
         => PowerOnDelayChanged?.Invoke(this, new PowerOnDelayChangedArgs(side, delay));
 
     public async ValueTask<SystemSoundIndicator> GetLowBatteryIndicatorAsync(Side side, CancellationToken cancellationToken)
-        => await _repository.GetLowBatteryIndicatorAsync(side);
+        => await _repository.GetLowBatteryIndicatorAsync(side) ?? SystemSoundIndicator.Unknown;
 
     /// <summary>
     /// The value goes unchanged into both BatteryLevel and the event args, with no range check

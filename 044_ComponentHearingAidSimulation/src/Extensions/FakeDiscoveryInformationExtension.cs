@@ -27,7 +27,7 @@ namespace Component.HearingAidSimulation.Extensions
 
         public async ValueTask<Brand> GetBrandAsync(Side side, CancellationToken cancellationToken)
         {
-            return await _repository.GetBrandAsync(side);
+            return await _repository.GetBrandAsync(side) ?? Brand.Unknown;
         }
 
         public async Task<ulong> GetHiTypeAsync(Side side, CancellationToken cancellationToken)

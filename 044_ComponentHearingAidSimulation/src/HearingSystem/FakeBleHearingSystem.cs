@@ -12,12 +12,14 @@ namespace Component.HearingAidSimulation.HearingSystem
 {
     /// <summary>
     /// Fake binaural system with both sides always present. Extensions come from the container
-    /// passed in, which this instance then owns.
+    /// passed in, which this instance then owns; each is kept once resolved, so every caller of
+    /// one system shares its instance and its events.
     /// </summary>
     internal class FakeBleHearingSystem : IFakeBleHearingSystem
     {
         private readonly IContainer _container;
         private readonly HearingSystemEntity _hearingSystemEntity;
+        private readonly Dictionary<Type, object> _extensions = new();
 
         public FakeBleHearingSystem(IContainer container, HearingSystemEntity hearingSystemEntity)
         {
@@ -55,17 +57,24 @@ namespace Component.HearingAidSimulation.HearingSystem
             // Replace makes a second call for the same interface overwrite the earlier extension
             // instead of failing.
             _container.RegisterInstance<TInterface>(extension, ifAlreadyRegistered: IfAlreadyRegistered.Replace);
+            _extensions.Remove(typeof(TInterface));
         }
 
 
         public void RemoveExtension<T>() where T : IExtension
         {
             this._container.Unregister(typeof(T));
+            _extensions.Remove(typeof(T));
 
         }
 
         public T GetExtension<T>(params object[] args) where T : IExtension
         {
+            if (_extensions.TryGetValue(typeof(T), out var kept))
+            {
+                return (T)kept;
+            }
+
             try
             {
                 // Passed as resolution arguments so that extension constructors needing a
@@ -80,12 +89,12 @@ namespace Component.HearingAidSimulation.HearingSystem
                 {
                     var factory = this._container.Resolve<IFakeExtensionFactory<T>>();
 
-                    return factory.CreateExtension(this, this._container, fixedResolutionRoots);
+                    return Keep(factory.CreateExtension(this, this._container, fixedResolutionRoots));
                 }
 
                 if (this._container.IsRegistered<T>())
                 {
-                    return this._container.Resolve<T>(fixedResolutionRoots);
+                    return Keep(this._container.Resolve<T>(fixedResolutionRoots));
                 }
             }
             catch (ContainerException ex)
@@ -94,6 +103,12 @@ namespace Component.HearingAidSimulation.HearingSystem
             }
 
             throw new NotSupportedException($"Extension {typeof(T).FullName} is not available in the fake");
+        }
+
+        private T Keep<T>(T extension)
+        {
+            _extensions[typeof(T)] = extension;
+            return extension;
         }
 
         public HighPerformanceState GetHighPerformanceState(Side side) => HighPerformanceState.AvailablePerformance;

@@ -6,10 +6,12 @@ namespace RENBEVIA.Foundation.Shared.Abstractions.Models
     /// </summary>
     public enum Side
     {
-        Invalid,
+        Invalid = -1,
         Unknown,
         None,
         Left,
-        Right
+        Right,
+        BinauralLeftSide,
+        BinauralRightSide
     }
 }

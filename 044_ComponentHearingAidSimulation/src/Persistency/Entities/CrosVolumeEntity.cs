@@ -1,0 +1,11 @@
+namespace Component.HearingAidSimulation.Persistency.Entities;
+
+/// <summary>
+/// CROS volume of one side.
+/// </summary>
+public class CrosVolumeEntity : SliderEntity
+{
+    public bool IsCros { get; set; } = true;
+
+    public bool IsBiCros { get; set; }
+}

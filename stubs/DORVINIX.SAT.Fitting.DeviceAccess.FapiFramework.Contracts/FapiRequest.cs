@@ -1,0 +1,10 @@
+// Stand-in for the hearing-aid maker's DORVINIX.SAT.Fitting.DeviceAccess.FapiFramework.Contracts (not served by any registry).
+namespace DORVINIX.SAT.Fitting.DeviceAccess.FapiFramework.Contracts
+{
+    /// <summary>
+    /// A request written to a hearing instrument over FAPI.
+    /// </summary>
+    public class FapiRequest
+    {
+    }
+}

@@ -1,0 +1,14 @@
+// Stand-in for the DryIoc container package (not served by the registry): the members the repo calls.
+namespace DryIoc
+{
+    /// <summary>
+    /// A container that registers and resolves services.
+    /// </summary>
+    public interface IContainer : IRegistrator, IResolverContext
+    {
+        /// <summary>
+        /// Rules the container follows.
+        /// </summary>
+        Rules Rules { get; }
+    }
+}

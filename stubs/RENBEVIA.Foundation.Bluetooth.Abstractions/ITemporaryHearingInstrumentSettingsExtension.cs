@@ -1,0 +1,22 @@
+// Stand-in for the hearing-aid SDK's RENBEVIA.Foundation.Bluetooth.Abstractions (not served by any registry).
+using RENBEVIA.Foundation.Bluetooth.Abstractions.Models;
+using RENBEVIA.Foundation.Shared.Abstractions.Models;
+
+namespace RENBEVIA.Foundation.Bluetooth.Abstractions
+{
+    /// <summary>
+    /// Temporary mode of the hearing instruments.
+    /// </summary>
+    public interface ITemporaryHearingInstrumentSettingsExtension : IWritableExtension<TemporaryHearingInstrumentSetting>
+    {
+        /// <summary>
+        /// What keeps a mode from being enabled on the side.
+        /// </summary>
+        Task<ModeLimitations> CanBeEnabledAsync(Side side, CancellationToken cancellationToken);
+
+        /// <summary>
+        /// Raised when a side's mode changes.
+        /// </summary>
+        event EventHandler<TemporaryHearingInstrumentSettingChangedArgs> Changed;
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in for the hearing-aid SDK's RENBEVIA.Foundation.Bluetooth.Abstractions (not served by any registry).
+namespace RENBEVIA.Foundation.Bluetooth.Abstractions.Models
+{
+    /// <summary>
+    /// Baby boomer mode setting.
+    /// </summary>
+    public enum BabyBoomer
+    {
+
+    }
+}

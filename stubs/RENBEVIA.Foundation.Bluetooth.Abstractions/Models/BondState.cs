@@ -1,0 +1,13 @@
+// Stand-in for the hearing-aid SDK's RENBEVIA.Foundation.Bluetooth.Abstractions (not served by any registry).
+namespace RENBEVIA.Foundation.Bluetooth.Abstractions.Models
+{
+    /// <summary>
+    /// Bluetooth bond state of one hearing instrument.
+    /// </summary>
+    public enum BondState
+    {
+        NotBonded,
+        Bonding,
+        Bonded
+    }
+}

@@ -1,0 +1,15 @@
+// Stand-in for the hearing-aid SDK's RENBEVIA.Foundation.Bluetooth.Abstractions (not served by any registry).
+namespace RENBEVIA.Foundation.Bluetooth.Abstractions.Models
+{
+    /// <summary>
+    /// Power-on delay.
+    /// </summary>
+    public enum Delay
+    {
+        ExtraShort,
+        Short,
+        Normal,
+        Long,
+        Unknown
+    }
+}

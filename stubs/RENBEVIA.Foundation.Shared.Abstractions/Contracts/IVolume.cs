@@ -1,0 +1,19 @@
+// Stand-in for the hearing-aid SDK's RENBEVIA.Foundation.Shared.Abstractions (not served by any registry).
+namespace RENBEVIA.Foundation.Shared.Abstractions.Contracts
+{
+    /// <summary>
+    /// Volume of a hearing instrument as slider position and percentage.
+    /// </summary>
+    public interface IVolume
+    {
+        /// <summary>
+        /// Slider position.
+        /// </summary>
+        int? SliderValue { get; set; }
+
+        /// <summary>
+        /// Value in percent.
+        /// </summary>
+        int? Percentage { get; set; }
+    }
+}
