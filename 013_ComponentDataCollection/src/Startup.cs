@@ -1,3 +1,4 @@
+using Component.Consent.Abstraction;
 using Component.Contracts;
 using Component.DataCollection.Contracts;
 using Component.DataCollection.Database;
@@ -22,6 +23,7 @@ public static class Startup
         // A singleton, so one tracking service and its state are shared by every consumer in the
         // container.
         services.AddSingleton<IDataTrackingService, DataTrackingService>();
+        services.AddSingleton<IFeatureTrackingService>(provider => (DataTrackingService)provider.GetRequiredService<IDataTrackingService>());
         // Transient, so every resolution gets a new telemetry object, and mutating it affects only
         // that caller.
         services.AddTransient<IHITelemetryData, HITelemetryData>();

@@ -1,7 +1,6 @@
 using AsyncAwaitBestPractices;
 using Component.Branding.Abstractions;
 using Component.Consent.Abstraction;
-using Component.DigitalAssistant.Abstractions;
 using Component.HearingAidConnection.Abstractions;
 using Component.RemoteControl.Contracts;
 using Component.RemoteControl.Contracts.Internals;
@@ -10,17 +9,11 @@ using Component.RemoteControl.Helpers;
 using Component.RemoteControl.Helpers.Tab;
 using Component.RemoteControl.Services;
 using Component.RemoteControl.ViewModels;
-using Component.Wellbeing.Abstractions;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using Microsoft.Maui.Accessibility;
 using System;
-using RENBEVIA.Foundation.Acoustic.Abstractions.Contracts;
-using RENBEVIA.Foundation.Audio.Abstractions.Contracts;
-using RENBEVIA.Foundation.Bluetooth.Abstractions.Contracts;
-using RENBEVIA.Foundation.Bluetooth.Abstractions.Instructions;
 using RENBEVIA.Foundation.General;
-using RENBEVIA.Foundation.General.Abstractions.Contracts;
 
 namespace Component.RemoteControl;
 

@@ -6,8 +6,15 @@ namespace AsyncAwaitBestPractices
     /// </summary>
     public static class SafeFireAndForgetExtensions
     {
+        private static Action<Exception> _defaultExceptionHandler;
+
         /// <summary>
-        /// Lets the task run on; a failure goes to onException, or is dropped when none is given.
+        /// Sets the handler every failure of a task run this way goes to, besides its own handler.
+        /// </summary>
+        public static void SetDefaultExceptionHandling(Action<Exception> onException) => _defaultExceptionHandler = onException;
+
+        /// <summary>
+        /// Lets the task run on; a failure goes to onException and to the default handler, if set.
         /// </summary>
         public static async void SafeFireAndForget(this Task task, Action<Exception> onException = null)
         {
@@ -15,9 +22,10 @@ namespace AsyncAwaitBestPractices
             {
                 await task.ConfigureAwait(false);
             }
-            catch (Exception exception) when (onException is not null)
+            catch (Exception exception) when (onException is not null || _defaultExceptionHandler is not null)
             {
-                onException(exception);
+                onException?.Invoke(exception);
+                _defaultExceptionHandler?.Invoke(exception);
             }
         }
     }

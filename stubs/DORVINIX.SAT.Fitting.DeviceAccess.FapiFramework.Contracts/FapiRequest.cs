@@ -6,5 +6,9 @@ namespace DORVINIX.SAT.Fitting.DeviceAccess.FapiFramework.Contracts
     /// </summary>
     public class FapiRequest
     {
+        /// <summary>
+        /// Data sets of the request, keyed by service id.
+        /// </summary>
+        public IDictionary<int, FapiDataSet> Data { get; set; } = new Dictionary<int, FapiDataSet>();
     }
 }

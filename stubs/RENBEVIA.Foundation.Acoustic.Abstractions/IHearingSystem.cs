@@ -42,5 +42,15 @@ namespace RENBEVIA.Foundation.Acoustic.Abstractions
         /// Device information of the system.
         /// </summary>
         IDeviceInformationExtension DeviceInformation();
+
+        /// <summary>
+        /// Volume of the system; a system without volume control over the acoustic link refuses.
+        /// </summary>
+        IVolumeExtension Volume() => throw new NotSupportedException("This acoustic hearing system has no volume control.");
+
+        /// <summary>
+        /// Four-band equalizer of the system; a system without one over the acoustic link refuses.
+        /// </summary>
+        IFourBandEqualizerExtension FourBandEqualizer() => throw new NotSupportedException("This acoustic hearing system has no four-band equalizer.");
     }
 }

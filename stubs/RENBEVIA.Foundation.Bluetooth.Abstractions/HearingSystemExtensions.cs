@@ -65,5 +65,10 @@ namespace RENBEVIA.Foundation.Bluetooth.Abstractions
         /// The TaltalinProgrammingService feature.
         /// </summary>
         public static ITaltalinProgrammingServiceExtension TaltalinProgrammingService(this IHearingSystem hearingSystem) => hearingSystem.GetExtension<ITaltalinProgrammingServiceExtension>();
+
+        /// <summary>
+        /// The FourBandEqualizer feature.
+        /// </summary>
+        public static IFourBandEqualizerExtension FourBandEqualizer(this IHearingSystem hearingSystem) => hearingSystem.GetExtension<IFourBandEqualizerExtension>();
     }
 }

@@ -8,5 +8,14 @@ namespace RENBEVIA.Foundation.Bluetooth.Abstractions
     /// </summary>
     public interface IProgramExtension : IReadableExtension<ProgramId>
     {
+        /// <summary>
+        /// Switches the addressed sides to the program; true on success.
+        /// </summary>
+        Task<bool> WriteAsync(ProgramId programId, CancellationToken cancellationToken, ReceiverSide receiverSide);
+
+        /// <summary>
+        /// Number of programs of one side.
+        /// </summary>
+        ValueTask<int> GetNumberOfProgramsAsync(Side side, CancellationToken cancellationToken = default);
     }
 }

@@ -23,5 +23,40 @@ namespace RENBEVIA.Foundation.Bluetooth.Abstractions
         /// Writes the streaming volume to the addressed sides; true on success.
         /// </summary>
         Task<bool> WriteVolumeAsync(IStreamingVolume volume, CancellationToken cancellationToken = default, ReceiverSide receiverSide = ReceiverSide.Both);
+
+        /// <summary>
+        /// Streaming volume of one side.
+        /// </summary>
+        ValueTask<IStreamingVolume> GetVolumeAsync(Side side, CancellationToken cancellationToken = default);
+
+        /// <summary>
+        /// Highest streaming volume of one side.
+        /// </summary>
+        ValueTask<int> GetMaximalPositionAsync(Side side, CancellationToken cancellationToken = default);
+
+        /// <summary>
+        /// Starts streaming from the device on the addressed sides.
+        /// </summary>
+        Task EnableStreamingDeviceAsync(StreamingDevice streamingDevice, CancellationToken cancellationToken = default, ReceiverSide receiverSide = ReceiverSide.Both);
+
+        /// <summary>
+        /// Stops streaming from the device on the addressed sides.
+        /// </summary>
+        Task DisableStreamingDeviceAsync(StreamingDevice streamingDevice, CancellationToken cancellationToken = default, ReceiverSide receiverSide = ReceiverSide.Both);
+
+        /// <summary>
+        /// Raised when a side's streaming source changes.
+        /// </summary>
+        event EventHandler<StreamingChangedArgs> SourceChanged;
+
+        /// <summary>
+        /// Raised when a side's streaming volume changes.
+        /// </summary>
+        event EventHandler<StreamingChangedArgs> VolumeChanged;
+
+        /// <summary>
+        /// Raised when a side's bonded or enabled streaming devices change.
+        /// </summary>
+        event EventHandler<StreamingChangedArgs> DeviceAvailabilityChanged;
     }
 }

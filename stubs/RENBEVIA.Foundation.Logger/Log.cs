@@ -27,6 +27,14 @@ namespace RENBEVIA.Foundation.Logger
         }
 
         /// <summary>
+        /// Writes a message with extra information.
+        /// </summary>
+        public static void Message(string message, string info)
+        {
+            Write("Message", $"{message} {info}", LogChannels.Default);
+        }
+
+        /// <summary>
         /// Writes an error.
         /// </summary>
         public static void Error(string message, string info = "", LogChannels channels = LogChannels.Default)

@@ -1,4 +1,4 @@
-using SHS.SAT.FittingApps.FitAppBaseContracts;
+using DORVINIX.SAT.FittingApps.FitAppBaseContracts;
 using System;
 
 namespace Component.CloudProMobile.BleHearingAidAccess.Exceptions;

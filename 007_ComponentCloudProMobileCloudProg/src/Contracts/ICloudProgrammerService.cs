@@ -1,5 +1,5 @@
 using Component.CloudProMobile.SignalRClient.Contracts;
-using SHS.SAT.FittingApps.FitAppBaseContracts;
+using DORVINIX.SAT.FittingApps.FitAppBaseContracts;
 
 namespace Component.CloudProMobile.CloudProgrammer.Contracts;
 

@@ -1,7 +1,7 @@
 using Component.CloudProMobile.SignalRClient.Contracts;
 using System;
 using System.Threading.Tasks;
-using SHS.SAT.FittingApps.FitAppBaseContracts;
+using DORVINIX.SAT.FittingApps.FitAppBaseContracts;
 
 namespace Component.CloudProMobile.CloudProgrammer.Contracts
 {

@@ -1,5 +1,5 @@
 using System;
-using SHS.SAT.FittingApps.FitAppBaseContracts;
+using DORVINIX.SAT.FittingApps.FitAppBaseContracts;
 
 namespace Component.CloudProMobile.CloudProgrammer.Models
 {

@@ -2,7 +2,7 @@ using Component.CloudProMobile.BleHearingAidAccess.Contracts;
 using Component.CloudProMobile.CloudProgrammer.Contracts;
 using Component.CloudProMobile.SignalRClient.Contracts;
 using Microsoft.Extensions.Logging;
-using SHS.SAT.FittingApps.FitAppBaseContracts;
+using DORVINIX.SAT.FittingApps.FitAppBaseContracts;
 using System.Runtime.CompilerServices;
 using System.Text.Json;
 

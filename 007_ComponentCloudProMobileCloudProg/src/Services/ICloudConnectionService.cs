@@ -1,6 +1,6 @@
 using Component.CloudProMobile.CloudProgrammer.Models;
 using Component.CloudProMobile.SignalRClient.Contracts;
-using SHS.SAT.FittingApps.FitAppBaseContracts;
+using DORVINIX.SAT.FittingApps.FitAppBaseContracts;
 
 namespace Component.CloudProMobile.CloudProgrammer.Services;
 

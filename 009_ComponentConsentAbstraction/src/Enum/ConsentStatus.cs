@@ -11,6 +11,9 @@ namespace Component.Consent.Abstraction.Enum
         Revoked = 3,        // User has previously consented but later revoked consent
         Skipped = 4,        // Consent has been skipped
         Forbidden = 5,      // Data collection is forbidden
-        Blacklisted = 6     // Data collection is blacklisted
+        Blacklisted = 6,    // Data collection is blacklisted
+        Granted = Consented,
+        Denied = Declined,
+        NotSet = NotRequested
     }
 }

@@ -3,12 +3,13 @@ using System.Collections.Generic;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
 using Component.Contracts;
+using Component.Contracts.Models;
 using SQLite;
 
 namespace Component.Core.Services
 {
     [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-    public class DatabaseStorageService : IDatabaseStorageService
+    public class DatabaseStorageService : IDatabaseStorageService, IRepository
     {
         private readonly SQLiteAsyncConnection _connection;
 
@@ -65,6 +66,39 @@ namespace Component.Core.Services
         public Task<int> GetNumberOfEntries<T>() where T : new()
         {
             return this._connection.Table<T>().CountAsync();
+        }
+
+        /// <summary>
+        /// Inserts the record, or replaces the row with the same Id.
+        /// </summary>
+        public async Task<int> Upsert<T, TId>(T record) where T : IEntity<TId>, new()
+        {
+            await _connection.CreateTableAsync<T>();
+            return await _connection.InsertOrReplaceAsync(record);
+        }
+
+        public async Task<T> GetById<T, TId>(TId id) where T : IEntity<TId>, new()
+        {
+            await _connection.CreateTableAsync<T>();
+            return await _connection.FindAsync<T>(id);
+        }
+
+        public async Task<IReadOnlyList<T>> Get<T, TId>(Expression<Func<T, bool>> filter) where T : IEntity<TId>, new()
+        {
+            await _connection.CreateTableAsync<T>();
+            return await _connection.Table<T>().Where(filter).ToListAsync();
+        }
+
+        public async Task<int> Delete<T, TId>(T record) where T : IEntity<TId>, new()
+        {
+            await _connection.CreateTableAsync<T>();
+            return await _connection.DeleteAsync(record);
+        }
+
+        public async Task<int> Delete<T, TId>(Expression<Func<T, bool>> filter) where T : IEntity<TId>, new()
+        {
+            await _connection.CreateTableAsync<T>();
+            return await _connection.Table<T>().Where(filter).DeleteAsync();
         }
     }
 }

@@ -339,7 +339,7 @@ namespace Component.RemoteControl.Services
             });
         }
 
-        private void UnRegisterBluetoothEvents(IHearingSystem bleHearingSystem)
+        private void UnRegisterBluetoothEvents(RENBEVIA.Foundation.Bluetooth.Abstractions.IHearingSystem bleHearingSystem)
         {
             SafeUnregisterBluetoothEvents(() =>
             {

@@ -180,7 +180,7 @@ internal class ProgramListingViewModel : BaseViewModel, INavigable, INavigableTo
 
     private void InitializeCommands()
     {
-        EditProgramsCommand = new Command.Command(OnEditIconClicked);
+        EditProgramsCommand = new AsyncCommand(OnEditIconClicked);
         SaveProgramsCommand = new AsyncCommand(OnSaveIconClicked);
         ProgramChangedCommand = new AsyncCommand<ProgramListModel>(ProgramChangedClicked);
         RevertProgramNameCommand = new Command.Command<ProgramListModel>(OnRevertIconClicked);

@@ -1,9 +1,10 @@
 using System;
 using System.Threading.Tasks;
 using AsyncAwaitBestPractices.MVVM;
-using Component.Command;
+using IAsyncCommand = AsyncAwaitBestPractices.MVVM.IAsyncCommand;
 using Component.Contracts;
 using Component.Contracts.Commands;
+using Component.HearingAidConnection.Abstractions;
 using Component.RemoteControl.Constants;
 using Component.RemoteControl.Contracts.Internals;
 using Component.RemoteControl.Helpers;
@@ -11,10 +12,7 @@ using Component.RemoteControl.Helpers.Tab;
 using Microsoft.Extensions.Logging;
 using Microsoft.Maui.Accessibility;
 using RENBEVIA.Foundation.Shared.Abstractions.Models;
-using static Component.RemoteControl.Constants.AssistanceOpeningConstants;
 using static Component.RemoteControl.Constants.InternalConfigurationKeys;
-using static Component.RemoteControl.Constants.TrackingConfiguration;
-using static Component.RemoteControl.Constants.TrackingConstants;
 using static System.Globalization.CultureInfo;
 
 namespace Component.RemoteControl.ViewModels

@@ -1,4 +1,4 @@
-using SHS.SAT.Fitting.DeviceAccess.FapiFramework.Contracts;
+using DORVINIX.SAT.Fitting.DeviceAccess.FapiFramework.Contracts;
 using RENBEVIA.Foundation.Shared.Abstractions.Models;
 
 namespace Component.Telecare.AsyncRemoteFitting.Models;

@@ -63,11 +63,14 @@ public class NavigationActionService : INavigationActionService
             return true;
         }
 
-        // NotFound is treated as a used file. In that case Content may be empty, and
-        // TrackFittingFileStatus reads it.
+        // NotFound is treated as a used file. In that case Content is empty and there is no file
+        // status to track.
         if (response.ResultState == Http.Services.HttpManager.HttpOperationResultState.NotFound || response.Content.FittingApplied || response.Content.FittingDeleted)
         {
-            await TrackFittingFileStatus(response.Content);
+            if (response.Content != null)
+            {
+                await TrackFittingFileStatus(response.Content);
+            }
 
             _errorType = ErrorType.UsedFile;
             return true;

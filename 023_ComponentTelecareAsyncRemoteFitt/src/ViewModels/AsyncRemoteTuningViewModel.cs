@@ -228,7 +228,7 @@ public partial class AsyncRemoteTuningViewModel : ObservableObject, INavigableTo
         if (!preconditionsResult)
         {
             UpdateErrorMessages(_preconditionsContext.ErrorType);
-            return FittingSettingsDto.CreateDefaultDto();
+            return FittingSettingsDto.CreateDefaultDto(null);
         }
 
         return fittingSettingsDto;

@@ -19,9 +19,9 @@ using RENBEVIA.Foundation.Acoustic.Abstractions;
 using RENBEVIA.Foundation.Bluetooth.Abstractions;
 using RENBEVIA.Foundation.Shared.Abstractions.Models;
 using RENBEVIA.Foundation.TaskExtension;
-using BluetoothHearingSystem = RENBEVIA.Foundation.Bluetooth.Abstractions.HearingSystem;
-using ArcHearingSystem = RENBEVIA.Foundation.Acoustic.Abstractions.HearingSystem;
 using ConnectionStatus = RENBEVIA.Foundation.Bluetooth.Abstractions.Models.ConnectionStatus;
+using IBrandingService = Component.Branding.Abstractions.IBrandingService;
+using ITimer = Component.Contracts.ITimer;
 
 namespace Component.Telecare.Chat.Services
 {
@@ -98,8 +98,8 @@ namespace Component.Telecare.Chat.Services
                 {
                     var okText = _localizationService.GetLocalizedString(LocalizationKeys.Ok);
                     var dialog = _dialogService.CreateDialog()
-                        .WithTitle(LocalizationKeys.RemoteTuningInvalidSettingsTitle)
-                        .WithMessage(LocalizationKeys.RemoteTuningInvalidSettingsMessage)
+                        .WithTitle(_localizationService.GetLocalizedString(LocalizationKeys.RemoteTuningInvalidSettingsTitle))
+                        .WithMessage(_localizationService.GetLocalizedString(LocalizationKeys.RemoteTuningInvalidSettingsMessage))
                         .WithConfirmButtonText(okText)
                         .WithPopup(PopupType.ActionAndDecline)
                         .Build();  
@@ -154,7 +154,7 @@ namespace Component.Telecare.Chat.Services
         private async Task ShowProgramUpdatingNotificationDialog(int programSlot)
         {
             var dialog = _dialogService.CreateDialog()
-                .WithTitle(_localizationService.GetLocalizedString(LocalizationKeys.AudiologistProgramUpdateTitle) + _programUtilities.GetProgramName(programSlot))
+                .WithTitle(_localizationService.GetLocalizedString(LocalizationKeys.AudiologistProgramUpdateTitle) + " " + _programUtilities.GetProgramName(programSlot))
                 .WithMessage(_localizationService.GetLocalizedString(LocalizationKeys.AudiologistProgramUpdateSubTitle))
                 .WithPopup(PopupType.DismissAndCancel)
                 .WithFontFamilyAndIcon("TelecareCoreFontIcons", "\ue124")
@@ -242,7 +242,7 @@ namespace Component.Telecare.Chat.Services
             if (_connectionStateProvider.ConnectionState != ConnectionState.Connected)
             {
                 var confirmationDialog = _dialogService.CreateDialog()
-                    .WithMessage(_localizationService.GetLocalizedString(LocalizationKeys.AudiologistConfirmationToneTitle))
+                    .WithMessage(_localizationService.GetLocalizedString(LocalizationKeys.AudiologistConfirmationTuneSubTilte))
                     .WithTitle(_localizationService.GetLocalizedString(LocalizationKeys.AudiologistConfirmationToneTitle))
                     .WithConfirmButtonText(_localizationService.GetLocalizedString(LocalizationKeys.Yes))
                     .WithCancelButtonText(_localizationService.GetLocalizedString(LocalizationKeys.No))

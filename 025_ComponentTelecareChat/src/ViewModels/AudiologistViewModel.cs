@@ -15,6 +15,7 @@ using Component.Telecare.Chat.Models;
 using Component.Telecare.Chat.Behaviour;
 using Component.Telecare.Core.Abstractions.Models;
 using DgsConfigurationService = Component.Contracts.IConfigurationService;
+using Newtonsoft.Json;
 
 namespace Component.Telecare.Chat.ViewModels;
 
@@ -375,6 +376,8 @@ public partial class AudiologistViewModel : ObservableObject, INavigable
                     Message = chatResponse.Message,
                     CreateDate = chatResponse.CreatedDate,
                     MessageType = chatResponse.MessageType.ToChatElementType(),
+                    MessageTypeJson = JsonConvert.SerializeObject(chatResponse.MessageType.ToChatElementType().ToString()),
+                    PayloadJson = JsonConvert.SerializeObject(null),
                     MessageOrigin = MessageOrigin.APP.ToString()
                 };
                 // Only a successful post is cached locally. On failure nothing is stored.

@@ -37,6 +37,7 @@ namespace Component.Telecare.DailySatisfaction.ViewModels
         private IDictionary<HttpOperationResultState, Tuple<string, string>> _httpErrorCodePointer;
 
         [ObservableProperty]
+        [NotifyCanExecuteChangedFor(nameof(FinishCommand))]
         private bool _finishQuestionnaireEnabled;
 
         [ObservableProperty]

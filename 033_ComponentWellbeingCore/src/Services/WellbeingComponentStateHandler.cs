@@ -20,6 +20,8 @@ using RENBEVIA.Foundation.Shared.Abstractions.Models;
 
 namespace Component.Wellbeing.Core.Services;
 
+using IBrandingService = Component.Branding.Abstractions.IBrandingService;
+
 /// <summary>
 /// Evaluates the Wellbeing feature conditions whenever the hearing aids connect, persists the
 /// resulting IsActive flag and raises IsActiveChanged only when that flag actually changes.
@@ -69,9 +71,9 @@ public class WellbeingComponentStateHandler : IWellbeingComponentStateHandler
     /// </summary>
     private async void OnConnectionStateChanged(object sender, ConnectionStateEventArgs e)
     {
-        // Only a connection via the access library triggers evaluation; every other state leaves
-        // the stored flag untouched.
-        if (e.ConnectionState != ConnectionState.ConnectedViaAccessLib)
+        // Only a connection triggers evaluation; every other state leaves the stored flag
+        // untouched.
+        if (e.ConnectionState != ConnectionState.Connected)
         {
             return;
         }
@@ -90,7 +92,7 @@ public class WellbeingComponentStateHandler : IWellbeingComponentStateHandler
     private async Task<WellbeingFeatureRequirements?> GetWellbeingConfiguration()
     {
         var wellbeingMetaDatasExist = await _brandingService.GetMetaDataIfExists<WellbeingFeatureRequirements>(WellbeingConfigurationKey);
-        return wellbeingMetaDatasExist.exists ? wellbeingMetaDatasExist.content : null;
+        return wellbeingMetaDatasExist.Item1 ? wellbeingMetaDatasExist.Item2 : null;
     }
 
     // Evaluate all important conditions regarding the state of the wellbeing feature

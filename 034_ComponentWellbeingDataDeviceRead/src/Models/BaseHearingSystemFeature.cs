@@ -19,10 +19,7 @@ public abstract class BaseHearingSystemFeature : IHearingSystemFeature
         protected set
         {
             _status = value;
-            OnStatusChanged(new FeatureStatusChangedEventArgs
-            {
-                Status = _status
-            });
+            OnStatusChanged(new FeatureStatusChangedEventArgs(_status));
         }
     }
 
@@ -35,10 +32,7 @@ public abstract class BaseHearingSystemFeature : IHearingSystemFeature
             _statusChangedHandler += value;
             // A new subscriber is told the current status at once, so it does not have to wait for
             // the next change.
-            value?.Invoke(this, new FeatureStatusChangedEventArgs
-            {
-                Status = Status
-            });
+            value?.Invoke(this, new FeatureStatusChangedEventArgs(Status));
         }
         remove => _statusChangedHandler -= value;
     }

@@ -12,6 +12,8 @@ using RENBEVIA.Foundation.Shared.Abstractions.Models;
 
 namespace Component.Wellbeing.Data.DeviceReadout.Models;
 
+using ConfigurationKeys = Component.Wellbeing.Contracts.ConfigurationKeys;
+
 /// <summary>
 /// Reads from the readout side whether own-voice detection training succeeded, and stores that as
 /// the OVP feature status.

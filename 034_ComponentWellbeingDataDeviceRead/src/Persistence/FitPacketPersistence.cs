@@ -19,6 +19,8 @@ using RENBEVIA.Foundation.Shared.Abstractions.Models;
 
 namespace Component.Wellbeing.Data.DeviceReadout.Persistence;
 
+using ConfigurationKeys = Component.Wellbeing.Contracts.ConfigurationKeys;
+
 /// <summary>
 /// Saves a readout's fit packets after they have been distributed over time and given device and
 /// app details, then updates or resets the long-term activity state.

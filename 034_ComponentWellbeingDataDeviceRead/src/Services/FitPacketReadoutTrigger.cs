@@ -8,6 +8,8 @@ using Microsoft.Extensions.Logging;
 
 namespace Component.Wellbeing.Data.DeviceReadout.Services
 {
+    using ConfigurationKeys = Component.Wellbeing.Contracts.ConfigurationKeys;
+
     /// <summary>
     /// Raises PollFitPackets every minute, on each connect, and whenever wellbeing is switched on,
     /// but only while the aids are connected and the feature is active.

@@ -21,7 +21,7 @@ public static class ActivityTrackingCalculator
         IList<FitbitPackage> fitbitPackages, IDateTimeProvider dateTimeProvider)
     {
         // Yields one record per activity and period, skipping Unknown.
-        foreach (Activity activity in Enum.GetValues(typeof(Activity)).OfType<Activity>())
+        foreach (Activity activity in Enum.GetValues(typeof(Activity)).OfType<Activity>().Distinct())
         {
             if (activity == Activity.Unknown)
             {

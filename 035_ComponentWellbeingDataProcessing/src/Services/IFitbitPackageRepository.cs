@@ -10,7 +10,7 @@ public interface IFitbitPackageRepository
     event EventHandler NewFitbitPackageReceived;
 
     Task SaveAll(IEnumerable<FitbitPackage> fitbitPackages);
-    Task<IEnumerable<FitbitPackage>> GetAll(TimeZoneInfo deviceTimeZone, DateTime? fromDateTime);
+    Task<IEnumerable<FitbitPackage>> GetAll(TimeZoneInfo deviceTimeZone, DateTime? fromDateTime = null);
     Task<FitbitPackage> GetLastPackage(TimeZoneInfo timeZoneInfo);
     /// <summary>
     /// Removes stored packages older than the given time.

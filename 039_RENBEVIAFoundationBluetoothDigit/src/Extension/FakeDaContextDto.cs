@@ -82,10 +82,10 @@ public class FakeDaContextDto : DigitalAssistantContextInformationDto
         {
             FourBandLevels = new Dictionary<FourBandLevel, int>
             {
-                { FourBandLevel.Band1, 123 },
-                { FourBandLevel.Band2, 130 },
-                { FourBandLevel.Band3, 139 },
-                { FourBandLevel.Band4, 148 }
+                { FourBandLevel.Level01, 123 },
+                { FourBandLevel.Level02, 130 },
+                { FourBandLevel.Level03, 139 },
+                { FourBandLevel.Level04, 148 }
             }
         };
         IsNaturalFocusActivated = false;
@@ -130,53 +130,53 @@ public class FakeDaContextDto : DigitalAssistantContextInformationDto
     /// </summary>
     static Dictionary<ClassBasedFrequencyBands, int> GainOffsets() => new()
     {
-        { ClassBasedFrequencyBands.Grp1, 38},
-        { ClassBasedFrequencyBands.Grp2, 38},
-        { ClassBasedFrequencyBands.Grp3, 38},
-        { ClassBasedFrequencyBands.Grp4, 38},
-        { ClassBasedFrequencyBands.Grp5, 38},
-        { ClassBasedFrequencyBands.Grp6, 38},
-        { ClassBasedFrequencyBands.Grp7, 38},
-        { ClassBasedFrequencyBands.Grp8, 38}
+        { ClassBasedFrequencyBands.Band01, 38},
+        { ClassBasedFrequencyBands.Band02, 38},
+        { ClassBasedFrequencyBands.Band03, 38},
+        { ClassBasedFrequencyBands.Band04, 38},
+        { ClassBasedFrequencyBands.Band05, 38},
+        { ClassBasedFrequencyBands.Band06, 38},
+        { ClassBasedFrequencyBands.Band07, 38},
+        { ClassBasedFrequencyBands.Band08, 38}
     };
 
     static Dictionary<ClassBasedFrequencyBands, int> Cr1Offsets() => new()
     {
-        { ClassBasedFrequencyBands.Grp1, 0},
-        { ClassBasedFrequencyBands.Grp2, 0},
-        { ClassBasedFrequencyBands.Grp3, 0},
-        { ClassBasedFrequencyBands.Grp4, 0},
-        { ClassBasedFrequencyBands.Grp5, 0},
-        { ClassBasedFrequencyBands.Grp6, 0},
-        { ClassBasedFrequencyBands.Grp7, 0},
-        { ClassBasedFrequencyBands.Grp8, 0}
+        { ClassBasedFrequencyBands.Band01, 0},
+        { ClassBasedFrequencyBands.Band02, 0},
+        { ClassBasedFrequencyBands.Band03, 0},
+        { ClassBasedFrequencyBands.Band04, 0},
+        { ClassBasedFrequencyBands.Band05, 0},
+        { ClassBasedFrequencyBands.Band06, 0},
+        { ClassBasedFrequencyBands.Band07, 0},
+        { ClassBasedFrequencyBands.Band08, 0}
     };
 
     static Dictionary<ClassBasedFrequencyBands, int> Cr2Offsets() => new()
     {
-        { ClassBasedFrequencyBands.Grp1, 52},
-        { ClassBasedFrequencyBands.Grp2, 52},
-        { ClassBasedFrequencyBands.Grp3, 52},
-        { ClassBasedFrequencyBands.Grp4, 52},
-        { ClassBasedFrequencyBands.Grp5, 52},
-        { ClassBasedFrequencyBands.Grp6, 52},
-        { ClassBasedFrequencyBands.Grp7, 52},
-        { ClassBasedFrequencyBands.Grp8, 52}
+        { ClassBasedFrequencyBands.Band01, 52},
+        { ClassBasedFrequencyBands.Band02, 52},
+        { ClassBasedFrequencyBands.Band03, 52},
+        { ClassBasedFrequencyBands.Band04, 52},
+        { ClassBasedFrequencyBands.Band05, 52},
+        { ClassBasedFrequencyBands.Band06, 52},
+        { ClassBasedFrequencyBands.Band07, 52},
+        { ClassBasedFrequencyBands.Band08, 52}
     };
 
     static Dictionary<AirConditionFrequencyPoints, int> AirConditioningValues() => new()
     {
-        { AirConditionFrequencyPoints.F400Hz, 40},
-        { AirConditionFrequencyPoints.F500Hz, 40},
-        { AirConditionFrequencyPoints.F630Hz, 40},
-        { AirConditionFrequencyPoints.F800Hz, 40},
-        { AirConditionFrequencyPoints.F1000Hz, 40},
-        { AirConditionFrequencyPoints.F1250Hz, 40},
-        { AirConditionFrequencyPoints.F1600Hz, 40},
-        { AirConditionFrequencyPoints.F2000Hz, 40},
-        { AirConditionFrequencyPoints.F2500Hz, 40},
-        { AirConditionFrequencyPoints.F3200Hz, 40},
-        { AirConditionFrequencyPoints.F4000Hz, 40}
+        { AirConditionFrequencyPoints.Frequency125Hz, 40},
+        { AirConditionFrequencyPoints.Frequency250Hz, 40},
+        { AirConditionFrequencyPoints.Frequency500Hz, 40},
+        { AirConditionFrequencyPoints.Frequency750Hz, 40},
+        { AirConditionFrequencyPoints.Frequency1000Hz, 40},
+        { AirConditionFrequencyPoints.Frequency1500Hz, 40},
+        { AirConditionFrequencyPoints.Frequency2000Hz, 40},
+        { AirConditionFrequencyPoints.Frequency3000Hz, 40},
+        { AirConditionFrequencyPoints.Frequency4000Hz, 40},
+        { AirConditionFrequencyPoints.Frequency6000Hz, 40},
+        { AirConditionFrequencyPoints.Frequency8000Hz, 40}
     };
 
     /// <summary>

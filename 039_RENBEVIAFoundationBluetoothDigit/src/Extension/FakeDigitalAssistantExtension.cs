@@ -4,7 +4,6 @@ using RENBEVIA.Foundation.Bluetooth.Abstractions;
 using RENBEVIA.Foundation.Bluetooth.DigitalAssistant.Abstractions;
 using RENBEVIA.Foundation.Bluetooth.DigitalAssistant.Abstractions.Models;
 using RENBEVIA.Foundation.Bluetooth.DigitalAssistant.Simulation.Persistency;
-using RENBEVIA.Foundation.Bluetooth.DigitalAssistant.Simulation.Sets;
 using RENBEVIA.Foundation.Shared.Abstractions.Exceptions;
 using RENBEVIA.Foundation.Shared.Abstractions.Models;
 
@@ -108,11 +107,11 @@ internal class FakeDigitalAssistantExtension : IDigitalAssistantExtension
     {
         DigitalAssistantEntity digitalAssistantEntity;
 
-        // Only the two binaural sides are handled; any other value, including a plain binaural
+        // Only the left and right sides are handled; any other value, including a binaural
         // request, throws InvalidSideException.
         switch (side)
         {
-            case Side.BinauralLeftSide:
+            case Side.Left:
                 // The entity is read on every call, not only on the first, so the mutable fields
                 // below always reflect the repository's current state.
                 digitalAssistantEntity =
@@ -148,7 +147,7 @@ internal class FakeDigitalAssistantExtension : IDigitalAssistantExtension
 
 
             // Mirrors the left-side branch step for step, using the right-side cache.
-            case Side.BinauralRightSide:
+            case Side.Right:
                 digitalAssistantEntity =
                     await _repository.GetDigitalAssistantEntity(side);
 
@@ -296,13 +295,13 @@ internal class FakeDigitalAssistantExtension : IDigitalAssistantExtension
         // thrown.
         switch (side)
         {
-            case Side.BinauralLeftSide:
+            case Side.Left:
                 // Settings are applied only to the cached context object; nothing is written to
                 // the repository.
                 _leftContextDto.ApplyActorSettings(actorSettings);
                 break;
             
-            case Side.BinauralRightSide:
+            case Side.Right:
                 _rightContextDto.ApplyActorSettings(actorSettings);
                 break;
 
@@ -395,7 +394,7 @@ internal class FakeDigitalAssistantExtension : IDigitalAssistantExtension
         {
             IsSbssEnabled = ret.Item1,
             StreamingSource = ret.Item2,
-            LastStreamingSource = ActiveStreamedSource.NoStreaming,
+            LastStreamingSource = ActiveStreamedSource.None,
             TimeSinceLastStreaming = UInt32.MaxValue
         };
     }

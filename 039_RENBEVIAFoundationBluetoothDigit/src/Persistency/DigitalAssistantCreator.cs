@@ -33,7 +33,7 @@ public class DigitalAssistantCreator : EntityCreator<DigitalAssistantEntity>
         entity.IsEnabled = true;
         entity.WasChanged = false;
         entity.SbssEnabled = true;
-        entity.SbssSource = ActiveStreamedSource.Off;
+        entity.SbssSource = ActiveStreamedSource.None;
         // Fixed value, so every simulated hearing system reports the same assistant Guid on both
         // sides.
         entity.DigitalAssistantGuid = new Guid("6c17120f-de10-4954-a794-a6479f9a6f48");

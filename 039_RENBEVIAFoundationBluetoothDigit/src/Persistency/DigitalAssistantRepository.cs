@@ -44,7 +44,7 @@ class DigitalAssistantRepository : IDigitalAssistantRepository, IRepository
         return true;
     }
 
-    public async Task<(bool IsSbssEnabled, ActiveStreamedSource ActiveStreamedSource)> IsSbssEnabled(Side side)
+    public async Task<(bool, ActiveStreamedSource)> IsSbssEnabled(Side side)
     {
         var result = await QueryEntity(side);
         return (result.SbssEnabled, result.SbssSource);

@@ -1,3 +1,4 @@
+using System;
 using System.Threading;
 using System.Threading.Tasks;
 using Component.HearingAidSimulation.Abstraction.Repositories.ExtensionRepositories;
@@ -18,6 +19,39 @@ namespace Component.HearingAidSimulation.Extensions
         public FakeStreamingExtension(IStreamingRepository repository)
         {
             _repository = repository;
+            _repository.StreamingSourceChanged += (_, args) => SourceChanged?.Invoke(this, new StreamingChangedArgs(args.Side));
+            _repository.VolumeChanged += (_, args) => VolumeChanged?.Invoke(this, new StreamingChangedArgs(args.Side));
+            _repository.DeviceAvailabilityChanged += (_, args) => DeviceAvailabilityChanged?.Invoke(this, new StreamingChangedArgs(args.Side));
+        }
+
+        public event EventHandler<StreamingChangedArgs>? SourceChanged;
+
+        public event EventHandler<StreamingChangedArgs>? VolumeChanged;
+
+        public event EventHandler<StreamingChangedArgs>? DeviceAvailabilityChanged;
+
+        public async ValueTask<IStreamingVolume> GetVolumeAsync(Side side, CancellationToken cancellationToken)
+        {
+            return await _repository.GetValue(side);
+        }
+
+        public async ValueTask<int> GetMaximalPositionAsync(Side side, CancellationToken cancellationToken)
+        {
+            return await _repository.GetMaximalPositionAsync(side);
+        }
+
+        public async Task EnableStreamingDeviceAsync(StreamingDevice streamingDevice, CancellationToken cancellationToken, ReceiverSide receiverSide)
+        {
+            if (receiverSide.HasLeft()) await _repository.EnableStreamingDeviceAsync(Side.Left, streamingDevice);
+
+            if (receiverSide.HasRight()) await _repository.EnableStreamingDeviceAsync(Side.Right, streamingDevice);
+        }
+
+        public async Task DisableStreamingDeviceAsync(StreamingDevice streamingDevice, CancellationToken cancellationToken, ReceiverSide receiverSide)
+        {
+            if (receiverSide.HasLeft()) await _repository.DisableStreamingDeviceAsync(Side.Left, streamingDevice);
+
+            if (receiverSide.HasRight()) await _repository.DisableStreamingDeviceAsync(Side.Right, streamingDevice);
         }
 
         public async ValueTask<StreamingSource> GetSourceAsync(Side side, CancellationToken cancellationToken)

@@ -187,15 +187,15 @@ namespace Component.CloudProMobile.SignalRClient.Services
                 {
                     LogAndPopulate(LogLevel.Error, "delayed callback countdown could not be aborted!");
                 }
+                // SignalRReconnectTimeout is the delay in milliseconds before a new connection is
+                // built.
+                await Task.Delay(_settings.SignalRReconnectTimeout);
                 if (!_autoReconnectEnabled)
                 {
                     LogAndPopulate(LogLevel.Error, "Auto reconnect is disabled! Aborting reconnection...");
                     return;
                 }
 
-                // SignalRReconnectTimeout is the delay in milliseconds before a new connection is
-                // built.
-                await Task.Delay(_settings.SignalRReconnectTimeout);
                 PrepareNewHubConnection();
                 await Start(_settings, _subscribeToHubInvocations);
             }

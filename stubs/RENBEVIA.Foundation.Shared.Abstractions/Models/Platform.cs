@@ -9,6 +9,7 @@ namespace RENBEVIA.Foundation.Shared.Abstractions.Models
         Unknown,
         P4,
         Marin,
-        HIC3
+        HIC3,
+        iOS
     }
 }

@@ -4,7 +4,6 @@ using Component.RemoteControl.Services;
 using Microsoft.Extensions.Logging;
 using RENBEVIA.Foundation.General;
 using RENBEVIA.Foundation.Shared.Abstractions.Models;
-using RENBEVIA.Foundation.Shared.Abstractions.Services;
 
 namespace Component.RemoteControl.Contracts.Internals;
 

@@ -16,14 +16,14 @@ namespace Component.RemoteControl.Contracts.Internals
         /// <summary>
         /// Every query takes a cancellation token, so callers can abandon a slow device read.
         /// </summary>
-        Task<bool> CanAdjustIndependentlyAsync(Side side, CancellationToken cancellationToken);
-        Task<IVolume> GetAsync(Side side, CancellationToken cancellationToken);
-        Task<int> GetMaximalPositionAsync(Side side, CancellationToken cancellationToken);
-        Task<bool> IsAvailableAsync(Side side, CancellationToken cancellationToken);
+        Task<bool> CanAdjustIndependentlyAsync(Side side, CancellationToken cancellationToken = default);
+        Task<IVolume> GetAsync(Side side, CancellationToken cancellationToken = default);
+        Task<int> GetMaximalPositionAsync(Side side, CancellationToken cancellationToken = default);
+        Task<bool> IsAvailableAsync(Side side, CancellationToken cancellationToken = default);
         /// <summary>
         /// Takes the slider position for one receiver side and reports success as a bool.
         /// </summary>
         Task<bool> WriteAsync(int sliderValue, ReceiverSide receiverSide, CancellationToken cancellationToken);
-        Task<bool> IsDecoupledAsync(Side side, CancellationToken cancellationToken);
+        Task<bool> IsDecoupledAsync(Side side, CancellationToken cancellationToken = default);
     }
 }

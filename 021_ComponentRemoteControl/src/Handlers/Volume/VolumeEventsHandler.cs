@@ -111,12 +111,12 @@ internal class VolumeEventsHandler : IVolumeEventsHandler
             e.ConnectionStatus, e.Side);
         if(!_hearingSystemProvider.BluetoothAvailable)
             return;
-        // Stopping is ignored, Started reports true, and every other status reports false.
+        // Stopping is ignored, Connected reports true, and every other status reports false.
         if (e.ConnectionStatus == ConnectionStatus.Stopping)
         {
             return;
         }
-        await HandleConnectionStateChange(e.ConnectionStatus == ConnectionStatus.Started);
+        await HandleConnectionStateChange(e.ConnectionStatus == ConnectionStatus.Connected);
     }
 
     private void OnVolumeChanged(object? sender, VolumeChangedArgs e)

@@ -50,7 +50,7 @@ public class HearingAidsConnectionPreconditionHandler : IPreconditionHandler
             {
                 var status = _bleHearingSystemProvider.BleHearingSystem.DeviceState().GetConnectionStatus(side);
 
-                _logger.LogInformation("Telecare async remote fitting - Battery percentage for {Side} : {Status}%", side, status);
+                _logger.LogInformation("Telecare async remote fitting - Connection status for {Side} : {Status}", side, status);
 
                 // A single side that is not Connected is enough to fail the check.
                 isConnected &= status == ConnectionStatus.Connected;

@@ -50,7 +50,7 @@ public class TelecareConnectionPreconditionHandler : IPreconditionHandler
 
         // Either condition failing yields the same TelecareNotEnabled error, so the log records
         // only the pairing type.
-        if (pairingType is not PairingType.Telecare || consentStatus != ConsentStatus.Accepted)
+        if (pairingType is not PairingType.Telecare || consentStatus != ConsentStatus.Consented)
         {
             preconditionsContext.ErrorType = ErrorType.TelecareNotEnabled;
             _logger.LogError("Telecare async remote fitting - Telecare connection precondition failed. Current Pairing is: {currentPairingType}", pairingType);

@@ -13,9 +13,9 @@ public interface IFitDataReadout
     /// <summary>
     /// Offset selects which stored packet is read.
     /// </summary>
-    Task<FitPacketDto> ReadFitPacket(uint offset, CancellationToken cancellationToken);
-    Task<uint> ReadOperationTimer(CancellationToken cancellationToken);
-    Task<uint> ReadLatestFitMinute(CancellationToken cancellationToken);
-    Task<DataLoggingWellbeingDto> ReadLongTermActivity(CancellationToken cancellationToken);
+    Task<FitPacketDto> ReadFitPacket(uint offset, CancellationToken cancellationToken = default);
+    Task<uint> ReadOperationTimer(CancellationToken cancellationToken = default);
+    Task<uint> ReadLatestFitMinute(CancellationToken cancellationToken = default);
+    Task<DataLoggingWellbeingDto> ReadLongTermActivity(CancellationToken cancellationToken = default);
     Task<string> ReadCurrentSerialNumber();
 }

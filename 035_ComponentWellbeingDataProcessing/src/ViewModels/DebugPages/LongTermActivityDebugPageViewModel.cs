@@ -6,6 +6,8 @@ using Component.Wellbeing.Contracts.Models;
 
 namespace Component.Wellbeing.Data.Processing.ViewModels.DebugPages
 {
+    using ConfigurationKeys = Component.Wellbeing.Contracts.ConfigurationKeys;
+
     /// <summary>
     /// Debug view of the three stored long-term activity settings. Initialize must be awaited
     /// before binding, because until then all three properties are null.

@@ -7,6 +7,8 @@ using Component.Wellbeing.Contracts;
 
 namespace Component.Wellbeing.Data.Processing.ViewModels.DebugPages
 {
+    using ConfigurationKeys = Component.Wellbeing.Contracts.ConfigurationKeys;
+
     /// <summary>
     /// Debug page for the sync-reminder settings. The stored timestamp is edited as separate date
     /// and time-of-day fields, and Save joins them back together.

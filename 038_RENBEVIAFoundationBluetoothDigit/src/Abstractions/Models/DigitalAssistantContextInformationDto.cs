@@ -36,8 +36,7 @@ public class DigitalAssistantContextInformationDto
 		// gives twelve values: None plus eleven frequencies from 125 Hz to 8000 Hz.
 		var airConditioningValues = Enum.GetValues(typeof(AirConditionFrequencyPoints)).Cast<AirConditionFrequencyPoints>();
 
-		// A keyed dictionary is built first so there is exactly one entry per enum member. Only
-		// its Values are passed on, so the keys are dropped.
+		// A keyed dictionary is built first so there is exactly one entry per enum member.
 		var airConditioningValuesAsDictionary = new Dictionary<AirConditionFrequencyPoints, int>();
 
 		foreach (var value in airConditioningValues)
@@ -47,10 +46,8 @@ public class DigitalAssistantContextInformationDto
 			airConditioningValuesAsDictionary.Add(value, -128);
 		}
 
-		// AudiogramAirCondition receives only the values, in dictionary enumeration order. For a
-		// dictionary that is only ever added to, that order follows enum declaration order, with
-		// None first.
-		AudiogramAc = new AudiogramAirCondition(airConditioningValuesAsDictionary.Values);
+		// AudiogramAirCondition keeps the keyed dictionary, None first.
+		AudiogramAc = new AudiogramAirCondition(airConditioningValuesAsDictionary);
 
 		// Both lists start empty and are filled to a fixed length below. Code that indexes into
 		// them relies on that length.

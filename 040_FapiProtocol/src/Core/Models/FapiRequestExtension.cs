@@ -1,5 +1,5 @@
 using System;
-using SHS.SAT.Fitting.DeviceAccess.FapiFramework.Contracts;
+using DORVINIX.SAT.Fitting.DeviceAccess.FapiFramework.Contracts;
 using RENBEVIA.Foundation.Logger;
 
 namespace FapiProtocol.Core.Models

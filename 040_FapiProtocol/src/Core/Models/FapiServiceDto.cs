@@ -40,7 +40,6 @@ namespace FapiProtocol.Core.Models
         {
             var hashCode = 1929972054;
             hashCode = hashCode * -1521134295 + EqualityComparer<Version>.Default.GetHashCode(Version);
-            hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(Name);
             hashCode = hashCode * -1521134295 + ServiceId.GetHashCode();
             hashCode = hashCode * -1521134295 + MajorVersion.GetHashCode();
             hashCode = hashCode * -1521134295 + MinorVersion.GetHashCode();

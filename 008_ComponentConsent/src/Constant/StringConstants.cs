@@ -1,0 +1,9 @@
+namespace Component.Consent.Constant;
+
+/// <summary>
+/// Navigation parameter names used by the consent pages.
+/// </summary>
+public static class StringConstants
+{
+    public const string FeatureKey = nameof(FeatureKey);
+}

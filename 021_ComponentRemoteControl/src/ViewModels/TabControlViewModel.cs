@@ -1,0 +1,40 @@
+using Component.Contracts.Models;
+using Component.HearingAidConnection.Abstractions;
+using Component.RemoteControl.Contracts.Internals;
+using Component.RemoteControl.Handlers;
+using Component.RemoteControl.Models;
+using Microsoft.Extensions.Logging;
+
+namespace Component.RemoteControl.ViewModels;
+
+/// <summary>
+/// The tabs of the home screen: which are shown and which is selected first.
+/// </summary>
+internal class TabControlViewModel : HomeViewChildViewModel
+{
+    private readonly ITabControlViewModelHelper _tabControlViewModelHelper;
+
+    public TabControlViewModel(IHearingSystemProvider hearingSystemProvider, IProgramService programService, ITabControlViewModelHelper tabControlViewModelHelper, ILogger<TabControlViewModel> logger)
+        : base(hearingSystemProvider, programService, logger)
+    {
+        _tabControlViewModelHelper = tabControlViewModelHelper;
+    }
+
+    /// <summary>
+    /// The tab state of the home screen.
+    /// </summary>
+    public HomeModel HomeModel { get; } = new();
+
+    public override async Task NavigatedTo()
+    {
+        HomeModel.SetDefaultTabSize();
+        HomeModel.IsVolumeTabVisible = true;
+        HomeModel.IsCrosBiCrosTabVisible = await _tabControlViewModelHelper.IsCrosBiCrosSupported();
+        HomeModel.IsTinnitusTabVisible = await _tabControlViewModelHelper.IsTinnitusSupported();
+        HomeModel.IsSoundBalanceTabVisible = await _tabControlViewModelHelper.GetSoundBalanceFeatureStatus() == FeatureStatus.Enabled
+                                             && await _tabControlViewModelHelper.IsSoundBalanceSupported();
+        HomeModel.IsStreamingTabVisible = await _tabControlViewModelHelper.IsStreamingSupported();
+        HomeModel.IsDirectionalHearingTabVisible = await _tabControlViewModelHelper.IsDirectionalHearingSupported();
+        HomeModel.TabContent = new TabContent(new TabHandlerClient().ExecuteRule(HomeModel));
+    }
+}

@@ -1,0 +1,20 @@
+using Component.Contracts.Models;
+
+namespace Component.Telecare.Connection;
+
+/// <summary>
+/// Configuration keys of the Telecare connection.
+/// </summary>
+public static class ConfigurationKeys
+{
+    private const string ServiceName = "Telecare.Connection";
+
+    public static readonly ConfigurationKey<string> SerialNumberLeft = new(ServiceName, nameof(SerialNumberLeft));
+
+    public static readonly ConfigurationKey<string> SerialNumberRight = new(ServiceName, nameof(SerialNumberRight));
+
+    /// <summary>
+    /// The page shown once a connection is made; the app sets it.
+    /// </summary>
+    public static readonly ConfigurationKey<string> NavigationPathAfterSuccessfulConnection = new(ServiceName, nameof(NavigationPathAfterSuccessfulConnection));
+}

@@ -1,0 +1,10 @@
+namespace Component.Telecare.Connection.Models;
+
+/// <summary>
+/// The outcome of reusing a stored connection.
+/// </summary>
+public enum TelecareConnectionState
+{
+    Success,
+    Failure
+}

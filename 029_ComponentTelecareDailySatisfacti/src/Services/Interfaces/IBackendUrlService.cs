@@ -1,0 +1,9 @@
+namespace Component.Telecare.DailySatisfaction.Services.Interfaces;
+
+/// <summary>
+/// The daily satisfaction backend's addresses for the environment set.
+/// </summary>
+public interface IBackendUrlService
+{
+    Task<string> GetRatingUrl();
+}

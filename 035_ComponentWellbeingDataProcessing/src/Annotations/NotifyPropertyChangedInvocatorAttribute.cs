@@ -1,0 +1,9 @@
+namespace Component.Wellbeing.Data.Processing.Annotations;
+
+/// <summary>
+/// Marks a method that raises PropertyChanged for the property named by its argument.
+/// </summary>
+[AttributeUsage(AttributeTargets.Method)]
+public sealed class NotifyPropertyChangedInvocatorAttribute : Attribute
+{
+}

@@ -1,0 +1,9 @@
+namespace Component.Contracts
+{
+    /// <summary>
+    /// The app's usage-data tracking pipeline.
+    /// </summary>
+    public interface IDataTrackingService
+    {
+    }
+}

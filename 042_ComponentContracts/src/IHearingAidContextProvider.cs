@@ -1,0 +1,10 @@
+namespace Component.Contracts
+{
+    /// <summary>
+    /// Holds the context of the connected hearing system.
+    /// </summary>
+    public interface IHearingAidContextProvider
+    {
+        IHearingAidContext HearingAidContext { get; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Component.Contracts.Models
+{
+    /// <summary>
+    /// Connectivity as reported by <see cref="IInternetConnectivityWatchdog"/>.
+    /// </summary>
+    public enum InternetConnectivityState
+    {
+        Disconnected,
+        Connected
+    }
+}

@@ -1,0 +1,14 @@
+namespace Component.Contracts.Models
+{
+    /// <summary>
+    /// How the app was paired with the hearing-care professional.
+    /// </summary>
+    public enum PairingType
+    {
+        Telecare,
+        EmergencyDataPairing,
+        MergePairing,
+        SubSessionPairing,
+        AsyncronousRemoteFittingUser
+    }
+}

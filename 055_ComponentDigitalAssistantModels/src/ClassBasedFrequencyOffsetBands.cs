@@ -1,0 +1,52 @@
+namespace Component.DigitalAssistant.Models;
+
+/// <summary>
+/// Bands of the class based frequency offsets; the values match the device's class based frequency bands.
+/// </summary>
+public enum ClassBasedFrequencyOffsetBands
+{
+	/// <summary>
+	/// None.
+	/// </summary>
+	None,
+
+	/// <summary>
+	/// Band01.
+	/// </summary>
+	Band01,
+
+	/// <summary>
+	/// Band02.
+	/// </summary>
+	Band02,
+
+	/// <summary>
+	/// Band03.
+	/// </summary>
+	Band03,
+
+	/// <summary>
+	/// Band04.
+	/// </summary>
+	Band04,
+
+	/// <summary>
+	/// Band05.
+	/// </summary>
+	Band05,
+
+	/// <summary>
+	/// Band06.
+	/// </summary>
+	Band06,
+
+	/// <summary>
+	/// Band07.
+	/// </summary>
+	Band07,
+
+	/// <summary>
+	/// Band08.
+	/// </summary>
+	Band08,
+}

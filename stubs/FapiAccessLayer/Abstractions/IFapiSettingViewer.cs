@@ -1,0 +1,10 @@
+// Stand-in for the hearing-aid maker's FAPI access layer FapiAccessLayer (not served by any registry).
+namespace FapiAccessLayer.Abstractions
+{
+    /// <summary>
+    /// Reads the answered values of a FAPI request.
+    /// </summary>
+    public interface IFapiSettingViewer
+    {
+    }
+}

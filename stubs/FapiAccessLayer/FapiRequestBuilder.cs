@@ -1,0 +1,23 @@
+// Stand-in for the hearing-aid maker's FAPI access layer FapiAccessLayer (not served by any registry).
+using DORVINIX.SAT.Fitting.DeviceAccess.FapiFramework.Contracts;
+
+namespace FapiAccessLayer
+{
+    /// <summary>
+    /// Holds the data items of a request grouped by service, in the order they were added.
+    /// </summary>
+    public class FapiRequestBuilder
+    {
+        private readonly FapiRequest _request = new();
+
+        /// <summary>
+        /// Access mode given to items added from now on.
+        /// </summary>
+        public FapiAccessMode Mode { get; set; }
+
+        /// <summary>
+        /// The request with every item added so far.
+        /// </summary>
+        public FapiRequest Build() => _request;
+    }
+}
