@@ -16,7 +16,7 @@ public class RecordingHandler : HttpMessageHandler
     {
         var body = request.Content is null ? null : await request.Content.ReadAsStringAsync(cancellationToken);
         Requests.Add((request.Method, request.RequestUri, body, request.Headers.Authorization?.ToString()));
-        var reply = Replies.TryGetValue(request.RequestUri!.AbsolutePath, out var found) ? found : (HttpStatusCode.NotFound, "");
+        (HttpStatusCode Status, string Body) reply = Replies.GetValueOrDefault(request.RequestUri!.AbsolutePath, (HttpStatusCode.NotFound, ""));
         return new HttpResponseMessage(reply.Status) { Content = new StringContent(reply.Body) };
     }
 }

@@ -1,0 +1,21 @@
+using System.Net;
+
+namespace Component.Telecare.AsyncRemoteFitting.Tests.App;
+
+/// <summary>
+/// The backend inside the test: answers "METHOD path" with the status and body set for it (404
+/// otherwise) and records every call.
+/// </summary>
+internal sealed class FakeBackend : HttpMessageHandler
+{
+    public Dictionary<string, (HttpStatusCode Status, string Body)> Answers { get; } = new();
+
+    public List<HttpRequestMessage> Calls { get; } = new();
+
+    protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+    {
+        Calls.Add(request);
+        var (status, body) = Answers.TryGetValue($"{request.Method} {request.RequestUri.AbsolutePath}", out var answer) ? answer : (HttpStatusCode.NotFound, "");
+        return Task.FromResult(new HttpResponseMessage(status) { Content = new StringContent(body) });
+    }
+}
