@@ -5,6 +5,11 @@ using Component.Consent.Abstraction.Services;
 using Component.Consent.Repositories;
 using Component.Consent.Services;
 using Component.Consent.ViewModels;
+using Component.Contracts;
+using Component.Consent.ViewModels.DataCollection;
+using Component.Consent.ViewModels.Operational;
+using Component.Consent.ViewModels.PrivacyManagement;
+using Component.Consent.ViewModels.PrivacyManagement.FeaturePrivacySettings;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace Component.Consent;
@@ -37,6 +42,16 @@ public static class Startup
         services.AddSingleton<IOperationalConsentService>(provider => provider.GetRequiredService<ConsentService>());
         services.AddSingleton<IConsentManagementService, ConsentManagementService>();
         services.AddTransient<PrivacyNoticeViewModel>();
+        services.AddTransient<ConsentSwitchViewModel>();
+        services.AddTransient<DataCollectionConsentPageViewModel>();
+        services.AddTransient<DataCollectionViewModel>();
+        services.AddTransient<OperationalConsentSetupViewModel>();
+        services.AddTransient<GeneralConsentViewModel>();
+        services.AddTransient<LangauageSearchViewModel>();
+        services.AddTransient<WebViewPopUpPageViewModel>();
+        services.AddTransient<FeaturePrivacySettingsViewModel>();
+        services.AddTransient(provider => new ConsentManagementSettingsPageViewModel(provider.GetRequiredService<ConfigurationRepository>(),
+            provider.GetRequiredService<IConsentManagementService>(), provider.GetRequiredService<ILocalizationService>()));
     }
 
     /// <summary>

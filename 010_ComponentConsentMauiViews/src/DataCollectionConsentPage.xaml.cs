@@ -1,4 +1,3 @@
-using CommunityToolkit.Maui.Core.Extensions;
 using Microsoft.Maui.Devices;
 using System.Diagnostics.CodeAnalysis;
 using Component.Consent.Abstraction.Enum;

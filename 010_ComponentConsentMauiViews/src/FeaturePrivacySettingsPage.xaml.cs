@@ -1,7 +1,6 @@
 using Component.Consent.Maui.Views.Behaviors;
 using Component.Consent.Models;
 using Component.Consent.ViewModels.PrivacyManagement.FeaturePrivacySettings;
-using Component.Core.Services.Interfaces;
 
 namespace Component.Consent.Maui.Views;
 

@@ -8,7 +8,8 @@ namespace Component.HearingAidConnection.Abstractions
         None,
         Disconnected,
         Connecting,
-        Connected
+        Connected,
+        NotConnected = Disconnected
     }
 
     public class ConnectionStateEventArgs : EventArgs

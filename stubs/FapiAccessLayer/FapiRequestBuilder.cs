@@ -19,5 +19,19 @@ namespace FapiAccessLayer
         /// The request with every item added so far.
         /// </summary>
         public FapiRequest Build() => _request;
+
+        /// <summary>
+        /// Adds an access to the parameter of the service, in the current mode.
+        /// </summary>
+        public void Add(int service, string identifier)
+        {
+            if (!_request.Data.TryGetValue(service, out var dataSet))
+            {
+                dataSet = new FapiDataSet();
+                _request.Data[service] = dataSet;
+            }
+
+            dataSet.Data.Add(new FapiRequestData { Identity = new FapiIdentity { Service = service, Identifier = identifier, Mode = Mode } });
+        }
     }
 }

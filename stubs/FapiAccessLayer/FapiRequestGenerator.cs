@@ -36,6 +36,9 @@ namespace FapiAccessLayer
         }
 
         /// <inheritdoc />
+        public T SelectService<T>() where T : ServiceCommunication => (T)Activator.CreateInstance(typeof(T), _builder);
+
+        /// <inheritdoc />
         public FapiRequest SerializeFapiCommunicationRequest() => _builder.Build();
     }
 }

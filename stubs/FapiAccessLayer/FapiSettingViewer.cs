@@ -23,5 +23,8 @@ namespace FapiAccessLayer
         /// </summary>
         public static IFapiSettingViewer Create(FapiRequest request, IUnknownStepCallback unknownStepCallback) =>
             new FapiSettingViewer(request, unknownStepCallback);
+
+        /// <inheritdoc />
+        public T SelectService<T>() where T : ServiceSettingViewer => (T)Activator.CreateInstance(typeof(T), _request);
     }
 }

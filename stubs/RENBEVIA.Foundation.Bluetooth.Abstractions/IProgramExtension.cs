@@ -17,5 +17,10 @@ namespace RENBEVIA.Foundation.Bluetooth.Abstractions
         /// Number of programs of one side.
         /// </summary>
         ValueTask<int> GetNumberOfProgramsAsync(Side side, CancellationToken cancellationToken = default);
+
+        /// <summary>
+        /// Whether one side has the program.
+        /// </summary>
+        ValueTask<bool> HasProgramAsync(Side side, ProgramId programId, CancellationToken cancellationToken = default);
     }
 }

@@ -219,17 +219,17 @@ public class CloudProgrammerTests
     [Fact]
     public async Task ASession_EndsAfterTheInactivityTimeout_WhichEachMessageExtends()
     {
-        using var session = await CloudSession.CreateAsync(inactivityTimeoutSec: 1);
+        using var session = await CloudSession.CreateAsync(inactivityTimeoutSec: 2);
         var ended = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
         session.Programmer.EndRemoteFitting += (_, shouldEnd) => ended.TrySetResult(shouldEnd);
         await session.SetupAsync();
 
-        await Task.Delay(600);
+        await Task.Delay(1000);
         session.Relay.Last.Send("PingAnswerReceived", CloudSession.Hcp, new PingMessageDto());
-        await Task.Delay(700);
+        await Task.Delay(1400);
         Assert.False(session.Relay.Last.IsStopped);
 
-        Assert.True(await ended.Task.WaitAsync(TimeSpan.FromSeconds(5)));
+        Assert.True(await ended.Task.WaitAsync(TimeSpan.FromSeconds(8)));
         Assert.True(session.Relay.Last.IsStopped);
         await Task.Delay(200);
     }

@@ -118,6 +118,7 @@ public class RemoteFittingTests
         var tuning = app.Resolve<AsyncRemoteTuningViewModel>();
         tuning.EvaluateFittingSessionConfiguration();
         Assert.Equal(ConnectionStatus.Connected, tuning.LeftHaConnectionStatus);
+        app.Host.Actions.Clear();
         await tuning.OnNavigatedTo(parameters);
         for (var i = 0; i < 50 && app.Host.Actions.Count == 0; i++)
         {

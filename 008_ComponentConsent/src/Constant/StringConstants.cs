@@ -6,4 +6,6 @@ namespace Component.Consent.Constant;
 public static class StringConstants
 {
     public const string FeatureKey = nameof(FeatureKey);
+    public const string ConsentStatus = nameof(ConsentStatus);
+    public const string OnFittingCountrySelected = nameof(OnFittingCountrySelected);
 }

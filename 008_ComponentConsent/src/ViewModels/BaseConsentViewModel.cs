@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Globalization;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
+using Component.Consent.Abstraction.Services;
 using Component.Consent.Extensions;
 using Component.Contracts;
 using Component.Contracts.Models;
@@ -42,11 +43,24 @@ public abstract class BaseConsentViewModel<T> : INotifyPropertyChanged, INavigab
         get => _selectedLanguage;
         set
         {
-            if (SetProperty(ref _selectedLanguage, value) && value != null)
+            if (SetProperty(ref _selectedLanguage, value))
             {
-                OnLanguageChanged(value).FireAndForgetSafeAsync();
+                OnPropertyChanged(nameof(SelectedCulture));
+                if (value != null)
+                {
+                    OnLanguageChanged(value).FireAndForgetSafeAsync();
+                }
             }
         }
+    }
+
+    /// <summary>
+    /// The chosen language under the name the consent views bind to.
+    /// </summary>
+    public CultureInfo SelectedCulture
+    {
+        get => SelectedLanguage;
+        set => SelectedLanguage = value;
     }
 
     public string LegalText
@@ -67,6 +81,16 @@ public abstract class BaseConsentViewModel<T> : INotifyPropertyChanged, INavigab
 
     public virtual Task OnLanguageChanged(CultureInfo cultureInfo) => Task.CompletedTask;
 
+    /// <summary>
+    /// Offers the operational-consent languages with the user's language chosen, which loads the
+    /// text through <see cref="OnLanguageChanged"/>.
+    /// </summary>
+    protected async Task LoadLanguages(IConsentTextService consentTextService)
+    {
+        Languages = new ObservableCollection<CultureInfo>(await consentTextService.GetAllOperationalConsentLanguages());
+        SelectedLanguage = await consentTextService.GetUserSelectedCulture();
+    }
+
     protected bool SetProperty<TValue>(ref TValue field, TValue value, [CallerMemberName] string propertyName = null)
     {
         if (Equals(field, value))
@@ -75,7 +99,12 @@ public abstract class BaseConsentViewModel<T> : INotifyPropertyChanged, INavigab
         }
 
         field = value;
-        PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        OnPropertyChanged(propertyName);
         return true;
+    }
+
+    protected void OnPropertyChanged(string propertyName)
+    {
+        PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
     }
 }

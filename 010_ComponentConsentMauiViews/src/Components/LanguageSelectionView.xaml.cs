@@ -1,5 +1,4 @@
 using CommunityToolkit.Mvvm.Input;
-using Component.Consent.Abstraction.Models.Scripts;
 using Component.Consent.Abstraction.Services;
 using Component.Consent.ViewModels;
 using Component.Consent.Extensions;
@@ -9,16 +8,12 @@ using Component.Contracts;
 using Component.Contracts.Models;
 using Mopups.Interfaces;
 using Microsoft.Extensions.DependencyInjection;
-using Component.Consent.Configurations;
-using Component.Consent.Configurations.Util;
 using Microsoft.Maui.Controls.PlatformConfiguration.iOSSpecific;
 using Component.Consent.Maui.Views;
-using Component.Consent.Abstraction.Configurations;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
-using CommunityToolkit.Maui.Core.Extensions;
 
 
 namespace Component.Consent.Maui.Views.Components;

@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 using Component.HaDataProvider.Abstractions;
 using FapiProtocol.Core.Contracts;
 using RENBEVIA.Foundation.Bluetooth.Abstractions;
-using SHS.SAT.Fitting.DeviceAccess.FapiFramework.Contracts;
+using DORVINIX.SAT.Fitting.DeviceAccess.FapiFramework.Contracts;
 using RENBEVIA.Foundation.Shared.Abstractions.Models;
 using RENBEVIA.Foundation.TaskExtension;
 

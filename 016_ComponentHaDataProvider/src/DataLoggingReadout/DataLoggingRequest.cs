@@ -4,7 +4,7 @@ using FapiAccessLayer.ProductFapiConfiguration.Datalogging;
 using FapiAccessLayer.ProductFapiService.Datalogging;
 using FapiProtocol.Core.Contracts;
 using Microsoft.Extensions.Logging;
-using SHS.SAT.Fitting.DeviceAccess.FapiFramework.Contracts;
+using DORVINIX.SAT.Fitting.DeviceAccess.FapiFramework.Contracts;
 
 namespace Component.HaDataProvider.DataLoggingReadout;
 
@@ -160,7 +160,6 @@ public class DataLoggingRequest : IDataLoggingRequest
         IFapiSettingViewerFactory viewerFactory, FapiRequest request)
     {
         var settings = new Dictionary<string, object>();
-        var settingViewer = viewerFactory.Create(request);
         
         // Check that Service has been implemented
         var fapiContractsArray = fapiContracts as IFapiContract[] ?? fapiContracts.ToArray();
@@ -171,6 +170,7 @@ public class DataLoggingRequest : IDataLoggingRequest
             return settings;
         }
         
+        var settingViewer = viewerFactory.Create(request);
         var fapiContract = fapiContractsArray.Single(x => x.Id == Service.Id);
         
         // Call AddResultToOutput() if version matches the intended version

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using FapiProtocol.Core.Contracts;
-using SHS.SAT.Fitting.DeviceAccess.FapiFramework.Contracts;
+using DORVINIX.SAT.Fitting.DeviceAccess.FapiFramework.Contracts;
 
 namespace Component.HaDataProvider.DataLoggingReadout
 {

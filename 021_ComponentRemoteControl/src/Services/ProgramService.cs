@@ -76,8 +76,8 @@ internal class ProgramService : BaseService, IProgramService
     }
 
     /// <summary>
-    /// Reads the stored rows once; when there are none yet, creates one per program of the
-    /// connected hearing aids.
+    /// Reads the stored rows once; when there are none yet, creates one per program the connected
+    /// hearing aids have, looking through the program numbers until all are found.
     /// </summary>
     private async Task LoadProgramsAsync()
     {
@@ -94,9 +94,15 @@ internal class ProgramService : BaseService, IProgramService
             return;
         }
 
-        var numberOfPrograms = await BleHearingSystem.GetExtension<IProgramExtension>().GetNumberOfProgramsAsync(masterSide);
-        for (var programNumber = 0; programNumber < numberOfPrograms; programNumber++)
+        var programExtension = BleHearingSystem.GetExtension<IProgramExtension>();
+        var numberOfPrograms = await programExtension.GetNumberOfProgramsAsync(masterSide);
+        for (var programNumber = 0; _programs.Count < numberOfPrograms && programNumber < byte.MaxValue; programNumber++)
         {
+            if (!await programExtension.HasProgramAsync(masterSide, (ProgramId)programNumber))
+            {
+                continue;
+            }
+
             var program = new Program(DefaultVolume, DefaultVolume) { ProgramID = programNumber, IsSelectable = true };
             await _databaseStorageService.SaveEntry(program);
             _programs.Add(program);

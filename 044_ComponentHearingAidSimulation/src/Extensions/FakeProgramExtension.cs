@@ -33,5 +33,10 @@ namespace Component.HearingAidSimulation.Extensions
         {
             return await _repository.GetNumberOfProgramsAsync(side);
         }
+
+        public async ValueTask<bool> HasProgramAsync(Side side, ProgramId programId, CancellationToken cancellationToken)
+        {
+            return await _repository.HasProgramAsync(side, programId);
+        }
     }
 }

@@ -19,6 +19,11 @@ namespace FapiAccessLayer.Abstractions
         IFapiRequestGenerator AsReadOnlySetting();
 
         /// <summary>
+        /// The service version whose parameters are added next.
+        /// </summary>
+        T SelectService<T>() where T : ServiceCommunication;
+
+        /// <summary>
         /// The request holding every parameter added so far.
         /// </summary>
         FapiRequest SerializeFapiCommunicationRequest();

@@ -6,5 +6,9 @@ namespace FapiAccessLayer.Abstractions
     /// </summary>
     public interface IFapiSettingViewer
     {
+        /// <summary>
+        /// The answered parameters of one service version.
+        /// </summary>
+        T SelectService<T>() where T : ServiceSettingViewer;
     }
 }

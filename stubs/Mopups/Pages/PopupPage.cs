@@ -6,5 +6,9 @@ namespace Mopups.Pages
     /// </summary>
     public class PopupPage : ContentPage
     {
+        /// <summary>
+        /// Whether a tap on the background beside the popup closes it.
+        /// </summary>
+        public bool CloseWhenBackgroundIsClicked { get; set; } = true;
     }
 }

@@ -9,6 +9,7 @@ namespace RENBEVIA.Foundation.Bluetooth.Abstractions.Models
         Disconnected,
         Started,
         Connected,
-        Stopping
+        Stopping,
+        No = Disconnected
     }
 }

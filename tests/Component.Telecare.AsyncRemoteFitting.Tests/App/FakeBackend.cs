@@ -12,10 +12,16 @@ internal sealed class FakeBackend : HttpMessageHandler
 
     public List<HttpRequestMessage> Calls { get; } = new();
 
-    protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+    /// <summary>
+    /// The body sent with each call, null for none.
+    /// </summary>
+    public List<string> Bodies { get; } = new();
+
+    protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
     {
         Calls.Add(request);
+        Bodies.Add(request.Content == null ? null : await request.Content.ReadAsStringAsync(cancellationToken));
         var (status, body) = Answers.TryGetValue($"{request.Method} {request.RequestUri.AbsolutePath}", out var answer) ? answer : (HttpStatusCode.NotFound, "");
-        return Task.FromResult(new HttpResponseMessage(status) { Content = new StringContent(body) });
+        return new HttpResponseMessage(status) { Content = new StringContent(body) };
     }
 }

@@ -1,4 +1,3 @@
-using CommunityToolkit.Maui.Alerts;
 using Component.Consent.Maui.Views.Components;
 using Component.Consent.ViewModels.DataCollection;
 using Microsoft.Maui.Controls.PlatformConfiguration.iOSSpecific;

@@ -5,7 +5,7 @@ using Microsoft.Extensions.Logging;
 using RENBEVIA.Foundation.Bluetooth.Abstractions;
 using RENBEVIA.Foundation.Bluetooth.Abstractions.Models;
 
-namespace Component.RemoteControl.Handlers;
+namespace Component.RemoteControl.Services;
 
 /// <summary>
 /// Follows the streaming and connection events of whichever Bluetooth hearing system is current
