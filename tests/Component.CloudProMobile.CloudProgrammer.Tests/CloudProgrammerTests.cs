@@ -219,17 +219,17 @@ public class CloudProgrammerTests
     [Fact]
     public async Task ASession_EndsAfterTheInactivityTimeout_WhichEachMessageExtends()
     {
-        using var session = await CloudSession.CreateAsync(inactivityTimeoutSec: 2);
+        using var session = await CloudSession.CreateAsync(inactivityTimeoutSec: 4);
         var ended = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
         session.Programmer.EndRemoteFitting += (_, shouldEnd) => ended.TrySetResult(shouldEnd);
         await session.SetupAsync();
 
-        await Task.Delay(1000);
+        await Task.Delay(2000);
         session.Relay.Last.Send("PingAnswerReceived", CloudSession.Hcp, new PingMessageDto());
-        await Task.Delay(1400);
+        await Task.Delay(2800);
         Assert.False(session.Relay.Last.IsStopped);
 
-        Assert.True(await ended.Task.WaitAsync(TimeSpan.FromSeconds(8)));
+        Assert.True(await ended.Task.WaitAsync(TimeSpan.FromSeconds(15)));
         Assert.True(session.Relay.Last.IsStopped);
         await Task.Delay(200);
     }

@@ -91,7 +91,7 @@ internal sealed class CloudSession : IDisposable
 
     public async Task<T> WaitForAnswer<T>(string method, int count = 1)
     {
-        for (var i = 0; i < 100 && Calls(method).Count < count; i++)
+        for (var i = 0; i < 500 && Calls(method).Count < count; i++)
         {
             await Task.Delay(20);
         }

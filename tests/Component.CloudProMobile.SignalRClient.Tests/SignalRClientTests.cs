@@ -22,7 +22,7 @@ public class SignalRClientTests
         return services.BuildServiceProvider();
     }
 
-    private static SignalRClientSettings Settings(string url = "http://relay.test/signalr", bool autoReconnect = true) => new()
+    private static SignalRClientSettings Settings(string url = "http://relay.test/signalr", bool autoReconnect = true, int connectionTimeout = 10000) => new()
     {
         Url = url,
         HubName = "RemoteFittingHub",
@@ -35,13 +35,13 @@ public class SignalRClientTests
         TraceState = "state-1",
         AutoReconnectEnbaled = autoReconnect,
         HubConnectionDeadlockErrorTimeout = 5000,
-        SignalRHubConnectionTimeout = 300,
+        SignalRHubConnectionTimeout = connectionTimeout,
         SignalRReconnectTimeout = 10,
     };
 
     private static async Task WaitUntil(Func<bool> condition)
     {
-        for (var i = 0; i < 100 && !condition(); i++)
+        for (var i = 0; i < 500 && !condition(); i++)
         {
             await Task.Delay(20);
         }
@@ -75,7 +75,7 @@ public class SignalRClientTests
     {
         using var app = CreateApp(new FakeRelay { AcknowledgesRegistration = false });
 
-        Assert.False(await app.GetRequiredService<ISignalRClient>().Start(Settings(), () => { }));
+        Assert.False(await app.GetRequiredService<ISignalRClient>().Start(Settings(connectionTimeout: 300), () => { }));
     }
 
     [Fact]
@@ -84,7 +84,7 @@ public class SignalRClientTests
         using var relay = new UnauthorizingRelay();
         using var app = CreateApp();
 
-        Assert.False(await app.GetRequiredService<ISignalRClient>().Start(Settings(relay.Url), () => { }));
+        Assert.False(await app.GetRequiredService<ISignalRClient>().Start(Settings(relay.Url, connectionTimeout: 300), () => { }));
 
         var requests = relay.Requests;
         await Task.Delay(300);

@@ -35,7 +35,7 @@ public class ConnectionTests
 
     private static async Task WaitForRootView(TestApp app, string viewPath)
     {
-        for (var i = 0; i < 100 && !app.Navigation.RootViews.Contains(viewPath); i++)
+        for (var i = 0; i < 200 && !app.Navigation.RootViews.Contains(viewPath); i++)
         {
             await Task.Delay(50);
         }

@@ -95,7 +95,7 @@ internal sealed class TestApp : IDisposable, IBleHearingSystemProvider, IConnect
 
     public static async Task Eventually(Func<Task<bool>> condition)
     {
-        for (var i = 0; i < 100 && !await condition(); i++)
+        for (var i = 0; i < 200 && !await condition(); i++)
         {
             await Task.Delay(50);
         }

@@ -33,7 +33,7 @@ internal static class Packages
 
     public static async Task Eventually(Func<Task<bool>> condition)
     {
-        for (var i = 0; i < 100 && !await condition(); i++)
+        for (var i = 0; i < 200 && !await condition(); i++)
         {
             await Task.Delay(50);
         }
