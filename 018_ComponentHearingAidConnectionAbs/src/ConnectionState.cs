@@ -9,7 +9,8 @@ namespace Component.HearingAidConnection.Abstractions
         Disconnected,
         Connecting,
         Connected,
-        NotConnected = Disconnected
+        NotConnected = Disconnected,
+        Binaural = Connected
     }
 
     public class ConnectionStateEventArgs : EventArgs

@@ -37,6 +37,7 @@ namespace Component.Telecare.AsyncRemoteFitting.Maui
 
             // Configure base layers
             AsyncRemoteFitting.Startup.Configure(serviceProvider);
+            Core.MAUI.Startup.Configure(serviceProvider);
 
             // Register View's to ViewRepository
             var viewRepository = serviceProvider.GetRequiredService<IViewRepository>();

@@ -52,5 +52,10 @@ namespace RENBEVIA.Foundation.Acoustic.Abstractions
         /// Four-band equalizer of the system; a system without one over the acoustic link refuses.
         /// </summary>
         IFourBandEqualizerExtension FourBandEqualizer() => throw new NotSupportedException("This acoustic hearing system has no four-band equalizer.");
+
+        /// <summary>
+        /// The flight mode feature; throws when the system has none.
+        /// </summary>
+        IFlightModeExtension FlightMode() => throw new NotSupportedException("This acoustic hearing system has no flight mode.");
     }
 }

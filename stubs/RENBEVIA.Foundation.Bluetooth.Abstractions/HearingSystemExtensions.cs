@@ -32,6 +32,21 @@ namespace RENBEVIA.Foundation.Bluetooth.Abstractions
         public static ICallControlExtension CallControl(this IHearingSystem hearingSystem) => hearingSystem.GetExtension<ICallControlExtension>();
 
         /// <summary>
+        /// The CallControlIndicator feature.
+        /// </summary>
+        public static ICallControlIndicatorExtension CallControlIndicator(this IHearingSystem hearingSystem) => hearingSystem.GetExtension<ICallControlIndicatorExtension>();
+
+        /// <summary>
+        /// The TvStreamer feature.
+        /// </summary>
+        public static ITvStreamerExtension TvStreamer(this IHearingSystem hearingSystem) => hearingSystem.GetExtension<ITvStreamerExtension>();
+
+        /// <summary>
+        /// The FlightMode feature.
+        /// </summary>
+        public static IFlightModeExtension FlightMode(this IHearingSystem hearingSystem) => hearingSystem.GetExtension<IFlightModeExtension>();
+
+        /// <summary>
         /// The Platform feature.
         /// </summary>
         public static IPlatformExtension Platform(this IHearingSystem hearingSystem) => hearingSystem.GetExtension<IPlatformExtension>();

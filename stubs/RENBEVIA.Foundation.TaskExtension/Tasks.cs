@@ -6,7 +6,7 @@ namespace RENBEVIA.Foundation.TaskExtension
     /// <summary>
     /// Helpers for tasks nobody awaits.
     /// </summary>
-    public static class TaskExtensions
+    public static class Tasks
     {
         /// <summary>
         /// Lets the task run on and writes its failure to the log.

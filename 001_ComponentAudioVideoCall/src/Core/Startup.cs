@@ -31,6 +31,7 @@ namespace Component.AudioVideoCall.Core
             services.AddSingleton<IVideoCallBleService, VideoCallBleService>();
             services.AddScoped<IFileService, FileService>();
             services.AddSingleton<IHttpManager, HttpManager>();
+            services.AddSingleton<IVideoCallBackendService, VideoCallBackendService>();
             // Registers the Connectivity.Current instance as it is when services are configured.
             services.AddSingleton<IConnectivity>(Connectivity.Current);
             services.AddSingleton<IAVCallService, AVCallService>();

@@ -2,7 +2,6 @@ using System.Collections.ObjectModel;
 using Component.Consent.Abstraction;
 using Component.Consent.Abstraction.Enum;
 using Component.Contracts;
-using Component.Contracts.Localization;
 using Component.Contracts.Logging;
 using Component.Contracts.Models;
 using Component.DigitalAssistant.Chat;
@@ -19,7 +18,6 @@ using Component.DigitalAssistant.Utils;
 using Component.DigitalAssistant.Wrapper.Adapter;
 using Component.DigitalAssistant.Wrapper.Model;
 using Component.DigitalAssistant.Wrapper.PayloadProcessing;
-using Component.Onboarding.Models;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
 using RENBEVIA.Foundation.TaskExtension;
@@ -442,7 +440,7 @@ public class DigitalAssistantFacade : IDigitalAssistantFacade
         // The Handling node is searched for only one level under the first child. The same
         // instance is shared as a child of both the no-bluetooth node and the low-battery node,
         // not copied.
-        var handlingNode = dialogRoot.Children[0].Children.FirstOrDefault(x => x.Name.Equals(HandlingRootNode));
+        var handlingNode = dialogRoot.Children[0].Children.FirstOrDefault(x => x.Name == HandlingRootNode);
         if (handlingNode != null)
         {
             _nodeFactory.NoBluetoothNode.Children.Add(handlingNode);
@@ -1004,7 +1002,7 @@ public class DigitalAssistantFacade : IDigitalAssistantFacade
     {
         // A help-with-app choice that has a navigation parameter opens the help page instead of
         // moving on in the dialog. The UI is not locked on this path.
-        if (_context.CurrentNode.Name.Equals(Constants.NodeNames.HelpWithAppLandingNode)
+        if (_context.CurrentNode.Name == Constants.NodeNames.HelpWithAppLandingNode
             && _context.CurrentNode.Children?.FirstOrDefault(x => x.SelectionText == selectedSuggestion)?.NavigationParam is not null 
             )
         {

@@ -93,10 +93,11 @@ public partial class DigitalAssistantGetContextInformationViewModel : BaseViewMo
                     _hearingSystemProvider?.BleHearingSystem.ToString(side));
                 return;
             }
+            var programId = await _hearingSystemProvider.BleHearingSystem.GetExtension<IProgramExtension>().GetAsync(side);
             var contextInformation = await _hearingSystemProvider.BleHearingSystem.DigitalAssistant()
-                .GetContextInformationAsync(side);
+                .GetContextInformationAsync(side, (int)programId, CancellationToken.None);
             var streamingStatus = await _hearingSystemProvider.BleHearingSystem.DigitalAssistant()
-                .GetStreamingStatusAsync(side);
+                .GetStreamingStatusAsync(side, CancellationToken.None);
             
             // The type checks here mirror FillPropertyNames branch for branch; adding a type in
             // one place and not the other leaves rows empty or makes the lookup find nothing.

@@ -1,4 +1,3 @@
-using AsyncAwaitBestPractices.MVVM;
 using Component.HearingAidConnection.Abstractions;
 using Component.RemoteControl.Contracts.Internals;
 using Component.RemoteControl.Helpers.Tab;
@@ -24,13 +23,13 @@ internal class TinnitusVolumeViewModel : TabViewModel
         : base(hearingSystemProvider, programService, logger)
     {
         _exceptionHandler = exceptionHandler;
-        LeftSliderValueChangedCommand = new AsyncCommand(() => WriteAsync(LeftSliderValue, ReceiverSide.Left));
-        RightSliderValueChangedCommand = new AsyncCommand(() => WriteAsync(RightSliderValue, ReceiverSide.Right));
+        LeftSliderValueChangedCommand = new Component.Command.AsyncCommand<double>(value => WriteAsync((int)value, ReceiverSide.Left));
+        RightSliderValueChangedCommand = new Component.Command.AsyncCommand<double>(value => WriteAsync((int)value, ReceiverSide.Right));
     }
 
-    public IAsyncCommand LeftSliderValueChangedCommand { get; }
+    public Component.Contracts.Commands.IAsyncCommand<double> LeftSliderValueChangedCommand { get; }
 
-    public IAsyncCommand RightSliderValueChangedCommand { get; }
+    public Component.Contracts.Commands.IAsyncCommand<double> RightSliderValueChangedCommand { get; }
 
     public bool IsTinnitusWaveAvailable => false;
 

@@ -27,7 +27,7 @@ public class TabToViewConverter : IValueConverter
     {
         { Tab.Volume, typeof(VolumeView) },
         { Tab.CrosBiCros, typeof(CrosBiCrosView) },
-        { Tab.TinnitusVolume, typeof(TinnitusVolumeView) },
+        { Tab.Tinnitus, typeof(TinnitusVolumeView) },
         { Tab.SoundBalance, typeof(SoundBalanceView) },
         { Tab.Streaming, typeof(StreamingView) },
         { Tab.DirectionalHearing, typeof(DirectionalHearingView) }

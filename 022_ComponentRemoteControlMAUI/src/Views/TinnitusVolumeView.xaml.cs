@@ -1,7 +1,6 @@
 using Component.RemoteControl.MAUI.Helpers;
 using Component.RemoteControl.ViewModels;
 using Microsoft.Extensions.DependencyInjection;
-using CommunityToolkit.Maui.Views;
 using Microsoft.Maui.Controls.Xaml;
 using Component.RemoteControl.MAUI.Views.CustomControls;
 

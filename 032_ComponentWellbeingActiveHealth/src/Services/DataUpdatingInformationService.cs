@@ -77,7 +77,7 @@ public class DataUpdatingInformationService : IDataUpdatingInformationService
     {
         // Other configuration keys are ignored. Only a DateTime value for this key updates the
         // text.
-        if (args.TryGetValue(ConfigurationKeys.LatestFitPackageReceived, out DateTime latestReceivedFitPackageDateTime))
+        if (args.TryGetValue(Wellbeing.Contracts.ConfigurationKeys.LatestFitPackageReceived, out DateTime latestReceivedFitPackageDateTime))
         {
             _lastSyncDate = _humanizer.HumanizeDate(latestReceivedFitPackageDateTime);
             DataUpdateChanged?.Invoke(this, new DataUpdateChangedEventArgs(_lastSyncDate));
@@ -121,7 +121,7 @@ public class DataUpdatingInformationService : IDataUpdatingInformationService
     /// </summary>
     private async Task<string> GetHumanizedLastSyncDate()
     {
-        var dateToHumanize = await _configurationService.GetConfiguration<DateTime>(ConfigurationKeys.LatestFitPackageReceived);
+        var dateToHumanize = await _configurationService.GetConfiguration<DateTime>(Wellbeing.Contracts.ConfigurationKeys.LatestFitPackageReceived);
         return _humanizer.HumanizeDate(dateToHumanize);
     }
 

@@ -6,9 +6,6 @@ using System.Threading.Tasks;
 using Component.Command;
 using Component.Contracts;
 using Component.Contracts.Commands;
-using Component.UI.Elements.Laguage;
-using Component.UI.Elements.TextViews;
-using Component.UI.ViewModels;
 using Component.Wellbeing.ActiveHealth.Helper;
 using Component.Wellbeing.ActiveHealth.ViewModel.HearingActivity;
 using Component.Wellbeing.ActiveHealth.ViewModel.PhysicalActivity;
@@ -19,7 +16,6 @@ using Component.Wellbeing.Contracts.Models;
 using Component.Wellbeing.Contracts.Services;
 using Microcharts;
 using Microsoft.Extensions.Logging;
-using Input = Component.Wellbeing.Contracts.Models.Input;
 
 namespace Component.Wellbeing.ActiveHealth.ViewModel
 {

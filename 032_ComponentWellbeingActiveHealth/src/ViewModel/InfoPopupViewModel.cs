@@ -1,7 +1,6 @@
 using Component.Command;
 using Component.Contracts;
 using Component.Contracts.Commands;
-using Component.UI.ViewModels;
 
 namespace Component.Wellbeing.ActiveHealth.ViewModel
 {

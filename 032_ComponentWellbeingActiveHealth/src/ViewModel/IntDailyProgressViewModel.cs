@@ -1,6 +1,5 @@
 using System;
 using Component.Contracts;
-using Component.UI.Elements.Images;
 using Component.Wellbeing.ActiveHealth.Interfaces;
 using Component.Wellbeing.ActiveHealth.ViewModel.Charts;
 

@@ -432,7 +432,7 @@ public class MainMenuViewModel : ViewModelBase
                 var isStepCounterSupported = await _hearingSystemFacade.IsStepCounterSupported();
                 // The value is stored so that later disconnected reads show the last known support
                 // and avoid flicker.
-                await _configurationService.SetConfiguration(ConfigurationKeys.StepCounterFeatureEnabled, isStepCounterSupported);
+                await _configurationService.SetConfiguration(ActiveHealth.ConfigurationKeys.StepCounterFeatureEnabled, isStepCounterSupported);
 
                 return isStepCounterSupported;
             }
@@ -442,10 +442,10 @@ public class MainMenuViewModel : ViewModelBase
                 _logger.LogInformation("Returning previous stored configuration value for StepCounterFeatureEnabled");
                 // A read failure while connected falls back to the stored value instead of hiding
                 // the tile.
-                return await _configurationService.GetConfiguration<bool>(ConfigurationKeys.StepCounterFeatureEnabled);
+                return await _configurationService.GetConfiguration<bool>(ActiveHealth.ConfigurationKeys.StepCounterFeatureEnabled);
             }
         }
 
-        return await _configurationService.GetConfiguration<bool>(ConfigurationKeys.StepCounterFeatureEnabled);
+        return await _configurationService.GetConfiguration<bool>(ActiveHealth.ConfigurationKeys.StepCounterFeatureEnabled);
     }
 }

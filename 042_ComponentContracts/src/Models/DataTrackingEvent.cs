@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 
 namespace Component.Contracts.Models
@@ -5,7 +6,7 @@ namespace Component.Contracts.Models
     /// <summary>
     /// A tracked event: its type and the fields added to it.
     /// </summary>
-    public class DataTrackingEvent
+    public class DataTrackingEvent : IEnumerable<KeyValuePair<string, object>>
     {
         private readonly Dictionary<string, object> _fields = new Dictionary<string, object>();
 
@@ -22,5 +23,12 @@ namespace Component.Contracts.Models
         {
             _fields[key] = value;
         }
+
+        /// <summary>
+        /// The fields added to the event.
+        /// </summary>
+        public IEnumerator<KeyValuePair<string, object>> GetEnumerator() => _fields.GetEnumerator();
+
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 }

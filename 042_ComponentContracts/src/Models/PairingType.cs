@@ -9,6 +9,7 @@ namespace Component.Contracts.Models
         EmergencyDataPairing,
         MergePairing,
         SubSessionPairing,
-        AsyncronousRemoteFittingUser
+        AsyncronousRemoteFittingUser,
+        Ble
     }
 }

@@ -10,9 +10,9 @@ public interface ITrackingEventDataService
     /// <summary>
     /// Registers tracking event data.
     /// </summary>
-    /// <param name="dataTrackingContext">The data tracking context.</param>
-    /// <param name="eventType">The event type.</param>
-    /// <param name="eventName">The event name.</param>
-    /// <param name="value">The event value.</param>
-    void TrackingEventData(DataTrackingContext dataTrackingContext, string eventType, string eventName, string value);
+    /// <param name="context">The data tracking context.</param>
+    /// <param name="dataTrackingEventType">The event type.</param>
+    /// <param name="dataTrackingName">The event name.</param>
+    /// <param name="dataTrackingValue">The event value.</param>
+    void TrackingEventData(DataTrackingContext context, string dataTrackingEventType, string dataTrackingName, string dataTrackingValue);
 }

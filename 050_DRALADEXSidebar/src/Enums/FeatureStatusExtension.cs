@@ -1,4 +1,5 @@
 using Component.Branding.Abstractions.Enums;
+using Component.Contracts.Models;
 
 namespace DRALADEX.Sidebar.Enums;
 

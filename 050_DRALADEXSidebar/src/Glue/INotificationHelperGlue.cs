@@ -20,7 +20,7 @@ public interface INotificationHelperGlue
     /// </summary>
     /// <param name="dialog">Dialog data.</param>
     /// <param name="shouldShowInlineWarningIcon">Whether to show warning icon.</param>
-    Task ShowConfirmCancelInlineDialog(Dialog dialog, bool shouldShowInlineWarningIcon);
+    Task ShowConfirmCancelInlineDialog(Dialog dialog, bool shouldShowInlineWarningIcon = false);
 
     /// <summary>
     /// Method to build a native dialog builder object.

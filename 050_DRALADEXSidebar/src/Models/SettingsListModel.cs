@@ -21,7 +21,7 @@ public partial class SettingsListModel : ObservableObject
     /// <summary>
     /// itemData must not be null, because the constructor writes its cell id.
     /// </summary>
-    public SettingsListModel(SettingsCellId settingsCellId, SettingsCellType settingsCellType, bool isEnabled, SettingsItemData itemData, Func<Task> menuItemFunc)
+    public SettingsListModel(SettingsCellId settingsCellId, SettingsCellType settingsCellType, bool isEnabled, SettingsItemData itemData, Func<Task> menuItemFunc = null)
     {
         this.SettingsCellId = settingsCellId;
         this.SettingCellType = settingsCellType;

@@ -2,6 +2,7 @@ using System.Threading.Tasks;
 using Component.Branding.Abstractions;
 using Component.Branding.Abstractions.Constants;
 using Component.Branding.Abstractions.Enums;
+using Component.Contracts.Models;
 using Component.Contracts;
 using Component.HearingAidConnection.Abstractions;
 using Microsoft.Extensions.Logging;
@@ -12,6 +13,7 @@ using RENBEVIA.Foundation.Bluetooth.Abstractions.Models;
 using RENBEVIA.Foundation.General;
 using RENBEVIA.Foundation.Shared.Abstractions.Models;
 using IConfigurationService = Component.Contracts.IConfigurationService;
+using IBrandingService = Component.Branding.Abstractions.IBrandingService;
 
 namespace DRALADEX.Sidebar.Services;
 

@@ -16,6 +16,7 @@ using RENBEVIA.Foundation.Logger;
 using RENBEVIA.Foundation.Shared.Abstractions.Models;
 using RENBEVIA.Foundation.TaskExtension;
 using Component.Branding.Abstractions.Enums;
+using Component.Contracts.Models;
 using IConfigurationService = Component.Contracts.IConfigurationService;
 
 namespace DRALADEX.Sidebar.Services;

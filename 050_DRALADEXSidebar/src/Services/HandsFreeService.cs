@@ -10,8 +10,10 @@ using RENBEVIA.Foundation.Bluetooth.HeadsetMode.Abstractions;
 using RENBEVIA.Foundation.Bluetooth.Abstractions;
 using RENBEVIA.Foundation.Shared.Abstractions.Models;
 using Component.Branding.Abstractions.Enums;
+using Component.Contracts.Models;
 using static RENBEVIA.Foundation.Bluetooth.HeadsetMode.Abstractions.HearingSystemExtension;
 using static DRALADEX.Sidebar.Localization.LocalizationKeys;
+using IBrandingService = Component.Branding.Abstractions.IBrandingService;
 
 namespace DRALADEX.Sidebar.Services
 {

@@ -1,4 +1,5 @@
 using Component.Branding.Abstractions.Enums;
+using Component.Contracts.Models;
 using Component.Contracts;
 using Component.HearingAidConnection.Abstractions;
 using Microsoft.Extensions.Logging;

@@ -23,7 +23,7 @@ public class SoundFeedbackService : ISoundFeedbackService
     private bool BluetoothConnected => _hearingSystemProvider.BluetoothConnected();
 
     public SoundFeedbackService(IHearingSystemProvider hearingSystemProvider,
-        ILogger logger)
+        ILogger<SoundFeedbackService> logger)
     {
         _hearingSystemProvider = hearingSystemProvider;
         _logger = logger;

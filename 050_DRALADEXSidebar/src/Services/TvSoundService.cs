@@ -1,6 +1,5 @@
 using DRALADEX.Sidebar.Contracts;
 using Component.HearingAidConnection.Abstractions;
-using Component.HearingAidConnection.Abstractions.Models;
 using RENBEVIA.Foundation.Bluetooth.Abstractions;
 using RENBEVIA.Foundation.Bluetooth.Abstractions.Models;
 using RENBEVIA.Foundation.Shared.Abstractions.Models;

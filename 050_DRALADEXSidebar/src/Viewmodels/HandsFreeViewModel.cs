@@ -193,8 +193,8 @@ public class HandsFreeViewModel : ObservableObject, INavigableTo, INavigableFrom
     private Task ShowOngoingCallNotification()
     {
         var dialog = _notificationHelperGlue.CreateDialogBuilder()
-                                            .WithMessage(LocalizationKeys.HandsFreeDuringCallErrorMessage)
-                                            .WithTitle(LocalizationKeys.HandsFreeDuringCallErrorTitle)
+                                            .WithLocalizedMessage(LocalizationKeys.HandsFreeDuringCallErrorMessage)
+                                            .WithLocalizedTitle(LocalizationKeys.HandsFreeDuringCallErrorTitle)
                                             .Build();
         return _notificationHelperGlue.ShowConfirmDialog(dialog);
     }

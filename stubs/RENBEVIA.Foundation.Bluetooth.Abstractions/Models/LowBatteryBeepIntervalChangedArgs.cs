@@ -26,5 +26,10 @@ namespace RENBEVIA.Foundation.Bluetooth.Abstractions.Models
         /// New value.
         /// </summary>
         public BeepInterval BeepInterval { get; }
+
+        /// <summary>
+        /// New value.
+        /// </summary>
+        public BeepInterval Interval => BeepInterval;
     }
 }

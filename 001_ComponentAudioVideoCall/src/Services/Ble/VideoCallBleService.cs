@@ -133,7 +133,7 @@ namespace Component.AudioVideoCall.Services.Ble
             {
                 var bleConnectionState = _bleHearingSystemProvider.BleHearingSystem.DeviceState().GetConnectionStatus(side);
                 _logger.LogInformation("BleConnectionState: {BleConnectionState} Side: {Side}", bleConnectionState, side);
-                return bleConnectionState;
+                return bleConnectionState == ConnectionStatus.Connected ? BleConnectionState.Connected : BleConnectionState.Disconnected;
             }
             catch (Exception exception)
             {

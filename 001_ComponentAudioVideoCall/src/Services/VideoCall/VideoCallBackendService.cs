@@ -117,7 +117,7 @@ public class VideoCallBackendService : IVideoCallBackendService
         var getLiveSwitchTokenArgs = await BuildLiveSwitchTokenArgs(headers, liveSwitchTokenRequest);
 
         var getLiveSwitchTokenApiResponse =
-            await _httpManager.PostAsync<LiveSwitchTokenResponse, LiveSwitchTokenRequest>(getLiveSwitchTokenArgs);
+            await _httpManager.PostAsync<LiveSwitchTokenResponse>(getLiveSwitchTokenArgs);
 
         Log(getLiveSwitchTokenApiResponse.ResultState);
 

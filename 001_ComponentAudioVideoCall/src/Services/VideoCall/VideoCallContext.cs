@@ -1,7 +1,7 @@
 using Microsoft.Extensions.Logging;
 using Component.AudioVideoCall.Core.Models;
 using System.Text.RegularExpressions;
-using Component.AudioVideoCall.Core.Startup;
+using static Component.AudioVideoCall.Core.Startup;
 using Component.AudioVideoCall.Services.Utilities;
 
 namespace Component.AudioVideoCall.Services.VideoCall;
@@ -71,7 +71,7 @@ public sealed class VideoCallContext : IVideoCallContext, IDisposable
 
             VideoCallStrategy = currentConnexxVersion >= liveSwitchConnexxVersion
                 ? _callFrameworkResolver.Invoke(VideoCallStrategies.LiveSwitch)
-                : _callFrameworkResolver.Invoke(VideoCallStrategies.Webrtc);
+                : _callFrameworkResolver.Invoke(VideoCallStrategies.IceLink);
 
             _videoCallContextLogger.LogInformation($"AudioVideoCall - currentConnexxVersion - {currentConnexxVersion} " +
                                                $"&& liveSwitchConnexxVersion - {liveSwitchConnexxVersion}");

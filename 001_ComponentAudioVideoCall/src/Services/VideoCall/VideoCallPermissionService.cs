@@ -10,6 +10,8 @@ using static Component.AudioVideoCall.Core.Models.LocalizationKey;
 
 namespace Component.AudioVideoCall.Services.VideoCall;
 
+using Permission = Component.Permission.Abstractions.Models.Permission;
+
 /// <summary>
 /// Service for obtaining permissions related to video calls.
 /// </summary> 
@@ -193,12 +195,12 @@ public class VideoCallPermissionService : IVideoCallPermissionService
         GetPermissionAsync(PermissionType.PhoneCallState);
 
     private Task<Permission> GetPermissionAsync(PermissionType permissionType) =>
-        _permissionManager.RequestPermissionAsync(permissionType);
+        _permissionManager.RequestPermissionAsync(permissionType, CancellationToken.None);
 
     private async Task<PermissionStatus> GetBluetoothPermissionAsync()
     {
-        (PermissionStatus Status, _) bluetoothPermission = await _bluetoothPermissionManager.RequestPermission();
-        return bluetoothPermission.Status;
+        var bluetoothPermission = await _bluetoothPermissionManager.RequestPermission();
+        return bluetoothPermission.Item1;
     }
 
     /// <summary>

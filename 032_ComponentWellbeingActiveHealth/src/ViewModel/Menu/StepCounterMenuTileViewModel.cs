@@ -1,3 +1,5 @@
+using System.Drawing;
+
 namespace Component.Wellbeing.ActiveHealth.ViewModel.Menu;
 
 /// <summary>

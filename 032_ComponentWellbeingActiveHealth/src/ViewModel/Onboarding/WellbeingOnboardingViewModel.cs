@@ -1,5 +1,4 @@
 using Component.Onboarding;
-using Component.UI.Elements;
 using Component.Contracts;
 using Component.Wellbeing.ActiveHealth.Extensions;
 using Component.Wellbeing.ActiveHealth.ViewModel.Menu;

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using Component.Command;
 using Component.Contracts;
 using Component.Contracts.Commands;
-using Component.UI.Elements.Behavior;
 using Component.Wellbeing.ActiveHealth.Extensions;
 using Component.Wellbeing.ActiveHealth.Helper;
 using Component.Wellbeing.ActiveHealth.Models;

@@ -5,7 +5,6 @@ using Component.Command;
 using Component.Contracts;
 using Component.Contracts.Commands;
 using Component.Contracts.DependencyInjection;
-using Component.UI.Elements.Behavior;
 using Component.Wellbeing.ActiveHealth.Extensions;
 using Component.Wellbeing.ActiveHealth.Helper;
 using Component.Wellbeing.ActiveHealth.Models;

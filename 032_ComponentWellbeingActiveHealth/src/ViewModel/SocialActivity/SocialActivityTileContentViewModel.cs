@@ -65,9 +65,9 @@ public class SocialActivityTileContentViewModel : TileContentViewModel
     {
         await base.InitializeInfoPopupViewModel(infoPopupType);
         InfoPopupViewModel.InitializeInfoPopup(
-            headline: LocalizationService
+            title: LocalizationService
                 .GetLocalizedString("Wellbeing_Social_Info_Title"), 
-            description: LocalizationService
+            content: LocalizationService
                 .GetLocalizedString("Wellbeing_Social_Info_Content"));
     }
 }

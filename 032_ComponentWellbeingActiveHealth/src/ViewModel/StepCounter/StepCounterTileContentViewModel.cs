@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using Component.Contracts;
 using Component.Wellbeing.ActiveHealth.Helper;
 using Component.Wellbeing.ActiveHealth.Interfaces;
-using Component.Wellbeing.ActiveHealth.Model.Targets;
 using Component.Wellbeing.ActiveHealth.ViewModel.ActivityDisplay;
 using Component.Wellbeing.Contracts.Models;
 using Component.Wellbeing.Contracts.Services;

@@ -40,7 +40,7 @@ public class DialogBuilder : Dialog
     /// <summary>
     /// true asks for the buttons to be stacked vertically.
     /// </summary>
-    public DialogBuilder WithVerticalLayout(bool isVerticalLayout)
+    public DialogBuilder WithVerticalLayout(bool isVerticalLayout = true)
     {
         IsVerticalLayout = isVerticalLayout;
         return this;

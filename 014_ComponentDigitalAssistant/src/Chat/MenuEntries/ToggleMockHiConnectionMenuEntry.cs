@@ -1,0 +1,27 @@
+using Component.DigitalAssistant.Interfaces;
+
+namespace Component.DigitalAssistant.Chat.MenuEntries;
+
+/// <summary>
+/// Debug entry that lets the assistant run without a connected hearing aid; checked while it does.
+/// </summary>
+public class ToggleMockHiConnectionMenuEntry : MenuEntry
+{
+    private readonly IHearingSystemAdapter _hearingSystemAdapter;
+
+    public ToggleMockHiConnectionMenuEntry(IHearingSystemAdapter hearingSystemAdapter) : base("Mock HI connection")
+    {
+        _hearingSystemAdapter = hearingSystemAdapter;
+    }
+
+    public override Task<bool> Invoke()
+    {
+        _hearingSystemAdapter.UseMockHiConnection = !_hearingSystemAdapter.UseMockHiConnection;
+        return Task.FromResult(true);
+    }
+
+    public override Task<bool> IsEnabled()
+    {
+        return Task.FromResult(_hearingSystemAdapter.UseMockHiConnection);
+    }
+}

@@ -1,0 +1,8 @@
+namespace Component.DigitalAssistant.Interfaces;
+
+/// <summary>
+/// The machine-learning backend the dialog may call.
+/// </summary>
+public interface IMlBackendService
+{
+}
