@@ -7,6 +7,7 @@ using Component.HearingAidConnection.Abstractions;
 using Component.HearingAidConnection.Tests;
 using Component.HearingAidSimulation.Tests.App;
 using Component.RemoteControl.Contracts;
+using Component.RemoteControl.Contracts.Internals;
 using Component.RemoteControl.Helpers;
 using DryIoc;
 using Microsoft.Extensions.DependencyInjection;
@@ -33,6 +34,8 @@ internal sealed class RemoteControlApp : IDisposable, IFeatureTrackingService, I
     private readonly string _databasePath = Path.Combine(Path.GetTempPath(), $"rc-{Guid.NewGuid()}.db");
     private readonly SQLiteAsyncConnection _connection;
     private readonly TestApp _app;
+    private int _streamingEventsRaised;
+    private int _streamingEventsHandled;
 
     public RemoteControlApp()
     {
@@ -81,10 +84,27 @@ internal sealed class RemoteControlApp : IDisposable, IFeatureTrackingService, I
     {
         HearingSystem = await _app.MakeFakesAvailableAsync();
         await Container.Resolve<IHearingSystemProvider>().SelectAsync(HearingSystem, CancellationToken.None);
+        CountStreamingEvents();
         return HearingSystem;
     }
 
     public T Resolve<T>() => Container.Resolve<T>();
+
+    /// <summary>
+    /// The streaming events handler reads the fake's database after each streaming event (async void),
+    /// so Dispose waits until every raised event was handled before the database closes.
+    /// </summary>
+    private void CountStreamingEvents()
+    {
+        var handler = Resolve<IStreamingEventsHandler>();
+        var streaming = HearingSystem.Streaming();
+        streaming.VolumeChanged += (_, _) => Interlocked.Increment(ref _streamingEventsRaised);
+        streaming.SourceChanged += (_, _) => Interlocked.Increment(ref _streamingEventsRaised);
+        streaming.DeviceAvailabilityChanged += (_, _) => Interlocked.Increment(ref _streamingEventsRaised);
+        handler.VolumeChanged += (_, _) => Interlocked.Increment(ref _streamingEventsHandled);
+        handler.SourceChanged += (_, _) => Interlocked.Increment(ref _streamingEventsHandled);
+        handler.StreamingDeviceAvailabilityChanged += (_, _) => Interlocked.Increment(ref _streamingEventsHandled);
+    }
 
     public Task TrackEvent(DataTrackingContext dataTrackingContext, DataTrackingEvent dataTrackingEvent)
     {
@@ -161,6 +181,7 @@ internal sealed class RemoteControlApp : IDisposable, IFeatureTrackingService, I
 
     public void Dispose()
     {
+        SpinWait.SpinUntil(() => Volatile.Read(ref _streamingEventsHandled) >= Volatile.Read(ref _streamingEventsRaised), TimeSpan.FromSeconds(10));
         _app.Dispose();
         _connection.CloseAsync().Wait();
         File.Delete(_databasePath);
