@@ -1,5 +1,6 @@
 using System;
 using Component.RemoteControl.Helpers;
+using Component.RemoteControl.MAUI.Controls;
 using Component.RemoteControl.MAUI.Platforms.Handlers;
 using Component.RemoteControl.MAUI.Platforms.Helpers;
 using Component.RemoteControl.MAUI.Views.CustomControls;

@@ -23,7 +23,11 @@ namespace Component.RemoteControl.MAUI.Platforms
     public class VerticalSliderHandler : SliderHandler
     {
         private VerticalCustomSlider _verticalCustomSlider;
+#if ANDROID
         protected override void ConnectHandler(SeekBar platformView)
+#else
+        protected void ConnectHandler(SeekBar platformView)
+#endif
         {
             if (platformView is null)
             {
@@ -49,7 +53,11 @@ namespace Component.RemoteControl.MAUI.Platforms
             handler.ProgressDrawable = context.GetDrawable(Resource.Drawable.slider_drawable);
 
                 var brandImageFileName = await brandingService.GetBrandImageName("slider_control_90");
+#if ANDROID
                 int resourceId = context.Resources.GetIdentifier(brandImageFileName, "drawable", Context.PackageName);
+#else
+                int resourceId = context.Resources.GetIdentifier(brandImageFileName, "drawable", context.PackageName);
+#endif
                 var thumb = context.GetDrawable(resourceId);
 
                 // SetThumb() method sets the thumb drawable to null if null is passed as an argument.
@@ -84,8 +92,8 @@ namespace Component.RemoteControl.MAUI.Platforms
         
         private static async Task ApplyTrackColor(Slider verticalCustomSlider, IBrandingService brandingService)
         {
-            var sliderMinTrackColor = await brandingService.GetColor(ColorName.slider_progress_track_90.ToString());
-            var sliderMaxTrackColor = await brandingService.GetColor(ColorName.slider_background.ToString());
+            var sliderMinTrackColor = await brandingService.GetColor(ColorName.SliderMinTrackColor.ToString());
+            var sliderMaxTrackColor = await brandingService.GetColor(ColorName.SliderMaxTrackColor.ToString());
         
             verticalCustomSlider.MaximumTrackColor = sliderMaxTrackColor.ToMauiColor();
             verticalCustomSlider.MinimumTrackColor = sliderMinTrackColor.ToMauiColor();
@@ -125,7 +133,11 @@ namespace Component.RemoteControl.MAUI.Platforms
             _verticalCustomSlider.OnProgressChanged();
         }
         
+#if ANDROID
         protected override void DisconnectHandler(SeekBar platformView)
+#else
+        protected void DisconnectHandler(SeekBar platformView)
+#endif
         {
             if (platformView is null)
             {

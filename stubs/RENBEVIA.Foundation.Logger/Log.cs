@@ -11,6 +11,11 @@ namespace RENBEVIA.Foundation.Logger
         private static LogChannels _channels;
 
         /// <summary>
+        /// The entries written so far.
+        /// </summary>
+        public static LogStorage Instance { get; } = new();
+
+        /// <summary>
         /// Sets the channels entries are written to.
         /// </summary>
         public static void Initialize(LogChannels channels)
@@ -57,7 +62,9 @@ namespace RENBEVIA.Foundation.Logger
                 return;
             }
 
-            Trace.WriteLine($"{DateTime.Now:O} [{level}] {text}");
+            var entry = new LogMessage { Timestamp = DateTime.Now, Type = level, Content = text };
+            Instance.Add(entry);
+            Trace.WriteLine($"{entry.Timestamp:O} [{level}] {text}");
         }
     }
 }

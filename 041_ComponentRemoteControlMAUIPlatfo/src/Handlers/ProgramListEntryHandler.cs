@@ -15,10 +15,12 @@ namespace Component.RemoteControl.MAUI.Platforms.Handlers
     {
 
         #region 初始化 -- CreatePlatformView() 创建原生视图
+#if ANDROID
         protected override PlatformView CreatePlatformView()
         {
             return new PlatformView(Context);
         }
+#endif
 
         #endregion
 
@@ -29,7 +31,11 @@ namespace Component.RemoteControl.MAUI.Platforms.Handlers
         /// releases it in Dispose.
         /// </summary>
         readonly CustomSelectionActionModeCallback actionModeCallback = new CustomSelectionActionModeCallback();
+#if ANDROID
         protected override void ConnectHandler(PlatformView platformView)
+#else
+        protected void ConnectHandler(PlatformView platformView)
+#endif
         {
             base.ConnectHandler(platformView);
 

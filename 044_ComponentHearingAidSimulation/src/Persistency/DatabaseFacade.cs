@@ -8,7 +8,7 @@ namespace Component.HearingAidSimulation.Persistency;
 /// The simulation's database: one SQLite file reached through sqlite-net. The synchronous members
 /// take the connection's lock, so they do not run into the asynchronous ones.
 /// </summary>
-public class DatabaseFacade : IDatabaseFacade
+public class DatabaseFacade : IDatabaseFacade, ISqlDatabaseAccess
 {
     private readonly SQLiteAsyncConnection _connection;
 
@@ -74,6 +74,48 @@ public class DatabaseFacade : IDatabaseFacade
     /// </summary>
     public Task Delete<TEntity>(Expression<Func<TEntity, bool>> predicate) where TEntity : new() =>
         _connection.Table<TEntity>().DeleteAsync(predicate);
+
+    /// <summary>
+    /// Runs the statement; returns its result rows, each as column name and value.
+    /// </summary>
+    public Task<IList<Dictionary<string, object>>> ExecuteStatementAsync(string statement) =>
+        Task.Run(() => Locked(connection =>
+        {
+            var rows = new List<Dictionary<string, object>>();
+            var handle = SQLite3.Prepare2(connection.Handle, statement);
+            try
+            {
+                SQLite3.Result result;
+                while ((result = SQLite3.Step(handle)) == SQLite3.Result.Row)
+                {
+                    var row = new Dictionary<string, object>();
+                    for (var column = 0; column < SQLite3.ColumnCount(handle); column++)
+                    {
+                        row[SQLite3.ColumnName16(handle, column)] = SQLite3.ColumnType(handle, column) switch
+                        {
+                            SQLite3.ColType.Integer => SQLite3.ColumnInt64(handle, column),
+                            SQLite3.ColType.Float => SQLite3.ColumnDouble(handle, column),
+                            SQLite3.ColType.Text => SQLite3.ColumnString(handle, column),
+                            SQLite3.ColType.Blob => SQLite3.ColumnByteArray(handle, column),
+                            _ => null,
+                        };
+                    }
+
+                    rows.Add(row);
+                }
+
+                if (result != SQLite3.Result.Done)
+                {
+                    throw SQLiteException.New(result, SQLite3.GetErrmsg(connection.Handle));
+                }
+            }
+            finally
+            {
+                SQLite3.Finalize(handle);
+            }
+
+            return (IList<Dictionary<string, object>>)rows;
+        }));
 
     /// <summary>
     /// Closes the database.

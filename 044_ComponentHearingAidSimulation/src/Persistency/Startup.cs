@@ -22,6 +22,7 @@ public static class Startup
     public static IContainer RegisterFakePersistency(this IContainer container, string databasePath)
     {
         container.RegisterDelegate(typeof(IDatabaseFacade), _ => new DatabaseFacade(databasePath), Reuse.Singleton);
+        container.RegisterDelegate(typeof(ISqlDatabaseAccess), resolver => resolver.Resolve<IDatabaseFacade>(), Reuse.Singleton);
         container.Register<IEntityFactory, FakeHearingSystemEntityFactory>(ifAlreadyRegistered: IfAlreadyRegistered.AppendNewImplementation);
         container.Register<IIsSupportedRepository, IsSupportedRepository>();
 

@@ -1,26 +1,12 @@
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Runtime.CompilerServices;
+using CommunityToolkit.Mvvm.ComponentModel;
 
 namespace DRALADEX.Navigation.MVVM
 {
     /// <summary>
-    /// Base view model raising PropertyChanged when a property really changes.
+    /// Base view model raising PropertyChanged when a property really changes (ObservableObject's
+    /// SetProperty), so its view models can also use the toolkit's generated properties and commands.
     /// </summary>
-    public abstract class PropertyChangedHandlerBase : INotifyPropertyChanged
+    public abstract class PropertyChangedHandlerBase : ObservableObject
     {
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected bool SetProperty<T>(ref T field, T value, [CallerMemberName] string propertyName = null)
-        {
-            if (EqualityComparer<T>.Default.Equals(field, value))
-            {
-                return false;
-            }
-
-            field = value;
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
-            return true;
-        }
     }
 }

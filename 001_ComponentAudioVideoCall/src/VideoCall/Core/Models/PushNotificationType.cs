@@ -14,6 +14,7 @@ namespace VideoCall.Core.Models
         CxxRemoteFitting,
         Chat,
         LessonReset,
-        AsyncRemoteFitting
+        AsyncRemoteFitting,
+        VideoCallRequest
     }
 }

@@ -8,13 +8,10 @@ using Component.Contracts;
 using Component.HearingAidConnection.Abstractions;
 using Component.HearingAidSimulation.Abstraction;
 using Component.HearingAidSimulation.Abstraction.Repositories.ExtensionRepositories;
-using HearingAidSimulation.Abstraction.Models;
 using RENBEVIA.Foundation.Bluetooth.Abstractions;
 using RENBEVIA.Foundation.Bluetooth.Abstractions.Models;
-using RENBEVIA.Foundation.Logger.Abstractions;
 using RENBEVIA.Foundation.Shared.Abstractions;
 using RENBEVIA.Foundation.Shared.Abstractions.Models;
-using RENBEVIA.Foundation.TaskExtension.Abstractions;
 
 namespace DRALADEX.Core.DebugPages.ViewModels
 {

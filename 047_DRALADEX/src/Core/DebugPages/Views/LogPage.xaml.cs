@@ -7,7 +7,6 @@ using MemberNotNullAttribute=System.Diagnostics.CodeAnalysis.MemberNotNullAttrib
 namespace DRALADEX.Core.DebugPages.Views;
 
 [XamlCompilation(XamlCompilationOptions.Compile)]
-[XamlFilePath("Views/LogPage.xaml")]
 public partial class LogPage : ContentPage
 {
     /// <summary>

@@ -27,7 +27,8 @@ public class PushNotificationDebugViewModel : PropertyChangedHandlerBase
     public string Title { get; set; }
     public string BodyText { get; set; }
     public double TimeInterval { get; set; }
-    public string Message { get; set; }
+    private string _message;
+    public string Message { get => _message; set => SetProperty(ref _message, value); }
     public ICommand TriggerPushCommand { get; set; }
     public ICommand ClearNotificationsCommand { get; set; }
     

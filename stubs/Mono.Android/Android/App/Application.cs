@@ -1,0 +1,16 @@
+// Stand-in for the Android API (Mono.Android), which exists only in Android builds.
+using Android.Content;
+
+namespace Android.App
+{
+    /// <summary>
+    /// The running application.
+    /// </summary>
+    public class Application : Context
+    {
+        /// <summary>
+        /// The application's context.
+        /// </summary>
+        public static Context Context { get; set; } = new Application();
+    }
+}
