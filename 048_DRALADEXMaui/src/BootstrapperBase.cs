@@ -6,6 +6,7 @@ using Component.AudioVideoCall.Services.ApplicationContext;
 using Component.AudioVideoCall.Services.Utilities;
 using Component.AudioVideoCall.Services.VideoCall;
 using Component.Branding.Abstractions.Enums;
+using IBrandingService = Component.Branding.Abstractions.IBrandingService;
 using Component.CloudProMobile.CloudProgrammer.Contracts;
 using Component.Contracts;
 using Component.Contracts.Models;

@@ -3,6 +3,7 @@ using Component.Consent.Abstraction.Services;
 using DRALADEX.Core.Services.DBManager.FoundationDB.FoundationConfigurationDB;
 using DRALADEX.Core.Services.Extensions;
 using Sentry.Protocol;
+using Device = Sentry.Protocol.Device;
 using RENBEVIA.Foundation.Locator.Basic;
 
 namespace DRALADEX.Maui.CrashReporting;

@@ -18,6 +18,7 @@ using DRALADEX.Core.Services.Extensions;
 using DRALADEX.Core.Views.OnBoarding;
 using Component.DigitalAssistant.Abstractions.Interfaces;
 using Component.Branding.Abstractions.Enums;
+using IBrandingService = Component.Branding.Abstractions.IBrandingService;
 
 namespace DRALADEX.Maui.Components.Onboarding;
 

@@ -23,7 +23,7 @@ namespace DRALADEX.Maui.Services.Utilities
             Android.Net.Uri uri = Android.Net.Uri.FromParts("package", (context as Context).PackageName, null);
             intent.SetData(uri);
             // Requires a current activity; if none is in the foreground, this throws.
-            Platform.CurrentActivity.StartActivityForResult(intent, GoToSettingsIntentRequestCode);
+            Microsoft.Maui.ApplicationModel.Platform.CurrentActivity.StartActivityForResult(intent, GoToSettingsIntentRequestCode);
         }
     }
 }

@@ -14,6 +14,7 @@ using DRALADEX.Maui.ApplicationLayer.Uitilities;
 using Component.Branding.Abstractions;
 using Component.Branding.Abstractions.Constants;
 using Component.Branding.Abstractions.Enums;
+using IBrandingService = Component.Branding.Abstractions.IBrandingService;
 using Component.Contracts;
 using DRALADEX.Core.Extensions;
 using DRALADEX.Core.Localization;
