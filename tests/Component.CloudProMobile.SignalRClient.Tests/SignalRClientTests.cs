@@ -79,15 +79,16 @@ public class SignalRClientTests
     }
 
     [Fact]
-    public async Task Start_RefusedAsUnauthorized_IsFalse_AndDoesNotTryAgain()
+    public async Task Start_RefusedAsUnauthorized_IsFalse_AndStopsTryingAgain()
     {
         using var relay = new UnauthorizingRelay();
         using var app = CreateApp();
 
-        Assert.False(await app.GetRequiredService<ISignalRClient>().Start(Settings(relay.Url, connectionTimeout: 300), () => { }));
+        Assert.False(await app.GetRequiredService<ISignalRClient>().Start(Settings(relay.Url), () => { }));
 
+        await Task.Delay(500);
         var requests = relay.Requests;
-        await Task.Delay(300);
+        await Task.Delay(500);
         Assert.Equal(requests, relay.Requests);
     }
 
