@@ -95,7 +95,7 @@ public class RemoteControlViewsTests
         var page = Resolve<ProgramListingView>();
         var viewModel = (ProgramListingViewModel)page.BindingContext;
         await viewModel.OnNavigatedTo(null);
-        await WaitUntil(() => viewModel.Programs is not null);
+        await WaitUntil(() => viewModel.Programs?.FirstOrDefault()?.IsSelected == true);
 
         page.ToolbarItems.Single(item => item.AutomationId == "TA-EditPrograms").Command.Execute(null);
         Assert.Equal("TA-SavePrograms", Assert.Single(page.ToolbarItems).AutomationId);

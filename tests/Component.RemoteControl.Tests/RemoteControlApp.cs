@@ -183,7 +183,6 @@ internal sealed class RemoteControlApp : IDisposable, IFeatureTrackingService, I
     {
         SpinWait.SpinUntil(() => Volatile.Read(ref _streamingEventsHandled) >= Volatile.Read(ref _streamingEventsRaised), TimeSpan.FromSeconds(10));
         _app.Dispose();
-        _connection.CloseAsync().Wait();
         File.Delete(_databasePath);
     }
 }

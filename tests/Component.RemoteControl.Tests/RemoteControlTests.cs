@@ -60,7 +60,7 @@ public class RemoteControlTests
         await app.ConnectAsync();
         var programList = app.Resolve<ProgramListingViewModel>();
         await programList.OnNavigatedTo(null);
-        await WaitUntil(() => programList.Programs is not null);
+        await WaitUntil(() => programList.Programs?.FirstOrDefault()?.IsSelected == true);
         var program = programList.Programs.First();
         Assert.True(program.IsSelected);
 

@@ -53,10 +53,14 @@ internal sealed class TestApp : IDisposable
         return FakeHearingSystems.FakeBleHearingSystems.Single().HearingSystem;
     }
 
+    /// <summary>
+    /// Withdraws the fakes and removes the database file. The container, and with it the open
+    /// database, is left to the process: the app's async void event handlers may still read it after
+    /// a test has finished, as they may at any time in the running app.
+    /// </summary>
     public void Dispose()
     {
         FakeHearingSystems.FakeBleHearingSystems = null;
-        Container.Dispose();
         File.Delete(_databasePath);
     }
 }
