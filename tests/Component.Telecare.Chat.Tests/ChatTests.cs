@@ -40,6 +40,7 @@ public class ChatTests
 
         await chat.OnNavigatingTo(null);
         await chat.OnNavigatedTo(new NavigationParameters { { "ChatMessage", "hello" }, { "SendChatMessageToHcp", true } });
+        await Eventually(() => app.Backend.Calls.ToArray().Any(call => call.Method == HttpMethod.Post) && chat.History.Count == 4);
 
         Assert.Equal("Dr. Ear", chat.AudiologistImageAndNameViewModel.HcpProfileName);
         Assert.Equal("[\"3\"]", Body(app, HttpMethod.Put));
