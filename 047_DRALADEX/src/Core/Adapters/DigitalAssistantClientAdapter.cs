@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Adapters;
+
+/// <summary>
+/// DigitalAssistantClientAdapter of the app.
+/// </summary>
+public class DigitalAssistantClientAdapter
+{
+}

@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Components.RemoteControl;
+
+/// <summary>
+/// AppVersionControlManager of the app.
+/// </summary>
+public class AppVersionControlManager : IAppVersionControlManager
+{
+}

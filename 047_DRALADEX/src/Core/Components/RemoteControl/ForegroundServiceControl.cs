@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Components.RemoteControl;
+
+/// <summary>
+/// ForegroundServiceControl of the app.
+/// </summary>
+public class ForegroundServiceControl : IForegroundServiceControl
+{
+}

@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Components.RemoteControl;
+
+/// <summary>
+/// HiConfigurationRemoteDataManager of the app.
+/// </summary>
+public class HiConfigurationRemoteDataManager : IHiConfigurationRemoteDataManager
+{
+}

@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Components.RemoteControl;
+
+/// <summary>
+/// RemoteControlHelper of the app.
+/// </summary>
+public interface IRemoteControlHelper
+{
+}

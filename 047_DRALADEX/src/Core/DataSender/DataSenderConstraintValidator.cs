@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.DataSender;
+
+/// <summary>
+/// DataSenderConstraintValidator of the app.
+/// </summary>
+public class DataSenderConstraintValidator : IDataSenderConstraintValidator
+{
+}

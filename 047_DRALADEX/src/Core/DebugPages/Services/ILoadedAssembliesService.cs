@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.DebugPages.Services;
+
+/// <summary>
+/// LoadedAssembliesService of the app.
+/// </summary>
+public interface ILoadedAssembliesService
+{
+}

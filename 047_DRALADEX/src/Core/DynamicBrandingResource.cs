@@ -1,0 +1,8 @@
+namespace DRALADEX.Core;
+
+/// <summary>
+/// DynamicBrandingResource of the app.
+/// </summary>
+public class DynamicBrandingResource
+{
+}

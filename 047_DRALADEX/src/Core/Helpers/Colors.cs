@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Helpers;
+
+/// <summary>
+/// Colors of the app.
+/// </summary>
+public class Colors : IColors
+{
+}

@@ -1,0 +1,8 @@
+namespace DRALADEX.Core;
+
+/// <summary>
+/// InitializationHelper of the app.
+/// </summary>
+public class InitializationHelper : IInitializationHelper
+{
+}

@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.LogCorrelation;
+
+/// <summary>
+/// LogRepository of the app.
+/// </summary>
+public class LogRepository : ILogRepository
+{
+}

@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.ActivitiyIndicatorFactory;
+
+/// <summary>
+/// ActivityIndicatorFactory of the app.
+/// </summary>
+public class ActivityIndicatorFactory : IActivityIndicatorFactory
+{
+}

@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.ActivitiyIndicatorFactory;
+
+/// <summary>
+/// BluetoothAndBatteryStatusModelFactory of the app.
+/// </summary>
+public class BluetoothAndBatteryStatusModelFactory : IBluetoothAndBatteryStatusModelFactory
+{
+}

@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.AppRating;
+
+/// <summary>
+/// AppRatingConfigurationService of the app.
+/// </summary>
+public interface IAppRatingConfigurationService
+{
+}

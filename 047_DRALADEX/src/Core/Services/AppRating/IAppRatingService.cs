@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.AppRating;
+
+/// <summary>
+/// AppRatingService of the app.
+/// </summary>
+public interface IAppRatingService
+{
+}

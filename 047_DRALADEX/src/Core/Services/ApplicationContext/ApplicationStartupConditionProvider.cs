@@ -1,0 +1,10 @@
+using Component.AudioVideoCall.Services.ApplicationContext;
+
+namespace DRALADEX.Core.Services.ApplicationContext;
+
+/// <summary>
+/// ApplicationStartupConditionProvider of the app.
+/// </summary>
+public class ApplicationStartupConditionProvider : IApplicationStartupConditionProvider
+{
+}

@@ -1,0 +1,11 @@
+using Component.Contracts;
+using Component.Telecare.Chat.Services.Interfaces;
+
+namespace DRALADEX.Core.Services.Backend;
+
+/// <summary>
+/// BackendUrlService of the app.
+/// </summary>
+public class BackendUrlService : IRegulatoryDataApiUrl, IBackendUrlService
+{
+}

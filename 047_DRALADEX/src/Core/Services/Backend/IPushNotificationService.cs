@@ -1,0 +1,24 @@
+using DRALADEX.Core.Models;
+
+namespace DRALADEX.Core.Services.Backend;
+
+/// <summary>
+/// Hands received push notifications to the app's features.
+/// </summary>
+public interface IPushNotificationService
+{
+    /// <summary>
+    /// A lessons push: the lessons start again.
+    /// </summary>
+    Task HandleLessonRestart();
+
+    /// <summary>
+    /// A chat push: the chat fetches its new messages.
+    /// </summary>
+    Task HandleChatMessageReceived();
+
+    /// <summary>
+    /// Any other push: tells whoever listens.
+    /// </summary>
+    void NotifyReceivedPushNotification(PushNotificationData pushNotificationData);
+}

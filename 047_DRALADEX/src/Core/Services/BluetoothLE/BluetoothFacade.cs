@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.BluetoothLE;
+
+/// <summary>
+/// BluetoothFacade of the app.
+/// </summary>
+public class BluetoothFacade : IBluetoothFacade
+{
+}

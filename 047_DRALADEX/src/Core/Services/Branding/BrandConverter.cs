@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.Branding;
+
+/// <summary>
+/// BrandConverter of the app.
+/// </summary>
+public class BrandConverter : IBrandConverter
+{
+}

@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.ConsentActivationProvider;
+
+/// <summary>
+/// DigitalAssitantActivationProvider of the app.
+/// </summary>
+public class DigitalAssitantActivationProvider
+{
+}

@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.ConsentActivationProvider;
+
+/// <summary>
+/// TelecareConsentDeletionSafeGuardService of the app.
+/// </summary>
+public class TelecareConsentDeletionSafeGuardService : IDraladexConsentManager
+{
+}

@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.DBManager;
+
+/// <summary>
+/// DraladexDatabaseService of the app.
+/// </summary>
+public class DraladexDatabaseService : IDraladexDatabaseService
+{
+}

@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.DBManager.FoundationDB.DeviceInformationDB;
+
+/// <summary>
+/// DeviceModelInformationService of the app.
+/// </summary>
+public class DeviceModelInformationService : IDeviceModelInformationService
+{
+}

@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.DBManager.FoundationDB.FitBitForHearingDB;
+
+/// <summary>
+/// HearingProductDataRawLocalDataManager of the app.
+/// </summary>
+public class HearingProductDataRawLocalDataManager : IHearingProductDataRawLocalDataManager
+{
+}

@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.DBManager.FoundationDB.FitBitForHearingDB;
+
+/// <summary>
+/// Fb4HDataRepository of the app.
+/// </summary>
+public interface IFb4HDataRepository
+{
+}

@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.DBManager.FoundationDB.FoundationConfigurationDB;
+
+/// <summary>
+/// FoundationPersistencyMigration of the app.
+/// </summary>
+public interface IFoundationPersistencyMigration
+{
+}

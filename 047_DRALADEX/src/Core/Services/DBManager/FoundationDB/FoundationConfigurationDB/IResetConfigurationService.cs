@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.DBManager.FoundationDB.FoundationConfigurationDB;
+
+/// <summary>
+/// ResetConfigurationService of the app.
+/// </summary>
+public interface IResetConfigurationService
+{
+}

@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.DBManager.FoundationDB.ProgramDB;
+
+/// <summary>
+/// ProgramFacade of the app.
+/// </summary>
+public class ProgramFacade : IProgramFacade
+{
+}

@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.DBManager.FoundationDB.ProgramDB;
+
+/// <summary>
+/// ProgramNameToProgramNameLabelMapper of the app.
+/// </summary>
+public class ProgramNameToProgramNameLabelMapper : IProgramNameToProgramNameLabelMapper
+{
+}

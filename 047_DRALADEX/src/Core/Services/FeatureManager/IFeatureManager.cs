@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.FeatureManager;
+
+/// <summary>
+/// FeatureManager of the app.
+/// </summary>
+public interface IFeatureManager
+{
+}

@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.FitPacketTracking;
+
+/// <summary>
+/// TrackingService of the app.
+/// </summary>
+public interface ITrackingService
+{
+}

@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.FitPacketTracking;
+
+/// <summary>
+/// VersionTrackingService of the app.
+/// </summary>
+public interface IVersionTrackingService
+{
+}

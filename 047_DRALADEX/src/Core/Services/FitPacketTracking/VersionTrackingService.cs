@@ -1,0 +1,10 @@
+using Component.Contracts;
+
+namespace DRALADEX.Core.Services.FitPacketTracking;
+
+/// <summary>
+/// VersionTrackingService of the app.
+/// </summary>
+public class VersionTrackingService : IApplicationVersionService, IVersionTrackingService
+{
+}

@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.GenericPageProvider;
+
+/// <summary>
+/// GenericPageProvider of the app.
+/// </summary>
+public interface IGenericPageProvider
+{
+}

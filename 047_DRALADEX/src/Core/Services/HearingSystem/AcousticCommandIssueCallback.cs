@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.HearingSystem;
+
+/// <summary>
+/// AcousticCommandIssueCallback of the app.
+/// </summary>
+public class AcousticCommandIssueCallback : IAcousticCommandIssueCallback
+{
+}

@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.HearingSystem;
+
+/// <summary>
+/// DraladexHearingSystemFacade of the app.
+/// </summary>
+public interface IDraladexHearingSystemFacade
+{
+}

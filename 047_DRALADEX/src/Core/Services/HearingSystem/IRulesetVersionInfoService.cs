@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.HearingSystem;
+
+/// <summary>
+/// RulesetVersionInfoService of the app.
+/// </summary>
+public interface IRulesetVersionInfoService
+{
+}

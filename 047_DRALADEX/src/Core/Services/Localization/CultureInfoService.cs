@@ -1,0 +1,10 @@
+using Component.Contracts;
+
+namespace DRALADEX.Core.Services.Localization;
+
+/// <summary>
+/// CultureInfoService of the app.
+/// </summary>
+public class CultureInfoService : ICultureInfoService
+{
+}

@@ -1,0 +1,12 @@
+namespace DRALADEX.Core.Services.Managers;
+
+/// <summary>
+/// Applies the phone's display settings to the app.
+/// </summary>
+public interface IDeviceSettingsManager
+{
+    /// <summary>
+    /// Applies the phone's font scale.
+    /// </summary>
+    void SetFontScale();
+}

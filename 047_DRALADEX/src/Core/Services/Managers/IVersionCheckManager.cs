@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.Managers;
+
+/// <summary>
+/// VersionCheckManager of the app.
+/// </summary>
+public interface IVersionCheckManager
+{
+}

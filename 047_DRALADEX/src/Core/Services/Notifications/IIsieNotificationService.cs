@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.Notifications;
+
+/// <summary>
+/// IsieNotificationService of the app.
+/// </summary>
+public interface IIsieNotificationService
+{
+}

@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.PairingManager.DisplayDiscoveryResult;
+
+/// <summary>
+/// DisplayDiscoveryResultFactory of the app.
+/// </summary>
+public class DisplayDiscoveryResultFactory : IDisplayDiscoveryResultFactory
+{
+}

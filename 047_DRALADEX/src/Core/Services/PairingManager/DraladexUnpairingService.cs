@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.PairingManager;
+
+/// <summary>
+/// DraladexUnpairingService of the app.
+/// </summary>
+public class DraladexUnpairingService : IDraladexUnpairingService
+{
+}

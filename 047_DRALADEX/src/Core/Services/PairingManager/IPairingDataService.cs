@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.PairingManager;
+
+/// <summary>
+/// PairingDataService of the app.
+/// </summary>
+public interface IPairingDataService
+{
+}

@@ -1,0 +1,10 @@
+using Component.Contracts;
+
+namespace DRALADEX.Core.Services.PairingManager;
+
+/// <summary>
+/// PairingTypeService of the app.
+/// </summary>
+public class PairingTypeService : IPairingTypeService
+{
+}

@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.PairingManager;
+
+/// <summary>
+/// SetupSelectionService of the app.
+/// </summary>
+public class SetupSelectionService : ISetupSelectionService
+{
+}

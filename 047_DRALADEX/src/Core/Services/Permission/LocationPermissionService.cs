@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.Permission;
+
+/// <summary>
+/// LocationPermissionService of the app.
+/// </summary>
+public class LocationPermissionService : ILocationPermissionService
+{
+}

@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.RemoteFitting;
+
+/// <summary>
+/// RemoteFittingConfigurationUpdater of the app.
+/// </summary>
+public class RemoteFittingConfigurationUpdater : IRemoteFittingConfigurationUpdater
+{
+}

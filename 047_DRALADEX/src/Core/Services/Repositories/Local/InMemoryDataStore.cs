@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.Repositories.Local;
+
+/// <summary>
+/// InMemoryDataStore of the app.
+/// </summary>
+public class InMemoryDataStore : IInMemoryDataStore
+{
+}

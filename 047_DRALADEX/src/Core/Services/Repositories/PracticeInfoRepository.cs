@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.Repositories;
+
+/// <summary>
+/// PracticeInfoRepository of the app.
+/// </summary>
+public class PracticeInfoRepository : IPracticeInfoRepository
+{
+}

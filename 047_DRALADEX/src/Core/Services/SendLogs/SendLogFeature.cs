@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.SendLogs;
+
+/// <summary>
+/// SendLogFeature of the app.
+/// </summary>
+public class SendLogFeature : ISendLogFeature
+{
+}

@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.Telecare.Connection;
+
+/// <summary>
+/// BleConnectionNavigationService of the app.
+/// </summary>
+public class BleConnectionNavigationService : IBleConnectionNavigationService
+{
+}

@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.Telecare.Connection;
+
+/// <summary>
+/// BleConnectionStateProvider of the app.
+/// </summary>
+public class BleConnectionStateProvider : IBleConnectionStateProvider
+{
+}

@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.Telecare.Connection;
+
+/// <summary>
+/// ConnectionCancellationTokenService of the app.
+/// </summary>
+public interface IConnectionCancellationTokenService
+{
+}

@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.Telecare.Connection;
+
+/// <summary>
+/// TelecareConnectionRepository of the app.
+/// </summary>
+public interface ITelecareConnectionRepository
+{
+}

@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.Telecare.Connection;
+
+/// <summary>
+/// SqLiteConnectionWrapper of the app.
+/// </summary>
+public class SqLiteConnectionWrapper : ISqLiteConnection
+{
+}

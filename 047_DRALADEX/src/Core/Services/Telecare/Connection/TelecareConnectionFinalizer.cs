@@ -1,0 +1,10 @@
+using Component.Telecare.Connection.Contracts;
+
+namespace DRALADEX.Core.Services.Telecare.Connection;
+
+/// <summary>
+/// TelecareConnectionFinalizer of the app.
+/// </summary>
+public class TelecareConnectionFinalizer : ICancelTelecareConnectionService, ICheckTelecareStayConnected, IDefineTargetPageAfterCancelingTelecareConnection, IProceedAfterTelecareConnectionService
+{
+}

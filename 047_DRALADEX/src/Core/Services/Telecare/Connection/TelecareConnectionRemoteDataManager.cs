@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.Telecare.Connection;
+
+/// <summary>
+/// TelecareConnectionRemoteDataManager of the app.
+/// </summary>
+public class TelecareConnectionRemoteDataManager : ITelecareConnectionRemoteDataManager
+{
+}

@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.Telecare;
+
+/// <summary>
+/// TelecareSetupHelper of the app.
+/// </summary>
+public class TelecareSetupHelper : ITelecareSetupHelper
+{
+}

@@ -1,0 +1,10 @@
+using RENBEVIA.Foundation.Logger;
+
+namespace DRALADEX.Core.Services.Tracking;
+
+/// <summary>
+/// RegulatoryDataTrackingWrapper of the app.
+/// </summary>
+public class RegulatoryDataTrackingWrapper : IAppCenterTracker
+{
+}

@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.Utilities;
+
+/// <summary>
+/// TimerService of the app.
+/// </summary>
+public class TimerService : ITimerService
+{
+}

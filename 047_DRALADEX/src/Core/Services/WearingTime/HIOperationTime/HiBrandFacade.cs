@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.WearingTime.HIOperationTime;
+
+/// <summary>
+/// HiBrandFacade of the app.
+/// </summary>
+public class HiBrandFacade : IHiBrandFacade
+{
+}

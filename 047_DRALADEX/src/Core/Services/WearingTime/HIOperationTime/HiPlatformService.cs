@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.WearingTime.HIOperationTime;
+
+/// <summary>
+/// HiPlatformService of the app.
+/// </summary>
+public class HiPlatformService : IHiPlatformService
+{
+}

@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.WearingTime;
+
+/// <summary>
+/// WearingTimeManager of the app.
+/// </summary>
+public interface IWearingTimeManager
+{
+}

@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.WearingTime;
+
+/// <summary>
+/// WearingTimeRepository of the app.
+/// </summary>
+public interface IWearingTimeRepository
+{
+}

@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.WearingTime;
+
+/// <summary>
+/// WearingTimeRemoteDataManager of the app.
+/// </summary>
+public class WearingTimeRemoteDataManager : IWearingTimeRemoteDataManager
+{
+}

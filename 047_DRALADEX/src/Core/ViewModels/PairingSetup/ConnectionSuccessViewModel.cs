@@ -1,0 +1,10 @@
+using DRALADEX.Navigation.MVVM;
+
+namespace DRALADEX.Core.ViewModels.PairingSetup;
+
+/// <summary>
+/// View model of the ConnectionSuccess page.
+/// </summary>
+public class ConnectionSuccessViewModel : PropertyChangedHandlerBase
+{
+}

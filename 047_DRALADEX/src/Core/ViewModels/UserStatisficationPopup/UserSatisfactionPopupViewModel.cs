@@ -1,0 +1,10 @@
+using DRALADEX.Navigation.MVVM;
+
+namespace DRALADEX.Core.ViewModels.UserStatisficationPopup;
+
+/// <summary>
+/// View model of the UserSatisfactionPopup page.
+/// </summary>
+public class UserSatisfactionPopupViewModel : PropertyChangedHandlerBase
+{
+}

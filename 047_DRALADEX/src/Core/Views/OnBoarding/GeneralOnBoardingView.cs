@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Views.OnBoarding;
+
+/// <summary>
+/// An onboarding view.
+/// </summary>
+public class GeneralOnBoardingView : ContentView
+{
+}

@@ -1,0 +1,8 @@
+namespace DRALADEX.Navigation.Services;
+
+/// <summary>
+/// NavigationMappingsService of the app.
+/// </summary>
+public interface INavigationMappingsService
+{
+}

@@ -1,0 +1,8 @@
+namespace DRALADEX.Navigation.Services;
+
+/// <summary>
+/// ModalNavigationService of the app.
+/// </summary>
+public class ModalNavigationService : IModalNavigationService
+{
+}
