@@ -3,7 +3,6 @@ using Microsoft.Maui.Controls.Xaml;
 
 namespace Component.DigitalAssistant.MAUI.Resources;
 
-[XamlFilePath("Resources/DigitalAssistantResourceDictionary.xaml")]
 public partial class DigitalAssistantResourceDictionary : ResourceDictionary
 {
     /// <summary>

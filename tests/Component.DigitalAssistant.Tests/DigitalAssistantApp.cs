@@ -11,6 +11,8 @@ using Component.DigitalAssistant.Models;
 using Component.DigitalAssistant.NodeProcessor;
 using Component.DigitalAssistant.Services;
 using Component.DigitalAssistant.ViewModel;
+using Component.DigitalAssistant.ViewModel.BriviviaAssistant;
+using Component.DigitalAssistant.ViewModel.EvvidorAssist;
 using Component.DigitalAssistant.Wrapper.Adapter;
 using Component.DigitalAssistant.Wrapper.PayloadProcessing;
 using Component.HearingAidConnection.Abstractions;
@@ -25,16 +27,17 @@ namespace Component.DigitalAssistant.Tests;
 /// <summary>
 /// The assistant's services as one app would hold them, on the shared simulated hearing system, with
 /// the host's services and the backends kept in memory. The dialog backend answers with
-/// <see cref="Backend"/>.
+/// <see cref="Backend"/>. The chat's view is the app's view model: Evvidor's wizard, or the chat of the
+/// other brands.
 /// </summary>
 public sealed class DigitalAssistantApp : IBleHearingSystemProvider, IConfigurationService, ILocalizationService,
     IUiThreadService, IFeatureTrackingService, INavigationService, IApplicationVersionService, IDateTimeProvider,
-    IEnvironmentHandler, IDigitalAssistantClientAdapter, IChatViewHandler, IDialogGraphService, ICloudPersistencyService,
+    IEnvironmentHandler, IDigitalAssistantClientAdapter, IDialogGraphService, ICloudPersistencyService,
     ISyncInteractionService, INoSolutionHandler, IMlBackendService, IDigitalAssistantConsentAdapter, IDigitalAssistantPopupHelper
 {
     private readonly IServiceProvider _services;
 
-    public DigitalAssistantApp(SimulatedHearingSystem simulation)
+    public DigitalAssistantApp(SimulatedHearingSystem simulation, bool isEvvidor = false)
     {
         BleHearingSystem = simulation.HearingSystem;
         var services = new ServiceCollection().AddLogging();
@@ -45,7 +48,18 @@ public sealed class DigitalAssistantApp : IBleHearingSystemProvider, IConfigurat
 
         services.AddSingleton<ILoggerProvider>(NullLoggerProvider.Instance);
         services.AddSingleton<ITaskService, TaskService>();
-        services.AddSingleton<IChatContentHandler, ChatContentHandler>();
+        if (isEvvidor)
+        {
+            services.AddSingleton<IChatContentHandler, WizardContentHandler>();
+            services.AddSingleton<EvvidorAssistantViewModel>();
+            services.AddSingleton<IChatViewHandler>(sp => sp.GetRequiredService<EvvidorAssistantViewModel>());
+        }
+        else
+        {
+            services.AddSingleton<IChatContentHandler, ChatContentHandler>();
+            services.AddSingleton<DigitalAssistantViewModel>();
+            services.AddSingleton<IChatViewHandler>(sp => sp.GetRequiredService<DigitalAssistantViewModel>());
+        }
         services.AddSingleton<IChatFacade, ChatFacade>();
         services.AddSingleton<IHearingSystemAdapter, HearingSystemAdapter>();
         services.AddSingleton<PayloadProcessor>();
@@ -175,8 +189,7 @@ public sealed class DigitalAssistantApp : IBleHearingSystemProvider, IConfigurat
     public Task<bool> CreateAlertWithIcon(string message, string title, string accept, string cancel, string icon) => Task.FromResult(AlertAnswer);
     public Task ShowActionAlertWithMenuIcons(List<SettingsMenuRowItem> items, Func<int, Task> onSelection, string title) => Task.CompletedTask;
     public Task NavigateToConsentManagementPage() => Task.CompletedTask;
-    public void NotifyUpdateView(bool shouldScrollToEnd = false) { }
-    public void NotifyUpdateStyle(string style) { }
+    public Task GetContextInformationOfDA() => Get<DigitalAssistantGetContextInformationViewModel>().GetDigitalAssistantContextInformation();
 
     public Task<DialogGraph> GetDigitalAssistantRootNode(DigitalAssistantNodeRequestModel request) => Task.FromResult(Backend());
 

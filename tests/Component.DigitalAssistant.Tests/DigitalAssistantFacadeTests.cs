@@ -1,4 +1,5 @@
 using Component.DigitalAssistant.Chat.ChatElements;
+using Component.DigitalAssistant.Facade;
 using Component.DigitalAssistant.Interfaces;
 using Component.DigitalAssistant.Services;
 using Component.DigitalAssistant.ViewModel;
@@ -7,7 +8,8 @@ using RENBEVIA.Foundation.Shared.Abstractions.Models;
 
 namespace Component.DigitalAssistant.Tests;
 
-public class DigitalAssistantFacadeTests : IClassFixture<SimulatedHearingSystem>
+[Collection(SimulatedHearingSystemCollection.Name)]
+public class DigitalAssistantFacadeTests
 {
     private const string OriginalNaturalFocus = "Step04";
     private readonly SimulatedHearingSystem _simulation;

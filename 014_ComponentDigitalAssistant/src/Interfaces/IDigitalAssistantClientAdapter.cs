@@ -11,4 +11,9 @@ public interface IDigitalAssistantClientAdapter
     void ShowActionAlert(List<string> options, Func<int, Task> onSelection, string title);
     Task<bool> CreateAlert(string message, string title, string accept, string cancel);
     Task<bool> CreateAlertWithIcon(string message, string title, string accept, string cancel, string icon);
+
+    /// <summary>
+    /// Reads the digital assistant's context information from the hearing aids and shows it.
+    /// </summary>
+    Task GetContextInformationOfDA();
 }

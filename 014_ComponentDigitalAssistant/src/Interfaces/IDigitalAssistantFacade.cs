@@ -1,7 +1,7 @@
 using System.Collections.ObjectModel;
 using Component.DigitalAssistant.Chat.ChatElements;
 
-namespace Component.DigitalAssistant.Interfaces;
+namespace Component.DigitalAssistant.Facade;
 
 /// <summary>
 /// The digital assistant's chat as the app's pages and onboarding use it.

@@ -1,0 +1,9 @@
+namespace Component.DigitalAssistant.ViewModel.BriviviaAssistant;
+
+/// <summary>
+/// The view model of the digital assistant's chat page (every brand but Evvidor, whose chat is the
+/// wizard).
+/// </summary>
+public class DigitalAssistantViewModel : ChatViewModel
+{
+}
