@@ -1,8 +1,19 @@
+using Component.Permission.Abstractions;
+using Component.Permission.Abstractions.Enums;
+using PermissionModel = Component.Permission.Abstractions.Models.Permission;
+
 namespace DRALADEX.Core.ViewModels.Utilities;
 
 /// <summary>
-/// PermissionViewModelUtility of the app.
+/// Asks the platform for a permission through the permission manager.
 /// </summary>
-public class PermissionViewModelUtility : IPermissionViewModelUtility
+public class PermissionViewModelUtility(IPermissionManager permissionManager) : IPermissionViewModelUtility
 {
+    /// <inheritdoc />
+    public async Task<PermissionModel> RequestPermission(PermissionType permissionType, bool showRationale, TaskCompletionSource<bool> userAnswered)
+    {
+        var permission = await permissionManager.RequestPermissionAsync(permissionType, CancellationToken.None);
+        userAnswered.TrySetResult(permission.Status == PermissionStatus.Granted);
+        return permission;
+    }
 }
