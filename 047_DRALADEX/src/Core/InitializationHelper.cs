@@ -3,6 +3,6 @@ namespace DRALADEX.Core;
 /// <summary>
 /// InitializationHelper of the app.
 /// </summary>
-public class InitializationHelper : IInitializationHelper
+public class InitializationHelper
 {
 }

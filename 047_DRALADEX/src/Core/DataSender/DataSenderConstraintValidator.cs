@@ -1,3 +1,5 @@
+using DRALADEX.Core.DataSender.Contracts;
+
 namespace DRALADEX.Core.DataSender;
 
 /// <summary>

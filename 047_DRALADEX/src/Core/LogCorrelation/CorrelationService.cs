@@ -5,6 +5,6 @@ namespace DRALADEX.Core.LogCorrelation;
 /// <summary>
 /// CorrelationService of the app.
 /// </summary>
-public class CorrelationService : ICorrelationService
+public class CorrelationService
 {
 }

@@ -3,6 +3,6 @@ namespace DRALADEX.Core.LogCorrelation;
 /// <summary>
 /// LogRepository of the app.
 /// </summary>
-public class LogRepository : ILogRepository
+public class LogRepository
 {
 }

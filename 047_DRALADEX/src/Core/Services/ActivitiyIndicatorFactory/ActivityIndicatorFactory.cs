@@ -1,3 +1,5 @@
+using DRALADEX.Core.Interfaces.Views.Utilities;
+
 namespace DRALADEX.Core.Services.ActivitiyIndicatorFactory;
 
 /// <summary>

@@ -5,6 +5,6 @@ namespace DRALADEX.Core.Services.ApplicationContext;
 /// <summary>
 /// ApplicationStartupConditionProvider of the app.
 /// </summary>
-public class ApplicationStartupConditionProvider : IApplicationStartupConditionProvider
+public class ApplicationStartupConditionProvider
 {
 }

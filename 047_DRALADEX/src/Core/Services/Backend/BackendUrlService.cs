@@ -6,6 +6,6 @@ namespace DRALADEX.Core.Services.Backend;
 /// <summary>
 /// BackendUrlService of the app.
 /// </summary>
-public class BackendUrlService : IRegulatoryDataApiUrl, IBackendUrlService
+public class BackendUrlService
 {
 }

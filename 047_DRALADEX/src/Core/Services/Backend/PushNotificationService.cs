@@ -3,6 +3,6 @@ namespace DRALADEX.Core.Services.Backend;
 /// <summary>
 /// PushNotificationService of the app.
 /// </summary>
-public class PushNotificationService : IPushNotificationService
+public class PushNotificationService
 {
 }

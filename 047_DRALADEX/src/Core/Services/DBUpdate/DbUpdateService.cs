@@ -3,6 +3,6 @@ namespace DRALADEX.Core.Services.DBUpdate;
 /// <summary>
 /// DbUpdateService of the app.
 /// </summary>
-public class DbUpdateService : IDbUpdateService
+public class DbUpdateService
 {
 }

@@ -5,6 +5,6 @@ namespace DRALADEX.Core.Services.FitPacketTracking;
 /// <summary>
 /// VersionTrackingService of the app.
 /// </summary>
-public class VersionTrackingService : IApplicationVersionService, IVersionTrackingService
+public class VersionTrackingService
 {
 }

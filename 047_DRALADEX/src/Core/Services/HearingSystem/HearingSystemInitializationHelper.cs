@@ -5,6 +5,6 @@ namespace DRALADEX.Core.Services.HearingSystem;
 /// <summary>
 /// HearingSystemInitializationHelper of the app.
 /// </summary>
-public class HearingSystemInitializationHelper : IHearingSystemInitializationHelper
+public class HearingSystemInitializationHelper
 {
 }

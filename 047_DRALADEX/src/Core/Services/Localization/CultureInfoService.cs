@@ -5,6 +5,6 @@ namespace DRALADEX.Core.Services.Localization;
 /// <summary>
 /// CultureInfoService of the app.
 /// </summary>
-public class CultureInfoService : ICultureInfoService
+public class CultureInfoService
 {
 }

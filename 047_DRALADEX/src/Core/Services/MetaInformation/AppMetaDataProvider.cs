@@ -5,6 +5,6 @@ namespace DRALADEX.Core.Services.MetaInformation;
 /// <summary>
 /// AppMetaDataProvider of the app.
 /// </summary>
-public class AppMetaDataProvider : IAppMetaDataProvider
+public class AppMetaDataProvider
 {
 }

@@ -5,6 +5,6 @@ namespace DRALADEX.Core.Services.PairingManager;
 /// <summary>
 /// PairingTypeService of the app.
 /// </summary>
-public class PairingTypeService : IPairingTypeService
+public class PairingTypeService
 {
 }

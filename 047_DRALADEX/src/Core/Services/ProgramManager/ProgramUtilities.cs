@@ -5,6 +5,6 @@ namespace DRALADEX.Core.Services.ProgramManager;
 /// <summary>
 /// ProgramUtilities of the app.
 /// </summary>
-public class ProgramUtilities : IProgramUtilities
+public class ProgramUtilities
 {
 }

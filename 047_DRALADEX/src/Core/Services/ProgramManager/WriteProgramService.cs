@@ -5,6 +5,6 @@ namespace DRALADEX.Core.Services.ProgramManager;
 /// <summary>
 /// WriteProgramService of the app.
 /// </summary>
-public class WriteProgramService : IWriteProgramService
+public class WriteProgramService
 {
 }

@@ -5,6 +5,6 @@ namespace DRALADEX.Core.Services.RemoteFitting;
 /// <summary>
 /// RemoteFittingService of the app.
 /// </summary>
-public class RemoteFittingService : IRemoteFittingService
+public class RemoteFittingService
 {
 }

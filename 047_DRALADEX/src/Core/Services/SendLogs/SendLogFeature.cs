@@ -3,6 +3,6 @@ namespace DRALADEX.Core.Services.SendLogs;
 /// <summary>
 /// SendLogFeature of the app.
 /// </summary>
-public class SendLogFeature : ISendLogFeature
+public class SendLogFeature
 {
 }

@@ -5,6 +5,6 @@ namespace DRALADEX.Core.Services.Telecare;
 /// <summary>
 /// HearingAidsService of the app.
 /// </summary>
-public class HearingAidsService : IHearingAidsService
+public class HearingAidsService
 {
 }

@@ -1,3 +1,5 @@
+using DRALADEX.Core.Services.Telecare.Interfaces;
+
 namespace DRALADEX.Core.Services.Telecare;
 
 /// <summary>

@@ -1,3 +1,5 @@
+using DRALADEX.Core.Interfaces.ViewModels.PairingSetup.Telecare;
+
 namespace DRALADEX.Core.Services.Telecare;
 
 /// <summary>

@@ -5,6 +5,6 @@ namespace DRALADEX.Core.Services.Tracking;
 /// <summary>
 /// RegulatoryDataTrackingWrapper of the app.
 /// </summary>
-public class RegulatoryDataTrackingWrapper : IAppCenterTracker
+public class RegulatoryDataTrackingWrapper
 {
 }

@@ -5,6 +5,6 @@ namespace DRALADEX.Core.Services.VideoCall;
 /// <summary>
 /// VideoCallAdapter of the app.
 /// </summary>
-public class VideoCallAdapter : IVideoCallAdapter
+public class VideoCallAdapter
 {
 }

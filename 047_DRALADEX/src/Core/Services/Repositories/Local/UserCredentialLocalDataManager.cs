@@ -5,6 +5,6 @@ namespace DRALADEX.Core.Services.Repositories.Local;
 /// <summary>
 /// UserCredentialLocalDataManager of the app.
 /// </summary>
-public class UserCredentialLocalDataManager : IUserCredentialLocalDataManager
+public class UserCredentialLocalDataManager
 {
 }

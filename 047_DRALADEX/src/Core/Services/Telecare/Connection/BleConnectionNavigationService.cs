@@ -1,3 +1,5 @@
+using DRALADEX.Core.Services.Telecare.Connection.Interfaces;
+
 namespace DRALADEX.Core.Services.Telecare.Connection;
 
 /// <summary>

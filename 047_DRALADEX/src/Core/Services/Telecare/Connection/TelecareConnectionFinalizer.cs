@@ -5,6 +5,6 @@ namespace DRALADEX.Core.Services.Telecare.Connection;
 /// <summary>
 /// TelecareConnectionFinalizer of the app.
 /// </summary>
-public class TelecareConnectionFinalizer : ICancelTelecareConnectionService, ICheckTelecareStayConnected, IDefineTargetPageAfterCancelingTelecareConnection, IProceedAfterTelecareConnectionService
+public class TelecareConnectionFinalizer
 {
 }

@@ -5,6 +5,6 @@ namespace DRALADEX.Core.Services.Telecare.Connection;
 /// <summary>
 /// TelecareConnectionManager of the app.
 /// </summary>
-public class TelecareConnectionManager : IKeepExistingConnectionService, ITelecareConnectionManager
+public class TelecareConnectionManager
 {
 }

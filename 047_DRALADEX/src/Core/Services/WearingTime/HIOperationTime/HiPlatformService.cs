@@ -3,6 +3,6 @@ namespace DRALADEX.Core.Services.WearingTime.HIOperationTime;
 /// <summary>
 /// HiPlatformService of the app.
 /// </summary>
-public class HiPlatformService : IHiPlatformService
+public class HiPlatformService
 {
 }

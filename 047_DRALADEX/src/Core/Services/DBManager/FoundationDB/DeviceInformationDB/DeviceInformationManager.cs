@@ -3,6 +3,6 @@ namespace DRALADEX.Core.Services.DBManager.FoundationDB.DeviceInformationDB;
 /// <summary>
 /// DeviceInformationManager of the app.
 /// </summary>
-public class DeviceInformationManager : IDeviceInformationManager
+public class DeviceInformationManager
 {
 }

@@ -5,6 +5,6 @@ namespace DRALADEX.Core.Services.DBManager.FoundationDB.FoundationConfigurationD
 /// <summary>
 /// ConfigurationManager of the app.
 /// </summary>
-public class ConfigurationManager : IStoreAuthenticationInformationService
+public class ConfigurationManager
 {
 }

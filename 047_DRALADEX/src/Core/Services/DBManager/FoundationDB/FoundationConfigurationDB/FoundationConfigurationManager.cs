@@ -3,6 +3,6 @@ namespace DRALADEX.Core.Services.DBManager.FoundationDB.FoundationConfigurationD
 /// <summary>
 /// FoundationConfigurationManager of the app.
 /// </summary>
-public class FoundationConfigurationManager : IFoundationConfigurationManager
+public class FoundationConfigurationManager
 {
 }

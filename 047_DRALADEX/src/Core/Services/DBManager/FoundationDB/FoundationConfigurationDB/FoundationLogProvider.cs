@@ -5,6 +5,6 @@ namespace DRALADEX.Core.Services.DBManager.FoundationDB.FoundationConfigurationD
 /// <summary>
 /// FoundationLogProvider of the app.
 /// </summary>
-public class FoundationLogProvider : ILoggerProvider
+public class FoundationLogProvider
 {
 }

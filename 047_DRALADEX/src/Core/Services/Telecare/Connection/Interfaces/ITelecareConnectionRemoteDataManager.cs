@@ -1,4 +1,4 @@
-namespace DRALADEX.Core.Services.Telecare.Connection;
+namespace DRALADEX.Core.Services.Telecare.Connection.Interfaces;
 
 /// <summary>
 /// TelecareConnectionRemoteDataManager of the app.

@@ -1,4 +1,4 @@
-namespace DRALADEX.Core.Services.MetaInformation;
+namespace DRALADEX.Core.Services.DataAnalytics;
 
 /// <summary>
 /// MetaDataService of the app.

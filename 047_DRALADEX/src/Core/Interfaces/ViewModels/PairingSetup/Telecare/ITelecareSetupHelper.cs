@@ -1,4 +1,4 @@
-namespace DRALADEX.Core.Services.Telecare;
+namespace DRALADEX.Core.Interfaces.ViewModels.PairingSetup.Telecare;
 
 /// <summary>
 /// TelecareSetupHelper of the app.

@@ -1,4 +1,4 @@
-namespace DRALADEX.Core.Components.RemoteControl;
+namespace DRALADEX.Core.Services.ForegroundService;
 
 /// <summary>
 /// ForegroundServiceControl of the app.

@@ -1,4 +1,4 @@
-namespace DRALADEX.Core.Services.Repositories.Local;
+namespace DRALADEX.Core.ViewModels.PairingSetup.Telecare;
 
 /// <summary>
 /// LocalSalesMarketInfo of the app.

@@ -1,4 +1,4 @@
-namespace DRALADEX.Core.LogCorrelation;
+namespace DRALADEX.Core.Services.DBManager.FoundationDB.LoggingDB;
 
 /// <summary>
 /// The log entries the app keeps.

@@ -1,4 +1,4 @@
-namespace DRALADEX.Core.Services.Telecare;
+namespace DRALADEX.Core.Services.Telecare.Interfaces;
 
 /// <summary>
 /// TelecareAPIHelper of the app.

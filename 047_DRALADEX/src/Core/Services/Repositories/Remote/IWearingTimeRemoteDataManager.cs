@@ -1,4 +1,4 @@
-namespace DRALADEX.Core.Services.WearingTime;
+namespace DRALADEX.Core.Services.Repositories.Remote;
 
 /// <summary>
 /// WearingTimeRemoteDataManager of the app.

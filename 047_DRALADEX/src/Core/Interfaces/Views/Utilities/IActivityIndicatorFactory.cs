@@ -1,4 +1,4 @@
-namespace DRALADEX.Core.Services.ActivitiyIndicatorFactory;
+namespace DRALADEX.Core.Interfaces.Views.Utilities;
 
 /// <summary>
 /// ActivityIndicatorFactory of the app.

@@ -1,4 +1,4 @@
-namespace DRALADEX.Core.Services.DBManager.FoundationDB.FoundationConfigurationDB;
+namespace DRALADEX.Core.Services.DBManager.Migration;
 
 /// <summary>
 /// FoundationPersistencyMigration of the app.

@@ -1,4 +1,6 @@
-namespace DRALADEX.Core.Services.Analytics;
+using DRALADEX.Core.Services.Analytics;
+
+namespace DRALADEX.Core.Components.Logging;
 
 /// <summary>
 /// NullDiagnosticService of the app.

@@ -1,4 +1,4 @@
-namespace DRALADEX.Core.Components.RemoteControl;
+namespace DRALADEX.Core.Services.Repositories.Remote;
 
 /// <summary>
 /// HiConfigurationRemoteDataManager of the app.

@@ -1,4 +1,4 @@
-namespace DRALADEX.Core.DataSender;
+namespace DRALADEX.Core.DataSender.Contracts;
 
 /// <summary>
 /// DataSenderConstraintValidator of the app.
