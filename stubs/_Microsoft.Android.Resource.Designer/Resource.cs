@@ -15,6 +15,11 @@ namespace _Microsoft.Android.Resource.Designer
             /// The remote control slider's track.
             /// </summary>
             public const int slider_drawable = 0x7f080001;
+
+            /// <summary>
+            /// The small icon of the app's push notifications.
+            /// </summary>
+            public const int draladex_logo_push_notification = 0x7f080002;
         }
     }
 }

@@ -12,5 +12,10 @@ namespace Android.App
         /// The application's context.
         /// </summary>
         public static Context Context { get; set; } = new Application();
+
+        /// <summary>
+        /// The application is its own application context.
+        /// </summary>
+        public override Context ApplicationContext => this;
     }
 }

@@ -1,4 +1,5 @@
 // Stand-in for the Android API (Mono.Android), which exists only in Android builds.
+using Android.App;
 using Android.Content.Res;
 using Android.Graphics.Drawables;
 using Android.Views.Accessibility;
@@ -15,20 +16,65 @@ namespace Android.Content
         /// </summary>
         public const string AccessibilityService = "accessibility";
 
-        private readonly Dictionary<string, object> _systemServices = new()
-        {
-            [AccessibilityService] = new AccessibilityManager(),
-        };
+        /// <summary>
+        /// Name of the activity manager system service.
+        /// </summary>
+        public const string ActivityService = "activity";
 
         /// <summary>
-        /// The app's package name, as the host sets it.
+        /// Name of the notification system service.
         /// </summary>
-        public string PackageName { get; set; }
+        public const string NotificationService = "notification";
+
+        private readonly Dictionary<string, object> _systemServices;
+        private readonly List<Intent> _startedActivities = new();
+        private string _packageName;
+
+        /// <summary>
+        /// Creates the context with its system services.
+        /// </summary>
+        public Context()
+        {
+            _systemServices = new()
+            {
+                [AccessibilityService] = new AccessibilityManager(),
+                [ActivityService] = new ActivityManager(this),
+                [NotificationService] = new NotificationManager(),
+            };
+        }
+
+        /// <summary>
+        /// The app's package name, as the host sets it; a context without its own takes the application's.
+        /// </summary>
+        public string PackageName
+        {
+            get => _packageName ?? (ApplicationContext == this ? null : ApplicationContext?.PackageName);
+            set => _packageName = value;
+        }
+
+        /// <summary>
+        /// The context of the running application.
+        /// </summary>
+        public virtual Context ApplicationContext => Application.Context;
 
         /// <summary>
         /// The app's resources.
         /// </summary>
         public Resources Resources { get; } = new();
+
+        /// <summary>
+        /// The intents passed to StartActivity, oldest first.
+        /// </summary>
+        public IReadOnlyList<Intent> StartedActivities
+        {
+            get
+            {
+                lock (_startedActivities)
+                {
+                    return _startedActivities.ToList();
+                }
+            }
+        }
 
         /// <summary>
         /// The drawable with the given resource id.
@@ -39,5 +85,16 @@ namespace Android.Content
         /// The system service with the given name, or null if there is none.
         /// </summary>
         public object GetSystemService(string name) => _systemServices.GetValueOrDefault(name);
+
+        /// <summary>
+        /// Starts the activity the intent names; the host records the intent.
+        /// </summary>
+        public virtual void StartActivity(Intent intent)
+        {
+            lock (_startedActivities)
+            {
+                _startedActivities.Add(intent);
+            }
+        }
     }
 }

@@ -20,5 +20,21 @@ namespace Android.Graphics
         /// The colour with alpha 0.
         /// </summary>
         public static Color Transparent => new(0);
+
+        /// <summary>
+        /// Opaque light blue (#ADD8E6).
+        /// </summary>
+        public static Color LightBlue => Rgb(0xAD, 0xD8, 0xE6);
+
+        /// <summary>
+        /// The opaque colour with the given red, green and blue parts (0-255).
+        /// </summary>
+        public static Color Rgb(int red, int green, int blue) =>
+            new(unchecked((int)0xFF000000) | (red & 0xFF) << 16 | (green & 0xFF) << 8 | blue & 0xFF);
+
+        /// <summary>
+        /// The packed ARGB value.
+        /// </summary>
+        public static implicit operator int(Color color) => color._argb;
     }
 }

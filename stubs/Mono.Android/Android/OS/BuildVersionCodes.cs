@@ -6,6 +6,7 @@ namespace Android.OS
     /// </summary>
     public enum BuildVersionCodes
     {
+        O = 26,
         S = 31
     }
 }
