@@ -62,7 +62,6 @@ using DRALADEX.Core.Services.Branding;
 using DRALADEX.Core.Services.ConsentActivationProvider;
 using DRALADEX.Core.Services.DataAnalytics;
 using DRALADEX.Core.Services.DBManager;
-using DRALADEX.Core.Services.DBManager.DataSender;
 using DRALADEX.Core.Services.DBManager.FoundationDB;
 using DRALADEX.Core.Services.DBManager.FoundationDB.ConfigFileDB;
 using DRALADEX.Core.Services.DBManager.FoundationDB.DeviceInformationDB;
@@ -426,7 +425,7 @@ namespace DRALADEX.Maui
 
         private static void RegisterDataSenderClasses(IServiceCollection serviceCollection)
         {
-            serviceCollection.AddSingleton<IStorageService, DataSenderDBStorageService>();
+            serviceCollection.AddSingleton<IStorageService, DataSenderDbStorageService>();
             serviceCollection.AddSingleton<IDataSenderConstraintValidator, DataSenderConstraintValidator>();
         }
 

@@ -1,6 +1,5 @@
 using AsyncAwaitBestPractices;
 using DRALADEX.Maui.Components.Onboarding;
-using DRALADEX.Maui.Components.WellbeingKit;
 
 namespace DRALADEX.Maui.Components;
 

@@ -2,7 +2,6 @@ using System;
 using System.Text.Json;
 using Component.Contracts;
 using Component.Contracts.Models;
-using DRALADEX.Core.Managers.SecondaryPairings;
 using Sentry;
 using Sentry.Extensibility;
 using RENBEVIA.Foundation.Shared.Abstractions.Models;

@@ -1,4 +1,4 @@
-namespace DRALADEX.Core.Services.DBManager.FoundationDB.DeviceInformationDB;
+namespace DRALADEX.Core.Services.DBManager.FoundationDB.FoundationConfigurationDB;
 
 /// <summary>
 /// The stored facts of the paired hearing aids.

@@ -1,8 +1,0 @@
-namespace DRALADEX.Maui.Glue;
-
-/// <summary>
-/// ConfigurationManagerGlue of the app.
-/// </summary>
-public class ConfigurationManagerGlue : IConfigurationManagerGlue
-{
-}
