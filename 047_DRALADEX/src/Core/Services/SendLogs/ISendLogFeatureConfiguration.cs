@@ -1,8 +1,12 @@
 namespace DRALADEX.Core.Services.SendLogs;
 
 /// <summary>
-/// SendLogFeatureConfiguration of the app.
+/// Says whether the send-log feature is on.
 /// </summary>
 public interface ISendLogFeatureConfiguration
 {
+    /// <summary>
+    /// Whether the feature is on.
+    /// </summary>
+    Task<bool> IsEnabled();
 }

@@ -1,8 +1,0 @@
-namespace DRALADEX.Core.Services.SendLogs;
-
-/// <summary>
-/// OffByDefaultConfiguration of the app.
-/// </summary>
-public class OffByDefaultConfiguration : ISendLogFeatureConfiguration
-{
-}
