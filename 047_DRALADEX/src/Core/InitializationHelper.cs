@@ -7,7 +7,7 @@ namespace DRALADEX.Core;
 /// <summary>
 /// The start-up steps of the app that run once the container is built.
 /// </summary>
-public class InitializationHelper
+public class InitializationHelper : IInitializationHelper
 {
     private readonly IConfigurationService _configurationService;
     private readonly ICultureInfoService _cultureInfoService;

@@ -5,7 +5,7 @@ namespace DRALADEX.Core.LogCorrelation;
 /// <summary>
 /// The entries of the app's log (the SDK log's storage).
 /// </summary>
-public class LogRepository
+public class LogRepository : ILogRepository
 {
     /// <inheritdoc />
     public void ClearOldEntries(int days)

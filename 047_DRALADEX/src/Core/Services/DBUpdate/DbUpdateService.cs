@@ -7,7 +7,7 @@ namespace DRALADEX.Core.Services.DBUpdate;
 /// Brings the app's database to the current schema: creates the missing tables, adds the missing
 /// columns and stores the configuration row a new database starts with.
 /// </summary>
-public class DbUpdateService
+public class DbUpdateService : IDbUpdateService
 {
     private readonly FoundationDatabase _database;
     private readonly IFoundationConfigurationRepository _foundationConfigurationRepository;

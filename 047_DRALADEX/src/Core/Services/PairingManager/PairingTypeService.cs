@@ -7,7 +7,7 @@ namespace DRALADEX.Core.Services.PairingManager;
 /// <summary>
 /// The pairing type stored in the app's configuration.
 /// </summary>
-public class PairingTypeService
+public class PairingTypeService : IPairingTypeService
 {
     private readonly IFoundationConfigurationManager _foundationConfigurationManager;
 

@@ -3,7 +3,7 @@ namespace DRALADEX.Core.Services.SendLogs;
 /// <summary>
 /// Lets the user send the app's log once activated and its configuration has it on.
 /// </summary>
-public class SendLogFeature
+public class SendLogFeature : ISendLogFeature
 {
     private readonly ISendLogFeatureConfiguration _configuration;
 

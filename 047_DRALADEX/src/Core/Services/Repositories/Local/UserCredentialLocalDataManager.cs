@@ -8,7 +8,7 @@ namespace DRALADEX.Core.Services.Repositories.Local;
 /// The login generated for the Telecare connection, kept in the configuration row of the app's
 /// database.
 /// </summary>
-public class UserCredentialLocalDataManager
+public class UserCredentialLocalDataManager : IUserCredentialLocalDataManager
 {
     private readonly IFoundationConfigurationRepository _repository;
 

@@ -8,7 +8,7 @@ namespace DRALADEX.Core.Services.WearingTime.HIOperationTime;
 /// The platform of the connected hearing aids, read from the master side of the current Bluetooth
 /// hearing system.
 /// </summary>
-public class HiPlatformService
+public class HiPlatformService : IHiPlatformService
 {
     /// <summary>
     /// The oldest platform the SDK names that follows D10; platforms compare by their order in

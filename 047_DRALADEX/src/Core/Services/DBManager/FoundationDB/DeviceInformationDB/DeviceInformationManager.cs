@@ -7,7 +7,7 @@ namespace DRALADEX.Core.Services.DBManager.FoundationDB.DeviceInformationDB;
 /// The facts of the paired hearing aids as stored in the app's database; null for a side with no
 /// stored row.
 /// </summary>
-public class DeviceInformationManager
+public class DeviceInformationManager : IDeviceInformationManager
 {
     private readonly FoundationDatabase _database;
 

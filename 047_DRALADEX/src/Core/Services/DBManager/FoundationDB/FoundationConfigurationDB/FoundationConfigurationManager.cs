@@ -7,7 +7,7 @@ namespace DRALADEX.Core.Services.DBManager.FoundationDB.FoundationConfigurationD
 /// The foundation's configuration, read from and written to the configuration row of the app's
 /// database. Before the row exists the versions read null and the enums their first value.
 /// </summary>
-public class FoundationConfigurationManager
+public class FoundationConfigurationManager : IFoundationConfigurationManager
 {
     private readonly IFoundationConfigurationRepository _repository;
 

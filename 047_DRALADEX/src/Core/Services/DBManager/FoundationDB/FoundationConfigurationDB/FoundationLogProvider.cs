@@ -5,7 +5,7 @@ namespace DRALADEX.Core.Services.DBManager.FoundationDB.FoundationConfigurationD
 /// <summary>
 /// Writes the entries of Microsoft.Extensions.Logging loggers into the SDK log.
 /// </summary>
-public class FoundationLogProvider
+public class FoundationLogProvider : ILoggerProvider
 {
     /// <inheritdoc />
     public ILogger CreateLogger(string categoryName) => new FoundationLogger(categoryName);
