@@ -1,10 +1,59 @@
+using Component.Contracts;
+using Component.HearingAidConnection.Abstractions;
 using Component.Telecare.Connection.Contracts;
+using Component.Telecare.Connection.Models;
+using Microsoft.Extensions.Logging;
+using RENBEVIA.Foundation.Bluetooth.Abstractions;
+using RENBEVIA.Foundation.Shared.Abstractions.Models;
+using TelecareConnectionKeys = Component.Telecare.Connection.ConfigurationKeys;
 
 namespace DRALADEX.Core.Services.Telecare;
 
 /// <summary>
-/// HearingAidsService of the app.
+/// Sets the hearing aids up for a new Telecare connection: the serial numbers of the selected
+/// Bluetooth hearing aids become the ones Telecare knows the wearer by.
 /// </summary>
 public class HearingAidsService : IHearingAidsService
 {
+    private readonly IBleHearingSystemProvider _bleHearingSystemProvider;
+    private readonly IConfigurationService _configurationService;
+    private readonly ILogger<HearingAidsService> _logger;
+
+    /// <summary>
+    /// Uses the selected Bluetooth hearing aids and the app's configuration.
+    /// </summary>
+    public HearingAidsService(IBleHearingSystemProvider bleHearingSystemProvider, IConfigurationService configurationService, ILogger<HearingAidsService> logger)
+    {
+        _bleHearingSystemProvider = bleHearingSystemProvider;
+        _configurationService = configurationService;
+        _logger = logger;
+    }
+
+    /// <summary>
+    /// Stores the serial numbers of the selected Bluetooth hearing aids. A connection by serial
+    /// number needs those hearing aids; a connection by code also serves hearing aids that are
+    /// not connected over Bluetooth.
+    /// </summary>
+    public async Task<bool> ConfigureHearingDevice(TelecareConnectionWay connectionWay)
+    {
+        var hearingSystem = _bleHearingSystemProvider.BleHearingSystem;
+        if (hearingSystem is null)
+        {
+            _logger.LogInformation("No Bluetooth hearing aids selected for the Telecare connection {ConnectionWay}", connectionWay);
+            return connectionWay != TelecareConnectionWay.ViaSerialNumber;
+        }
+
+        var discoveryInformation = hearingSystem.DiscoveryInformation();
+        if (hearingSystem.HasSide(Side.Left))
+        {
+            await _configurationService.SetConfiguration(TelecareConnectionKeys.SerialNumberLeft, discoveryInformation.GetSerialNumber(Side.Left));
+        }
+
+        if (hearingSystem.HasSide(Side.Right))
+        {
+            await _configurationService.SetConfiguration(TelecareConnectionKeys.SerialNumberRight, discoveryInformation.GetSerialNumber(Side.Right));
+        }
+
+        return true;
+    }
 }
