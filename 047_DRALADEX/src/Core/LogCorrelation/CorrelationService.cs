@@ -8,11 +8,7 @@ namespace DRALADEX.Core.LogCorrelation;
 /// app run, a new span id per call, and the operation name in the correlation context; each
 /// header set is logged so a call can be found in the log.
 /// </summary>
-<<<<<<< HEAD
-public class CorrelationService : ICorrelationService
-=======
 public class CorrelationService : ICorrelationService, Component.Http.Abstractions.ICorrelationService
->>>>>>> h-be
 {
     private const string TraceParentHeader = "traceparent";
     private const string CorrelationContextHeader = "Correlation-Context";

@@ -7,11 +7,7 @@ namespace DRALADEX.Core.Services.Backend;
 /// The app's backend addresses: the chat component's addresses of the configured environment,
 /// and the regulatory data address on the same host.
 /// </summary>
-<<<<<<< HEAD
-public class BackendUrlService : IRegulatoryDataApiUrl, IBackendUrlService
-=======
 public class BackendUrlService : Component.Telecare.Chat.Services.BackendUrlService, IRegulatoryDataApiUrl, IBackendUrlService
->>>>>>> h-be
 {
     private const string RegulatoryDataPath = "/api/app/regulatory-data";
 
