@@ -4,17 +4,11 @@ using Component.Contracts;
 using Component.Contracts.Models;
 using Component.Core.Services;
 using Component.DigitalAssistant.Chat;
-using Component.DigitalAssistant.Chat.MenuEntries;
 using Component.DigitalAssistant.Facade;
 using Component.DigitalAssistant.Interfaces;
 using Component.DigitalAssistant.Models;
-using Component.DigitalAssistant.NodeProcessor;
 using Component.DigitalAssistant.Services;
 using Component.DigitalAssistant.ViewModel;
-using Component.DigitalAssistant.ViewModel.BriviviaAssistant;
-using Component.DigitalAssistant.ViewModel.EvvidorAssist;
-using Component.DigitalAssistant.Wrapper.Adapter;
-using Component.DigitalAssistant.Wrapper.PayloadProcessing;
 using Component.HearingAidConnection.Abstractions;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
@@ -27,13 +21,14 @@ namespace Component.DigitalAssistant.Tests;
 /// <summary>
 /// The assistant's services as one app would hold them, on the shared simulated hearing system, with
 /// the host's services and the backends kept in memory. The dialog backend answers with
-/// <see cref="Backend"/>. The chat's view is the app's view model: Evvidor's wizard, or the chat of the
-/// other brands.
+/// <see cref="Backend"/>. The assistant's services are the component's own registrations; the chat's view
+/// is the app's view model: Evvidor's wizard, or the chat of the other brands.
 /// </summary>
 public sealed class DigitalAssistantApp : IBleHearingSystemProvider, IConfigurationService, ILocalizationService,
     IUiThreadService, IFeatureTrackingService, INavigationService, IApplicationVersionService, IDateTimeProvider,
     IEnvironmentHandler, IDigitalAssistantClientAdapter, IDialogGraphService, ICloudPersistencyService,
-    ISyncInteractionService, INoSolutionHandler, IMlBackendService, IDigitalAssistantConsentAdapter, IDigitalAssistantPopupHelper
+    ISyncInteractionService, INoSolutionHandler, IMlBackendService, IDigitalAssistantConsentAdapter, IDigitalAssistantPopupHelper,
+    IConnectionStateProvider
 {
     private readonly IServiceProvider _services;
 
@@ -48,29 +43,15 @@ public sealed class DigitalAssistantApp : IBleHearingSystemProvider, IConfigurat
 
         services.AddSingleton<ILoggerProvider>(NullLoggerProvider.Instance);
         services.AddSingleton<ITaskService, TaskService>();
+        Startup.ConfigureServices(services, _ => isEvvidor ? AppRecord.Evvidor : AppRecord.Resound);
         if (isEvvidor)
         {
             services.AddSingleton<IChatContentHandler, WizardContentHandler>();
-            services.AddSingleton<EvvidorAssistantViewModel>();
-            services.AddSingleton<IChatViewHandler>(sp => sp.GetRequiredService<EvvidorAssistantViewModel>());
         }
         else
         {
             services.AddSingleton<IChatContentHandler, ChatContentHandler>();
-            services.AddSingleton<DigitalAssistantViewModel>();
-            services.AddSingleton<IChatViewHandler>(sp => sp.GetRequiredService<DigitalAssistantViewModel>());
         }
-        services.AddSingleton<IChatFacade, ChatFacade>();
-        services.AddSingleton<IHearingSystemAdapter, HearingSystemAdapter>();
-        services.AddSingleton<PayloadProcessor>();
-        services.AddSingleton<DigitalAssistantChatContext>();
-        services.AddSingleton<IDigitalAssistantNodeProcessorFactory, DigitalAssistantNodeProcessorFactory>();
-        services.AddSingleton<IDigitalAssistantUsageTracker, DigitalAssistantUsageTracker>();
-        services.AddSingleton<IChatSessionService, ChatSessionService>();
-        services.AddSingleton<MenuEntryFactory>();
-        services.AddSingleton<IMenuItemCreator, MenuItemCreator>();
-        services.AddSingleton<IDigitalAssistantFacade, DigitalAssistantFacade>();
-        services.AddTransient<DigitalAssistantGetContextInformationViewModel>();
         _services = services.BuildServiceProvider();
     }
 
@@ -137,6 +118,18 @@ public sealed class DigitalAssistantApp : IBleHearingSystemProvider, IConfigurat
 
     public IHearingSystem BleHearingSystem { get; }
     public event EventHandler<BleHearingSystemChangedEventArgs> BleHearingSystemChanged;
+
+    public ConnectionState ConnectionState { get; private set; }
+    public event EventHandler<ConnectionStateEventArgs> ConnectionStateChanged;
+
+    /// <summary>
+    /// The hearing aids report that they are connected.
+    /// </summary>
+    public void Connect()
+    {
+        ConnectionState = ConnectionState.Connected;
+        ConnectionStateChanged?.Invoke(this, new ConnectionStateEventArgs(ConnectionState));
+    }
 
     public event EventHandler<ConfigurationChangedEventArgs> ConfigurationChanged;
     public Task<T> GetConfiguration<T>(ConfigurationKey<T> key) =>

@@ -5,6 +5,7 @@ namespace Component.DigitalAssistant.Configuration;
 /// </summary>
 public static class DigitalAssistantNavigationPaths
 {
+    public const string DA_PAGE = "/digitalassistant/chat";
     public const string DA_HELP_WIH_UI_PAGE = "/digitalassistant/helpwithui";
     public const string DA_VIDEO_PAGE = "/digitalassistant/video";
     public const string DA_FIT_BIT_DATA_PAGE = "/digitalassistant/fitbitdata";

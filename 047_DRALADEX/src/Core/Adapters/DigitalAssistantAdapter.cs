@@ -1,8 +1,10 @@
+using Component.DigitalAssistant.Interfaces;
+
 namespace DRALADEX.Core.Adapters;
 
 /// <summary>
-/// DigitalAssistantAdapter of the app.
+/// The app's adapter for the digital assistant.
 /// </summary>
-public class DigitalAssistantAdapter
+public class DigitalAssistantAdapter : IDigitalAssistantAdapter
 {
 }
