@@ -1,3 +1,4 @@
+using DRALADEX.Core.Services.DBManager.FoundationDB.LoggingDB;
 using RENBEVIA.Foundation.Logger;
 
 namespace DRALADEX.Core.LogCorrelation;
