@@ -1,10 +1,12 @@
 using Component.Benchmark;
 using Component.Branding;
 using Component.Branding.Abstractions;
+using IBrandingService = Component.Branding.Abstractions.IBrandingService;
 using Component.Branding.Abstractions.Enums;
 using Component.Contracts;
 using Component.Contracts.Models;
 using Component.DigitalAssistant.Abstractions.Interfaces;
+using CommunityToolkit.Mvvm.Messaging;
 using DryIoc;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui.Controls;
@@ -99,7 +101,7 @@ namespace DRALADEX.Maui
         {
             // Only messages sent by MainActivity under exactly this key reach the handler.
             // Renaming the key on either side breaks assistant launches from notifications.
-            MessagingCenter.Subscribe<MainActivity, string>(this, "DA_Local_Notification", HandleLocalDaNotifications, null);
+            WeakReferenceMessenger.Default.Register<App, string, string>(this, "DA_Local_Notification", (app, request) => app.HandleLocalDaNotifications(null, request));
         }
         private void HandleLocalDaNotifications(object sender, string request)
         {

@@ -425,7 +425,7 @@ namespace DRALADEX.Maui
 
         private static void RegisterDataSenderClasses(IServiceCollection serviceCollection)
         {
-            serviceCollection.AddSingleton<IStorageService, DataSenderDbStorageService>();
+            serviceCollection.AddSingleton<IStorageService, DataSenderDBStorageService>();
             serviceCollection.AddSingleton<IDataSenderConstraintValidator, DataSenderConstraintValidator>();
         }
 

@@ -14,6 +14,7 @@ public static class CustomSwitchHandlersMappers
     {
         // AppendToMapping runs after the default switch mapping, so these drawables replace what
         // it set. Init must run before switches are created.
+#if ANDROID
         SwitchHandler
             .Mapper
             .AppendToMapping("SwitchButton", (handler, view) =>
@@ -40,5 +41,6 @@ public static class CustomSwitchHandlersMappers
                     handler.PlatformView?.ThumbDrawable?.SetTintMode(PorterDuff.Mode.Multiply);
                 }
             });
+#endif
     }
 }

@@ -13,6 +13,7 @@ using DryIoc;
 using Microsoft.Extensions.Logging;
 using DRALADEX.Core;
 using DRALADEX.Core.Views.CustomControls;
+using DRALADEX.Maui.Components;
 using DRALADEX.Maui.Constructor;
 using DRALADEX.Maui.Platforms;
 using System.Drawing;
@@ -42,6 +43,7 @@ public static class MauiProgram
                                .UseMauiCameraView()
                                .UseMauiCommunityToolkitMediaElement()
                                .UseMauiMaps()
+                               .ConfigureComponentsServices()
                                .ConfigureEffects(effects =>
                                {
                                    // Both types share a name, so full namespaces keep the shared

@@ -1,4 +1,7 @@
 using AsyncAwaitBestPractices;
+using Component.Branding.Abstractions.Constants;
+using Component.Contracts.Models;
+using IBrandingService = Component.Branding.Abstractions.IBrandingService;
 using DRALADEX.Maui.Components.Onboarding;
 
 namespace DRALADEX.Maui.Components;

@@ -1,8 +1,10 @@
+using DRALADEX.Navigation.MVVM;
+
 namespace DRALADEX.Navigation.Services;
 
 /// <summary>
-/// FormsNavigationWrapper of the app.
+/// The navigation backed by the MAUI page stack.
 /// </summary>
-public class FormsNavigationWrapper : IPlatformNavigationProvider
+public class FormsNavigationWrapper : IPlatformNavigationProvider, IPlatformNavigation<Page, PropertyChangedHandlerBase>
 {
 }

@@ -1,10 +1,16 @@
+using Component.Contracts;
+using DRALADEX.Core.Services;
+using DRALADEX.Core.Services.Branding;
+using DRALADEX.Core.Services.Utilities;
+using DRALADEX.Navigation.MainDrawer;
 using DryIoc;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace DRALADEX.Core.Components;
 
 /// <summary>
-/// Wires the app core's components into the app.
+/// Wires the app core's components into the app: the components that the app head does not
+/// start itself.
 /// </summary>
 public static class ComponentsStartup
 {
@@ -13,21 +19,45 @@ public static class ComponentsStartup
     /// </summary>
     public static MauiAppBuilder ConfigureComponentsServices(MauiAppBuilder builder)
     {
+        builder.Services.AddSingleton<DynamicBrandingResource>();
         return builder;
     }
 
     /// <summary>
-    /// Adds the app core's component services.
+    /// Adds the services of the components the app core starts.
     /// </summary>
     public static void ConfigureServices(IServiceCollection services)
     {
+        Component.Branding.Maui.Startup.ConfigureServices(services);
+        Component.HearingAidConnection.Startup.ConfigureServices(services);
+        Component.Consent.Startup.ConfigureServices(services);
+        Component.DataCollection.Startup.ConfigureServices(services);
+        Component.AudioVideoCall.Core.Startup.ConfigureServices(services);
+        Component.DigitalAssistant.Startup.ConfigureServices(services, serviceProvider => serviceProvider.GetRequiredService<IConfigurationManager>().AppRecord);
+        Component.CloudProMobile.BleHearingAidAccess.Startup.ConfigureServices(services);
+        Component.CloudProMobile.CloudProgrammer.Startup.ConfigureServices(services);
+        Component.CloudProMobile.SignalRClient.Startup.ConfigureServices(services);
+        Component.Onboarding.MAUI.Startup.ConfigureServices(services);
+
+        services.AddSingleton<IAlertService, AlertService>();
+        services.AddSingleton<IUiThreadService, UiThreadService>();
+        services.AddSingleton<IAppPermissions, AppPermissions>();
+        services.AddSingleton<IApplicationLifecycle, ApplicationLifecycle>();
+        services.AddSingleton<IAppRatingService, AppRatingService>();
     }
 
     /// <summary>
-    /// Configures the app core's components once the container is built.
+    /// Configures the app core's components once the container is built, with the app's drawer as
+    /// the root page that the components navigate in.
     /// </summary>
     public static void Configure(IServiceProvider serviceProvider)
     {
+        Application.Current.MainPage = new MainDrawerPage(serviceProvider.GetRequiredService<MainDrawerPageViewModel>());
+        Component.Branding.Maui.Startup.Configure(serviceProvider);
+        Component.HearingAidConnection.Startup.Configure(serviceProvider);
+        Component.Consent.Startup.Configure(serviceProvider);
+        Component.AudioVideoCall.Core.Startup.Configure(serviceProvider);
+        Component.Consent.Maui.Startup.RegisterViews(serviceProvider.GetRequiredService<IViewRepository>()).GetAwaiter().GetResult();
     }
 
     /// <summary>

@@ -9,6 +9,8 @@ using DRALADEX.Core.Services.Utilities;
 using DRALADEX.Core.ViewModels.Utilities;
 using Component.Contracts;
 
+using Application = Android.App.Application;
+
 namespace DRALADEX.Maui.Services.Utilities
 {
     /// <summary>

@@ -34,5 +34,29 @@ namespace Android.App
                 _startedActivitiesForResult.Add((intent, requestCode));
             }
         }
+
+        /// <summary>
+        /// Called by the platform with the answer of an activity started for a result.
+        /// </summary>
+        protected virtual void OnActivityResult(int requestCode, Result resultCode, Intent data)
+        {
+        }
+
+        /// <summary>
+        /// Called by the platform when the activity is brought up again with a new intent.
+        /// </summary>
+        protected virtual void OnNewIntent(Intent intent)
+        {
+        }
+
+        /// <summary>
+        /// The platform hands the activity the answer of an activity it started for a result.
+        /// </summary>
+        public void DeliverActivityResult(int requestCode, Result resultCode, Intent data) => OnActivityResult(requestCode, resultCode, data);
+
+        /// <summary>
+        /// The platform hands the activity a new intent, as a tap on a notification or a link does.
+        /// </summary>
+        public void DeliverNewIntent(Intent intent) => OnNewIntent(intent);
     }
 }

@@ -15,6 +15,11 @@ namespace VideoCall.Core.Models
         Chat,
         LessonReset,
         AsyncRemoteFitting,
-        VideoCallRequest
+        VideoCallRequest,
+        Unknown = None,
+        Voip = VoIP,
+        RemoteFitting = CxxRemoteFitting,
+        ChatMessage = Chat,
+        Lessons = LessonReset
     }
 }

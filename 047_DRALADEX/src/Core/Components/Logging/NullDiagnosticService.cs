@@ -1,4 +1,3 @@
-using DRALADEX.Core.Services.Analytics;
 
 namespace DRALADEX.Core.Components.Logging;
 

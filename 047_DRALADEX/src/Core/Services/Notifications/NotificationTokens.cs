@@ -1,8 +1,11 @@
 namespace DRALADEX.Core.Services.Notifications;
 
 /// <summary>
-/// NotificationTokens of the app.
+/// The tokens that address this device for push notifications, as the platform's push service
+/// issued them.
 /// </summary>
-public class NotificationTokens : IPushNotificationTokenProvider
+public class NotificationTokens : INotificationTokens, IPushNotificationTokenProvider
 {
+    /// <inheritdoc />
+    public string DeviceToken { get; set; }
 }

@@ -1,5 +1,4 @@
 using DRALADEX.Core.Localization;
-using DRALADEX.Core.Services.Analytics;
 using DRALADEX.Core.Services.BluetoothLE;
 using DRALADEX.Core.Services.DBManager.FoundationDB.FoundationConfigurationDB;
 using DRALADEX.Core.Services.Notifications;

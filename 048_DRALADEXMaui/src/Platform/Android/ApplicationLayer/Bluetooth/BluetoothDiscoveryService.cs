@@ -17,7 +17,6 @@ using Component.Branding.Abstractions.Enums;
 using IBrandingService = Component.Branding.Abstractions.IBrandingService;
 using Component.Contracts;
 using DRALADEX.Core.Localization;
-using DRALADEX.Core.Services.Analytics;
 using DRALADEX.Core.Services.Notifications;
 using DRALADEX.Core.Services.Utilities;
 using DRALADEX.Core.ViewModels.Permission;

@@ -1,4 +1,4 @@
-namespace DRALADEX.Core.Services.Analytics;
+namespace DRALADEX.Core.Components.Logging;
 
 /// <summary>
 /// DiagnosticService of the app.

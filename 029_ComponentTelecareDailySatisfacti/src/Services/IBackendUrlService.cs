@@ -1,4 +1,4 @@
-namespace Component.Telecare.DailySatisfaction.Services.Interfaces;
+namespace Component.Telecare.DailySatisfaction.Services;
 
 /// <summary>
 /// The daily satisfaction backend's addresses for the environment set.

@@ -1,4 +1,4 @@
-namespace DRALADEX.Core.Services.Managers;
+namespace DRALADEX.Core.Interfaces.Services.Managers;
 
 /// <summary>
 /// Applies the phone's display settings to the app.

@@ -1,4 +1,4 @@
-namespace DRALADEX.Core.Services.AppRating;
+namespace DRALADEX.Core.Services;
 
 /// <summary>
 /// AppRatingService of the app.

@@ -1,0 +1,24 @@
+namespace Component.HaDataProvider.Maui.Platforms;
+
+/// <summary>
+/// The HA data provider's entry points for the MAUI app.
+/// </summary>
+public static class Startup
+{
+    /// <summary>
+    /// Adds the HA data provider's services to the app.
+    /// </summary>
+    public static MauiAppBuilder AddHaDataProvider(MauiAppBuilder builder)
+    {
+        HaDataProvider.Startup.ConfigureServices(builder.Services);
+        return builder;
+    }
+
+    /// <summary>
+    /// Configures the HA data provider once the container is built.
+    /// </summary>
+    public static void ConfigureHaDataProvider(IServiceProvider serviceProvider)
+    {
+        HaDataProvider.Startup.Configure(serviceProvider);
+    }
+}

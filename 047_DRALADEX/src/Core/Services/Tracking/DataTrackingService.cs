@@ -1,0 +1,8 @@
+namespace DRALADEX.Core.Services.Tracking;
+
+/// <summary>
+/// The app's own event tracking.
+/// </summary>
+public class DataTrackingService : IDataTrackingService
+{
+}
