@@ -65,7 +65,6 @@ namespace DRALADEX.Maui
             BasicLocator.CurrentBasic.Resolve<IConfigurationService>()
                 .SetConfiguration(HearingAidConnectionConfigurationKeys.PagePathToNavigateAfterHearingAidConnection, DraladexViewPaths.HomePage)
                 .GetAwaiter().GetResult();
-            Component.AudioVideoCall.Maui.Startup.Configure(BasicLocator.CurrentBasic.Resolve<IServiceProvider>());
         }
 
         protected override void RegisterFoundationClasses(IBasicServiceCollection serviceCollection, IBasicLocator locator)
@@ -86,13 +85,11 @@ namespace DRALADEX.Maui
 
         /// <summary>
         /// The app's Android classes: notifications, push, app links, platform utilities, Bluetooth,
-        /// rating and crash reporting; the video-call pages; the platform's services again, so they
+        /// rating and crash reporting; the platform's services again, so they
         /// replace the defaults of RegisterEssentials.
         /// </summary>
         protected override void RegisterPlatformSpecificClasses(IServiceCollection serviceCollection)
         {
-            Component.AudioVideoCall.Maui.Startup.ConfigureServices(serviceCollection);
-
             serviceCollection.AddSingleton<PushNotificationHandler>();
             serviceCollection.AddSingleton<PushNotificationProcessorFacade>();
             serviceCollection.AddSingleton<PushNotificationProcessorFactory>();

@@ -268,7 +268,8 @@ namespace DryIoc
                 : constructors.Length == 1 ? constructors[0] : null;
             if (constructor is null)
             {
-                throw new ContainerException($"No constructor of {implementationType} can be used: it has {constructors.Length} public constructors.");
+                var unresolvable = constructors.SelectMany(candidate => candidate.GetParameters()).Where(parameter => !IsResolvable(parameter)).Select(parameter => parameter.ParameterType.Name);
+                throw new ContainerException($"No constructor of {implementationType} can be used: it has {constructors.Length} public constructors; unresolvable: {string.Join(", ", unresolvable)}.");
             }
 
             var values = constructor.GetParameters().Select(parameter =>

@@ -32,13 +32,16 @@ public static class ComponentsStartup
         Component.HearingAidConnection.Startup.ConfigureServices(services);
         Component.Consent.Startup.ConfigureServices(services);
         Component.DataCollection.Startup.ConfigureServices(services);
-        Component.AudioVideoCall.Core.Startup.ConfigureServices(services);
+        Component.AudioVideoCall.Maui.Startup.ConfigureServices(services);
         Component.DigitalAssistant.Startup.ConfigureServices(services, serviceProvider => serviceProvider.GetRequiredService<IConfigurationManager>().AppRecord);
         Component.CloudProMobile.BleHearingAidAccess.Startup.ConfigureServices(services);
         Component.CloudProMobile.CloudProgrammer.Startup.ConfigureServices(services);
         Component.CloudProMobile.SignalRClient.Startup.ConfigureServices(services);
         Component.Onboarding.MAUI.Startup.ConfigureServices(services);
 
+        services.AddSingleton<ITaskService, Component.Core.Services.TaskService>();
+        services.AddSingleton<IDateTimeProvider, Component.Core.Services.DateTimeProvider>();
+        services.AddSingleton<IColorRepository, Component.Core.Repositories.ColorRepository>();
         services.AddSingleton<IAlertService, AlertService>();
         services.AddSingleton<IUiThreadService, UiThreadService>();
         services.AddSingleton<IAppPermissions, AppPermissions>();
@@ -56,7 +59,7 @@ public static class ComponentsStartup
         Component.Branding.Maui.Startup.Configure(serviceProvider);
         Component.HearingAidConnection.Startup.Configure(serviceProvider);
         Component.Consent.Startup.Configure(serviceProvider);
-        Component.AudioVideoCall.Core.Startup.Configure(serviceProvider);
+        Component.AudioVideoCall.Maui.Startup.Configure(serviceProvider);
         Component.Consent.Maui.Startup.RegisterViews(serviceProvider.GetRequiredService<IViewRepository>()).GetAwaiter().GetResult();
     }
 
