@@ -15,6 +15,7 @@ using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Devices;
 using Microsoft.Maui.Dispatching;
+using Microsoft.Maui.Networking;
 using Microsoft.Maui.Storage;
 using RENBEVIA.Foundation.Locator.Basic;
 
@@ -34,6 +35,7 @@ ComponentsStartup.RegisterNativeServices = services =>
     services.AddSingleton<IDeviceInfo>(new HostDeviceInfo());
     services.AddSingleton<IPermissions>(new HostPermissions(mainThread));
     services.AddSingleton<IMainThread>(mainThread);
+    services.AddSingleton<IConnectivity>(new HostConnectivity());
 };
 
 string shown = null;

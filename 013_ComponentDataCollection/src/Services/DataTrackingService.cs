@@ -11,7 +11,7 @@ using System.Threading.Tasks;
 /// <summary>
 /// Stores tracked feature events for the deferred sender and sends them in intervals.
 /// </summary>
-internal class DataTrackingService : IDataTrackingService, IFeatureTrackingService
+public class DataTrackingService : IDataTrackingService, IFeatureTrackingService
 {
     private readonly IConsentService _consentService;
     private readonly IStorageService _storageService;

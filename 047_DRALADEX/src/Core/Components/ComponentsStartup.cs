@@ -1,6 +1,9 @@
+using Component.DigitalAssistant.Interfaces;
+using Component.DigitalAssistant.Services;
 using Component.Contracts;
 using DRALADEX.Core.Services;
 using DRALADEX.Core.Services.Branding;
+using DRALADEX.Core.Services.DigitalAssistant;
 using DRALADEX.Core.Services.Utilities;
 using DRALADEX.Navigation.MainDrawer;
 using DryIoc;
@@ -42,11 +45,22 @@ public static class ComponentsStartup
         services.AddSingleton<ITaskService, Component.Core.Services.TaskService>();
         services.AddSingleton<IDateTimeProvider, Component.Core.Services.DateTimeProvider>();
         services.AddSingleton<IColorRepository, Component.Core.Repositories.ColorRepository>();
+        services.AddSingleton<IRestClientService, Component.Core.Services.RestClientService>();
         services.AddSingleton<IAlertService, AlertService>();
         services.AddSingleton<IUiThreadService, UiThreadService>();
         services.AddSingleton<IAppPermissions, AppPermissions>();
+        services.AddSingleton<IInternetConnectivityWatchdog, InternetConnectivityWatchdog>();
         services.AddSingleton<IApplicationLifecycle, ApplicationLifecycle>();
         services.AddSingleton<IAppRatingService, AppRatingService>();
+
+        services.AddSingleton<IDialogGraphService, DialogGraphService>();
+        services.AddSingleton<ICloudPersistencyService, CloudPersistencyService>();
+        services.AddSingleton<ISyncInteractionService, SyncInteractionService>();
+        services.AddSingleton<INoSolutionHandler, NoSolutionHandler>();
+        services.AddSingleton<IMlBackendService, MlBackendService>();
+        services.AddSingleton<IEnvironmentHandler, EnvironmentHandler>();
+        services.AddSingleton<IDigitalAssistantConsentAdapter, DigitalAssistantConsentAdapter>();
+        services.AddSingleton<IDigitalAssistantPopupHelper, DigitalAssistantPopupHelper>();
     }
 
     /// <summary>
