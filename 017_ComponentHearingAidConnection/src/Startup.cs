@@ -2,6 +2,8 @@ using Component.HearingAidConnection.Abstractions;
 using Component.HearingAidConnection.Models;
 using Component.HearingAidConnection.Services;
 using Component.HearingAidConnection.ViewModels;
+using Component.HearingAidConnection.Views;
+using Component.Contracts;
 using Microsoft.Extensions.DependencyInjection;
 using RENBEVIA.Foundation.Bluetooth.Abstractions;
 
@@ -11,7 +13,9 @@ public static class Startup
 {
   public static void Configure(IServiceProvider serviceProvider)
   {
-
+    var viewRepository = serviceProvider.GetRequiredService<IViewRepository>();
+    viewRepository.Register<ScanPage>(PageKeys.ScanPage).GetAwaiter().GetResult();
+    viewRepository.Register<ReconnectPage>(PageKeys.ReconnectPage).GetAwaiter().GetResult();
   }
 
   public static void ConfigureServices(IServiceCollection services)
@@ -20,6 +24,8 @@ public static class Startup
     // navigations.
     services.AddSingleton<ScanPageViewModel>();
     services.AddSingleton<ReconnectPageViewModel>();
+    services.AddTransient<ScanPage>();
+    services.AddTransient<ReconnectPage>();
 		
     // The concrete provider is registered once and every interface resolves to that same instance,
     // so a system set through one interface is seen through the others.

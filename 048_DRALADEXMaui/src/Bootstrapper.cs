@@ -1,8 +1,10 @@
 using Component.Contracts;
 using Component.Core.MAUI.Services;
+using Component.Core.Services;
 using Component.Core.MAUI.Wrappers.SecureStorageWrapper;
 using Component.HearingAidSimulation.Persistency;
 using Component.HearingAidSimulation;
+using Component.Permission.Maui;
 using DRALADEX.Core.Services.AppRating;
 using DRALADEX.Core.Services.Bootstrapper;
 using DRALADEX.Core.Services.Branding;
@@ -71,6 +73,8 @@ namespace DRALADEX.Maui
         {
             serviceCollection.RegisterSingleton<ISoundPlayManager, SoundPlayManager>();
             serviceCollection.RegisterSingleton<IAppCenterTracker, AppCenterTracker>();
+            serviceCollection.RegisterSingleton<ILogHelper, LogHelper>();
+            serviceCollection.RegisterSingleton<ILogEntryConfigurator, LogEntryConfigurator>();
             serviceCollection.RegisterSingleton<IAdapter, Adapter>();
             serviceCollection.RegisterSingleton<IDiscovery, Discovery>();
         }
@@ -117,6 +121,10 @@ namespace DRALADEX.Maui
             serviceCollection.AddSingleton<INativeAppRatingPopupService, NativeAppRatingPopupService>();
             serviceCollection.AddSingleton<IUpdateInfoService, UpdateInfoService>();
 
+            serviceCollection.Init();
+            serviceCollection.AddSingleton<IBluetoothPermissionManager, Component.Permission.Maui.Android.Bluetooth.BluetoothPermissionManager>();
+            serviceCollection.AddSingleton<INotificationsPermissionManager, Component.Permission.Maui.Android.Notifications.NotificationsPermissionManager>();
+
             serviceCollection.AddSingleton<IHearingAidContextProvider, HearingAidContextProvider>();
             serviceCollection.AddSingleton<SentryCrashReportService>();
 
@@ -134,7 +142,11 @@ namespace DRALADEX.Maui
         protected override void RegisterDatabase(IBasicServiceCollection serviceCollection)
         {
             var appDataDirectory = App.Container.Resolve<IFileSystem>().AppDataDirectory;
-            App.Container.RegisterInstance(new FoundationDatabase(Path.Combine(appDataDirectory, DatabaseFileName)));
+            var databasePath = Path.Combine(appDataDirectory, DatabaseFileName);
+            App.Container.RegisterInstance(new FoundationDatabase(databasePath));
+            App.Container.RegisterInstance(new SQLite.SQLiteAsyncConnection(databasePath));
+            App.Container.Register<IDatabaseStorageService, DatabaseStorageService>(Reuse.Singleton);
+            App.Container.Register<IRepository, DatabaseStorageService>(Reuse.Singleton);
             App.Container.RegisterFakePersistency(Path.Combine(appDataDirectory, "FakeHearingSystems.db"))
                 .RegisterFakes()
                 .AddDigitalAssistantSimulation();

@@ -51,8 +51,9 @@ public class FakeHearingSystemRepository : IFakeHearingSystemRepository
     private void OnHearingSystemCreated(object? sender, EventArgs e)
     {
         // Blocks the raising thread until the cache refresh finishes, since event handlers cannot
-        // be awaited.
-        UpdateHearingSystemCache().GetAwaiter().GetResult();
+        // be awaited; the refresh runs off that thread, so a UI thread raising the event does not
+        // wait on itself.
+        Task.Run(UpdateHearingSystemCache).GetAwaiter().GetResult();
     }
 
     public async Task UpdateHearingSystemCache()

@@ -45,8 +45,10 @@ public static class ComponentsStartup
         services.AddSingleton<ITaskService, Component.Core.Services.TaskService>();
         services.AddSingleton<IDateTimeProvider, Component.Core.Services.DateTimeProvider>();
         services.AddSingleton<IColorRepository, Component.Core.Repositories.ColorRepository>();
+        services.AddSingleton(_ => new HttpClient());
         services.AddSingleton<IRestClientService, Component.Core.Services.RestClientService>();
         services.AddSingleton<IAlertService, AlertService>();
+        services.AddSingleton<IFileStorageService, FileStorageService>();
         services.AddSingleton<IUiThreadService, UiThreadService>();
         services.AddSingleton<IAppPermissions, AppPermissions>();
         services.AddSingleton<IInternetConnectivityWatchdog, InternetConnectivityWatchdog>();

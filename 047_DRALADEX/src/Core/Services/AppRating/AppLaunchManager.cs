@@ -1,17 +1,23 @@
 using Component.Contracts;
 using Component.HearingAidConnection;
+using Component.HearingAidConnection.Services;
 using DRALADEX.Core.Interfaces.Services.Managers;
 
 namespace DRALADEX.Core.Services.AppRating;
 
 /// <summary>
-/// Leads the app from its start to the hearing-aid connection: the reconnect page, which reconnects
-/// the stored hearing aids or turns to the scan page when none are stored.
+/// Leads the app from its start to the hearing-aid connection: the reconnect page when hearing aids
+/// are stored, else the scan page.
 /// </summary>
-public class AppLaunchManager(INavigationService navigationService, IAlertService alertService) : IAppLaunchManager
+public class AppLaunchManager(INavigationService navigationService, IAlertService alertService,
+    IBleHearingSystemPersistenceService hearingSystemPersistence) : IAppLaunchManager
 {
     /// <inheritdoc />
-    public Task InitiateLaunchSequence() => navigationService.SetRootView(PageKeys.ReconnectPage);
+    public async Task InitiateLaunchSequence()
+    {
+        var storedIds = await hearingSystemPersistence.GetStoredIds();
+        await navigationService.SetRootView(storedIds.Count > 0 ? PageKeys.ReconnectPage : PageKeys.ScanPage);
+    }
 
     /// <summary>
     /// Tells the user of an alpha build that it is one.

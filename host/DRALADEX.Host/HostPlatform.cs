@@ -1,0 +1,112 @@
+using System.Reflection;
+using Component.Contracts;
+using Component.Permission.Abstractions;
+using Component.Permission.Maui;
+using DRALADEX.Maui;
+using DRALADEX.Maui.Components;
+using Maui.Essentials.Host;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Maui;
+using Microsoft.Maui.ApplicationModel;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Devices;
+using Microsoft.Maui.Dispatching;
+using Microsoft.Maui.Networking;
+using Microsoft.Maui.Storage;
+using RENBEVIA.Foundation.Locator.Basic;
+
+namespace DRALADEX.Host;
+
+/// <summary>
+/// Plays the phone's platform for the app: its main thread and dispatcher, its services, the
+/// application class it creates and the window it shows.
+/// </summary>
+public sealed class HostPlatform
+{
+    private HostPlatform(HostMainThread mainThread)
+    {
+        MainThread = mainThread;
+    }
+
+    /// <summary>
+    /// The thread the app's UI runs on.
+    /// </summary>
+    public HostMainThread MainThread { get; }
+
+    /// <summary>
+    /// Starts the app with its data in the folder: the application class builds the container and the
+    /// MAUI app, and the app's window is created.
+    /// </summary>
+    public static async Task<HostPlatform> StartAsync(string dataDirectory)
+    {
+        Directory.CreateDirectory(dataDirectory);
+        var mainThread = new HostMainThread();
+        DispatcherProvider.SetCurrent(new HostDispatcher(mainThread));
+        var appInfo = new HostAppInfo { PackageName = "com.privatelabel.app", Name = "DRALADEX" };
+        ComponentsStartup.RegisterNativeServices = services =>
+        {
+            services.AddSingleton<IFileSystem>(new HostFileSystem(dataDirectory, AppContext.BaseDirectory));
+            services.AddSingleton<IAppInfo>(appInfo);
+            services.AddSingleton<IPreferences>(new HostPreferences());
+            services.AddSingleton<ISecureStorage>(new HostSecureStorage());
+            services.AddSingleton<IVersionTracking>(new HostVersionTracking(appInfo));
+            services.AddSingleton<IDeviceInfo>(new HostDeviceInfo());
+            services.AddSingleton<IPermissions>(new HostPermissions(mainThread));
+            services.AddSingleton<IMainThread>(mainThread);
+            services.AddSingleton<IConnectivity>(new HostConnectivity());
+        };
+
+        await mainThread.InvokeOnMainThreadAsync(() =>
+        {
+            var application = new RTApplication();
+            var mauiApp = application.CreateMauiApp();
+            var app = (App)mauiApp.Services.GetRequiredService<IApplication>();
+            var window = ((IApplication)app).CreateWindow(null);
+            ((IWindow)window).Created();
+        });
+        return new HostPlatform(mainThread);
+    }
+
+    /// <summary>
+    /// Navigates to the route path, as a user's tap would.
+    /// </summary>
+    public Task NavigateAsync(string path) =>
+        MainThread.InvokeOnMainThreadAsync(() => BasicLocator.CurrentBasic.Resolve<INavigationService>().NavigateAsync(path));
+
+    /// <summary>
+    /// The page the user sees: the top of the modal stack, else of the navigation stack in the drawer.
+    /// </summary>
+    public Task<Page> ShownPageAsync() => MainThread.InvokeOnMainThreadAsync(() =>
+    {
+        var root = Application.Current?.Windows.FirstOrDefault()?.Page;
+        if (root is FlyoutPage flyoutPage)
+        {
+            root = flyoutPage.Detail;
+        }
+
+        if (root?.Navigation.ModalStack.Count > 0)
+        {
+            return root.Navigation.ModalStack[^1];
+        }
+
+        return root is NavigationPage navigationPage ? navigationPage.CurrentPage : root;
+    });
+
+    /// <summary>
+    /// The route path the page type is registered under, or an empty text.
+    /// </summary>
+    public static string PathOf(Type pageType)
+    {
+        var repository = BasicLocator.CurrentBasic.Resolve<IViewRepository>();
+        var views = repository.GetType().GetField("_views", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(repository) as System.Collections.IDictionary;
+        foreach (System.Collections.DictionaryEntry entry in views ?? new Dictionary<string, object>())
+        {
+            if (entry.Value is ValueTuple<Type, Type> view && view.Item1 == pageType)
+            {
+                return (string)entry.Key;
+            }
+        }
+
+        return string.Empty;
+    }
+}
