@@ -87,17 +87,26 @@ internal sealed class ContextProvider : IHearingAidContextProvider
 
     private sealed class Context : IHearingAidContext
     {
-        public bool IsBinaural => true;
+        public bool IsBinaural { get; set; } = true;
         public string MonauralSide { get; set; }
-        public string SerialNumberLeft => "SN-L";
-        public string SerialNumberRight => "SN-R";
-        public string ModelNameLeft => "Model";
-        public string ModelNameRight => "Model";
-        public string PlatformLeft => "P1";
-        public string PlatformRight => "P1";
-        public string ManufacturerName => "Brand";
-        public Version FirmwareVersionLeft => new(1, 2);
-        public Version FirmwareVersionRight => new(1, 2);
+        public string SerialNumberLeft { get; set; } = "SN-L";
+        public string SerialNumberRight { get; set; } = "SN-R";
+        public string ModelNameLeft { get; set; } = "Model";
+        public string ModelNameRight { get; set; } = "Model";
+        public string PlatformLeft { get; set; } = "P1";
+        public string PlatformRight { get; set; } = "P1";
+        public string ManufacturerName { get; set; } = "Brand";
+        public Version FirmwareVersionLeft { get; set; } = new(1, 2);
+        public Version FirmwareVersionRight { get; set; } = new(1, 2);
+        public string PlatformString => PlatformLeft;
+        public Version RulesetVersionLeft { get; set; }
+        public Version RulesetVersionRight { get; set; }
+        public string UniqueIdLeft { get; set; }
+        public string UniqueIdRight { get; set; }
+        public string FamilyLeft { get; set; }
+        public string FamilyRight { get; set; }
+        public PairingType PairingType { get; set; }
+        public bool ConnectedToTelecare { get; set; }
     }
 }
 
