@@ -1,3 +1,4 @@
+using DRALADEX.Core.FirmwareUpdateNotification.ViewModels;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace DRALADEX.Core.FirmwareUpdateNotification;
@@ -12,5 +13,6 @@ public static class Startup
     /// </summary>
     public static void AddFirmwareUpdateNotification(IServiceCollection services)
     {
+        services.AddTransient<FirmwareUpdateNotificationDebugViewModel>();
     }
 }
