@@ -869,7 +869,7 @@ namespace DRALADEX.Maui
             serviceCollection.AddTransient<IPairingDataService, PairingDataService>();
             serviceCollection.AddSingleton<ILocationPermissionService, LocationPermissionService>();
             serviceCollection.AddSingleton<IBleConnectionNavigationService, BleConnectionNavigationService>();
-            serviceCollection.AddTransient<IRemoteControlHelper, RemoteControlHelper>();
+            serviceCollection.AddTransient<IRemoteControlClientHelper, RemoteControlHelper>();
             serviceCollection.AddTransient<IProgramClientHelper, ProgramClientHelper>();
             serviceCollection.AddSingleton<IActiveHealthHelper, ActiveHealthHelper>();
             serviceCollection.AddSingleton<IHearingAidsService, HearingAidsService>();

@@ -26,7 +26,7 @@ while (true)
     }
     catch (Exception exception)
     {
-        Console.WriteLine($"error: {line.Trim()}: {exception.Message}");
+        Console.WriteLine($"error: {line.Trim()}: {exception.GetBaseException().Message}");
     }
 }
 

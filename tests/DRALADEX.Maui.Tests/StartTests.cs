@@ -1,64 +1,49 @@
 using Component.Consent.Maui.Views.General.Operational;
-using Component.Consent.ViewModels;
-using Component.HearingAidConnection.ViewModels;
 using Component.HearingAidConnection.Views;
-using DRALADEX.Core.DebugPages.ViewModels;
-using DRALADEX.Host;
+using Component.RemoteControl.MAUI.Views.CustomControls;
+using Component.RemoteControl.MAUI.Views;
+using Microsoft.Maui;
+using DRALADEX.Core.DebugPages.Views;
 using DRALADEX.Maui.Views.Home;
-using DRALADEX.Navigation.Contracts;
+using RENBEVIA.Foundation.Bluetooth.Abstractions;
+using RENBEVIA.Foundation.Locator.Basic;
+using RENBEVIA.Foundation.Shared.Abstractions.Models;
+using Component.HearingAidConnection.Abstractions;
+using Microsoft.Maui.Controls;
 
 namespace DRALADEX.Maui.Tests;
 
 /// <summary>
-/// The app's start on the host, through the application class, the Bootstrapper and App.
+/// The app's start on the host, through the application class, the Bootstrapper and App, and the
+/// remote control of the fake hearing aids it connects.
 /// </summary>
-public class StartTests
+[Collection(nameof(StartedApp))]
+public class StartTests(StartedApp app)
 {
     [Fact]
-    public async Task StartAsksForTheCountryThenConnectsTheFakeHearingAidsAndShowsHome()
+    public async Task StartAsksForTheCountry_ThenTheScanFindsTheFakeHearingAids_AndHomeShowsTheRemoteControl()
     {
-        var platform = await HostPlatform.StartAsync(Path.Combine(Path.GetTempPath(), $"draladex-start-{Guid.NewGuid()}"));
+        var home = await app.WaitForPageAsync<HomePage>();
 
-        var welcome = await WaitForPageAsync<WelcomePage>(platform);
-        var consent = (GeneralConsentViewModel)welcome.BindingContext;
-        await platform.MainThread.InvokeOnMainThreadAsync(async () =>
+        Assert.Equal([typeof(WelcomePage), typeof(ScanPage), typeof(FakeHearingAidsPage), typeof(ScanPage), typeof(HomePage)], app.ShownPages);
+        Assert.IsType<HomeView>(home.Content);
+    }
+
+    [Fact]
+    public async Task VolumeStepOnTheHomePagesRemoteControl_WritesTheFakeHearingAidsVolume()
+    {
+        var hearingSystem = BasicLocator.CurrentBasic.Resolve<IBleHearingSystemProvider>().BleHearingSystem;
+        var home = await app.WaitForPageAsync<HomePage>();
+        VerticalSlider left = null;
+        await StartedApp.WaitAsync(() => app.Platform.MainThread.InvokeOnMainThreadAsync(() =>
+            (left = home.GetVisualTreeDescendants().OfType<VerticalSlider>().FirstOrDefault(slider => slider.AutomationId == "TA-LeftVerticalSlider")) is { Maximum: > 0 }));
+
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() =>
         {
-            consent.SelectedCountry = consent.Countries.First();
-            await consent.OperationalContinueCommand.ExecuteAsync(null);
+            left.Slider.OnSliderValueChanged(3);
+            left.Slider.OnSliderStopTrackingTouch();
         });
 
-        await WaitForPageAsync<ScanPage>(platform);
-
-        await platform.NavigateAsync(DraladexViewPaths.FakeHearingAidsPage);
-        var fakes = (FakeHearingAidsViewModel)(await platform.ShownPageAsync()).BindingContext;
-        await platform.MainThread.InvokeOnMainThreadAsync(() => fakes.FakeHearingSystemAvailable = true);
-        await WaitAsync(() => !fakes.IsBusy);
-        await platform.MainThread.InvokeOnMainThreadAsync(() => fakes.NavigateToSetupPageCommand.ExecuteAsync(null));
-
-        var scan = (ScanPageViewModel)(await WaitForPageAsync<ScanPage>(platform)).BindingContext;
-        await platform.MainThread.InvokeOnMainThreadAsync(() => scan.StartScanCommand.ExecuteAsync(null));
-        await WaitAsync(() => scan.DiscoveredHearingAids?.Any() == true);
-        await platform.MainThread.InvokeOnMainThreadAsync(() => scan.SelectCommand.ExecuteAsync(scan.DiscoveredHearingAids.First()));
-
-        await WaitForPageAsync<HomePage>(platform);
-    }
-
-    private static async Task<TPage> WaitForPageAsync<TPage>(HostPlatform platform)
-    {
-        TPage page = default;
-        await WaitAsync(async () => (page = await platform.ShownPageAsync() is TPage shown ? shown : default) != null);
-        return page;
-    }
-
-    private static Task WaitAsync(Func<bool> condition) => WaitAsync(() => Task.FromResult(condition()));
-
-    private static async Task WaitAsync(Func<Task<bool>> condition)
-    {
-        for (var attempt = 0; attempt < 200 && !await condition(); attempt++)
-        {
-            await Task.Delay(50);
-        }
-
-        Assert.True(await condition());
+        await StartedApp.WaitAsync(async () => (await hearingSystem.Volume().GetAsync(hearingSystem.MasterSide)).SliderValue == 3);
     }
 }

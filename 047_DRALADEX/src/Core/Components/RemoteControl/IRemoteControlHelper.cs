@@ -1,8 +1,0 @@
-namespace DRALADEX.Core.Components.RemoteControl;
-
-/// <summary>
-/// RemoteControlHelper of the app.
-/// </summary>
-public interface IRemoteControlHelper
-{
-}

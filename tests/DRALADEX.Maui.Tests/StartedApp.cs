@@ -1,0 +1,89 @@
+using Component.Consent.Maui.Views.General.Operational;
+using Component.Consent.ViewModels;
+using Component.HearingAidConnection.ViewModels;
+using Component.HearingAidConnection.Views;
+using DRALADEX.Core.DebugPages.ViewModels;
+using DRALADEX.Core.DebugPages.Views;
+using DRALADEX.Host;
+using DRALADEX.Maui.Views.Home;
+using DRALADEX.Navigation.Contracts;
+using Microsoft.Maui.Controls;
+
+namespace DRALADEX.Maui.Tests;
+
+/// <summary>
+/// The app started once on the host, as a user starts it: the country chosen on the first page, the
+/// fake hearing aids switched on in the debug menu, found by the scan and selected; the pages shown
+/// on the way are kept in order.
+/// </summary>
+public sealed class StartedApp : IAsyncLifetime
+{
+    public HostPlatform Platform { get; private set; }
+
+    public List<Type> ShownPages { get; } = new();
+
+    public async Task InitializeAsync()
+    {
+        Platform = await HostPlatform.StartAsync(Path.Combine(Path.GetTempPath(), $"draladex-start-{Guid.NewGuid()}"));
+
+        var welcome = await WaitForPageAsync<WelcomePage>();
+        var consent = (GeneralConsentViewModel)welcome.BindingContext;
+        await Platform.MainThread.InvokeOnMainThreadAsync(async () =>
+        {
+            consent.SelectedCountry = consent.Countries.First();
+            await consent.OperationalContinueCommand.ExecuteAsync(null);
+        });
+        await WaitForPageAsync<ScanPage>();
+
+        await Platform.NavigateAsync(DraladexViewPaths.FakeHearingAidsPage);
+        var fakes = (FakeHearingAidsViewModel)(await WaitForPageAsync<FakeHearingAidsPage>()).BindingContext;
+        await Platform.MainThread.InvokeOnMainThreadAsync(() => fakes.FakeHearingSystemAvailable = true);
+        await WaitAsync(() => Task.FromResult(!fakes.IsBusy));
+        await Platform.MainThread.InvokeOnMainThreadAsync(() => fakes.NavigateToSetupPageCommand.ExecuteAsync(null));
+
+        var scan = (ScanPageViewModel)(await WaitForPageAsync<ScanPage>()).BindingContext;
+        await Platform.MainThread.InvokeOnMainThreadAsync(() => scan.StartScanCommand.ExecuteAsync(null));
+        await WaitAsync(() => Task.FromResult(scan.DiscoveredHearingAids?.Any() == true));
+        await Platform.MainThread.InvokeOnMainThreadAsync(() => scan.SelectCommand.ExecuteAsync(scan.DiscoveredHearingAids.First()));
+        await WaitForPageAsync<HomePage>();
+    }
+
+    public Task DisposeAsync() => Task.CompletedTask;
+
+    /// <summary>
+    /// Waits until the shown page is of the type.
+    /// </summary>
+    public async Task<TPage> WaitForPageAsync<TPage>() where TPage : Page
+    {
+        TPage page = null;
+        await WaitAsync(async () =>
+        {
+            var shown = await Platform.ShownPageAsync();
+            if (shown != null && ShownPages.LastOrDefault() != shown.GetType())
+            {
+                ShownPages.Add(shown.GetType());
+            }
+
+            return (page = shown as TPage) != null;
+        });
+        return page;
+    }
+
+    /// <summary>
+    /// Waits until the condition holds, and fails the test when it does not in time.
+    /// </summary>
+    public static async Task WaitAsync(Func<Task<bool>> condition)
+    {
+        for (var attempt = 0; attempt < 200 && !await condition(); attempt++)
+        {
+            await Task.Delay(50);
+        }
+
+        Assert.True(await condition());
+    }
+}
+
+[CollectionDefinition(nameof(StartedApp))]
+public class StartedAppCollection : ICollectionFixture<StartedApp>
+{
+}
