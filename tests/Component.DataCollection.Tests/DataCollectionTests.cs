@@ -123,4 +123,16 @@ public class DataCollectionTests
         Assert.False(sent);
         Assert.Single(await app.Get<IStorageService>().GetAllAsync());
     }
+
+    [Fact]
+    public async Task Forced_sync_with_nothing_stored_answers_without_posting()
+    {
+        using var app = new TestApp();
+        await Configure(app);
+
+        Assert.False(await app.Get<IDeferredDataSender>().SendDeferredDataAsync());
+        await app.Get<IFeatureTrackingService>().SendDataToRemote(true);
+
+        Assert.Empty(app.Server.Posts);
+    }
 }

@@ -86,6 +86,25 @@ public class ConnectionTests
     }
 
     [Fact]
+    public async Task ReconnectPage_StopsScanning_WhenNoBondedSystemMatchesTheStoredIds()
+    {
+        using var app = CreateApp();
+        var fake = await MakeFakesAvailableAsync(app);
+        await app.Container.Resolve<IBleHearingSystemPersistenceService>().StoreHearingSystem(fake);
+        await app.Configuration.DeleteConfiguration(ConfigurationKeys.RightBluetoothGuid);
+        var reconnectPage = app.Container.Resolve<ReconnectPageViewModel>();
+
+        await reconnectPage.OnNavigatedTo(null);
+        for (var i = 0; i < 200 && reconnectPage.IsScanning; i++)
+        {
+            await Task.Delay(50);
+        }
+
+        Assert.False(reconnectPage.IsScanning);
+        Assert.Empty(app.Navigation.RootViews);
+    }
+
+    [Fact]
     public async Task ReconnectPage_Forget_DeletesTheStoredIds()
     {
         using var app = CreateApp();

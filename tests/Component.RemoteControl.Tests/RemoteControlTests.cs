@@ -1,5 +1,7 @@
 using Component.Branding.Abstractions.Constants;
 using Component.Contracts.Models;
+using Component.HearingAidSimulation.Abstraction.Entities;
+using Component.HearingAidSimulation.Abstraction.Persistency;
 using Component.RemoteControl.Contracts.Internals;
 using Component.RemoteControl.Models;
 using Component.RemoteControl.ViewModels;
@@ -43,6 +45,37 @@ public class RemoteControlTests
         Assert.Equal("[Accessibility_Split_VolumeSlider_Feedback]", Assert.Single(app.Announced));
         Assert.Equal(true, app.Configuration.Values.Single(value => value.Key.EndsWith("AdjustIndependentlyKey")).Value);
         Assert.Contains(("AppSetup", "VolumeDecoupleAction", (object)"True"), app.Tracked);
+    }
+
+    [Fact]
+    public async Task CrosTab_DisablesTheTransmitterSlider_WhenTheProgramHasNoCrosVolume()
+    {
+        using var app = new RemoteControlApp();
+        await app.ConnectAsync();
+        var database = app.Resolve<IDatabaseFacade>();
+        foreach (var supportRow in await database.AllAsync<IsSupportedEntity>())
+        {
+            supportRow.CrosVolumeSupported = false;
+            await database.UpdateAsync(supportRow);
+        }
+
+        var crosTab = app.Resolve<CrosBiCrosViewModel>();
+        await crosTab.OnNavigatedTo();
+
+        Assert.Equal((true, false), (crosTab.IsLeftSliderEnabled, crosTab.IsRightSliderEnabled));
+    }
+
+    [Fact]
+    public async Task TinnitusTab_ShowsWaves_WhenTheBrandEnablesThem()
+    {
+        using var app = new RemoteControlApp();
+        await app.ConnectAsync();
+        app.Features[ToggleFeatureConstantKeys.TinnitusControlWaves] = FeatureStatus.Enabled;
+        var tinnitusTab = app.Resolve<TinnitusVolumeViewModel>();
+
+        await tinnitusTab.OnNavigatedTo();
+
+        Assert.True(tinnitusTab.IsTinnitusWaveAvailable);
     }
 
     [Fact]

@@ -79,6 +79,7 @@ public class SidebarTests : IDisposable
         var viewModel = _app.Resolve<PowerOnDelayViewModel>();
         await Until(() => viewModel.IntervalList[1].SettingsItemData.IsSelected);
         Assert.Equal(1, _app.PowerOnDelayIntervalSelected);
+        Assert.Equal(1, await _app.Resolve<IPowerOnDelayService>().GetPowerOnDelayIndex());
 
         viewModel.SelectedItem = viewModel.IntervalList[2];
         await Until(() => _app.Navigated.Count > 0);
@@ -100,6 +101,7 @@ public class SidebarTests : IDisposable
         await viewModel.OnNavigatedTo(null);
         await Until(() => viewModel.IsCallControlModeLoaded);
         Assert.Equal(CallControlSupport.Cis, viewModel.CallControlSupport);
+        Assert.Equal("[Call_Control_Tapping_Title]", viewModel.Title);
         Assert.True(viewModel.IsSoundFeedbackVisible);
 
         viewModel.CallControlToggle = true;
@@ -126,7 +128,7 @@ public class SidebarTests : IDisposable
         Assert.True(await service.IsFeatureSupportedAsync());
         _devices.Support = CallControlSupport.ErrorUnknown;
         Assert.True(await service.IsFeatureSupportedAsync());
-        _devices.Support = CallControlSupport.Mechanical;
+        _devices.Support = CallControlSupport.No;
         Assert.False(await service.IsFeatureSupportedAsync());
         Assert.False(await _app.Configuration.GetConfiguration(ConfigurationKeys.IsCallControlSupported));
     }

@@ -90,7 +90,7 @@ internal sealed class DeferredDataSender : IDeferredDataSender, ILogEvents, IDis
                     // We have to use the same endpoint, as the server only accepts one endpoint in one call.
 
                     LogDebug("Start sending deferred data...");
-                    response = _dataSender.Send(endpoints.First(), telemetryData);
+                    response = _dataSender.Send(endpoints.FirstOrDefault(), telemetryData);
                     LogDebug("Sending deferred data finished...");
                 }
 

@@ -109,12 +109,13 @@ public sealed class ReconnectPageViewModel : BaseViewModel, IDisposable
         }
       }
 
-      // Null means no bonded system matched. The page stays as it is and nothing is navigated.
+      // Null means no bonded system matched. Scanning ends and nothing is navigated.
       IHearingSystem? hearingSystem =
         await _discovery.GetBondedHearingSystemsAsync(ids, _reconnectCancellationTokenSource.Token);
 
       if (hearingSystem is null)
       {
+        IsScanning = false;
         return;
       }
 

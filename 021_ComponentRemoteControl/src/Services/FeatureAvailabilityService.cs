@@ -21,6 +21,8 @@ internal class FeatureAvailabilityService : IFeatureAvailabilityService
 
     public Task<bool> IsStreamingControlWavesAvailable() => IsEnabled(ToggleFeatureConstantKeys.StreamingControlWaves);
 
+    public Task<bool> IsTinnitusControlWavesAvailable() => IsEnabled(ToggleFeatureConstantKeys.TinnitusControlWaves);
+
     public Task<bool> IsUserAllowedToAdjustIndependently() => IsEnabled(ToggleFeatureConstantKeys.UserCanDecoupleVolumeSlider);
 
     private async Task<bool> IsEnabled(string featureName)

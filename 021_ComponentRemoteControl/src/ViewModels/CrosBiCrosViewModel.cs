@@ -24,6 +24,8 @@ internal class CrosBiCrosViewModel : TabViewModel
     private int _rightSliderMax;
     private int _leftSliderValue;
     private int _rightSliderValue;
+    private bool _isLeftSliderEnabled = true;
+    private bool _isRightSliderEnabled = true;
 
     public CrosBiCrosViewModel(IHearingSystemProvider hearingSystemProvider, IProgramService programService, IExceptionHandler exceptionHandler,
         IVolumeCommandsHandler volumeCommandsHandler, IFeatureAvailabilityService featureAvailabilityService, ILocalizationService localizationService,
@@ -49,9 +51,17 @@ internal class CrosBiCrosViewModel : TabViewModel
 
     public string RightSliderTitle => _localizationService.GetLocalizedString("CrosBiCros_Transmitter_Title");
 
-    public bool IsLeftSliderEnabled => true;
+    public bool IsLeftSliderEnabled
+    {
+        get => _isLeftSliderEnabled;
+        set => Set(ref _isLeftSliderEnabled, value);
+    }
 
-    public bool IsRightSliderEnabled => true;
+    public bool IsRightSliderEnabled
+    {
+        get => _isRightSliderEnabled;
+        set => Set(ref _isRightSliderEnabled, value);
+    }
 
     public bool IsBiCrosSetupSupported
     {
@@ -107,6 +117,9 @@ internal class CrosBiCrosViewModel : TabViewModel
             LeftSliderValue = (await BleHearingSystem.Volume().GetAsync(masterSide)).SliderValue.GetValueOrDefault();
             RightSliderMax = await CrosVolume.GetMaximalPositionAsync(masterSide, CancellationToken.None);
             RightSliderValue = (await CrosVolume.GetAsync(masterSide)).SliderValue.GetValueOrDefault();
+            var programId = await ProgramService.GetCurrentProgramIdAsync(masterSide);
+            IsLeftSliderEnabled = await BleHearingSystem.Volume().IsSupportedAsync(masterSide, programId, CancellationToken.None);
+            IsRightSliderEnabled = await CrosVolume.IsSupportedAsync(masterSide, programId, CancellationToken.None);
         }, nameof(Refresh));
     }
 

@@ -13,16 +13,20 @@ namespace Component.RemoteControl.ViewModels;
 internal class TinnitusVolumeViewModel : TabViewModel
 {
     private readonly IExceptionHandler _exceptionHandler;
+    private readonly IFeatureAvailabilityService _featureAvailabilityService;
+    private bool _isTinnitusWaveAvailable;
     private bool _adjustIndependentlyEnabled;
     private int _leftMaxValue;
     private int _rightMaxValue;
     private int _leftSliderValue;
     private int _rightSliderValue;
 
-    public TinnitusVolumeViewModel(IHearingSystemProvider hearingSystemProvider, IProgramService programService, IExceptionHandler exceptionHandler, ILogger<TinnitusVolumeViewModel> logger)
+    public TinnitusVolumeViewModel(IHearingSystemProvider hearingSystemProvider, IProgramService programService, IExceptionHandler exceptionHandler,
+        IFeatureAvailabilityService featureAvailabilityService, ILogger<TinnitusVolumeViewModel> logger)
         : base(hearingSystemProvider, programService, logger)
     {
         _exceptionHandler = exceptionHandler;
+        _featureAvailabilityService = featureAvailabilityService;
         LeftSliderValueChangedCommand = new Component.Command.AsyncCommand<double>(value => WriteAsync((int)value, ReceiverSide.Left));
         RightSliderValueChangedCommand = new Component.Command.AsyncCommand<double>(value => WriteAsync((int)value, ReceiverSide.Right));
     }
@@ -31,7 +35,11 @@ internal class TinnitusVolumeViewModel : TabViewModel
 
     public Component.Contracts.Commands.IAsyncCommand<double> RightSliderValueChangedCommand { get; }
 
-    public bool IsTinnitusWaveAvailable => false;
+    public bool IsTinnitusWaveAvailable
+    {
+        get => _isTinnitusWaveAvailable;
+        set => Set(ref _isTinnitusWaveAvailable, value);
+    }
 
     public bool AdjustIndependentlyEnabled
     {
@@ -65,7 +73,11 @@ internal class TinnitusVolumeViewModel : TabViewModel
 
     private ITinnitusExtension Tinnitus => BleHearingSystem.GetExtension<ITinnitusExtension>();
 
-    public override Task OnNavigatedTo() => Refresh();
+    public override async Task OnNavigatedTo()
+    {
+        IsTinnitusWaveAvailable = await _featureAvailabilityService.IsTinnitusControlWavesAvailable();
+        await Refresh();
+    }
 
     public override Task Refresh()
     {

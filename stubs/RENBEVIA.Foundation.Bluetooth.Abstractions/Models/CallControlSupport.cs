@@ -13,7 +13,7 @@ namespace RENBEVIA.Foundation.Bluetooth.Abstractions.Models
         None,
         Mechanical,
         Tap,
-        Bis,
-        Cis
+        Bis = Mechanical,
+        Cis = Tap
     }
 }

@@ -6,9 +6,9 @@ namespace RENBEVIA.Foundation.Bluetooth.Abstractions.Models
     /// </summary>
     public enum Delay
     {
-        ExtraShort,
         Short,
         Normal,
+        ExtraShort,
         Long,
         Unknown
     }

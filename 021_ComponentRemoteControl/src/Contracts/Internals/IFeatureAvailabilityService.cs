@@ -16,6 +16,11 @@ internal interface IFeatureAvailabilityService
     Task<bool> IsStreamingControlWavesAvailable();
 
     /// <summary>
+    /// Whether the tinnitus slider shows waves.
+    /// </summary>
+    Task<bool> IsTinnitusControlWavesAvailable();
+
+    /// <summary>
     /// Whether the user may adjust both sides separately.
     /// </summary>
     Task<bool> IsUserAllowedToAdjustIndependently();
