@@ -1,8 +1,13 @@
+using Component.Contracts.Models;
 using Component.DigitalAssistant.Chat.ChatElements;
 using Component.DigitalAssistant.Facade;
 using Component.DigitalAssistant.Interfaces;
+using Component.DigitalAssistant.Models;
 using Component.DigitalAssistant.Services;
 using Component.DigitalAssistant.ViewModel;
+using Component.HearingAidSimulation.Extensions;
+using RENBEVIA.Foundation.Bluetooth.Abstractions;
+using RENBEVIA.Foundation.Bluetooth.Abstractions.Models;
 using RENBEVIA.Foundation.Bluetooth.DigitalAssistant;
 using RENBEVIA.Foundation.Shared.Abstractions.Models;
 
@@ -37,6 +42,26 @@ public class DigitalAssistantFacadeTests
 
     private async Task<string> NaturalFocusOnHearingAid() =>
         (await _simulation.HearingSystem.DigitalAssistant().GetContextInformationAsync(Side.Left, 1, CancellationToken.None)).NaturalFocusStrengthPreset;
+
+    private void SetConnection(ConnectionStatus status) =>
+        ((FakeDeviceStateExtension)_simulation.HearingSystem.DeviceState()).SetConnectionStatus(ReceiverSide.Both, status);
+
+    /// <summary>
+    /// The performance event of the key, tracked in the background.
+    /// </summary>
+    private async Task<DataTrackingEvent> TrackedPerformance(string measurementKey)
+    {
+        for (var attempt = 0; attempt < 200; attempt++)
+        {
+            lock (_app.TrackedEvents)
+            {
+                var trackingEvent = _app.TrackedEvents.FirstOrDefault(e => e.EventType == "Performance" && (string)e.Fields["MeasurementKey"] == measurementKey);
+                if (trackingEvent is not null) return trackingEvent;
+            }
+            await Task.Delay(10);
+        }
+        throw new Xunit.Sdk.XunitException($"No performance event {measurementKey}");
+    }
 
     private async Task StartWithOriginalSettings()
     {
@@ -152,5 +177,58 @@ public class DigitalAssistantFacadeTests
         var guid = viewModel.Properties.Single(p => p.PropertyName == "DigitalAssistantGuid");
         Assert.Equal(("6c17120f-de10-4954-a794-a6479f9a6f48", "6c17120f-de10-4954-a794-a6479f9a6f48"), (guid.ValueLeft, guid.ValueRight));
         Assert.StartsWith("Read context information in", viewModel.ContextInformationText);
+    }
+
+    [Fact]
+    public async Task StartingAChat_TracksHowLongItTook()
+    {
+        await _facade.NavigatedTo();
+
+        var tracked = await TrackedPerformance("StartNewChat");
+        Assert.IsType<long>(tracked.Fields["Duration"]);
+    }
+
+    [Fact]
+    public async Task SolutionWithTheHearingAidsGone_GoesOnAtTheNotConnectedNode_AndItsProcessingIsTracked()
+    {
+        var graph = DigitalAssistantApp.Graph();
+        graph.DialogRoot.Children[0].Children.Add(new DigitalAssistantNode { Name = "Handling", Message = "Please connect your hearing aids." });
+        _app.Backend = () => graph;
+        await StartWithOriginalSettings();
+        SetConnection(ConnectionStatus.Disconnected);
+        try
+        {
+            await Pick("Sounds are too loud");
+
+            Assert.Equal("Please connect your hearing aids.", Texts().Last());
+            Assert.Empty(Elements().OfType<ProgrammingChatElement>());
+            await TrackedPerformance("ProcessNode-Solution");
+        }
+        finally
+        {
+            SetConnection(ConnectionStatus.Connected);
+        }
+    }
+
+    [Fact]
+    public async Task MockHiConnection_FromTheDebugMenu_KeepsTheHearingAid_EvenWhenItReportsNoConnection()
+    {
+        var adapter = _app.Get<IHearingSystemAdapter>();
+        await _facade.OpenSettingsActionSheet(true);
+        await _app.MenuSelection(_app.MenuOptions.IndexOf("Mock HI connection"));
+        Assert.True(adapter.UseMockHiConnection);
+        Assert.Equal("6c17120f-de10-4954-a794-a6479f9a6f48", await adapter.GetDigitalAssistantGuidAsync());
+
+        SetConnection(ConnectionStatus.Disconnected);
+        try
+        {
+            Assert.True(await adapter.SetActorSettingsAsync(new() { NaturalFocusStrength = OriginalNaturalFocus }));
+            adapter.UseMockHiConnection = false;
+            Assert.Null(await adapter.GetDigitalAssistantGuidAsync());
+        }
+        finally
+        {
+            SetConnection(ConnectionStatus.Connected);
+        }
     }
 }

@@ -8,7 +8,7 @@ namespace Component.DigitalAssistant.Interfaces;
 public interface IHearingSystemAdapter
 {
     /// <summary>
-    /// While true the assistant runs as without a hearing aid: nothing is read or written.
+    /// While true the hearing system's sides count as connected, whatever their connection status.
     /// </summary>
     bool UseMockHiConnection { get; set; }
 

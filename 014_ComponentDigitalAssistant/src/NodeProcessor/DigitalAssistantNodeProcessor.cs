@@ -1,3 +1,6 @@
+using Component.Consent.Abstraction;
+using Component.Contracts;
+using Component.Contracts.Logging;
 using Component.DigitalAssistant.Facade.Payload;
 using Component.DigitalAssistant.Interfaces;
 using Component.DigitalAssistant.Models;
@@ -9,7 +12,8 @@ namespace Component.DigitalAssistant.NodeProcessor;
 /// <summary>
 /// Runs the dialog from one node: says the node's message, applies its solution, and goes on by
 /// itself while a node offers no answers to pick; stops at the first node with answers, which it
-/// puts into the chat, or at the end of the dialog.
+/// puts into the chat, or at the end of the dialog. A solution with no hearing aid to read goes on at the
+/// node factory's hearing-aid-not-connected node. Each run is timed and tracked under the first node's name.
 /// </summary>
 public class DigitalAssistantNodeProcessor
 {
@@ -27,16 +31,33 @@ public class DigitalAssistantNodeProcessor
     private readonly IChatContentHandler _chatContentHandler;
     private readonly ILogger _logger;
     private readonly DigitalAssistantNode _node;
+    private readonly NodeFactory _nodeFactory;
+    private readonly IFeatureTrackingService _featureTrackingService;
+    private readonly ITaskService _taskService;
+    private readonly ILoggerProvider _loggerProvider;
 
-    public DigitalAssistantNodeProcessor(IChatFacade chatFacade, IChatContentHandler chatContentHandler, ILogger logger, DigitalAssistantNode node)
+    public DigitalAssistantNodeProcessor(IChatFacade chatFacade, IChatContentHandler chatContentHandler, ILogger logger, DigitalAssistantNode node,
+        NodeFactory nodeFactory, IFeatureTrackingService featureTrackingService, ITaskService taskService, ILoggerProvider loggerProvider)
     {
         _chatFacade = chatFacade;
         _chatContentHandler = chatContentHandler;
         _logger = logger;
         _node = node;
+        _nodeFactory = nodeFactory;
+        _featureTrackingService = featureTrackingService;
+        _taskService = taskService;
+        _loggerProvider = loggerProvider;
     }
 
     public async Task Process(DigitalAssistantChatContext context)
+    {
+        using (new PerformanceLogger(_loggerProvider, $"ProcessNode-{_node.Name ?? "DialogStart"}", _featureTrackingService, _taskService))
+        {
+            await ProcessNodes(context);
+        }
+    }
+
+    private async Task ProcessNodes(DigitalAssistantChatContext context)
     {
         if (context.CurrentNode is not null && context.CurrentNode.Children.Contains(_node))
         {
@@ -63,9 +84,10 @@ public class DigitalAssistantNodeProcessor
                 await _chatContentHandler.AppendRemoteMessage(new MessageDto { DisplayText = node.Message });
             }
 
-            if (node.Solution is not null)
+            if (node.Solution is not null && !await ApplySolution(node, context))
             {
-                await ApplySolution(node, context);
+                node = _nodeFactory.NoBluetoothNode;
+                continue;
             }
 
             if (node.Name == Constants.NodeNames.LeaveChatNode)
@@ -93,12 +115,17 @@ public class DigitalAssistantNodeProcessor
     }
 
     /// <summary>
-    /// Reads the hearing aid first, so its settings before the assistant's first change are kept.
+    /// Reads the hearing aid first, so its settings before the assistant's first change are kept;
+    /// false, with nothing applied, when no hearing aid can be read.
     /// </summary>
-    private async Task ApplySolution(DigitalAssistantNode node, DigitalAssistantChatContext context)
+    private async Task<bool> ApplySolution(DigitalAssistantNode node, DigitalAssistantChatContext context)
     {
+        if (await _chatFacade.GetHiContext() is null)
+        {
+            return false;
+        }
+
         context.IsProgrammingInProgress = true;
-        await _chatFacade.GetHiContext();
 
         var solutionAction = node.State.TryGetValue(SolutionActionKey, out var action) && Enum.TryParse<SolutionAction>(action, out var parsed)
             ? parsed
@@ -107,5 +134,6 @@ public class DigitalAssistantNodeProcessor
         await _chatFacade.ProcessSolution(new ResponsePayload { ActorSettings = node.Solution, BackendState = context.BackendState },
             node.State.GetValueOrDefault(ProcessingTitleKey), node.State.GetValueOrDefault(ProcessingTextKey), processedTexts,
             solutionAction, node.State.GetValueOrDefault(SecondaryTextKey));
+        return true;
     }
 }

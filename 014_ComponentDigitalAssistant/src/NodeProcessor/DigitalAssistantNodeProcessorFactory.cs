@@ -22,6 +22,6 @@ public class DigitalAssistantNodeProcessorFactory : IDigitalAssistantNodeProcess
         NodeFactory nodeFactory, IMlBackendService mlBackendService, IFeatureTrackingService featureTrackingService,
         ITaskService taskService, ILoggerProvider loggerProvider)
     {
-        return new DigitalAssistantNodeProcessor(chatFacade, _chatContentHandler, logger, node);
+        return new DigitalAssistantNodeProcessor(chatFacade, _chatContentHandler, logger, node, nodeFactory, featureTrackingService, taskService, loggerProvider);
     }
 }

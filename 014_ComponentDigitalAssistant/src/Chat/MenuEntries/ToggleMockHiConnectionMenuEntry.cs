@@ -3,7 +3,7 @@ using Component.DigitalAssistant.Interfaces;
 namespace Component.DigitalAssistant.Chat.MenuEntries;
 
 /// <summary>
-/// Debug entry that lets the assistant run without a connected hearing aid; checked while it does.
+/// Debug entry that lets the assistant use the hearing system as if it were connected; checked while it does.
 /// </summary>
 public class ToggleMockHiConnectionMenuEntry : MenuEntry
 {

@@ -113,17 +113,18 @@ public class HearingSystemAdapter : IHearingSystemAdapter
     private IHearingSystem HearingSystem => _hearingSystemProvider.BleHearingSystem;
 
     /// <summary>
-    /// None while the mock connection is on or no hearing system is there.
+    /// None when no hearing system is there; while the mock connection is on, every side the hearing
+    /// system has counts as connected.
     /// </summary>
     private IEnumerable<Side> ConnectedSides()
     {
-        if (UseMockHiConnection || HearingSystem is null)
+        if (HearingSystem is null)
         {
             return Enumerable.Empty<Side>();
         }
 
         return Sides.Where(side => HearingSystem.HasSide(side)
-                                   && HearingSystem.DeviceState().GetConnectionStatus(side) == ConnectionStatus.Connected);
+                                   && (UseMockHiConnection || HearingSystem.DeviceState().GetConnectionStatus(side) == ConnectionStatus.Connected));
     }
 
     private Side? FirstConnectedSide()
