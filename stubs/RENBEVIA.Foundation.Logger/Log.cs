@@ -40,6 +40,14 @@ namespace RENBEVIA.Foundation.Logger
         }
 
         /// <summary>
+        /// Writes a warning.
+        /// </summary>
+        public static void Warning(string message, string info = "")
+        {
+            Write("Warning", string.IsNullOrEmpty(info) ? message : $"{message} {info}", LogChannels.Default);
+        }
+
+        /// <summary>
         /// Writes an error.
         /// </summary>
         public static void Error(string message, string info = "", LogChannels channels = LogChannels.Default)

@@ -22,5 +22,13 @@ namespace RENBEVIA.Foundation.TaskExtension
                 Log.Exception(exception);
             }
         }
+
+        /// <summary>
+        /// Raises the event on the thread pool without waiting for its handlers; a handler's failure goes to the log.
+        /// </summary>
+        public static void InvokeAsFireAndForget<T>(this EventHandler<T> handler, object sender, T args)
+        {
+            Task.Run(() => handler.Invoke(sender, args)).AsFireAndForget();
+        }
     }
 }

@@ -33,6 +33,26 @@ namespace Android.Graphics
             new(unchecked((int)0xFF000000) | (red & 0xFF) << 16 | (green & 0xFF) << 8 | blue & 0xFF);
 
         /// <summary>
+        /// The alpha part (0-255) of a packed ARGB colour.
+        /// </summary>
+        public static int GetAlphaComponent(int color) => (color >> 24) & 0xFF;
+
+        /// <summary>
+        /// The red part (0-255) of a packed ARGB colour.
+        /// </summary>
+        public static int GetRedComponent(int color) => (color >> 16) & 0xFF;
+
+        /// <summary>
+        /// The green part (0-255) of a packed ARGB colour.
+        /// </summary>
+        public static int GetGreenComponent(int color) => (color >> 8) & 0xFF;
+
+        /// <summary>
+        /// The blue part (0-255) of a packed ARGB colour.
+        /// </summary>
+        public static int GetBlueComponent(int color) => color & 0xFF;
+
+        /// <summary>
         /// The packed ARGB value.
         /// </summary>
         public static implicit operator int(Color color) => color._argb;

@@ -1,0 +1,9 @@
+namespace FapiProtocol.Core.Contracts
+{
+    /// <summary>
+    /// Creates FAPI protocol functions.
+    /// </summary>
+    public interface IFapiProtocolFunctionFactory
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using FapiProtocol.Core.Contracts;
+
+namespace FapiProtocol.Core.Internals
+{
+    /// <summary>
+    /// Creates FAPI protocol functions.
+    /// </summary>
+    internal class FapiProtocolFunctionFactory : IFapiProtocolFunctionFactory
+    {
+    }
+}
