@@ -125,7 +125,7 @@ public class DataCollectionTests
     }
 
     [Fact]
-    public async Task Forced_sync_with_nothing_stored_answers_without_posting()
+    public async Task Forced_sync_with_nothing_stored_answers_without_posting_and_counts_as_synced()
     {
         using var app = new TestApp();
         await Configure(app);
@@ -134,5 +134,6 @@ public class DataCollectionTests
         await app.Get<IFeatureTrackingService>().SendDataToRemote(true);
 
         Assert.Empty(app.Server.Posts);
+        Assert.NotEqual(default, await app.Get<IConfigurationService>().GetConfiguration(DataCollectionConfigurationKeys.LastSyncDate));
     }
 }

@@ -64,7 +64,8 @@ public class DataTrackingService : IDataTrackingService, IFeatureTrackingService
             }
         }
 
-        if (await _deferredDataSender.SendDeferredDataAsync())
+        // With nothing stored there is nothing to send, and the sync counts as done.
+        if (!(await _storageService.GetAllAsync()).Any() || await _deferredDataSender.SendDeferredDataAsync())
         {
             await _configurationService.SetConfiguration(DataCollectionConfigurationKeys.LastSyncDate, _dateTimeProvider.UtcNow);
         }
