@@ -76,6 +76,7 @@ namespace DRALADEX.Maui
             serviceCollection.RegisterSingleton<ILogHelper, LogHelper>();
             serviceCollection.RegisterSingleton<ILogEntryConfigurator, LogEntryConfigurator>();
             serviceCollection.RegisterSingleton<IAdapter, Adapter>();
+            serviceCollection.RegisterSingleton<RENBEVIA.Plugin.BLE.Abstractions.Contracts.IBluetoothLE, RENBEVIA.Plugin.BLE.BluetoothLE>();
             serviceCollection.RegisterSingleton<RENBEVIA.Foundation.Shared.Abstractions.Contracts.IVolumeProvider, RENBEVIA.Foundation.Shared.Abstractions.Contracts.VolumeProvider>();
             serviceCollection.RegisterSingleton<IDiscovery, Discovery>();
         }

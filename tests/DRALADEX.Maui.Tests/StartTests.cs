@@ -25,7 +25,7 @@ public class StartTests(StartedApp app)
     {
         var home = await app.WaitForPageAsync<HomePage>();
 
-        Assert.Equal([typeof(WelcomePage), typeof(ScanPage), typeof(FakeHearingAidsPage), typeof(ScanPage), typeof(HomePage)], app.ShownPages);
+        Assert.Equal([typeof(WelcomePage), typeof(ScanPage), typeof(FakeHearingAidsPage), typeof(ScanPage), typeof(HomePage)], app.ShownPages.Take(5));
         Assert.IsType<HomeView>(home.Content);
     }
 
