@@ -16,7 +16,7 @@ namespace DRALADEX.Navigation.MainDrawer
         public ObservableCollection<MasterPageItem> Items { get; } = new();
 
         /// <summary>
-        /// The selected page; selecting one unselects the previous.
+        /// The selected page; selecting one unselects the previous and opens it.
         /// </summary>
         public MasterPageItem SelectedItem
         {
@@ -34,6 +34,7 @@ namespace DRALADEX.Navigation.MainDrawer
                     if (value != null)
                     {
                         value.IsSelected = true;
+                        value.PerformCustomNavigation?.Invoke();
                     }
                 }
             }

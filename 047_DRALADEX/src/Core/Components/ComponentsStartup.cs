@@ -5,6 +5,7 @@ using DRALADEX.Core.Services;
 using DRALADEX.Core.Services.Branding;
 using DRALADEX.Core.Services.DigitalAssistant;
 using DRALADEX.Core.Services.Utilities;
+using DRALADEX.Navigation.Contracts;
 using DRALADEX.Navigation.MainDrawer;
 using DryIoc;
 using Microsoft.Extensions.DependencyInjection;
@@ -17,6 +18,19 @@ namespace DRALADEX.Core.Components;
 /// </summary>
 public static class ComponentsStartup
 {
+    /// <summary>
+    /// The top pages the drawer lists, by title and route.
+    /// </summary>
+    private static readonly (string Title, string Path)[] DrawerPages =
+    [
+        ("Home", DraladexViewPaths.HomePage),
+        ("Hearing aid settings", DraladexViewPaths.HearingAidSettingsPage),
+        ("Settings", DraladexViewPaths.SettingsPage),
+        ("Wellbeing", DraladexViewPaths.ActiveHealthPage),
+        ("Help", DraladexViewPaths.HelpPage),
+        ("Debug", DraladexViewPaths.DebugPage)
+    ];
+
     /// <summary>
     /// Adds the app core's services to the MAUI builder.
     /// </summary>
@@ -71,7 +85,14 @@ public static class ComponentsStartup
     /// </summary>
     public static void Configure(IServiceProvider serviceProvider)
     {
-        Application.Current.MainPage = new MainDrawerPage(serviceProvider.GetRequiredService<MainDrawerPageViewModel>());
+        var drawer = serviceProvider.GetRequiredService<MainDrawerPageViewModel>();
+        var navigationService = serviceProvider.GetRequiredService<INavigationService>();
+        foreach (var (title, path) in DrawerPages)
+        {
+            drawer.MasterPageViewModel.Items.Add(new MasterPageItem(drawer, null, null, title, false, null, () => navigationService.SetRootView(path)));
+        }
+
+        Application.Current.MainPage = new MainDrawerPage(drawer);
         Component.Branding.Maui.Startup.Configure(serviceProvider);
         Component.HearingAidConnection.Startup.Configure(serviceProvider);
         Component.Consent.Startup.Configure(serviceProvider);
