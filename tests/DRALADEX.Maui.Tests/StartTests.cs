@@ -27,6 +27,8 @@ public class StartTests(StartedApp app)
 
         Assert.Equal([typeof(WelcomePage), typeof(ScanPage), typeof(FakeHearingAidsPage), typeof(ScanPage), typeof(HomePage)], app.ShownPages.Take(5));
         Assert.IsType<HomeView>(home.Content);
+        var onboardingAccent = await BasicLocator.CurrentBasic.Resolve<Component.Contracts.IColorRepository>().Retrieve(Component.Onboarding.ColorKeys.AccentColor);
+        Assert.Equal(System.Drawing.Color.FromArgb(255, 0, 0).ToArgb(), onboardingAccent.ToArgb());
     }
 
     [Fact]

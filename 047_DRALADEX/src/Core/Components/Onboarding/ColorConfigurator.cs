@@ -1,5 +1,7 @@
 using Component.Contracts;
+using Component.Contracts.Models;
 using DRALADEX.Core.Services.Branding;
+using OnboardingColorKeys = Component.Onboarding.ColorKeys;
 
 namespace DRALADEX.Core.Components.Onboarding;
 
@@ -9,9 +11,24 @@ namespace DRALADEX.Core.Components.Onboarding;
 public static class ColorConfigurator
 {
     /// <summary>
-    /// Stores the onboarding colours of the app's brand in the colour repository.
+    /// Stores the app's onboarding colours (its OnBoarding* resources) as the onboarding component's
+    /// colours; a colour the app's resources do not hold keeps the component's default.
     /// </summary>
     public static void ConfigureOnboardingColors(IColorRepository colorRepository, IConfigurationManager configurationManager)
     {
+        var colors = new (ColorKey Key, string Resource)[]
+        {
+            (OnboardingColorKeys.AccentColor, "OnBoardingAccentColor"),
+            (OnboardingColorKeys.BackgroundColor, "OnBoardingBackgroundColor"),
+            (OnboardingColorKeys.TextColor, "OnBoardingTextColor")
+        };
+        foreach (var (key, resource) in colors)
+        {
+            if (Application.Current?.Resources.TryGetValue(resource, out var value) == true && value is Color color)
+            {
+                color.ToRgba(out var red, out var green, out var blue, out var alpha);
+                colorRepository.Set(key, System.Drawing.Color.FromArgb(alpha, red, green, blue)).GetAwaiter().GetResult();
+            }
+        }
     }
 }
