@@ -38,6 +38,7 @@ public static class Startup
         services.AddSingleton<MenuEntryFactory>();
         services.AddSingleton<IMenuItemCreator, MenuItemCreator>();
         services.AddSingleton<IDigitalAssistantFacade, DigitalAssistantFacade>();
+        services.AddSingleton<Func<IDigitalAssistantFacade>>(sp => () => sp.GetRequiredService<IDigitalAssistantFacade>());
         services.AddSingleton<IDigitalAssistantComponentStateHandler, DigitalAssistantComponentStateHandler>();
         services.AddSingleton<DigitalAssistantGetContextInformationViewModel>();
 

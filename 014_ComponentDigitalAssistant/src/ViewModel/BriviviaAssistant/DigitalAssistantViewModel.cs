@@ -1,3 +1,5 @@
+using Component.DigitalAssistant.Facade;
+
 namespace Component.DigitalAssistant.ViewModel.BriviviaAssistant;
 
 /// <summary>
@@ -6,4 +8,10 @@ namespace Component.DigitalAssistant.ViewModel.BriviviaAssistant;
 /// </summary>
 public class DigitalAssistantViewModel : ChatViewModel
 {
+    /// <summary>
+    /// Creates the view model on the assistant's facade.
+    /// </summary>
+    public DigitalAssistantViewModel(Func<IDigitalAssistantFacade> facade) : base(facade)
+    {
+    }
 }

@@ -1,3 +1,5 @@
+using Component.DigitalAssistant.Facade;
+
 namespace Component.DigitalAssistant.ViewModel.EvvidorAssist;
 
 /// <summary>
@@ -5,4 +7,10 @@ namespace Component.DigitalAssistant.ViewModel.EvvidorAssist;
 /// </summary>
 public class EvvidorAssistantViewModel : ChatViewModel
 {
+    /// <summary>
+    /// Creates the view model on the assistant's facade.
+    /// </summary>
+    public EvvidorAssistantViewModel(Func<IDigitalAssistantFacade> facade) : base(facade)
+    {
+    }
 }

@@ -7,4 +7,17 @@ namespace Component.DigitalAssistant.MAUI.Views.VideoPage;
 /// </summary>
 public class VideoPlayer : View
 {
+    /// <summary>
+    /// The address of the video to play.
+    /// </summary>
+    public static readonly BindableProperty SourceProperty = BindableProperty.Create(nameof(Source), typeof(string), typeof(VideoPlayer));
+
+    /// <summary>
+    /// The address of the video to play.
+    /// </summary>
+    public string Source
+    {
+        get => (string)GetValue(SourceProperty);
+        set => SetValue(SourceProperty, value);
+    }
 }

@@ -51,6 +51,7 @@ public static class ComponentsStartup
         Component.DataCollection.Startup.ConfigureServices(services);
         Component.AudioVideoCall.Maui.Startup.ConfigureServices(services);
         Component.DigitalAssistant.Startup.ConfigureServices(services, serviceProvider => serviceProvider.GetRequiredService<IConfigurationManager>().AppRecord);
+        Component.DigitalAssistant.MAUI.Startup.ConfigureServices(services);
         Component.CloudProMobile.BleHearingAidAccess.Startup.ConfigureServices(services);
         Component.CloudProMobile.CloudProgrammer.Startup.ConfigureServices(services);
         Component.CloudProMobile.SignalRClient.Startup.ConfigureServices(services);
@@ -97,6 +98,7 @@ public static class ComponentsStartup
         Component.HearingAidConnection.Startup.Configure(serviceProvider);
         Component.Consent.Startup.Configure(serviceProvider);
         Component.AudioVideoCall.Maui.Startup.Configure(serviceProvider);
+        Component.DigitalAssistant.MAUI.Startup.Configure(serviceProvider);
         Component.Consent.Maui.Startup.RegisterViews(serviceProvider.GetRequiredService<IViewRepository>()).GetAwaiter().GetResult();
     }
 
