@@ -23,15 +23,21 @@ namespace DRALADEX.Host;
 /// </summary>
 public sealed class HostPlatform
 {
-    private HostPlatform(HostMainThread mainThread)
+    private HostPlatform(HostMainThread mainThread, MainActivity activity)
     {
         MainThread = mainThread;
+        Activity = activity;
     }
 
     /// <summary>
     /// The thread the app's UI runs on.
     /// </summary>
     public HostMainThread MainThread { get; }
+
+    /// <summary>
+    /// The app's activity, to which the platform hands notification taps, links and the answers of system dialogs.
+    /// </summary>
+    public MainActivity Activity { get; }
 
     /// <summary>
     /// Starts the app with its data in the folder: the application class builds the container and the
@@ -56,15 +62,19 @@ public sealed class HostPlatform
             services.AddSingleton<IConnectivity>(new HostConnectivity());
         };
 
-        await mainThread.InvokeOnMainThreadAsync(() =>
+        var activity = await mainThread.InvokeOnMainThreadAsync(() =>
         {
-            var application = new RTApplication();
+            var application = new RTApplication { PackageName = appInfo.PackageName };
+            Android.App.Application.Context = application;
             var mauiApp = application.CreateMauiApp();
+            var mainActivity = new MainActivity();
+            mainActivity.OnCreate(null);
             var app = (App)mauiApp.Services.GetRequiredService<IApplication>();
             var window = ((IApplication)app).CreateWindow(null);
             ((IWindow)window).Created();
+            return mainActivity;
         });
-        return new HostPlatform(mainThread);
+        return new HostPlatform(mainThread, activity);
     }
 
     /// <summary>

@@ -1,0 +1,82 @@
+using Android.Content;
+using Component.Contracts;
+using DRALADEX.Core.Models;
+using DRALADEX.Core.Services.Utilities;
+using DRALADEX.Maui.Services.PushNotification;
+using Firebase.Messaging;
+using Newtonsoft.Json;
+using RENBEVIA.Foundation.Locator.Basic;
+using ChatConfigurationKeys = Component.Telecare.Chat.ConfigurationKeys;
+using LessonsConfigurationKeys = Component.Telecare.Lessons.ConfigurationKeys;
+using NotificationManager = Android.App.NotificationManager;
+
+namespace DRALADEX.Maui.Tests;
+
+/// <summary>
+/// Push messages of the messaging service reaching the started app: the notification shown, the app
+/// informed, and the notification's tap handed to the app's activity.
+/// </summary>
+[Collection(nameof(StartedApp))]
+public class PushNotificationTests(StartedApp app)
+{
+    private static NotificationManager Notifications =>
+        (NotificationManager)Android.App.Application.Context.GetSystemService(Context.NotificationService);
+
+    [Fact]
+    public async Task ChatPush_ShowsItsTitleAndText_AndTellsTheChatToFetchItsMessages()
+    {
+        var configuration = BasicLocator.CurrentBasic.Resolve<IConfigurationService>();
+        await configuration.SetConfiguration(ChatConfigurationKeys.ShouldUpdateTelecareChatMessages, false);
+        var payload = JsonConvert.SerializeObject(new Dictionary<string, string> { ["title"] = "Anna Berg", ["body"] = "Your new settings are ready." });
+
+        Deliver("Chat", payload);
+
+        var notification = Notifications.ActiveNotifications.Values.Single(shown => shown.ContentTitle == "Anna Berg");
+        Assert.Equal("Your new settings are ready.", notification.ContentText);
+        Assert.Equal(payload, notification.ContentIntent.Intent.GetStringExtra(NotificationPayload.PayloadKey));
+        await StartedApp.WaitAsync(() => configuration.GetConfiguration(ChatConfigurationKeys.ShouldUpdateTelecareChatMessages));
+    }
+
+    [Fact(Skip = "The chat page's view model needs IAudiologistRepository, IPlatformNotificationManager, IActivityLoaderService and IDialogService, which the started app does not have yet (issue 8).")]
+    public async Task ChatNotificationTap_HandedToTheActivity_OpensTheChat()
+    {
+        await app.WaitForPageAsync<Views.Home.HomePage>();
+        Deliver("Chat", JsonConvert.SerializeObject(new Dictionary<string, string> { ["title"] = "Chat", ["body"] = "A new message." }));
+        var notification = Notifications.ActiveNotifications.Values.Single(shown => shown.ContentText == "A new message.");
+
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => app.Platform.Activity.DeliverNewIntent(notification.ContentIntent.Intent));
+
+        await app.WaitForPageAsync<Component.Telecare.Chat.Maui.Views.AudiologistView>();
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => BasicLocator.CurrentBasic.Resolve<INavigationService>().GoBackAsync());
+        await app.WaitForPageAsync<Views.Home.HomePage>();
+    }
+
+    [Fact]
+    public async Task LessonsPush_WhileTheAppRuns_RestartsTheLessons()
+    {
+        var configuration = BasicLocator.CurrentBasic.Resolve<IConfigurationService>();
+        await configuration.SetConfiguration(LessonsConfigurationKeys.IsLessonRestarted, false);
+        var payload = JsonConvert.SerializeObject(new Dictionary<string, string> { ["title"] = "Lessons", ["body"] = "Your lessons start again." });
+
+        Deliver("LessonReset", payload);
+
+        await StartedApp.WaitAsync(() => configuration.GetConfiguration(LessonsConfigurationKeys.IsLessonRestarted));
+    }
+
+    [Fact]
+    public void TokenIssuedByTheMessagingService_CountsAsGenerated()
+    {
+        var platformService = BasicLocator.CurrentBasic.Resolve<PlatformServices>();
+
+        new PushNotificationMessagingService().DeliverNewToken("device-token-1");
+
+        Assert.True(platformService.AreTokensGenerated());
+    }
+
+    private static void Deliver(string type, string payload) =>
+        new PushNotificationMessagingService().DeliverMessage(new RemoteMessage(new Dictionary<string, string>
+        {
+            [NotificationPayload.PushNotificationTypeKey] = type,
+            [NotificationPayload.PayloadKey] = payload,
+        }));
+}
