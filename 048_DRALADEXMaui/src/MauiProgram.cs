@@ -15,6 +15,7 @@ using DRALADEX.Core;
 using DRALADEX.Core.Views.CustomControls;
 using DRALADEX.Maui.Components;
 using DRALADEX.Maui.Constructor;
+using DRALADEX.Maui.CrashReporting;
 using DRALADEX.Maui.Platforms;
 using System.Drawing;
 using Component.Consent.Maui.Views.Effects;
@@ -44,6 +45,7 @@ public static class MauiProgram
                                .UseMauiCommunityToolkitMediaElement()
                                .UseMauiMaps()
                                .ConfigureComponentsServices()
+                               .ConfigureSentry()
                                .ConfigureEffects(effects =>
                                {
                                    // Both types share a name, so full namespaces keep the shared

@@ -27,7 +27,7 @@ public class RTApplication : global::Android.App.Application
 
     /// <summary>
     /// Builds the app's container with the components' registrations first, so the app's own
-    /// registrations replace theirs, then the MAUI app.
+    /// registrations replace theirs, then the switches' styling and the MAUI app.
     /// </summary>
     public MauiApp CreateMauiApp()
     {
@@ -35,6 +35,7 @@ public class RTApplication : global::Android.App.Application
         var bootstrapper = new Bootstrapper();
         bootstrapper.Init();
         bootstrapper.Run(components.Services);
+        CustomSwitchHandlersMappers.Init();
         return MauiProgram.CreateMauiApp();
     }
 }

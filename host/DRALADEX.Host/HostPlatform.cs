@@ -41,12 +41,20 @@ public sealed class HostPlatform
 
     /// <summary>
     /// Starts the app with its data in the folder: the application class builds the container and the
-    /// MAUI app, and the app's window is created.
+    /// MAUI app, the app's activity and window are created. An exception that escapes the main thread's work
+    /// goes to the app's handlers of unhandled exceptions; where the phone would end the app, the host
+    /// writes it out and goes on.
     /// </summary>
     public static async Task<HostPlatform> StartAsync(string dataDirectory)
     {
         Directory.CreateDirectory(dataDirectory);
-        var mainThread = new HostMainThread();
+        var mainThread = new HostMainThread(exception =>
+        {
+            if (!Android.Runtime.AndroidEnvironment.RaiseUnhandledException(exception))
+            {
+                Console.Error.WriteLine($"crash: {exception}");
+            }
+        });
         DispatcherProvider.SetCurrent(new HostDispatcher(mainThread));
         var appInfo = new HostAppInfo { PackageName = "com.privatelabel.app", Name = "DRALADEX" };
         ComponentsStartup.RegisterNativeServices = services =>

@@ -6,14 +6,17 @@ namespace Maui.Essentials.Host
 {
     /// <summary>
     /// One dedicated thread that runs the queued work in order; awaits inside that work come back to it.
+    /// An exception that escapes queued work goes to the platform's handler of unhandled exceptions, where given.
     /// </summary>
     public sealed class HostMainThread : IMainThread
     {
         private readonly BlockingCollection<Action> _queue = new();
         private readonly Thread _thread;
+        private readonly Action<Exception> _unhandledException;
 
-        public HostMainThread()
+        public HostMainThread(Action<Exception> unhandledException = null)
         {
+            _unhandledException = unhandledException;
             _thread = new Thread(RunQueue) { IsBackground = true, Name = "Main thread" };
             _thread.Start();
         }
@@ -88,7 +91,14 @@ namespace Maui.Essentials.Host
             SynchronizationContext.SetSynchronizationContext(new MainThreadContext(this));
             foreach (var action in _queue.GetConsumingEnumerable())
             {
-                action();
+                try
+                {
+                    action();
+                }
+                catch (Exception exception) when (_unhandledException != null)
+                {
+                    _unhandledException(exception);
+                }
             }
         }
 
