@@ -118,6 +118,7 @@ namespace DRALADEX.Maui
             serviceCollection.AddSingleton<IGooglePlayServicesAvailability>(sp => sp.GetRequiredService<BluetoothDiscoveryService>());
             serviceCollection.AddSingleton<IBluetoothPermissionService, BluetoothPermissionService>();
             serviceCollection.AddSingleton<BluetoothAdapterService>();
+            serviceCollection.AddSingleton<BluetoothAdapterServiceBase>(sp => sp.GetRequiredService<BluetoothAdapterService>());
 
             serviceCollection.AddSingleton<IRateTheAppManager, RateTheAppManager>();
             serviceCollection.AddSingleton<INativeAppRatingPopupService, NativeAppRatingPopupService>();
