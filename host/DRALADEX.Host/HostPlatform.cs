@@ -23,9 +23,10 @@ namespace DRALADEX.Host;
 /// </summary>
 public sealed class HostPlatform
 {
-    private HostPlatform(HostMainThread mainThread)
+    private HostPlatform(HostMainThread mainThread, MainActivity activity)
     {
         MainThread = mainThread;
+        Activity = activity;
     }
 
     /// <summary>
@@ -34,13 +35,26 @@ public sealed class HostPlatform
     public HostMainThread MainThread { get; }
 
     /// <summary>
+    /// The app's activity, to which the platform hands notification taps, links and the answers of system dialogs.
+    /// </summary>
+    public MainActivity Activity { get; }
+
+    /// <summary>
     /// Starts the app with its data in the folder: the application class builds the container and the
-    /// MAUI app, and the app's window is created.
+    /// MAUI app, the app's activity and window are created. An exception that escapes the main thread's work
+    /// goes to the app's handlers of unhandled exceptions; where the phone would end the app, the host
+    /// writes it out and goes on.
     /// </summary>
     public static async Task<HostPlatform> StartAsync(string dataDirectory)
     {
         Directory.CreateDirectory(dataDirectory);
-        var mainThread = new HostMainThread();
+        var mainThread = new HostMainThread(exception =>
+        {
+            if (!Android.Runtime.AndroidEnvironment.RaiseUnhandledException(exception))
+            {
+                Console.Error.WriteLine($"crash: {exception}");
+            }
+        });
         DispatcherProvider.SetCurrent(new HostDispatcher(mainThread));
         var appInfo = new HostAppInfo { PackageName = "com.privatelabel.app", Name = "DRALADEX" };
         ComponentsStartup.RegisterNativeServices = services =>
@@ -56,15 +70,19 @@ public sealed class HostPlatform
             services.AddSingleton<IConnectivity>(new HostConnectivity());
         };
 
-        await mainThread.InvokeOnMainThreadAsync(() =>
+        var activity = await mainThread.InvokeOnMainThreadAsync(() =>
         {
-            var application = new RTApplication();
+            var application = new RTApplication { PackageName = appInfo.PackageName };
+            Android.App.Application.Context = application;
             var mauiApp = application.CreateMauiApp();
+            var mainActivity = new MainActivity();
+            mainActivity.OnCreate(null);
             var app = (App)mauiApp.Services.GetRequiredService<IApplication>();
             var window = ((IApplication)app).CreateWindow(null);
             ((IWindow)window).Created();
+            return mainActivity;
         });
-        return new HostPlatform(mainThread);
+        return new HostPlatform(mainThread, activity);
     }
 
     /// <summary>
