@@ -1,9 +1,15 @@
 using Component.DigitalAssistant.Interfaces;
 using Component.DigitalAssistant.Services;
 using Component.Contracts;
+using Component.Http.Services;
+using Component.Http.Services.Contracts;
+using Component.Telecare.Core.Abstractions;
+using Component.Telecare.Core.Services;
 using DRALADEX.Core.Services;
 using DRALADEX.Core.Services.Branding;
 using DRALADEX.Core.Services.DigitalAssistant;
+using DRALADEX.Core.Services.Repositories;
+using DRALADEX.Core.Services.Telecare;
 using DRALADEX.Core.Services.Utilities;
 using DRALADEX.Navigation.Contracts;
 using DRALADEX.Navigation.MainDrawer;
@@ -69,6 +75,10 @@ public static class ComponentsStartup
         services.AddSingleton<IInternetConnectivityWatchdog, InternetConnectivityWatchdog>();
         services.AddSingleton<IApplicationLifecycle, ApplicationLifecycle>();
         services.AddSingleton<IAppRatingService, AppRatingService>();
+        services.AddSingleton<IDialogService, DialogService>();
+        services.AddSingleton<IActivityLoaderService, ActivityLoaderService>();
+        services.AddSingleton<IAudiologistRepository, AudiologistRepository>();
+        services.AddSingleton<ISerializationService, SerializationService>();
 
         services.AddSingleton<IDialogGraphService, DialogGraphService>();
         services.AddSingleton<ICloudPersistencyService, CloudPersistencyService>();
