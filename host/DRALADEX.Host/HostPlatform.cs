@@ -80,6 +80,7 @@ public sealed class HostPlatform
             var app = (App)mauiApp.Services.GetRequiredService<IApplication>();
             var window = ((IApplication)app).CreateWindow(null);
             ((IWindow)window).Created();
+            HostAlerts.Attach((Window)window);
             return mainActivity;
         });
         return new HostPlatform(mainThread, activity);

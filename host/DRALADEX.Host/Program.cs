@@ -1,6 +1,7 @@
 // The example host: plays the phone's platform for the app on this machine. It starts the app, prints
 // each page as it is shown (type and route path), and navigates to each route path of its input, one a
-// line, as a user's tap would, until the input ends.
+// line, as a user's tap would, until the input ends. A line "answer: <button>" answers the next alert or
+// action sheet with that button (else the first button is chosen); alerts are printed as "alert: ...".
 using DRALADEX.Host;
 
 var platform = await HostPlatform.StartAsync(Environment.GetEnvironmentVariable("DRALADEX_DATA") ?? Path.Combine(Path.GetTempPath(), "draladex-host"));
@@ -17,6 +18,12 @@ while (true)
 
     if (string.IsNullOrWhiteSpace(line))
     {
+        continue;
+    }
+
+    if (line.StartsWith("answer:", StringComparison.Ordinal))
+    {
+        HostAlerts.Answer(line["answer:".Length..].Trim());
         continue;
     }
 
