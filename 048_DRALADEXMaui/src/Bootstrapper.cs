@@ -101,6 +101,7 @@ namespace DRALADEX.Maui
             serviceCollection.AddSingleton<PushNotificationProcessorFactory>();
             serviceCollection.AddSingleton<NotificationFactory>();
             serviceCollection.AddTransient<VoipNotifier>();
+            serviceCollection.AddSingleton<Component.AudioVideoCall.Services.LiveSwitch.ILiveSwitchAdapter, FM.LiveSwitch.LiveSwitchAdapter>();
             serviceCollection.AddTransient<FittingNotifier>();
             serviceCollection.AddTransient<AsyncRemoteFittingNotifier>();
             serviceCollection.AddSingleton<Func<PushNotificationType, TextNotifier>>(_ => type => new TextNotifier(type));
