@@ -59,7 +59,8 @@ public static class ComponentsStartup
         services.AddSingleton<ITaskService, Component.Core.Services.TaskService>();
         services.AddSingleton<IDateTimeProvider, Component.Core.Services.DateTimeProvider>();
         services.AddSingleton<IColorRepository, Component.Core.Repositories.ColorRepository>();
-        services.AddSingleton(_ => new HttpClient());
+        services.AddSingleton(serviceProvider => new HttpClient { BaseAddress = new Uri(new Uri(serviceProvider.GetRequiredService<IRegulatoryDataApiUrl>().GetRegulatoryDataPathToApi), "/") });
+        services.AddHttpClient();
         services.AddSingleton<IRestClientService, Component.Core.Services.RestClientService>();
         services.AddSingleton<IAlertService, AlertService>();
         services.AddSingleton<IFileStorageService, FileStorageService>();

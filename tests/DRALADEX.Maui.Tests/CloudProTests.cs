@@ -1,0 +1,59 @@
+using System.Net.Http.Json;
+using Component.CloudProMobile.CloudProgrammer.Contracts;
+using Component.CloudProMobile.SignalRClient.Contracts;
+using DORVINIX.SAT.FittingApps.FitAppBaseContracts;
+using FitAppBaseShared.CloudPro;
+using RENBEVIA.Foundation.Locator.Basic;
+using RENBEVIA.Foundation.Shared.Abstractions.Models;
+
+namespace DRALADEX.Maui.Tests;
+
+/// <summary>
+/// A remote fitting session of the professional over the SignalR relay of the backend stand-in,
+/// with the started app's fake hearing aids.
+/// </summary>
+[Collection(nameof(StartedApp))]
+public class CloudProTests(StartedApp app)
+{
+    [Fact]
+    public async Task ConfirmedSessionWritesTheProfessionalsFramesToTheHearingAids()
+    {
+        await app.WaitForPageAsync<Views.Home.HomePage>();
+        var request = await BackendAdmin.PostAsync<RemoteFittingRequest>("/admin/cloudpro/sessions",
+            new { ConnexxId = "hcp-1", PatientId = "patient-1", HubName = "RemoteFittingHub" });
+        var messages = $"/admin/cloudpro/sessions/{request.ChannelToken}/messages";
+        var programmer = BasicLocator.CurrentBasic.Resolve<ICloudProgrammerService>();
+        var asked = new List<string>();
+
+        Assert.True(await programmer.SetupCloudConnectionAsync(request, (hcpName, _) =>
+        {
+            asked.Add(hcpName);
+            return Task.FromResult(ConfirmationResult.Yes);
+        }));
+        await BackendAdmin.WaitForAsync(messages, call => (string)call["method"] == "RegisterClientWithNotification");
+
+        var sessionId = Guid.NewGuid();
+        await Send(messages, "ConfirmationRequestReceived", new ConfirmationRequestDto { SessionId = sessionId, MessageId = Guid.NewGuid(), HcpName = "Dr. Berg", Timeout = 30 });
+        var confirmation = await BackendAdmin.WaitForAsync(messages, call => (string)call["method"] == "ConfirmationRequestAnswer");
+        var frameId = Guid.NewGuid();
+        await Send(messages, "IICSendFrameReceived", new IICSendFrameRequestDto
+        {
+            SessionId = sessionId, MessageId = frameId, Side = Side.Right, RequestData = [0x10, 0x20], ExpectedAnswerLength = 3, BleTransceiveTimeoutMs = 2000
+        });
+        var frameAnswer = await BackendAdmin.WaitForAsync(messages, call => (string)call["method"] == "IICSendFrameAnswer");
+        await programmer.StopProgrammerService();
+
+        Assert.Equal(["Dr. Berg"], asked);
+        Assert.Equal(((int)ConfirmationResult.Yes).ToString(), confirmation["arguments"][2]["Result"].ToJsonString());
+        Assert.Equal(("hcp-1", "patient-1"), ((string)frameAnswer["arguments"][0], (string)frameAnswer["arguments"][1]));
+        Assert.Equal(frameId.ToString(), (string)frameAnswer["arguments"][2]["MessageId"]);
+        Assert.Equal(((int)CloudProErrorCode.NoError).ToString(), frameAnswer["arguments"][2]["ErrorCode"].ToJsonString());
+        Assert.Equal(Convert.ToBase64String(new byte[3]), (string)frameAnswer["arguments"][2]["AnswerData"]);
+    }
+
+    private static async Task Send(string messages, string method, CloudBaseDto message)
+    {
+        var response = await BackendAdmin.Client.PostAsJsonAsync(messages, new { Method = method, Argument = System.Text.Json.JsonSerializer.SerializeToNode(message, message.GetType()) });
+        response.EnsureSuccessStatusCode();
+    }
+}
