@@ -14,6 +14,7 @@ namespace DryIoc.Microsoft.DependencyInjection
         public static IContainer WithDependencyInjectionAdapter(this IContainer container)
         {
             container.RegisterInstance<IServiceProvider>(container);
+            container.RegisterInstance<IServiceScopeFactory>(new DryIocServiceScopeFactory(container));
             return container;
         }
 
