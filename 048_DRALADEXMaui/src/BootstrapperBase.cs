@@ -293,6 +293,7 @@ namespace DRALADEX.Maui
             RegisterAuthProvider(locatorAdapter);
 
             RegisterDataCollectionDependencies(locatorAdapter);
+            DataSender.UseHttpClient(locatorAdapter.Resolve<HttpClient>());
 
             // Requires the database registrations above; the entry cleanup runs once per startup.
             var logRepository = container.GetService<ILogRepository>();

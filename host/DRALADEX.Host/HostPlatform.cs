@@ -29,6 +29,12 @@ public sealed class HostPlatform
     }
 
     /// <summary>
+    /// The environment variable with the backend stand-in's address (e.g. http://127.0.0.1:5080); when
+    /// it is set, the app's HTTP clients send to the stand-in instead of the product's servers.
+    /// </summary>
+    public const string BackendSetting = "DRALADEX_BACKEND";
+
+    /// <summary>
     /// The thread the app's UI runs on.
     /// </summary>
     public HostMainThread MainThread { get; }
@@ -43,6 +49,9 @@ public sealed class HostPlatform
         var mainThread = new HostMainThread();
         DispatcherProvider.SetCurrent(new HostDispatcher(mainThread));
         var appInfo = new HostAppInfo { PackageName = "com.privatelabel.app", Name = "DRALADEX" };
+        var backend = System.Environment.GetEnvironmentVariable(BackendSetting);
+        var backendHandler = string.IsNullOrEmpty(backend) ? null : new BackendRedirectHandler(new Uri(backend));
+        var backendClient = backendHandler == null ? null : new HttpClient(backendHandler, false);
         ComponentsStartup.RegisterNativeServices = services =>
         {
             services.AddSingleton<IFileSystem>(new HostFileSystem(dataDirectory, AppContext.BaseDirectory));
@@ -54,6 +63,11 @@ public sealed class HostPlatform
             services.AddSingleton<IPermissions>(new HostPermissions(mainThread));
             services.AddSingleton<IMainThread>(mainThread);
             services.AddSingleton<IConnectivity>(new HostConnectivity());
+            if (backendHandler != null)
+            {
+                services.AddSingleton(backendClient);
+                services.AddSingleton<IHttpClientFactory>(new BackendHttpClientFactory(backendHandler));
+            }
         };
 
         await mainThread.InvokeOnMainThreadAsync(() =>
