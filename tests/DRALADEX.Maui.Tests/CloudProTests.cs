@@ -30,25 +30,25 @@ public class CloudProTests(StartedApp app)
             asked.Add(hcpName);
             return Task.FromResult(ConfirmationResult.Yes);
         }));
-        await BackendAdmin.WaitForAsync(messages, call => (string)call["method"] == "RegisterClientWithNotification");
+        await BackendAdmin.WaitForAsync(messages, calls => calls.AsArray().FirstOrDefault(call => (string)call["Method"] == "RegisterClientWithNotification"));
 
         var sessionId = Guid.NewGuid();
         await Send(messages, "ConfirmationRequestReceived", new ConfirmationRequestDto { SessionId = sessionId, MessageId = Guid.NewGuid(), HcpName = "Dr. Berg", Timeout = 30 });
-        var confirmation = await BackendAdmin.WaitForAsync(messages, call => (string)call["method"] == "ConfirmationRequestAnswer");
+        var confirmation = await BackendAdmin.WaitForAsync(messages, calls => calls.AsArray().FirstOrDefault(call => (string)call["Method"] == "ConfirmationRequestAnswer"));
         var frameId = Guid.NewGuid();
         await Send(messages, "IICSendFrameReceived", new IICSendFrameRequestDto
         {
             SessionId = sessionId, MessageId = frameId, Side = Side.Right, RequestData = [0x10, 0x20], ExpectedAnswerLength = 3, BleTransceiveTimeoutMs = 2000
         });
-        var frameAnswer = await BackendAdmin.WaitForAsync(messages, call => (string)call["method"] == "IICSendFrameAnswer");
+        var frameAnswer = await BackendAdmin.WaitForAsync(messages, calls => calls.AsArray().FirstOrDefault(call => (string)call["Method"] == "IICSendFrameAnswer"));
         await programmer.StopProgrammerService();
 
         Assert.Equal(["Dr. Berg"], asked);
-        Assert.Equal(((int)ConfirmationResult.Yes).ToString(), confirmation["arguments"][2]["Result"].ToJsonString());
-        Assert.Equal(("hcp-1", "patient-1"), ((string)frameAnswer["arguments"][0], (string)frameAnswer["arguments"][1]));
-        Assert.Equal(frameId.ToString(), (string)frameAnswer["arguments"][2]["MessageId"]);
-        Assert.Equal(((int)CloudProErrorCode.NoError).ToString(), frameAnswer["arguments"][2]["ErrorCode"].ToJsonString());
-        Assert.Equal(Convert.ToBase64String(new byte[3]), (string)frameAnswer["arguments"][2]["AnswerData"]);
+        Assert.Equal(((int)ConfirmationResult.Yes).ToString(), confirmation["Arguments"][2]["Result"].ToJsonString());
+        Assert.Equal(("hcp-1", "patient-1"), ((string)frameAnswer["Arguments"][0], (string)frameAnswer["Arguments"][1]));
+        Assert.Equal(frameId.ToString(), (string)frameAnswer["Arguments"][2]["MessageId"]);
+        Assert.Equal(((int)CloudProErrorCode.NoError).ToString(), frameAnswer["Arguments"][2]["ErrorCode"].ToJsonString());
+        Assert.Equal(Convert.ToBase64String(new byte[3]), (string)frameAnswer["Arguments"][2]["AnswerData"]);
     }
 
     private static async Task Send(string messages, string method, CloudBaseDto message)

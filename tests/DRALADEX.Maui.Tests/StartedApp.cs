@@ -24,6 +24,7 @@ public sealed class StartedApp : IAsyncLifetime
 
     public async Task InitializeAsync()
     {
+        BackendAdmin.Start();
         Platform = await HostPlatform.StartAsync(Path.Combine(Path.GetTempPath(), $"draladex-start-{Guid.NewGuid()}"));
 
         var welcome = await WaitForPageAsync<WelcomePage>();

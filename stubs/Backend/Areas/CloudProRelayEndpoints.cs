@@ -23,7 +23,7 @@ public static class CloudProRelayEndpoints
     /// <summary>
     /// Maps the relay's SignalR transport under /signalr and the professional's session endpoints.
     /// </summary>
-    public static WebApplication MapCloudProRelay(this WebApplication app)
+    public static void MapCloudProRelay(this WebApplication app)
     {
         app.MapPost("/admin/cloudpro/sessions", (HttpRequest request, SessionRequest body) =>
         {
@@ -117,7 +117,6 @@ public static class CloudProRelayEndpoints
 
             return Results.Ok();
         });
-        return app;
     }
 
     private static async Task ConnectAsync(HttpContext context)

@@ -1,58 +1,57 @@
-// Stands in for the consent backend: data-collection legal texts per service and country, and the fitting countries' data-collection rules.
+// Stand-in for the consent backend: data-collection legal texts per service and country, and the fitting countries' data-collection rules.
 using System.Text.Json.Nodes;
 
 namespace Backend.Areas;
 
 /// <summary>
-/// The consent backend's reads: the legal texts of a service in every language the server holds
-/// for the country (the seed's texts for all countries where the country has none of its own),
-/// and which kinds of data collection a fitting country allows. What the app asked is kept for
-/// the professional's side to read.
+/// The consent backend's reads: the legal texts of a service in every language the store holds for
+/// the country (the service's texts for all countries, <c>*</c>, where the country has none of its
+/// own), and which kinds of data collection a fitting country allows (none for a country the store
+/// does not list). Each request is kept under <c>ConsentRequests</c>.
 /// </summary>
 public static class ConsentEndpoints
 {
-    private static readonly List<string> Requests = new();
-
     /// <summary>
-    /// Maps the consent endpoints and the admin read of the requests the app made.
+    /// Maps the consent endpoints.
     /// </summary>
-    public static WebApplication MapConsent(this WebApplication app)
+    public static void MapConsent(this WebApplication app)
     {
-        app.MapGet("/api/legal-text/{serviceNameLink}", (string serviceNameLink, string country) =>
+        app.MapGet("/api/legal-text/{serviceNameLink}", (string serviceNameLink, string country, BackendStore store) =>
         {
-            Record($"legal-text {serviceNameLink} {country}");
-            var service = Seed.Section("legalTexts")?[serviceNameLink];
-            var texts = (country != null ? service?[country.ToUpperInvariant()] : null) ?? service?["*"];
-            return texts is null
-                ? Results.NotFound()
-                : Results.Ok(new JsonObject { ["identifier"] = serviceNameLink, ["legalText"] = texts.DeepClone() });
-        });
-        app.MapGet("/api/fitting-country/{countryCode}", (string countryCode) =>
-        {
-            Record($"fitting-country {countryCode}");
-            var rules = Seed.Section("fittingCountries")?[countryCode.ToUpperInvariant()];
-            return Results.Ok(new
+            var texts = store.Write(data =>
             {
-                CountryCode = countryCode.ToUpperInvariant(),
-                IsPseudonymousDataCollectionAllowed = rules?["pseudonymous"]?.GetValue<bool>() ?? false,
-                IsAnonymousDataCollectionAllowed = rules?["anonymous"]?.GetValue<bool>() ?? false
+                Record(data, "legal-text", serviceNameLink, country);
+                var service = BackendStore.ObjectOf(data, "LegalTexts")[serviceNameLink] as JsonObject;
+                return (country != null ? service?[country.ToUpperInvariant()] : null) ?? service?["*"];
+            });
+            return texts == null
+                ? Results.NotFound()
+                : Results.Json(new JsonObject { ["Identifier"] = serviceNameLink, ["LegalText"] = texts });
+        });
+
+        app.MapGet("/api/fitting-country/{countryCode}", (string countryCode, BackendStore store) =>
+        {
+            var code = countryCode.ToUpperInvariant();
+            var rules = store.Write(data =>
+            {
+                Record(data, "fitting-country", code, null);
+                return BackendStore.ObjectOf(data, "FittingCountries")[code];
+            });
+            return Results.Json(new JsonObject
+            {
+                ["CountryCode"] = code,
+                ["IsPseudonymousDataCollectionAllowed"] = (bool?)rules?["IsPseudonymousDataCollectionAllowed"] ?? false,
+                ["IsAnonymousDataCollectionAllowed"] = (bool?)rules?["IsAnonymousDataCollectionAllowed"] ?? false
             });
         });
-        app.MapGet("/admin/consent/requests", () =>
-        {
-            lock (Requests)
-            {
-                return Results.Ok(Requests.ToArray());
-            }
-        });
-        return app;
     }
 
-    private static void Record(string request)
-    {
-        lock (Requests)
+    private static void Record(JsonObject data, string call, string subject, string country) =>
+        BackendStore.ArrayOf(data, "ConsentRequests").Add(new JsonObject
         {
-            Requests.Add(request);
-        }
-    }
+            ["Call"] = call,
+            ["Subject"] = subject,
+            ["Country"] = country,
+            ["At"] = DateTime.UtcNow
+        });
 }

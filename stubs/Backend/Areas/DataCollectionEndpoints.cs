@@ -1,41 +1,44 @@
-// Stands in for the data-collection backends: the regulatory (complaint-handling) data intake and the telemetry intake.
-using System.Collections.Concurrent;
+// Stand-in for the data-collection backends: the regulatory (complaint-handling) data intake and the telemetry intake.
+using System.Text.Json;
 using System.Text.Json.Nodes;
 
 namespace Backend.Areas;
 
 /// <summary>
-/// Keeps every regulatory delivery and every telemetry batch the app posts, with the headers
-/// that say who sent it, and gives them back on the admin side.
+/// Keeps every regulatory delivery (under <c>RegulatoryDeliveries</c>, with the headers that say
+/// which app sent it) and every telemetry batch (under <c>TelemetryBatches</c>) the app posts. The
+/// telemetry intake asks for the store's functions key when the store has one.
 /// </summary>
 public static class DataCollectionEndpoints
 {
-    private static readonly ConcurrentQueue<JsonObject> RegulatoryDeliveries = new();
-    private static readonly ConcurrentQueue<JsonObject> TelemetryBatches = new();
-
     /// <summary>
-    /// Maps the intakes and their admin reads.
+    /// Maps the intakes.
     /// </summary>
-    public static WebApplication MapDataCollection(this WebApplication app)
+    public static void MapDataCollection(this WebApplication app)
     {
-        app.MapPost("/api/app/regulatory-data", async (HttpRequest request) =>
+        app.MapPost("/api/app/regulatory-data", async (HttpRequest request, BackendStore store) =>
         {
-            if (await ReadJsonAsync(request) is not JsonObject body || body["metadata"] is null || body["maindata"] is not JsonArray)
+            if (await ReadJsonAsync(request) is not JsonObject body || body["metadata"] == null || body["maindata"] is not JsonArray)
             {
                 return Results.BadRequest("A delivery has metadata and maindata");
             }
 
-            RegulatoryDeliveries.Enqueue(new JsonObject
+            store.Write(data =>
             {
-                ["clientName"] = request.Headers["client-name"].ToString(),
-                ["clientVersion"] = request.Headers["client-version"].ToString(),
-                ["body"] = body
+                BackendStore.ArrayOf(data, "RegulatoryDeliveries").Add(new JsonObject
+                {
+                    ["ClientName"] = request.Headers["client-name"].ToString(),
+                    ["ClientVersion"] = request.Headers["client-version"].ToString(),
+                    ["Body"] = body
+                });
+                return null;
             });
             return Results.Ok();
         });
-        app.MapPost("/api/data-collection/telemetry", async (HttpRequest request) =>
+
+        app.MapPost("/api/data-collection/telemetry", async (HttpRequest request, BackendStore store) =>
         {
-            var expectedKey = Seed.Section("dataCollection")?["functionsKey"]?.GetValue<string>();
+            var expectedKey = (string)store.Read(data => BackendStore.ObjectOf(data, "DataCollection")["FunctionsKey"]);
             if (!string.IsNullOrEmpty(expectedKey) && request.Headers["x-functions-key"] != expectedKey)
             {
                 return Results.Unauthorized();
@@ -46,12 +49,13 @@ public static class DataCollectionEndpoints
                 return Results.BadRequest("A telemetry batch has a Payload");
             }
 
-            TelemetryBatches.Enqueue(body);
-            return Results.Created("/admin/data-collection/telemetry", null);
+            store.Write(data =>
+            {
+                BackendStore.ArrayOf(data, "TelemetryBatches").Add(body);
+                return null;
+            });
+            return Results.Created("/admin/store", null);
         });
-        app.MapGet("/admin/data-collection/regulatory", () => Results.Ok(RegulatoryDeliveries.ToArray()));
-        app.MapGet("/admin/data-collection/telemetry", () => Results.Ok(TelemetryBatches.ToArray()));
-        return app;
     }
 
     private static async Task<JsonNode> ReadJsonAsync(HttpRequest request)
@@ -62,7 +66,7 @@ public static class DataCollectionEndpoints
         {
             return string.IsNullOrWhiteSpace(text) ? null : JsonNode.Parse(text);
         }
-        catch (System.Text.Json.JsonException)
+        catch (JsonException)
         {
             return null;
         }

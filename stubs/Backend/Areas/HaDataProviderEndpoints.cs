@@ -1,73 +1,72 @@
-// Stands in for the rt-app API's data-provider endpoints: the partner (FenroRen) consent and wearing-time pushes.
-using System.Collections.Concurrent;
+// Stand-in for the rt-app API's data-provider endpoints: the partner (FenroRen) consent and wearing-time pushes.
 using System.Text;
 using System.Text.Json.Nodes;
 
 namespace Backend.Areas;
 
 /// <summary>
-/// Takes the partner consent and wearing-time pushes under Basic authentication with the seed's
-/// credentials; the consent is kept per hearing-aid pair (its serial numbers), and wearing time
-/// is accepted only for a pair whose consent is granted.
+/// Takes the partner consent and wearing-time pushes under Basic authentication with the store's
+/// partner credentials (<c>HaDataProvider</c>). The consent is kept per hearing-aid pair (its serial
+/// numbers) under <c>PartnerConsents</c>; wearing time is kept under <c>WearingTimes</c>, and only
+/// for hearing aids whose consent is granted.
 /// </summary>
 public static class HaDataProviderEndpoints
 {
-    private static readonly ConcurrentDictionary<string, JsonObject> Consents = new();
-    private static readonly ConcurrentQueue<JsonObject> WearingTimes = new();
-
     /// <summary>
-    /// Maps the pushes and their admin reads.
+    /// Maps the pushes.
     /// </summary>
-    public static WebApplication MapHaDataProvider(this WebApplication app)
+    public static void MapHaDataProvider(this WebApplication app)
     {
-        app.MapPost("/api/data-provider/fenroren/consent", (HttpRequest request, JsonObject consent) =>
+        app.MapPost("/api/data-provider/fenroren/consent", (HttpRequest request, JsonObject consent, BackendStore store) =>
         {
-            if (!IsAuthorized(request))
+            if (!IsAuthorized(request, store))
             {
                 return Results.Unauthorized();
             }
 
-            var left = consent["LeftSerialNumber"]?.GetValue<string>();
-            var right = consent["RightSerialNumber"]?.GetValue<string>();
-            if (string.IsNullOrEmpty(left) && string.IsNullOrEmpty(right) || consent["IsConsentGranted"] is null)
+            var left = (string)consent["LeftSerialNumber"];
+            var right = (string)consent["RightSerialNumber"];
+            if (string.IsNullOrEmpty(left) && string.IsNullOrEmpty(right) || consent["IsConsentGranted"] == null)
             {
                 return Results.BadRequest("A consent names the hearing aids and whether it is granted");
             }
 
-            Consents[PairKey(left, right)] = consent;
+            store.Write(data => BackendStore.ObjectOf(data, "PartnerConsents")[$"{left}|{right}"] = consent.DeepClone());
             return Results.Ok();
         });
-        app.MapPost("/api/data-provider/fenroren/wearing-time", (HttpRequest request, JsonObject wearingTime) =>
+
+        app.MapPost("/api/data-provider/fenroren/wearing-time", (HttpRequest request, JsonObject wearingTime, BackendStore store) =>
         {
-            if (!IsAuthorized(request))
+            if (!IsAuthorized(request, store))
             {
                 return Results.Unauthorized();
             }
 
-            var serialNumbers = wearingTime.Select(entry => entry.Value?["SerialNumber"]?.GetValue<string>()).ToList();
-            var granted = Consents.Values.Where(consent => consent["IsConsentGranted"]?.GetValue<bool>() == true)
-                .SelectMany(consent => new[] { consent["LeftSerialNumber"]?.GetValue<string>(), consent["RightSerialNumber"]?.GetValue<string>() })
-                .ToHashSet();
-            if (serialNumbers.Count == 0 || serialNumbers.Any(serialNumber => !granted.Contains(serialNumber)))
+            var serialNumbers = wearingTime.Select(entry => (string)entry.Value?["SerialNumber"]).ToList();
+            var stored = store.Write(data =>
             {
-                return Results.Problem("No granted consent for these hearing aids", statusCode: StatusCodes.Status403Forbidden);
-            }
+                var granted = BackendStore.ObjectOf(data, "PartnerConsents").Select(entry => entry.Value)
+                    .Where(consent => (bool?)consent["IsConsentGranted"] == true)
+                    .SelectMany(consent => new[] { (string)consent["LeftSerialNumber"], (string)consent["RightSerialNumber"] })
+                    .ToHashSet();
+                if (serialNumbers.Count == 0 || serialNumbers.Any(serialNumber => !granted.Contains(serialNumber)))
+                {
+                    return null;
+                }
 
-            WearingTimes.Enqueue(wearingTime);
-            return Results.Ok();
+                BackendStore.ArrayOf(data, "WearingTimes").Add(wearingTime.DeepClone());
+                return wearingTime;
+            });
+            return stored == null
+                ? Results.Problem("No granted consent for these hearing aids", statusCode: StatusCodes.Status403Forbidden)
+                : Results.Ok();
         });
-        app.MapGet("/admin/data-provider/consents", () => Results.Ok(Consents.Values.ToArray()));
-        app.MapGet("/admin/data-provider/wearing-times", () => Results.Ok(WearingTimes.ToArray()));
-        return app;
     }
 
-    private static string PairKey(string left, string right) => $"{left}|{right}";
-
-    private static bool IsAuthorized(HttpRequest request)
+    private static bool IsAuthorized(HttpRequest request, BackendStore store)
     {
-        var credentials = Seed.Section("haDataProvider");
-        var expected = "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes(
-            $"{credentials?["username"]?.GetValue<string>()}:{credentials?["password"]?.GetValue<string>()}"));
-        return credentials != null && request.Headers.Authorization == expected;
+        var credentials = store.Read(data => data["HaDataProvider"]);
+        return credentials != null && request.Headers.Authorization == "Basic " + Convert.ToBase64String(
+            Encoding.UTF8.GetBytes($"{(string)credentials["Username"]}:{(string)credentials["Password"]}"));
     }
 }

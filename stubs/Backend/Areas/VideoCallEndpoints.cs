@@ -1,67 +1,76 @@
-// Stands in for the video-call backend: LiveSwitch configuration and register tokens, and the professional's incoming call.
-using System.Collections.Concurrent;
+// Stand-in for the video-call backend: LiveSwitch configuration and register tokens, and the professional's incoming call.
+using System.Text.Json.Nodes;
 
 namespace Backend.Areas;
 
 /// <summary>
-/// The professional starts a call (admin), which gives the VoIP push payload the app receives;
-/// the app, signed in to Telecare, reads the LiveSwitch configuration and asks for a register
-/// token for the call's channel. Tokens are issued only for a call the professional started, and
-/// each token request is kept with its call.
+/// The professional starts a call (admin), which is kept under <c>VideoCalls</c> and gives the VoIP
+/// push payload the app receives; the app, signed in with an issued token, reads the LiveSwitch
+/// configuration (<c>VideoCall</c> in the store) and asks for a register token for the call's
+/// channel. Register tokens are issued only for a call the professional started, and each token
+/// request is kept with its call.
 /// </summary>
 public static class VideoCallEndpoints
 {
-    private static readonly ConcurrentDictionary<string, VideoCallSession> Calls = new();
-
     /// <summary>
-    /// Maps the app's video-call endpoints and the professional's call endpoints.
+    /// Maps the app's video-call endpoints and the professional's call endpoint.
     /// </summary>
-    public static WebApplication MapVideoCall(this WebApplication app)
+    public static void MapVideoCall(this WebApplication app)
     {
-        app.MapPost("/admin/videocall/calls", (IncomingCallRequest body) =>
+        app.MapPost("/admin/videocall/calls", (IncomingCallRequest body, BackendStore store) =>
         {
-            var call = new VideoCallSession(Guid.NewGuid().ToString("N"), Guid.NewGuid().ToString(), body.CallType, body.CallerName ?? Seed.Section("videoCall")?["callerName"]?.GetValue<string>());
-            Calls[call.SessionId] = call;
-            return Results.Ok(new
+            var call = store.Write(data =>
             {
-                call.RequestId,
-                call.SessionId,
-                Origin = 2,
-                CorrelationContext = $"call={call.SessionId}",
-                call.CallType,
-                call.CallerName
+                var started = new JsonObject
+                {
+                    ["SessionId"] = Guid.NewGuid().ToString("N"),
+                    ["RequestId"] = Guid.NewGuid().ToString(),
+                    ["CallType"] = body.CallType,
+                    ["CallerName"] = body.CallerName ?? (string)data["VideoCall"]?["CallerName"],
+                    ["TokenRequests"] = new JsonArray()
+                };
+                BackendStore.ArrayOf(data, "VideoCalls").Add(started);
+                return started;
+            });
+            return Results.Json(new JsonObject
+            {
+                ["RequestId"] = call["RequestId"]?.DeepClone(),
+                ["SessionId"] = call["SessionId"]?.DeepClone(),
+                ["Origin"] = 2,
+                ["CorrelationContext"] = $"call={call["SessionId"]}",
+                ["CallType"] = call["CallType"]?.DeepClone(),
+                ["CallerName"] = call["CallerName"]?.DeepClone()
             });
         });
-        app.MapGet("/admin/videocall/calls/{sessionId}", (string sessionId) =>
-            Calls.TryGetValue(sessionId, out var call) ? Results.Ok(new { call.SessionId, TokenRequests = call.TokenRequests.ToArray() }) : Results.NotFound());
 
-        app.MapGet("/api/videocall/liveswitch/configuration", (HttpRequest request) =>
+        var videoCall = app.MapGroup("/api/videocall/liveswitch").RequireToken();
+        videoCall.MapGet("/configuration", (BackendStore store) =>
         {
-            if (!Tokens.IsValid(request))
-            {
-                return Results.Unauthorized();
-            }
-
-            var liveSwitch = Seed.Section("videoCall")?["liveSwitch"];
-            return Results.Ok(new { applicationId = liveSwitch?["applicationId"]?.GetValue<string>(), gatewayUrl = liveSwitch?["gatewayUrl"]?.GetValue<string>() });
+            var liveSwitch = store.Read(data => data["VideoCall"]?["LiveSwitch"]);
+            return Results.Json(new JsonObject { ["applicationId"] = liveSwitch?["ApplicationId"]?.DeepClone(), ["gatewayUrl"] = liveSwitch?["GatewayUrl"]?.DeepClone() });
         });
-        app.MapPost("/api/videocall/liveswitch/token", (HttpRequest request, LiveSwitchTokenRequest body) =>
+        videoCall.MapPost("/token", (LiveSwitchTokenRequest body, BackendStore store) =>
         {
-            if (!Tokens.IsValid(request))
-            {
-                return Results.Unauthorized();
-            }
-
-            if (body?.ChannelId is null || !Calls.TryGetValue(body.ChannelId, out var call))
-            {
-                return Results.NotFound("No call on this channel");
-            }
-
             var registerToken = Convert.ToBase64String(Guid.NewGuid().ToByteArray());
-            call.TokenRequests.Enqueue(new IssuedRegisterToken(body.ClientId, body.DeviceId, body.UserId, registerToken));
-            return Results.Ok(new { registerToken });
+            var issued = store.Write(data =>
+            {
+                var call = BackendStore.ArrayOf(data, "VideoCalls").OfType<JsonObject>().FirstOrDefault(call => (string)call["SessionId"] == body?.ChannelId);
+                if (call == null)
+                {
+                    return null;
+                }
+
+                BackendStore.ArrayOf(call, "TokenRequests").Add(new JsonObject
+                {
+                    ["ClientId"] = body.ClientId,
+                    ["DeviceId"] = body.DeviceId,
+                    ["UserId"] = body.UserId,
+                    ["RegisterToken"] = registerToken
+                });
+                return registerToken;
+            });
+            return issued == null ? Results.NotFound("No call on this channel") : Results.Json(new JsonObject { ["registerToken"] = registerToken });
         });
-        return app;
     }
 
     /// <summary>
@@ -73,14 +82,4 @@ public static class VideoCallEndpoints
     /// The app's request for a LiveSwitch register token.
     /// </summary>
     public sealed record LiveSwitchTokenRequest(string ClientId, string ChannelId, string DeviceId, string UserId);
-
-    /// <summary>
-    /// A register token given for a call, with whom it was given to.
-    /// </summary>
-    public sealed record IssuedRegisterToken(string ClientId, string DeviceId, string UserId, string RegisterToken);
-
-    private sealed record VideoCallSession(string SessionId, string RequestId, int CallType, string CallerName)
-    {
-        public ConcurrentQueue<IssuedRegisterToken> TokenRequests { get; } = new();
-    }
 }

@@ -59,8 +59,14 @@ public static class ComponentsStartup
         services.AddSingleton<ITaskService, Component.Core.Services.TaskService>();
         services.AddSingleton<IDateTimeProvider, Component.Core.Services.DateTimeProvider>();
         services.AddSingleton<IColorRepository, Component.Core.Repositories.ColorRepository>();
-        services.AddSingleton(serviceProvider => new HttpClient { BaseAddress = new Uri(new Uri(serviceProvider.GetRequiredService<IRegulatoryDataApiUrl>().GetRegulatoryDataPathToApi), "/") });
         services.AddHttpClient();
+        services.AddSingleton(serviceProvider =>
+        {
+            var httpClient = serviceProvider.GetRequiredService<IHttpClientFactory>().CreateClient();
+            httpClient.BaseAddress = new Uri(new Uri(serviceProvider.GetRequiredService<IRegulatoryDataApiUrl>().GetRegulatoryDataPathToApi), "/");
+            return httpClient;
+        });
+        services.AddSingleton(serviceProvider => Refit.RestService.For<Component.DataCollection.Contracts.IRegulatoryDataApi>(serviceProvider.GetRequiredService<HttpClient>()));
         services.AddSingleton<IRestClientService, Component.Core.Services.RestClientService>();
         services.AddSingleton<IAlertService, AlertService>();
         services.AddSingleton<IFileStorageService, FileStorageService>();
