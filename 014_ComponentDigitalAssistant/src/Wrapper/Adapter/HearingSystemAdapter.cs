@@ -58,8 +58,7 @@ public class HearingSystemAdapter : IHearingSystemAdapter
             return null;
         }
 
-        var programId = await HearingSystem.GetExtension<IProgramExtension>().GetAsync(side.Value);
-        var context = await HearingSystem.DigitalAssistant().GetContextInformationAsync(side.Value, (int)programId, CancellationToken.None);
+        var context = await GetContextInformationAsync(side.Value);
         if (context is null)
         {
             return null;
@@ -96,6 +95,7 @@ public class HearingSystemAdapter : IHearingSystemAdapter
         var written = sides.Count > 0;
         foreach (var side in sides)
         {
+            await GetContextInformationAsync(side);
             written &= await HearingSystem.DigitalAssistant().SetActorSettingsAsync(actorSettings, side, CancellationToken.None);
         }
 
@@ -111,6 +111,16 @@ public class HearingSystemAdapter : IHearingSystemAdapter
     }
 
     private IHearingSystem HearingSystem => _hearingSystemProvider.BleHearingSystem;
+
+    /// <summary>
+    /// The side's assistant context in its current program; a side's settings are written after it
+    /// was read, as the simulated hearing aid needs.
+    /// </summary>
+    private async Task<DigitalAssistantContextInformationDto> GetContextInformationAsync(Side side)
+    {
+        var programId = await HearingSystem.GetExtension<IProgramExtension>().GetAsync(side);
+        return await HearingSystem.DigitalAssistant().GetContextInformationAsync(side, (int)programId, CancellationToken.None);
+    }
 
     /// <summary>
     /// None when no hearing system is there; while the mock connection is on, every side the hearing
