@@ -36,7 +36,7 @@ public class DigitalAssistantConversationTests(StartedApp app)
         await Pick(chat, "Worse");
         await StartedApp.WaitAsync(async () => await NaturalFocusOfBothSides() == ("Step04", "Step04"));
 
-        var store = await new HttpClient { BaseAddress = BackendStandIn.Address }.GetFromJsonAsync<JsonObject>("/admin/store");
+        var store = await BackendAdmin.Client.GetFromJsonAsync<JsonObject>("/admin/store");
         var assistant = store["DigitalAssistant"]["Assistants"][FakeDigitalAssistantId].AsObject();
         Assert.Equal((FakeDigitalAssistantId, "Step04"), ((string)assistant["OriginalFittingSetting"]["FittingId"], (string)assistant["OriginalFittingSetting"]["NaturalFocusStrength"]));
         Assert.True(assistant.ContainsKey("ChatbotBackendState"));
