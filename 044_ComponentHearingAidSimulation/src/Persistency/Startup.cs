@@ -12,7 +12,9 @@ namespace Component.HearingAidSimulation.Persistency;
 /// <summary>
 /// Registers the storage of the fake hearing systems: the database, the row factory and the
 /// repositories the fake extensions are built from. Repositories are resolved with the hearing
-/// system's entity as argument, so each reads the rows of its own system.
+/// system's entity as argument, so each reads the rows of its own system. Streaming is one
+/// instance, as its fake extension is: the streaming debug page writes through the repository
+/// whose events the connected system's extension raises.
 /// </summary>
 public static class Startup
 {
@@ -45,7 +47,7 @@ public static class Startup
         container.Register<IRuleSetVersionRepository, RuleSetVersionRepository>();
         container.Register<ISlnfRepository, SlnfRepository>();
         container.Register<ISliderRepository<ISoundBalance>, SoundBalanceRepository>();
-        container.Register<IStreamingRepository, StreamingRepository>();
+        container.Register<IStreamingRepository, StreamingRepository>(Reuse.Singleton);
         container.Register<IThisRepository, ThisRepository>();
         container.Register<ITinnitusRepository, TinnitusRepository>();
         container.Register<IVolumeRepository, VolumeRepository>();

@@ -170,9 +170,9 @@ public class PowerOnDelayViewModel : ObservableObject, INavigable
 
             // .Result blocks the calling thread until the capability check completes; any failure
             // ends up in the catch below.
-            bool can =
+            bool can = Task.Run(() =>
                 _hearingSystemProvider.BleHearingSystem.Battery().CanGetPowerOnDelayAsync(
-                    _hearingSystemProvider.MasterSide).Result;
+                    _hearingSystemProvider.MasterSide).AsTask()).Result;
             if (can)
             {
                 // This call is not awaited, so delay holds the task rather than the value, and the
