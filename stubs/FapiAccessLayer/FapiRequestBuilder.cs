@@ -1,4 +1,5 @@
 // Stand-in for the hearing-aid maker's FAPI access layer FapiAccessLayer (not served by any registry).
+using DORVINIX.SAT.Fitting.Da.FapiFramework.Contracts;
 using DORVINIX.SAT.Fitting.DeviceAccess.FapiFramework.Contracts;
 
 namespace FapiAccessLayer
@@ -21,9 +22,10 @@ namespace FapiAccessLayer
         public FapiRequest Build() => _request;
 
         /// <summary>
-        /// Adds an access to the parameter of the service, in the current mode.
+        /// Adds an access to the parameter of the service, in the current mode; with a program, the access is to the
+        /// parameter in that hearing program; with a value, the value is written.
         /// </summary>
-        public void Add(int service, string identifier)
+        public void Add(int service, string identifier, int? program = null, FapiValue value = null)
         {
             if (!_request.Data.TryGetValue(service, out var dataSet))
             {
@@ -31,7 +33,11 @@ namespace FapiAccessLayer
                 _request.Data[service] = dataSet;
             }
 
-            dataSet.Data.Add(new FapiRequestData { Identity = new FapiIdentity { Service = service, Identifier = identifier, Mode = Mode } });
+            var identity = program.HasValue ? new FapiProgramIdentity { Program = program.Value } : new FapiIdentity();
+            identity.Service = service;
+            identity.Identifier = identifier;
+            identity.Mode = Mode;
+            dataSet.Data.Add(new FapiRequestData { Identity = identity, Value = value });
         }
     }
 }

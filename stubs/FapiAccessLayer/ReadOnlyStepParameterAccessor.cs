@@ -4,9 +4,9 @@ using DORVINIX.SAT.Fitting.DeviceAccess.FapiFramework.Contracts;
 namespace FapiAccessLayer
 {
     /// <summary>
-    /// An answered step parameter, whose number is one of the steps of TStep.
+    /// An answered step parameter, whose number is the ID of one of the steps of TStep.
     /// </summary>
-    public class ReadOnlyStepParameterAccessor<TStep> : ReadOnlyParameterAccessor where TStep : struct, Enum
+    public class ReadOnlyStepParameterAccessor<TStep> : ReadOnlyParameterAccessor where TStep : Step
     {
         public ReadOnlyStepParameterAccessor(string identifier, FapiValue answer)
             : base(identifier, answer)
@@ -17,7 +17,7 @@ namespace FapiAccessLayer
         /// The answered step; throws when the device answered none.
         /// </summary>
         public TStep Value => Answer is FapiScalarValue scalar
-            ? (TStep)Enum.ToObject(typeof(TStep), scalar.Value)
+            ? Step.FromNumber<TStep>(scalar.Value)
             : throw new InvalidOperationException($"{Identifier} has no answered step");
     }
 }

@@ -2,11 +2,23 @@
 namespace FapiAccessLayer
 {
     /// <summary>
-    /// Steps of a no/yes parameter.
+    /// Steps of a no/yes parameter, named "No" (0) and "Yes" (1).
     /// </summary>
-    public enum YesNoStep
+    public class YesNoStep : BoolStep
     {
-        No,
-        Yes
+        /// <summary>
+        /// No.
+        /// </summary>
+        public static readonly YesNoStep No = new(0);
+
+        /// <summary>
+        /// Yes.
+        /// </summary>
+        public static readonly YesNoStep Yes = new(1);
+
+        public YesNoStep(int id)
+            : base(id, NameOf(id, "No", "Yes"))
+        {
+        }
     }
 }

@@ -32,11 +32,11 @@ namespace RENBEVIA.Foundation.Logger
         }
 
         /// <summary>
-        /// Writes a message with extra information.
+        /// Writes a message with extra information to the given channels.
         /// </summary>
-        public static void Message(string message, string info)
+        public static void Message(string message, string info, LogChannels channels = LogChannels.Default)
         {
-            Write("Message", $"{message} {info}", LogChannels.Default);
+            Write("Message", string.IsNullOrEmpty(info) ? message : $"{message} {info}", channels);
         }
 
         /// <summary>

@@ -63,8 +63,8 @@ public class DataLoggingReadoutTests
         Assert.Equal(requested.Select(data => data.Identity.Identifier), result.Keys);
         Assert.Equal(((FapiScalarValue)device.Log["BsohCellCapacity"]).Value, result["BsohCellCapacity"]);
         Assert.Equal(((FapiVectorValue)device.Log["LTDHistBer"]).Values, result["LTDHistBer"]);
-        Assert.Equal((DataAnalysisUsageLevelStep_16_2)((FapiScalarValue)device.Log["DataAnalysisUsageLevel"]).Value, result["DataAnalysisUsageLevel"]);
-        Assert.Equal(OnOffLowercaseStep.on, result["DataLoggingEnable"]);
+        Assert.Equal(new DataAnalysisUsageLevelStep_16_2((int)((FapiScalarValue)device.Log["DataAnalysisUsageLevel"]).Value), result["DataAnalysisUsageLevel"]);
+        Assert.Equal(OnOffLowercaseStep.On, result["DataLoggingEnable"]);
         Assert.Equal(YesNoStep.Yes, result["IsLoggedDataModifiedByProgramHandling"]);
     }
 

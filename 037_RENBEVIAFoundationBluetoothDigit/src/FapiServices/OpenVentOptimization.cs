@@ -23,7 +23,7 @@ internal class OpenVentOptimization : IOpenVentOptimization
     {
         var contractsArray = contracts as IFapiContract[] ?? contracts.ToArray();
 
-        if (contractsArray.All(x => x.Id != (ulong)Service.Id))
+        if (contractsArray.All(x => x.Id != (long)Service.Id))
         {
             Log.Message($"{Service.Name} not available.", string.Empty, LogChannels.Null);
             return;
@@ -32,7 +32,7 @@ internal class OpenVentOptimization : IOpenVentOptimization
 
         // Single throws if the service id appears more than once; here the version is read but
         // never used, so only 1.0 requests are built.
-        var version = contractsArray.Single(x => x.Id == (ulong)Service.Id).Version;
+        var version = contractsArray.Single(x => x.Id == (long)Service.Id).Version;
 
         // Both getters are queued in one chain so the result pass can read the two settings from
         // the same response.
@@ -54,13 +54,13 @@ internal class OpenVentOptimization : IOpenVentOptimization
     {
         var contractsArray = contracts as IFapiContract[] ?? contracts.ToArray();
 
-        if (contractsArray.All(x => x.Id != (ulong)Service.Id))
+        if (contractsArray.All(x => x.Id != (long)Service.Id))
         {
             Log.Message($"{Service.Name} not available.", string.Empty, LogChannels.Null);
             return;
         }
 
-        var version = contractsArray.Single(x => x.Id == (ulong)Service.Id).Version;
+        var version = contractsArray.Single(x => x.Id == (long)Service.Id).Version;
 
         digitalAssistantContext.OpenVentOptimizationActive = settingsViewer
             .SelectService<SettingViewer_1_0>()

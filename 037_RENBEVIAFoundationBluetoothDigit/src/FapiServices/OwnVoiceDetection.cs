@@ -25,13 +25,13 @@ internal class OwnVoiceDetection : IOwnVoiceDetection
     {
         var contractsArray = contracts as IFapiContract[] ?? contracts.ToArray();
 
-        if (contractsArray.All(x => x.Id != (ulong)Service.Id))
+        if (contractsArray.All(x => x.Id != (long)Service.Id))
         {
             Log.Message($"{Service.Name} not available.", string.Empty, LogChannels.Null);
             return;
         }
 
-        var version = contractsArray.Single(x => x.Id == (ulong)Service.Id).Version;
+        var version = contractsArray.Single(x => x.Id == (long)Service.Id).Version;
 
         // Only exactly 3.0 selects the older service; 3.1, 2.x or 5.x all fall through to 4.0.
         if (version.Major == 3 && version.Minor == 0)
@@ -66,13 +66,13 @@ internal class OwnVoiceDetection : IOwnVoiceDetection
         int programId)
     {
         var contractsArray = contracts as IFapiContract[] ?? contracts.ToArray();
-        if (contractsArray.All(x => x.Id != (ulong)Service.Id))
+        if (contractsArray.All(x => x.Id != (long)Service.Id))
         {
             Log.Message($"{Service.Name} not available.", string.Empty, LogChannels.Null);
             return;
         }
 
-        var version = contractsArray.Single(x => x.Id == (ulong)Service.Id).Version;
+        var version = contractsArray.Single(x => x.Id == (long)Service.Id).Version;
 
         if (version.Major == 3 && version.Minor == 0)
         {
@@ -133,13 +133,13 @@ internal class OwnVoiceDetection : IOwnVoiceDetection
 
         var contractsArray = contracts as IFapiContract[] ?? contracts.ToArray();
 
-        if (contractsArray.All(x => x.Id != (ulong)Service.Id))
+        if (contractsArray.All(x => x.Id != (long)Service.Id))
         {
             Log.Message($"{Service.Name} not available.", string.Empty, LogChannels.Null);
             return;
         }
 
-        var version = contractsArray.Single(x => x.Id == (ulong)Service.Id).Version;
+        var version = contractsArray.Single(x => x.Id == (long)Service.Id).Version;
 
         // The name is converted to the version's step type by an explicit cast; what an unknown
         // name does depends on that conversion.

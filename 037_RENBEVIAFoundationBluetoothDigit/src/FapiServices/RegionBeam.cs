@@ -23,13 +23,13 @@ internal class RegionBeam : IRegionBeam
     {
         var contractsArray = contracts as IFapiContract[] ?? contracts.ToArray();
 
-        if (contractsArray.All(x => x.Id != (ulong)Service.Id))
+        if (contractsArray.All(x => x.Id != (long)Service.Id))
         {
             Log.Message($"{Service.Name} not available.", string.Empty, LogChannels.Null);
             return;
         }
 
-        var version = contractsArray.Single(x => x.Id == (ulong)Service.Id).Version;
+        var version = contractsArray.Single(x => x.Id == (long)Service.Id).Version;
 
         // Version 1.4 has a single device-wide setting, 2.2 a per-program one, and every other
         // version uses the 2.3 form.
@@ -68,13 +68,13 @@ internal class RegionBeam : IRegionBeam
     {
         var contractsArray = contracts as IFapiContract[] ?? contracts.ToArray();
 
-        if (contractsArray.All(x => x.Id != (ulong)Service.Id))
+        if (contractsArray.All(x => x.Id != (long)Service.Id))
         {
             Log.Message($"{Service.Name} not available.", string.Empty, LogChannels.Null);
             return;
         }
 
-        var version = contractsArray.Single(x => x.Id == (ulong)Service.Id).Version;
+        var version = contractsArray.Single(x => x.Id == (long)Service.Id).Version;
 
         switch (version.Major)
         {

@@ -1,5 +1,6 @@
 using Component.DigitalAssistant.Models;
 using FapiAccessLayer;
+using ProductFapiService = FapiAccessLayer.ProductFapiService;
 using FapiAccessLayer.Abstractions;
 using FapiProtocol.Core.Contracts;
 using RENBEVIA.Foundation.Bluetooth.DigitalAssistant.Abstractions.Models;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
-using Component.DigitalAssistant.Models;
-using Component.RENBEVIA.Foundation.Bluetooth.DigitalAssistant.Abstractions.BasicDataServices;
+using Models = Component.DigitalAssistant.Models;
+using RENBEVIA.Foundation.Bluetooth.DigitalAssistant.Abstractions.BasicDataServices;
 using FapiProtocol.Core.Contracts;
 using Newtonsoft.Json;
 using RENBEVIA.Foundation.Bluetooth.DigitalAssistant.FapiServices;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using Component.RENBEVIA.Foundation.Bluetooth.DigitalAssistant.Abstractions.BasicDataServices;
+using RENBEVIA.Foundation.Bluetooth.DigitalAssistant.Abstractions.BasicDataServices;
 using FapiProtocol.Core.Contracts;
 using RENBEVIA.Foundation.Bluetooth.DigitalAssistant.FapiServices;
 

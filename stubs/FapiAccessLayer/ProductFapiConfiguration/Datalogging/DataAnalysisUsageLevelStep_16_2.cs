@@ -4,7 +4,11 @@ namespace FapiAccessLayer.ProductFapiConfiguration.Datalogging
     /// <summary>
     /// Steps of the data analysis usage level of Datalogging 16.2; the device's number is the step.
     /// </summary>
-    public enum DataAnalysisUsageLevelStep_16_2
+    public class DataAnalysisUsageLevelStep_16_2 : Step
     {
+        public DataAnalysisUsageLevelStep_16_2(int id)
+            : base(id)
+        {
+        }
     }
 }

@@ -332,7 +332,7 @@ namespace FapiAccessLayer.ProductFapiService.Datalogging
         /// <summary>
         /// Answered SNDClasses.
         /// </summary>
-        public ReadOnlyNumberVectorParameterAccessor SNDClasses => NumberVector();
+        public ReadOnlyNumberParameterAccessor SNDClasses => Number();
 
         /// <summary>
         /// Answered SNDEstimatedSnr.

@@ -1,0 +1,88 @@
+// Stand-in for the hearing-aid maker's FAPI access layer FapiAccessLayer (not served by any registry).
+using FapiAccessLayer.ProductFapiConfiguration.AuxMode;
+
+namespace FapiAccessLayer.ProductFapiService.AuxMode
+{
+    /// <summary>
+    /// The parameters of AuxMode 4.1 a request reads or writes; each method adds one and returns this.
+    /// </summary>
+    public class Communication_4_1 : AuxModeCommunication<Communication_4_1>
+    {
+        public Communication_4_1(FapiRequestBuilder builder)
+            : base(builder)
+        {
+        }
+
+        /// <summary>
+        /// Reads NearEndListeningEnhancementUserDisable.
+        /// </summary>
+        public Communication_4_1 GetNearEndListeningEnhancementUserDisable()
+        {
+            Access();
+            return this;
+        }
+
+        /// <summary>
+        /// Writes NearEndListeningEnhancementUserDisable.
+        /// </summary>
+        public Communication_4_1 SetNearEndListeningEnhancementUserDisable(NearEndListeningEnhancementUserDisableStep_4_1 step)
+        {
+            Write(step);
+            return this;
+        }
+
+        /// <summary>
+        /// Reads SbssMicAttenuationForAudioStreaming.
+        /// </summary>
+        public Communication_4_1 GetSbssMicAttenuationForAudioStreaming()
+        {
+            Access();
+            return this;
+        }
+
+        /// <summary>
+        /// Writes SbssMicAttenuationForAudioStreaming.
+        /// </summary>
+        public Communication_4_1 SetSbssMicAttenuationForAudioStreaming(SbssMicAttenuationForAudioStreamingStep_4_1 step)
+        {
+            Write(step);
+            return this;
+        }
+
+        /// <summary>
+        /// Reads SbssMicAttenuationForTelephoneStreaming.
+        /// </summary>
+        public Communication_4_1 GetSbssMicAttenuationForTelephoneStreaming()
+        {
+            Access();
+            return this;
+        }
+
+        /// <summary>
+        /// Writes SbssMicAttenuationForTelephoneStreaming.
+        /// </summary>
+        public Communication_4_1 SetSbssMicAttenuationForTelephoneStreaming(SbssMicAttenuationForTelephoneStreamingStep_4_1 step)
+        {
+            Write(step);
+            return this;
+        }
+
+        /// <summary>
+        /// Reads SbssMicAttenuationForTvStreaming.
+        /// </summary>
+        public Communication_4_1 GetSbssMicAttenuationForTvStreaming()
+        {
+            Access();
+            return this;
+        }
+
+        /// <summary>
+        /// Writes SbssMicAttenuationForTvStreaming.
+        /// </summary>
+        public Communication_4_1 SetSbssMicAttenuationForTvStreaming(SbssMicAttenuationForTvStreamingStep_4_1 step)
+        {
+            Write(step);
+            return this;
+        }
+    }
+}

@@ -1,0 +1,16 @@
+// Stand-in for the hearing-aid maker's FAPI access layer FapiAccessLayer (not served by any registry).
+using DORVINIX.SAT.Fitting.DeviceAccess.FapiFramework.Contracts;
+
+namespace FapiAccessLayer.ProductFapiService.ChannelGain
+{
+    /// <summary>
+    /// The answered parameters of ChannelGain 5.1.
+    /// </summary>
+    public class SettingViewer_5_1 : ChannelGainSettingViewer
+    {
+        public SettingViewer_5_1(FapiRequest request)
+            : base(request)
+        {
+        }
+    }
+}

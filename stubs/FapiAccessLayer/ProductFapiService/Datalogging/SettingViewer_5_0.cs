@@ -1,0 +1,16 @@
+// Stand-in for the hearing-aid maker's FAPI access layer FapiAccessLayer (not served by any registry).
+using DORVINIX.SAT.Fitting.DeviceAccess.FapiFramework.Contracts;
+
+namespace FapiAccessLayer.ProductFapiService.Datalogging
+{
+    /// <summary>
+    /// The answered parameters of Datalogging 5.0.
+    /// </summary>
+    public class SettingViewer_5_0 : DataloggingSettingViewer
+    {
+        public SettingViewer_5_0(FapiRequest request)
+            : base(request)
+        {
+        }
+    }
+}

@@ -1,0 +1,14 @@
+// Stand-in for the hearing-aid maker's FAPI access layer FapiAccessLayer (not served by any registry).
+namespace FapiAccessLayer.ProductFapiService.MicMode
+{
+    /// <summary>
+    /// The parameters of MicMode 7.1 a request reads or writes; each method adds one and returns this.
+    /// </summary>
+    public class Communication_7_1 : MicModeCommunication<Communication_7_1>
+    {
+        public Communication_7_1(FapiRequestBuilder builder)
+            : base(builder)
+        {
+        }
+    }
+}

@@ -1,0 +1,22 @@
+// Stand-in for the hearing-aid maker's FAPI access layer FapiAccessLayer (not served by any registry).
+using DORVINIX.SAT.Fitting.DeviceAccess.FapiFramework.Contracts;
+using FapiAccessLayer.ProductFapiConfiguration.NaturalFocus;
+
+namespace FapiAccessLayer.ProductFapiService.NaturalFocus
+{
+    /// <summary>
+    /// The answered parameters of NaturalFocus 2.0.
+    /// </summary>
+    public class SettingViewer_2_0 : NaturalFocusSettingViewer
+    {
+        public SettingViewer_2_0(FapiRequest request)
+            : base(request)
+        {
+        }
+
+        /// <summary>
+        /// Answered NaturalFocusStrengthPreset.
+        /// </summary>
+        public ReadOnlyStepParameterAccessor<NaturalFocusStrengthPresetStep_2_0> NaturalFocusStrengthPreset => Step<NaturalFocusStrengthPresetStep_2_0>();
+    }
+}

@@ -1,0 +1,14 @@
+// Stand-in for the hearing-aid maker's FAPI access layer FapiAccessLayer (not served by any registry).
+namespace FapiAccessLayer.ProductFapiService.SignalRouting
+{
+    /// <summary>
+    /// The parameters of SignalRouting 8.1 a request reads or writes; each method adds one and returns this.
+    /// </summary>
+    public class Communication_8_1 : SignalRoutingCommunication<Communication_8_1>
+    {
+        public Communication_8_1(FapiRequestBuilder builder)
+            : base(builder)
+        {
+        }
+    }
+}
