@@ -108,6 +108,8 @@ namespace DRALADEX.Maui
             serviceCollection.AddSingleton<AndroidPlatformService>();
             serviceCollection.AddSingleton<PlatformServices>(sp => sp.GetRequiredService<AndroidPlatformService>());
             serviceCollection.AddSingleton<IPlatformService>(sp => sp.GetRequiredService<AndroidPlatformService>());
+            serviceCollection.AddSingleton<Component.Telecare.Chat.Services.Interfaces.IPlatformNotificationManager>(sp => sp.GetRequiredService<AndroidPlatformService>());
+            serviceCollection.AddSingleton<Component.Telecare.Chat.Services.Interfaces.IDateTimeHelper>(sp => sp.GetRequiredService<AndroidPlatformService>());
             serviceCollection.AddSingleton<IPlatformUtility, PlatformUtility>();
             serviceCollection.AddSingleton<DraladexDroidUtility>();
             serviceCollection.AddSingleton<IEmailService, EmailService>();

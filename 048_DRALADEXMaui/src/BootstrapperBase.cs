@@ -908,6 +908,15 @@ namespace DRALADEX.Maui
                 sp.GetRequiredService<TelecareConnectionFinalizer>());
             serviceCollection.AddSingleton<ICheckTelecareStayConnected>(sp =>
                 sp.GetRequiredService<TelecareConnectionFinalizer>());
+            serviceCollection.AddSingleton<DRALADEX.Core.Services.Telecare.TelecareUserInterfaceService>();
+            serviceCollection.AddSingleton<IUserInterfaceService>(sp => sp.GetRequiredService<DRALADEX.Core.Services.Telecare.TelecareUserInterfaceService>());
+            serviceCollection.AddSingleton<Component.Telecare.Core.Abstractions.IActivityLoaderService>(sp => sp.GetRequiredService<DRALADEX.Core.Services.Telecare.TelecareUserInterfaceService>());
+            serviceCollection.AddSingleton<Component.Telecare.Core.Abstractions.IDialogService, DRALADEX.Core.Services.Telecare.TelecareDialogService>();
+            serviceCollection.AddSingleton<Component.Telecare.Core.Abstractions.IAudiologistRepository, DRALADEX.Core.Services.Telecare.AudiologistRepository>();
+            serviceCollection.AddSingleton<DRALADEX.Core.Services.Telecare.TelecarePermissionService>();
+            serviceCollection.AddSingleton<ITelecarePermissionViewModelUtility>(sp => sp.GetRequiredService<DRALADEX.Core.Services.Telecare.TelecarePermissionService>());
+            serviceCollection.AddSingleton<ITelecareNotificationPermissionService>(sp => sp.GetRequiredService<DRALADEX.Core.Services.Telecare.TelecarePermissionService>());
+            serviceCollection.AddSingleton<Component.Http.Services.Contracts.ISerializationService, Component.Http.Services.SerializationService>();
             serviceCollection.AddTransient<ActivateStreamingInformationViewModel>();
 
             // Setup state and reset share one handler instance.

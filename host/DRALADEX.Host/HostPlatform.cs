@@ -48,6 +48,7 @@ public sealed class HostPlatform
         Directory.CreateDirectory(dataDirectory);
         var mainThread = new HostMainThread();
         DispatcherProvider.SetCurrent(new HostDispatcher(mainThread));
+        DependencyService.RegisterSingleton<Microsoft.Maui.Controls.Internals.IFontNamedSizeService>(new HostFontNamedSizeService());
         var appInfo = new HostAppInfo { PackageName = "com.privatelabel.app", Name = "DRALADEX" };
         var backend = System.Environment.GetEnvironmentVariable(BackendSetting);
         var backendHandler = string.IsNullOrEmpty(backend) ? null : new BackendRedirectHandler(new Uri(backend));

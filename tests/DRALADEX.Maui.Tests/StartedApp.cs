@@ -1,3 +1,4 @@
+using Backend;
 using Component.Consent.Maui.Views.General.Operational;
 using Component.Consent.ViewModels;
 using Component.HearingAidConnection.ViewModels;
@@ -7,23 +8,38 @@ using DRALADEX.Core.DebugPages.Views;
 using DRALADEX.Host;
 using DRALADEX.Maui.Views.Home;
 using DRALADEX.Navigation.Contracts;
+using Microsoft.AspNetCore.Builder;
 using Microsoft.Maui.Controls;
 
 namespace DRALADEX.Maui.Tests;
 
 /// <summary>
-/// The app started once on the host, as a user starts it: the country chosen on the first page, the
-/// fake hearing aids switched on in the debug menu, found by the scan and selected; the pages shown
-/// on the way are kept in order.
+/// The app started once on the host, as a user starts it, pointed at the backend stand-in started
+/// in-process on a free port: the country chosen on the first page, the fake hearing aids switched on
+/// in the debug menu, found by the scan and selected; the pages shown on the way are kept in order.
 /// </summary>
 public sealed class StartedApp : IAsyncLifetime
 {
     public HostPlatform Platform { get; private set; }
 
+    /// <summary>
+    /// The backend stand-in the app sends to.
+    /// </summary>
+    public WebApplication Backend { get; private set; }
+
+    /// <summary>
+    /// A client of the backend stand-in (its address as base address), e.g. for the portal's calls.
+    /// </summary>
+    public HttpClient BackendClient { get; private set; }
+
     public List<Type> ShownPages { get; } = new();
 
     public async Task InitializeAsync()
     {
+        Backend = BackendServer.Build(["--urls", "http://127.0.0.1:0"]);
+        await Backend.StartAsync();
+        BackendClient = new HttpClient { BaseAddress = new Uri(Backend.Urls.First()) };
+        System.Environment.SetEnvironmentVariable(HostPlatform.BackendSetting, Backend.Urls.First());
         Platform = await HostPlatform.StartAsync(Path.Combine(Path.GetTempPath(), $"draladex-start-{Guid.NewGuid()}"));
 
         var welcome = await WaitForPageAsync<WelcomePage>();
@@ -48,7 +64,11 @@ public sealed class StartedApp : IAsyncLifetime
         await WaitForPageAsync<HomePage>();
     }
 
-    public Task DisposeAsync() => Task.CompletedTask;
+    public async Task DisposeAsync()
+    {
+        BackendClient.Dispose();
+        await Backend.DisposeAsync();
+    }
 
     /// <summary>
     /// Waits until the shown page is of the type.

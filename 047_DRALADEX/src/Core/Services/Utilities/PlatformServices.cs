@@ -5,7 +5,8 @@ namespace DRALADEX.Core.Services.Utilities;
 /// <summary>
 /// The platform's services; each platform derives its own.
 /// </summary>
-public abstract class PlatformServices : IPlatformService
+public abstract class PlatformServices : IPlatformService, Component.Telecare.Chat.Services.Interfaces.IPlatformNotificationManager,
+    Component.Telecare.Chat.Services.Interfaces.IDateTimeHelper
 {
     /// <inheritdoc />
     public abstract void OpenSettingsPage();
