@@ -9,9 +9,14 @@ public static class ConfigurationKeys
 {
     private const string ServiceName = "Telecare.Connection";
 
-    public static readonly ConfigurationKey<string> SerialNumberLeft = new(ServiceName, nameof(SerialNumberLeft));
+    /// <summary>
+    /// The serial numbers are the ones the app stores when the hearing aids connect.
+    /// </summary>
+    private const string SerialNumberServiceName = "DataProviderHiSerialNumber";
 
-    public static readonly ConfigurationKey<string> SerialNumberRight = new(ServiceName, nameof(SerialNumberRight));
+    public static readonly ConfigurationKey<string> SerialNumberLeft = new(SerialNumberServiceName, nameof(SerialNumberLeft));
+
+    public static readonly ConfigurationKey<string> SerialNumberRight = new(SerialNumberServiceName, nameof(SerialNumberRight));
 
     /// <summary>
     /// The page shown once a connection is made; the app sets it.

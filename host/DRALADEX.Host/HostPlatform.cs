@@ -30,7 +30,8 @@ public sealed class HostPlatform
 
     /// <summary>
     /// The environment variable with the backend stand-in's address (e.g. http://127.0.0.1:5080); when
-    /// it is set, the app's HTTP clients send to the stand-in instead of the product's servers.
+    /// it is set, the app's HTTP clients (the container's message handler and client factory) send to the
+    /// stand-in instead of the product's servers.
     /// </summary>
     public const string BackendSetting = "DRALADEX_BACKEND";
 
@@ -52,7 +53,6 @@ public sealed class HostPlatform
         var appInfo = new HostAppInfo { PackageName = "com.privatelabel.app", Name = "DRALADEX" };
         var backend = System.Environment.GetEnvironmentVariable(BackendSetting);
         var backendHandler = string.IsNullOrEmpty(backend) ? null : new BackendRedirectHandler(new Uri(backend));
-        var backendClient = backendHandler == null ? null : new HttpClient(backendHandler, false);
         ComponentsStartup.RegisterNativeServices = services =>
         {
             services.AddSingleton<IFileSystem>(new HostFileSystem(dataDirectory, AppContext.BaseDirectory));
@@ -66,7 +66,7 @@ public sealed class HostPlatform
             services.AddSingleton<IConnectivity>(new HostConnectivity());
             if (backendHandler != null)
             {
-                services.AddSingleton(backendClient);
+                services.AddSingleton<HttpMessageHandler>(backendHandler);
                 services.AddSingleton<IHttpClientFactory>(new BackendHttpClientFactory(backendHandler));
             }
         };

@@ -1,24 +1,64 @@
+using System.Text.Json.Nodes;
+using Component.Consent.Maui.Views.Telecare;
+using Component.Consent.ViewModels.Operational;
+using Component.Contracts;
 using Component.Telecare.Connection;
 using Component.Telecare.Connection.MAUI.Views;
 using Component.Telecare.Connection.ViewModels;
+using RENBEVIA.Foundation.Locator.Basic;
 
 namespace DRALADEX.Maui.Tests;
 
+/// <summary>
+/// Job 9: the Telecare connection of the started app against the backend stand-in.
+/// </summary>
 [Collection(nameof(StartedApp))]
 public class TelecareConnectionTests(StartedApp app)
 {
     [Fact]
-    public async Task Explore()
+    public async Task ConnectingWithTheWebCodeStoresTheLoginAndTheToken()
     {
+        await TelecareConnection.ConnectAsync(app);
+
+        var store = JsonNode.Parse(await app.BackendClient.GetStringAsync("/admin/store"));
+        var login = store["Patients"][0]["Logins"].AsArray().Last();
+        var token = await BasicLocator.CurrentBasic.Resolve<IAuthenticationService>().GetToken("Telecare");
+        Assert.False(string.IsNullOrEmpty((string)login["Password"]));
+        Assert.StartsWith("ey", token.Token);
+    }
+}
+
+/// <summary>
+/// The way a user connects the started app to the professional: the Telecare setup page (debug menu
+/// "TelecareConsent"), the Telecare consent, and the professional's web code on the code entry page.
+/// </summary>
+internal static class TelecareConnection
+{
+    public const string WebCode = "482913";
+
+    public static async Task ConnectAsync(StartedApp app)
+    {
+        var authentication = BasicLocator.CurrentBasic.Resolve<IAuthenticationService>();
+        if (!string.IsNullOrEmpty((await authentication.GetToken("Telecare"))?.Token))
+        {
+            return;
+        }
+
         await app.WaitForPageAsync<Views.Home.HomePage>();
         await app.Platform.NavigateAsync(NavigationPaths.TelecareSetupPage);
         var setup = (TelecareSetupViewModel)(await app.WaitForPageAsync<TelecareSetupPage>()).BindingContext;
-        var run = app.Platform.MainThread.InvokeOnMainThreadAsync(() => setup.SetupTelecareConnectionCommand.ExecuteAsync(null));
-        for (var i = 0; i < 15; i++)
+        _ = app.Platform.MainThread.InvokeOnMainThreadAsync(() => setup.SetupTelecareConnectionCommand.ExecuteAsync(null));
+        var consent = (OperationalConsentSetupViewModel)(await app.WaitForPageAsync<ConsentPage>()).BindingContext;
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => consent.ConsentedCommand.ExecuteAsync(null));
+
+        var codeEntry = (CodeEntryViewModel)(await app.WaitForPageAsync<CodeEntryPage>()).BindingContext;
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() =>
         {
-            await Task.Delay(200);
-            var page = await app.Platform.ShownPageAsync();
-            Console.WriteLine($"shown: {page?.GetType().FullName} ctx={page?.BindingContext?.GetType().FullName} done={run.IsCompleted} {run.Exception}");
-        }
+            codeEntry.LeftEntryText = WebCode[..3];
+            codeEntry.RightEntryText = WebCode[3..];
+            codeEntry.SetOkButtonState();
+            return codeEntry.ConnectToTelecareCommand.ExecuteAsync(null);
+        });
+        await app.WaitForPageAsync<Views.Home.HomePage>();
     }
 }

@@ -5,11 +5,11 @@ namespace Component.Contracts.Models
     /// </summary>
     public enum PairingType
     {
+        Ble,
         Telecare,
         EmergencyDataPairing,
         MergePairing,
         SubSessionPairing,
-        AsyncronousRemoteFittingUser,
-        Ble
+        AsyncronousRemoteFittingUser
     }
 }

@@ -59,7 +59,12 @@ public static class ComponentsStartup
         services.AddSingleton<ITaskService, Component.Core.Services.TaskService>();
         services.AddSingleton<IDateTimeProvider, Component.Core.Services.DateTimeProvider>();
         services.AddSingleton<IColorRepository, Component.Core.Repositories.ColorRepository>();
-        services.AddSingleton(_ => new HttpClient());
+        services.AddSingleton(serviceProvider =>
+        {
+            var backendUrlService = serviceProvider.GetRequiredService<DRALADEX.Core.Services.Backend.BackendUrlService>();
+            Task.Run(backendUrlService.EvaluateBaseUri).GetAwaiter().GetResult();
+            return new HttpClient(serviceProvider.GetService<HttpMessageHandler>() ?? new HttpClientHandler()) { BaseAddress = new Uri(backendUrlService.BaseUri) };
+        });
         services.AddSingleton<IRestClientService, Component.Core.Services.RestClientService>();
         services.AddSingleton<IAlertService, AlertService>();
         services.AddSingleton<IFileStorageService, FileStorageService>();
