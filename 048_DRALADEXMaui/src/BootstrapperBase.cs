@@ -908,6 +908,12 @@ namespace DRALADEX.Maui
                 sp.GetRequiredService<TelecareConnectionFinalizer>());
             serviceCollection.AddSingleton<ICheckTelecareStayConnected>(sp =>
                 sp.GetRequiredService<TelecareConnectionFinalizer>());
+            serviceCollection.AddSingleton<DRALADEX.Core.Services.Telecare.TelecareUserInterfaceService>();
+            serviceCollection.AddSingleton<IUserInterfaceService>(sp => sp.GetRequiredService<DRALADEX.Core.Services.Telecare.TelecareUserInterfaceService>());
+            serviceCollection.AddSingleton<Component.Telecare.Core.Abstractions.IActivityLoaderService>(sp => sp.GetRequiredService<DRALADEX.Core.Services.Telecare.TelecareUserInterfaceService>());
+            serviceCollection.AddSingleton<DRALADEX.Core.Services.Telecare.TelecarePermissionService>();
+            serviceCollection.AddSingleton<ITelecarePermissionViewModelUtility>(sp => sp.GetRequiredService<DRALADEX.Core.Services.Telecare.TelecarePermissionService>());
+            serviceCollection.AddSingleton<ITelecareNotificationPermissionService>(sp => sp.GetRequiredService<DRALADEX.Core.Services.Telecare.TelecarePermissionService>());
             serviceCollection.AddTransient<ActivateStreamingInformationViewModel>();
 
             // Setup state and reset share one handler instance.

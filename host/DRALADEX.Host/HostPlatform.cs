@@ -31,7 +31,8 @@ public sealed class HostPlatform
 
     /// <summary>
     /// The environment variable with the backend stand-in's address (e.g. http://127.0.0.1:5080); when
-    /// it is set, the app's HTTP clients send to the stand-in instead of the product's servers.
+    /// it is set, the app's HTTP clients (the container's message handler and client factory) send to the
+    /// stand-in instead of the product's servers.
     /// </summary>
     public const string BackendSetting = "DRALADEX_BACKEND";
 
@@ -62,6 +63,7 @@ public sealed class HostPlatform
             }
         });
         DispatcherProvider.SetCurrent(new HostDispatcher(mainThread));
+        DependencyService.RegisterSingleton<Microsoft.Maui.Controls.Internals.IFontNamedSizeService>(new HostFontNamedSizeService());
         var appInfo = new HostAppInfo { PackageName = "com.privatelabel.app", Name = "DRALADEX" };
         var backend = System.Environment.GetEnvironmentVariable(BackendSetting);
         var backendHandler = string.IsNullOrEmpty(backend) ? null : new BackendRedirectHandler(new Uri(backend));

@@ -12,9 +12,9 @@ using Microsoft.Maui.Controls;
 namespace DRALADEX.Maui.Tests;
 
 /// <summary>
-/// The app started once on the host, as a user starts it: the country chosen on the first page, the
-/// fake hearing aids switched on in the debug menu, found by the scan and selected; the pages shown
-/// on the way are kept in order.
+/// The app started once on the host, as a user starts it, pointed at the backend stand-in started
+/// in-process on a free port: the country chosen on the first page, the fake hearing aids switched on
+/// in the debug menu, found by the scan and selected; the pages shown on the way are kept in order.
 /// </summary>
 public sealed class StartedApp : IAsyncLifetime
 {

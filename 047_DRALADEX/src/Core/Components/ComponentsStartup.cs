@@ -69,8 +69,10 @@ public static class ComponentsStartup
         services.AddHttpClient();
         services.AddSingleton(serviceProvider =>
         {
+            var backendUrlService = serviceProvider.GetRequiredService<DRALADEX.Core.Services.Backend.BackendUrlService>();
+            Task.Run(backendUrlService.EvaluateBaseUri).GetAwaiter().GetResult();
             var httpClient = serviceProvider.GetRequiredService<IHttpClientFactory>().CreateClient();
-            httpClient.BaseAddress = new Uri(new Uri(serviceProvider.GetRequiredService<IRegulatoryDataApiUrl>().GetRegulatoryDataPathToApi), "/");
+            httpClient.BaseAddress = new Uri(backendUrlService.BaseUri);
             return httpClient;
         });
         services.AddSingleton(serviceProvider => Refit.RestService.For<Component.DataCollection.Contracts.IRegulatoryDataApi>(serviceProvider.GetRequiredService<HttpClient>()));
@@ -83,7 +85,6 @@ public static class ComponentsStartup
         services.AddSingleton<IApplicationLifecycle, ApplicationLifecycle>();
         services.AddSingleton<IAppRatingService, AppRatingService>();
         services.AddSingleton<IDialogService, DialogService>();
-        services.AddSingleton<IActivityLoaderService, ActivityLoaderService>();
         services.AddSingleton<IAudiologistRepository, AudiologistRepository>();
         services.AddSingleton<ISerializationService, SerializationService>();
 
