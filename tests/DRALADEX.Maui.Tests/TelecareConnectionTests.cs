@@ -36,6 +36,12 @@ internal static class TelecareConnection
 {
     public const string WebCode = "482913";
 
+    /// <summary>
+    /// The patient the seed's web code belongs to.
+    /// </summary>
+    public static async Task<string> PatientUuidAsync(StartedApp app) =>
+        (string)JsonNode.Parse(await app.BackendClient.GetStringAsync("/admin/store"))["Patients"][0]["PatientUuid"];
+
     public static async Task ConnectAsync(StartedApp app)
     {
         var authentication = BasicLocator.CurrentBasic.Resolve<IAuthenticationService>();

@@ -5,7 +5,8 @@ namespace Backend.Areas;
 
 /// <summary>
 /// What the hearing-care professional does in the portal, as calls without a token under
-/// <c>/admin</c>: read the store, write a chat message to a patient, send a new fitting.
+/// <c>/admin</c>: read the store, write a chat message to a patient, send equaliser settings (a
+/// remote-tuning chat message), send a new fitting.
 /// </summary>
 public static class AdminEndpoints
 {
@@ -36,6 +37,28 @@ public static class AdminEndpoints
                 return chatMessage;
             });
             return stored == null ? Results.NotFound() : Results.Json(stored);
+        });
+
+        admin.MapPost("/patients/{patientUuid}/equalizer-settings", (string patientUuid, JsonObject settings, BackendStore store) =>
+        {
+            var message = store.WritePatient(patientUuid, patient =>
+            {
+                var settingsUuid = Guid.NewGuid().ToString();
+                BackendStore.ObjectOf(patient, "EqualizerSettings")[settingsUuid] = new JsonObject { ["Settings"] = settings.DeepClone() };
+                var chatMessage = new JsonObject
+                {
+                    ["Id"] = Guid.NewGuid().ToString(),
+                    ["Message"] = settings["Message"]?.DeepClone(),
+                    ["CreateDate"] = DateTime.UtcNow,
+                    ["MessageType"] = "RemoteTuning",
+                    ["MessageOrigin"] = "PORTAL",
+                    ["ReadOnDate"] = null,
+                    ["Payload"] = new JsonObject { ["ProgramSlot"] = settings["ProgramSlot"]?.DeepClone(), ["Setting_uuid"] = settingsUuid }
+                };
+                BackendStore.ArrayOf(patient, "ChatMessages").Add(chatMessage);
+                return chatMessage;
+            });
+            return message == null ? Results.NotFound() : Results.Json(message);
         });
 
         admin.MapPut("/patients/{patientUuid}/fitting", (string patientUuid, JsonObject fittingFile, BackendStore store) =>
