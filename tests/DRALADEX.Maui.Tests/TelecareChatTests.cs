@@ -36,5 +36,7 @@ public class TelecareChatTests(StartedApp app)
         Assert.Equal("Much clearer in the kitchen, thank you.", (string)sent["Message"]);
         Assert.Equal("APP", (string)sent["MessageOrigin"]);
         Assert.Contains(chat.History.OfType<TextChatElement>(), element => element.Message == "Much clearer in the kitchen, thank you.");
+
+        await TelecareConnection.BackHomeAsync(app);
     }
 }

@@ -37,6 +37,15 @@ internal static class TelecareConnection
     public const string WebCode = "482913";
 
     /// <summary>
+    /// Back to the home page, as the drawer's Home item does.
+    /// </summary>
+    public static async Task BackHomeAsync(StartedApp app)
+    {
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => BasicLocator.CurrentBasic.Resolve<INavigationService>().SetRootView(DRALADEX.Navigation.Contracts.DraladexViewPaths.HomePage));
+        await app.WaitForPageAsync<Views.Home.HomePage>();
+    }
+
+    /// <summary>
     /// The patient the seed's web code belongs to.
     /// </summary>
     public static async Task<string> PatientUuidAsync(StartedApp app) =>

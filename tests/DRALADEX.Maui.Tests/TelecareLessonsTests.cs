@@ -33,5 +33,7 @@ public class TelecareLessonsTests(StartedApp app)
         Assert.Equal(lesson.LessonId, (int)rating["LessonId"]);
         Assert.Equal((int)Rating.ThumbsUp, (int)rating["Rating"]);
         Assert.True(lesson.IsRated);
+
+        await TelecareConnection.BackHomeAsync(app);
     }
 }
