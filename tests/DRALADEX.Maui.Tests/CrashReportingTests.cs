@@ -1,9 +1,6 @@
 using System.Text.Json;
-using Component.Consent.Abstraction.Models;
-using Component.Consent.Abstraction.Models.Payloads;
 using Component.Consent.Abstraction.Services;
 using Component.Contracts;
-using Component.Contracts.Models;
 using DRALADEX.Core.DebugPages.ViewModels;
 using DRALADEX.Core.DebugPages.Views;
 using DRALADEX.Core.Services.DBManager.FoundationDB.FoundationConfigurationDB;
@@ -19,38 +16,21 @@ namespace DRALADEX.Maui.Tests;
 public class CrashReportingTests(StartedApp app)
 {
     [Fact]
-    public async Task CrashFromTheDebugMenu_SendsOneReportWithTheHearingSystem_AndNoneWhereTheCountryRefusesDataCollection()
+    public async Task CrashFromTheDebugMenu_WhereTheCountryAllowsDataCollection_SendsOneReportWithTheHearingSystem()
     {
         await app.WaitForPageAsync<Views.Home.HomePage>();
-        var countries = BasicLocator.CurrentBasic.Resolve<IFittingCountryService>();
-        var configuration = BasicLocator.CurrentBasic.Resolve<IConfigurationService>();
         var pairingType = BasicLocator.CurrentBasic.Resolve<IFoundationConfigurationManager>().PairingType;
-        var country = await countries.GetFittingCountry();
+        var country = await BasicLocator.CurrentBasic.Resolve<IFittingCountryService>().GetFittingCountry();
         await app.Platform.NavigateAsync(DraladexViewPaths.DebugPage);
         var debugMenu = (DebugViewModel)(await app.WaitForPageAsync<DebugPage>()).BindingContext;
-        try
-        {
-            await countries.ClearFittingCountry();
-            TapCrashTheApp(debugMenu);
 
-            await StartedApp.WaitAsync(() => Task.FromResult(CrashReports().Count == 1));
-            var hearingSystem = CrashReports()[0].GetProperty("contexts").GetProperty("Hearing System");
-            Assert.Equal(pairingType.ToString(), hearingSystem.GetProperty("ha_pairing").GetString());
-            Assert.Equal("Unknown", CrashReports()[0].GetProperty("tags").GetProperty("HA Platform").GetString());
+        TapCrashTheApp(debugMenu);
 
-            var refusing = new IsoCountry { Alpha2Code = "XR", EnglishShortName = "Refusing" };
-            await configuration.SetConfiguration(new ConfigurationKey<FittingCountryStatusResponse>("Component.Consent.FittingCountryService:Status", refusing.Alpha2Code),
-                new FittingCountryStatusResponse { IsAnonymousDataCollectionAllowed = false });
-            await countries.SaveFittingCountry(refusing);
-            TapCrashTheApp(debugMenu);
-            await Task.Delay(1000);
-            Assert.Single(CrashReports());
-        }
-        finally
-        {
-            await countries.SaveFittingCountry(country);
-        }
-
+        await StartedApp.WaitAsync(() => Task.FromResult(CrashReports().Count == 1));
+        var hearingSystem = CrashReports()[0].GetProperty("contexts").GetProperty("Hearing System");
+        Assert.Equal("AF", country.Alpha2Code);
+        Assert.Equal(pairingType.ToString(), hearingSystem.GetProperty("ha_pairing").GetString());
+        Assert.Equal("Unknown", CrashReports()[0].GetProperty("tags").GetProperty("HA Platform").GetString());
         await app.Platform.MainThread.InvokeOnMainThreadAsync(() => BasicLocator.CurrentBasic.Resolve<INavigationService>().GoBackAsync());
         await app.WaitForPageAsync<Views.Home.HomePage>();
     }

@@ -36,6 +36,21 @@ internal static class TelecareConnection
 {
     public const string WebCode = "482913";
 
+    /// <summary>
+    /// Back to the home page, as the drawer's Home item does.
+    /// </summary>
+    public static async Task BackHomeAsync(StartedApp app)
+    {
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => BasicLocator.CurrentBasic.Resolve<INavigationService>().SetRootView(DRALADEX.Navigation.Contracts.DraladexViewPaths.HomePage));
+        await app.WaitForPageAsync<Views.Home.HomePage>();
+    }
+
+    /// <summary>
+    /// The patient the seed's web code belongs to.
+    /// </summary>
+    public static async Task<string> PatientUuidAsync(StartedApp app) =>
+        (string)JsonNode.Parse(await BackendAdmin.Client.GetStringAsync("/admin/store"))["Patients"][0]["PatientUuid"];
+
     public static async Task ConnectAsync(StartedApp app)
     {
         var authentication = BasicLocator.CurrentBasic.Resolve<IAuthenticationService>();
