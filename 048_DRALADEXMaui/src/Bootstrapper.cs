@@ -5,6 +5,7 @@ using Component.Core.MAUI.Wrappers.SecureStorageWrapper;
 using Component.HearingAidSimulation.Persistency;
 using Component.HearingAidSimulation;
 using Component.Permission.Maui;
+using Component.Telecare.AsyncRemoteFitting.Contracts;
 using DRALADEX.Core.Services.AppRating;
 using DRALADEX.Core.Services.Bootstrapper;
 using DRALADEX.Core.Services.Branding;
@@ -15,6 +16,7 @@ using DRALADEX.Core.Services.Utilities;
 using DRALADEX.Core.ViewModels.Utilities;
 using DRALADEX.Maui.Components;
 using DRALADEX.Maui.CrashReporting;
+using DRALADEX.Maui.Services.AsyncRemoteFitting;
 using DRALADEX.Maui.Services.RateTheApp;
 using DRALADEX.Maui.Services.Utilities;
 using DRALADEX.Maui.Platform.Android.ApplicationLayer.Bluetooth;
@@ -104,6 +106,7 @@ namespace DRALADEX.Maui
             serviceCollection.AddSingleton<Component.AudioVideoCall.Services.LiveSwitch.ILiveSwitchAdapter, FM.LiveSwitch.LiveSwitchAdapter>();
             serviceCollection.AddTransient<FittingNotifier>();
             serviceCollection.AddTransient<AsyncRemoteFittingNotifier>();
+            serviceCollection.AddSingleton<IAsyncRemoteFittingActionService, AsyncRemoteFittingActionService>();
             serviceCollection.AddSingleton<Func<PushNotificationType, TextNotifier>>(_ => type => new TextNotifier(type));
 
             serviceCollection.AddSingleton<AndroidPlatformService>();

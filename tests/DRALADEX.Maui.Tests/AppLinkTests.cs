@@ -1,4 +1,6 @@
 using Component.Contracts.Models;
+using Component.Telecare.AsyncRemoteFitting.Maui.Views;
+using Component.Telecare.AsyncRemoteFitting.ViewModels;
 using DRALADEX.Core.Services.Bootstrapper;
 using DRALADEX.Core.Services.DBManager.FoundationDB.FoundationConfigurationDB;
 using DRALADEX.Maui.Views.Home;
@@ -34,6 +36,28 @@ public class AppLinkTests(StartedApp app)
         {
             configuration.PairingType = pairingType;
         }
+    }
+
+    [Fact]
+    public async Task FittingLink_ForAnAsyncRemoteFittingUser_OpensTheFittingPage()
+    {
+        await TelecareConnection.ConnectAsync(app);
+        await AsyncRemoteFittingTests.SendFittingAsync(app);
+        var configuration = BasicLocator.CurrentBasic.Resolve<IFoundationConfigurationManager>();
+        var pairingType = configuration.PairingType;
+        try
+        {
+            configuration.PairingType = PairingType.AsyncronousRemoteFittingUser;
+            await HandLinkAsync($"https://links.example/fitting/{AppRecordConfig.AppRecord}");
+            var update = (NewUpdateAvailableViewModel)(await app.WaitForPageAsync<NewUpdateAvailablePage>()).BindingContext;
+            Assert.False(update.IsNavigatedByNotification);
+        }
+        finally
+        {
+            configuration.PairingType = pairingType;
+        }
+
+        await TelecareConnection.BackHomeAsync(app);
     }
 
     private Task HandLinkAsync(string link) =>

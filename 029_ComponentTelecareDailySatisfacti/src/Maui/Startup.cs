@@ -1,4 +1,6 @@
 using Component.Branding.Abstractions;
+using Component.Contracts;
+using Component.Telecare.DailySatisfaction.Maui.Views;
 using Component.Telecare.DailySatisfaction.Resources;
 using Microsoft.Extensions.DependencyInjection;
 using IBrandingService = Component.Branding.Abstractions.IBrandingService;
@@ -18,6 +20,7 @@ public static class Startup
     public static void ConfigureServices(IServiceCollection services)
     {
         DailySatisfaction.Startup.ConfigureServices(services);
+        services.AddTransient<DailySatisfactionQuestionnairePage>();
     }
 
     /// <summary>
@@ -27,6 +30,7 @@ public static class Startup
     {
         _serviceProvider = serviceProvider;
         DailySatisfaction.Startup.Configure(serviceProvider);
+        serviceProvider.GetRequiredService<IViewRepository>().Register<DailySatisfactionQuestionnairePage>(NavigationPaths.DailySatisfactionQuestionnaire).GetAwaiter().GetResult();
     }
 
     /// <summary>
