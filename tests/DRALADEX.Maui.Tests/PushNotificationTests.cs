@@ -37,18 +37,11 @@ public class PushNotificationTests(StartedApp app)
         await StartedApp.WaitAsync(() => configuration.GetConfiguration(ChatConfigurationKeys.ShouldUpdateTelecareChatMessages));
     }
 
-    [Fact(Skip = "The chat page's view model needs IAudiologistRepository, IPlatformNotificationManager, IActivityLoaderService and IDialogService, which the started app does not have yet (issue 8).")]
-    public async Task ChatNotificationTap_HandedToTheActivity_OpensTheChat()
+    [Fact]
+    public async Task ChatAndLessonsNotificationTaps_HandedToTheActivity_OpenTheChatAndTheLessons()
     {
-        await app.WaitForPageAsync<Views.Home.HomePage>();
-        Deliver("Chat", JsonConvert.SerializeObject(new Dictionary<string, string> { ["title"] = "Chat", ["body"] = "A new message." }));
-        var notification = Notifications.ActiveNotifications.Values.Single(shown => shown.ContentText == "A new message.");
-
-        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => app.Platform.Activity.DeliverNewIntent(notification.ContentIntent.Intent));
-
-        await app.WaitForPageAsync<Component.Telecare.Chat.Maui.Views.AudiologistView>();
-        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => BasicLocator.CurrentBasic.Resolve<INavigationService>().GoBackAsync());
-        await app.WaitForPageAsync<Views.Home.HomePage>();
+        await TapOpensAsync<Component.Telecare.Chat.Maui.Views.AudiologistView>("Chat", "A new message.");
+        await TapOpensAsync<Component.Telecare.Lessons.MAUI.Views.HearingLessonsPage>("LessonReset", "New lessons to read.");
     }
 
     [Fact]
@@ -71,6 +64,22 @@ public class PushNotificationTests(StartedApp app)
         new PushNotificationMessagingService().DeliverNewToken("device-token-1");
 
         Assert.True(platformService.AreTokensGenerated());
+    }
+
+    /// <summary>
+    /// Delivers a push of the type, taps its notification and waits for the page it opens; then back home.
+    /// </summary>
+    private async Task TapOpensAsync<TPage>(string type, string body) where TPage : Microsoft.Maui.Controls.Page
+    {
+        await app.WaitForPageAsync<Views.Home.HomePage>();
+        Deliver(type, JsonConvert.SerializeObject(new Dictionary<string, string> { ["title"] = type, ["body"] = body }));
+        var notification = Notifications.ActiveNotifications.Values.Single(shown => shown.ContentText == body);
+
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => app.Platform.Activity.DeliverNewIntent(notification.ContentIntent.Intent));
+
+        await app.WaitForPageAsync<TPage>();
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => BasicLocator.CurrentBasic.Resolve<INavigationService>().GoBackAsync());
+        await app.WaitForPageAsync<Views.Home.HomePage>();
     }
 
     private static void Deliver(string type, string payload) =>

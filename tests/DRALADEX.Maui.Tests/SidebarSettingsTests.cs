@@ -1,15 +1,21 @@
+using Component.Contracts;
 using Component.HearingAidConnection.Abstractions;
+using DRALADEX.Core.Views.CallControl;
+using DRALADEX.Core.Views.HandsFree;
 using DRALADEX.Core.ViewModels.Setup;
 using DRALADEX.Core.Views.LowBatteryIntervals;
 using DRALADEX.Core.Views.PowerOnDelays;
 using DRALADEX.Core.Views.Setup;
+using DRALADEX.Maui.Views;
 using DRALADEX.Navigation.Contracts;
+using DRALADEX.Sidebar.Enums;
 using DRALADEX.Sidebar.Models.Utilities;
 using DRALADEX.Sidebar.Viewmodels;
 using RENBEVIA.Foundation.Bluetooth.Abstractions;
 using RENBEVIA.Foundation.Bluetooth.Abstractions.Models;
 using RENBEVIA.Foundation.Locator.Basic;
 using RENBEVIA.Foundation.Shared.Abstractions.Models;
+using SidebarConfigurationKeys = DRALADEX.Sidebar.Contracts.ConfigurationKeys;
 
 namespace DRALADEX.Maui.Tests;
 
@@ -51,6 +57,57 @@ public class SidebarSettingsTests(StartedApp app)
         await BackHomeAsync();
     }
 
+    [Fact]
+    public async Task FlightModeSwitchTap_WithFakesThatHaveNoBluetoothFlightMode_SwitchesBackOn_AndTheAidsStayConnected()
+    {
+        var settings = await OpenSettingsAsync();
+        var flightMode = settings.Items.First();
+        Assert.Equal((SettingsCellId.FlightMode, true), (flightMode.SettingsCellId, flightMode.SettingsItemData.SettingsCellSwitch));
+
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => flightMode.SettingsItemData.SettingsCellSwitch = false);
+
+        await StartedApp.WaitAsync(() => Task.FromResult(flightMode.SettingsItemData.SettingsCellSwitch));
+        Assert.Equal(ConnectionState.Connected, BasicLocator.CurrentBasic.Resolve<IConnectionStateProvider>().ConnectionState);
+        Assert.False(await BasicLocator.CurrentBasic.Resolve<IConfigurationService>().GetConfiguration(SidebarConfigurationKeys.CurrentFlightModeState));
+        await BackHomeAsync();
+    }
+
+    [Fact]
+    public async Task CallControlHandsFreeAndTvSoundRows_OnTheAndroidHostWithTheFakes_OfferNothingToWrite()
+    {
+        var settings = await OpenSettingsAsync();
+
+        await TapAsync(settings, SettingsCellId.CallControl);
+        await StartedApp.WaitAsync(async () => (await app.Platform.ShownPageAsync()).Navigation.NavigationStack[^1] is HearingAidSettingsPage);
+
+        await TapAsync(settings, SettingsCellId.HandsFree);
+        var handsFree = (HandsFreeViewModel)(await app.WaitForPageAsync<HandsFreePage>()).BindingContext;
+        await StartedApp.WaitAsync(() => Task.FromResult(handsFree.HandsFreeModeList != null));
+        Assert.Equal([(HandsFreeState.Active, false), (HandsFreeState.SpeakerOnly, false)], handsFree.HandsFreeModeList.Select(mode => (mode.HandsFreeState, mode.IsActive)));
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() =>
+        {
+            handsFree.SelectedHandsFreeMode = handsFree.HandsFreeModeList[0];
+            return ((Component.Contracts.Commands.IAsyncCommand)handsFree.SelectionChanged).ExecuteAsync(null);
+        });
+        Assert.Null(handsFree.SelectedHandsFreeMode);
+        await GoBackAsync<HearingAidSettingsPage>();
+
+        await TapAsync(settings, SettingsCellId.UnpairTvSound);
+        var tvSound = (TvSoundUnpairingViewModel)(await app.WaitForPageAsync<TvSoundUnpairingPage>()).BindingContext;
+        Assert.Empty(tvSound.PairedTvSoundDeviceList);
+        await GoBackAsync<HearingAidSettingsPage>();
+        await BackHomeAsync();
+    }
+
+    private Task TapAsync(HearingAidSettingsPageViewModel settings, SettingsCellId row) =>
+        app.Platform.MainThread.InvokeOnMainThreadAsync(() => settings.Items.Single(item => item.SettingsCellId == row).MenuItemFunc());
+
+    private async Task GoBackAsync<TPage>() where TPage : Microsoft.Maui.Controls.Page
+    {
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => BasicLocator.CurrentBasic.Resolve<INavigationService>().GoBackAsync());
+        await app.WaitForPageAsync<TPage>();
+    }
+
     private async Task<HearingAidSettingsPageViewModel> OpenSettingsAsync()
     {
         await app.WaitForPageAsync<Views.Home.HomePage>();
@@ -60,9 +117,5 @@ public class SidebarSettingsTests(StartedApp app)
         return settings;
     }
 
-    private async Task BackHomeAsync()
-    {
-        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => BasicLocator.CurrentBasic.Resolve<Component.Contracts.INavigationService>().GoBackAsync());
-        await app.WaitForPageAsync<Views.Home.HomePage>();
-    }
+    private Task BackHomeAsync() => GoBackAsync<Views.Home.HomePage>();
 }
