@@ -1,7 +1,9 @@
 using Component.Contracts;
+using Component.Contracts.Models;
 using Component.HearingAidConnection.Abstractions;
 using DRALADEX.Core.Views.CallControl;
 using DRALADEX.Core.Views.HandsFree;
+using DRALADEX.Core.Services.DBManager.FoundationDB.FoundationConfigurationDB;
 using DRALADEX.Core.ViewModels.Setup;
 using DRALADEX.Core.Views.LowBatteryIntervals;
 using DRALADEX.Core.Views.PowerOnDelays;
@@ -58,18 +60,31 @@ public class SidebarSettingsTests(StartedApp app)
     }
 
     [Fact]
-    public async Task FlightModeSwitchTap_WithFakesThatHaveNoBluetoothFlightMode_SwitchesBackOn_AndTheAidsStayConnected()
+    public async Task FlightModeRow_ListedForABluetoothPairingOnly_ItsSwitchTapOnFakesWithoutBluetoothFlightMode_SwitchesBackOnWithTheAidsConnected()
     {
-        var settings = await OpenSettingsAsync();
-        var flightMode = settings.Items.First();
-        Assert.Equal((SettingsCellId.FlightMode, true), (flightMode.SettingsCellId, flightMode.SettingsItemData.SettingsCellSwitch));
+        var foundation = BasicLocator.CurrentBasic.Resolve<IFoundationConfigurationManager>();
+        var pairing = foundation.PairingType;
+        try
+        {
+            foundation.PairingType = PairingType.Telecare;
+            Assert.DoesNotContain((await OpenSettingsAsync()).Items, item => item.SettingsCellId == SettingsCellId.FlightMode);
+            await BackHomeAsync();
 
-        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => flightMode.SettingsItemData.SettingsCellSwitch = false);
+            foundation.PairingType = PairingType.Ble;
+            var flightMode = (await OpenSettingsAsync()).Items.First();
+            Assert.Equal((SettingsCellId.FlightMode, true), (flightMode.SettingsCellId, flightMode.SettingsItemData.SettingsCellSwitch));
 
-        await StartedApp.WaitAsync(() => Task.FromResult(flightMode.SettingsItemData.SettingsCellSwitch));
-        Assert.Equal(ConnectionState.Connected, BasicLocator.CurrentBasic.Resolve<IConnectionStateProvider>().ConnectionState);
-        Assert.False(await BasicLocator.CurrentBasic.Resolve<IConfigurationService>().GetConfiguration(SidebarConfigurationKeys.CurrentFlightModeState));
-        await BackHomeAsync();
+            await app.Platform.MainThread.InvokeOnMainThreadAsync(() => flightMode.SettingsItemData.SettingsCellSwitch = false);
+
+            await StartedApp.WaitAsync(() => Task.FromResult(flightMode.SettingsItemData.SettingsCellSwitch));
+            Assert.Equal(ConnectionState.Connected, BasicLocator.CurrentBasic.Resolve<IConnectionStateProvider>().ConnectionState);
+            Assert.False(await BasicLocator.CurrentBasic.Resolve<IConfigurationService>().GetConfiguration(SidebarConfigurationKeys.CurrentFlightModeState));
+            await BackHomeAsync();
+        }
+        finally
+        {
+            foundation.PairingType = pairing;
+        }
     }
 
     [Fact]

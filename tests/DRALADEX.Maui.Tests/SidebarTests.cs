@@ -19,8 +19,8 @@ public class SidebarTests(StartedApp app)
         var settings = (HearingAidSettingsPageViewModel)(await app.WaitForPageAsync<HearingAidSettingsPage>()).BindingContext;
 
         await StartedApp.WaitAsync(() => Task.FromResult(settings.Items.Any(item => item.SettingsCellId == SettingsCellId.UnpairTvSound)));
-        Assert.Equal([SettingsCellId.FlightMode, SettingsCellId.LowBatteryInterval, SettingsCellId.PowerOnDelay, SettingsCellId.HandsFree, SettingsCellId.CallControl, SettingsCellId.UnpairTvSound],
-            settings.Items.Select(item => item.SettingsCellId));
+        Assert.Equal([SettingsCellId.LowBatteryInterval, SettingsCellId.PowerOnDelay, SettingsCellId.HandsFree, SettingsCellId.CallControl, SettingsCellId.UnpairTvSound],
+            settings.Items.Select(item => item.SettingsCellId).Where(id => id != SettingsCellId.FlightMode));
 
         await app.Platform.MainThread.InvokeOnMainThreadAsync(() => RENBEVIA.Foundation.Locator.Basic.BasicLocator.CurrentBasic.Resolve<Component.Contracts.INavigationService>().GoBackAsync());
         await app.WaitForPageAsync<Views.Home.HomePage>();
