@@ -43,7 +43,8 @@ public class PermissionTests(StartedApp app)
             Assert.False(await bluetooth.IsBluetoothPermissionGranted());
             var alerts = HostAlerts.Shown.Count;
             await app.Platform.MainThread.InvokeOnMainThreadAsync(bluetooth.DisplayUserToEnableBluetoothPermissionInSettingsAlert);
-            Assert.Equal(alerts + 1, HostAlerts.Shown.Count);
+            var title = BasicLocator.CurrentBasic.Resolve<Component.Contracts.ILocalizationService>().GetLocalizedString(DRALADEX.Core.Localization.LocalizationKeys.BluetoothPermissionNotGrantedTitle);
+            Assert.Contains(HostAlerts.Shown.Skip(alerts), alert => alert.StartsWith($"alert: {title} "));
             Assert.Equal("android.settings.APPLICATION_DETAILS_SETTINGS", app.Platform.Activity.StartedActivitiesForResult[^1].Intent.Action);
 
             var (notifications, _) = await BasicLocator.CurrentBasic.Resolve<INotificationsPermissionManager>().RequestPermission();
