@@ -13,6 +13,7 @@ using DRALADEX.Core.Services.PairingManager;
 using DRALADEX.Core.Services.RateTheApp;
 using DRALADEX.Core.Services.Utilities;
 using DRALADEX.Core.ViewModels.Utilities;
+using DRALADEX.Maui.ApplicationLayer.Managers;
 using DRALADEX.Maui.Components;
 using DRALADEX.Maui.CrashReporting;
 using DRALADEX.Maui.Services.RateTheApp;
@@ -111,11 +112,14 @@ namespace DRALADEX.Maui
             serviceCollection.AddSingleton<IPlatformService>(sp => sp.GetRequiredService<AndroidPlatformService>());
             serviceCollection.AddSingleton<Component.Telecare.Chat.Services.Interfaces.IPlatformNotificationManager>(sp => sp.GetRequiredService<AndroidPlatformService>());
             serviceCollection.AddSingleton<Component.Telecare.Chat.Services.Interfaces.IDateTimeHelper>(sp => sp.GetRequiredService<AndroidPlatformService>());
-            serviceCollection.AddSingleton<IPlatformUtility, PlatformUtility>();
+            serviceCollection.AddSingleton<PlatformUtility>();
+            serviceCollection.AddSingleton<IPlatformUtility>(sp => sp.GetRequiredService<PlatformUtility>());
+            serviceCollection.AddSingleton<Component.AudioVideoCall.Services.Platform.IPlatformPermissionService, PlatformPermissionService>();
             serviceCollection.AddSingleton<DraladexDroidUtility>();
             serviceCollection.AddSingleton<IEmailService, EmailService>();
             serviceCollection.AddSingleton<Component.Telecare.Chat.Services.Interfaces.IPhoneCallService, PhoneCallService>();
 
+            serviceCollection.AddSingleton<IGoogleLocationApiClientManager, GoogleLocationApiClientManager>();
             serviceCollection.AddSingleton<BluetoothDiscoveryService>();
             serviceCollection.AddSingleton<IBluetoothDiscoveryService>(sp => sp.GetRequiredService<BluetoothDiscoveryService>());
             serviceCollection.AddSingleton<IGooglePlayServicesAvailability>(sp => sp.GetRequiredService<BluetoothDiscoveryService>());

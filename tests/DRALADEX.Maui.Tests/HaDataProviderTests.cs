@@ -1,9 +1,13 @@
+using Component.Consent.ViewModels;
 using Component.Contracts;
+using Component.Core.Navigation;
 using Component.HaDataProvider;
 using Component.HaDataProvider.Models;
 using Component.HaDataProvider.Services;
 using Component.HaDataProvider.Utils;
+using Component.HaDataProvider.ViewModels;
 using Component.HearingAidConnection.Abstractions;
+using Mopups.Services;
 using RENBEVIA.Foundation.Bluetooth.Abstractions;
 using RENBEVIA.Foundation.Locator.Basic;
 using RENBEVIA.Foundation.Shared.Abstractions.Models;
@@ -11,9 +15,10 @@ using RENBEVIA.Foundation.Shared.Abstractions.Models;
 namespace DRALADEX.Maui.Tests;
 
 /// <summary>
-/// The HA data provider in the started app: the partner consent is pushed for the connected fake
-/// hearing aids to the stand-in with the partner credentials of the app's secure settings, and the
-/// stand-in then takes their wearing time.
+/// The HA data provider in the started app: the partner consent, granted on its page's view model as
+/// the user switches it on, is pushed for the connected fake hearing aids to the stand-in with the
+/// partner credentials of the app's secure settings and thanked for with a toast, and the stand-in then
+/// takes their wearing time.
 /// </summary>
 [Collection(nameof(StartedApp))]
 public class HaDataProviderTests(StartedApp app)
@@ -29,22 +34,42 @@ public class HaDataProviderTests(StartedApp app)
         await secureConfiguration.SetConfiguration(ConfigurationConstant.RtAppBasicAuthUsername, (string)partner["Username"]);
         await secureConfiguration.SetConfiguration(ConfigurationConstant.RtAppBasicAuthPassword, (string)partner["Password"]);
         var configuration = BasicLocator.CurrentBasic.Resolve<IConfigurationService>();
-
-        await BasicLocator.CurrentBasic.Resolve<IConsentDataExchangeService>().ShareConsentDataAsync(true);
-        var consent = await BackendAdmin.WaitForStoredAsync(store => store["PartnerConsents"]?[$"{left}|{right}"]);
-        await configuration.SetConfiguration(ConfigurationKeys.ConsentGrantedForFenroRen, true);
-
-        var wearingTime = BasicLocator.CurrentBasic.Resolve<IWearingTimeDataExchangeService>();
-        var pushed = new TaskCompletionSource<bool>();
-        wearingTime.WearingTimePushResult += (_, result) => pushed.TrySetResult(result);
-        await wearingTime.ShareWearingTimeDataAsync(new Dictionary<string, WearingTimeData>
+        var granted = await configuration.GetConfiguration<bool>(ConfigurationKeys.ConsentGrantedForFenroRen);
+        var synced = await configuration.GetConfiguration<bool>(ConfigurationKeys.ConsentSyncedWithFenroRen);
+        var thankYou = BasicLocator.CurrentBasic.Resolve<ILocalizationService>().GetLocalizedString(MessageKeys.ShareWearingTimeThankYouMessage);
+        var consentPage = BasicLocator.CurrentBasic.Resolve<FenroRenConsentPageViewModel>();
+        try
         {
-            ["Left"] = new() { SerialNumber = left, WearingTimeCounter = 731, HearingDeviceModel = "Fake", RecordingTime = "2026-12-14T08:00:00Z", UtcOffset = "+01:00" }
-        });
-        var stored = await BackendAdmin.WaitForStoredAsync(store => store["WearingTimes"]?.AsArray().LastOrDefault(entry => (string)entry["Left"]?["SerialNumber"] == left));
+            await app.Platform.MainThread.InvokeOnMainThreadAsync(() => consentPage.OnNavigatedTo(new NavigationParameters()));
+            await StartedApp.WaitAsync(consentPage.GetIsConsentSynced);
+            await app.Platform.MainThread.InvokeOnMainThreadAsync(() => consentPage.IsConsentGranted = true);
 
-        Assert.True((bool)consent["IsConsentGranted"]);
-        Assert.True(await pushed.Task.WaitAsync(TimeSpan.FromSeconds(10)));
-        Assert.Equal(731, (int)stored["Left"]["WearingTimeCounter"]);
+            await BackendAdmin.WaitForStoredAsync(store => store["PartnerConsents"]?[$"{left}|{right}"] is { } partnerConsent && (bool)partnerConsent["IsConsentGranted"] ? partnerConsent : null);
+            await StartedApp.WaitAsync(() => Task.FromResult(MopupService.Instance.PopupStack.Any(popup => popup.BindingContext is ToastMessageViewModel toast && toast.MessageText == thankYou)));
+            Assert.True(await consentPage.GetAssumedRemoteConsent());
+
+            var wearingTime = BasicLocator.CurrentBasic.Resolve<IWearingTimeDataExchangeService>();
+            var pushed = new TaskCompletionSource<bool>();
+            wearingTime.WearingTimePushResult += (_, result) => pushed.TrySetResult(result);
+            await wearingTime.ShareWearingTimeDataAsync(new Dictionary<string, WearingTimeData>
+            {
+                ["Left"] = new() { SerialNumber = left, WearingTimeCounter = 731, HearingDeviceModel = "Fake", RecordingTime = "2026-12-14T08:00:00Z", UtcOffset = "+01:00" }
+            });
+            var stored = await BackendAdmin.WaitForStoredAsync(store => store["WearingTimes"]?.AsArray().LastOrDefault(entry => (string)entry["Left"]?["SerialNumber"] == left));
+
+            Assert.True(await pushed.Task.WaitAsync(TimeSpan.FromSeconds(10)));
+            Assert.Equal(731, (int)stored["Left"]["WearingTimeCounter"]);
+        }
+        finally
+        {
+            await app.Platform.MainThread.InvokeOnMainThreadAsync(() => consentPage.OnNavigatedFrom(new NavigationParameters()));
+            foreach (var toast in MopupService.Instance.PopupStack.Select(popup => popup.BindingContext).OfType<ToastMessageViewModel>())
+            {
+                await app.Platform.MainThread.InvokeOnMainThreadAsync(() => toast.CloseTappedCommand.ExecuteAsync(toast.GetHashCode()));
+            }
+
+            await configuration.SetConfiguration(ConfigurationKeys.ConsentGrantedForFenroRen, granted);
+            await configuration.SetConfiguration(ConfigurationKeys.ConsentSyncedWithFenroRen, synced);
+        }
     }
 }

@@ -1,3 +1,5 @@
+using Microsoft.Extensions.DependencyInjection;
+
 namespace Component.HaDataProvider.Maui.Platforms;
 
 /// <summary>
@@ -11,6 +13,8 @@ public static class Startup
     public static MauiAppBuilder AddHaDataProvider(MauiAppBuilder builder)
     {
         HaDataProvider.Startup.ConfigureServices(builder.Services);
+        builder.Services.AddSingleton<Services.IPlatformService, PlatformService>();
+        builder.Services.AddSingleton<Utils.IApplicationLaunchHelper, ApplicationLaunchHelper>();
         return builder;
     }
 

@@ -78,6 +78,7 @@ public static class ComponentsStartup
         services.AddSingleton(serviceProvider => Refit.RestService.For<Component.DataCollection.Contracts.IRegulatoryDataApi>(serviceProvider.GetRequiredService<HttpClient>()));
         services.AddSingleton<IRestClientService, Component.Core.Services.RestClientService>();
         services.AddSingleton<IAlertService, AlertService>();
+        services.AddSingleton<IToastMessageService, ToastMessageService>();
         services.AddSingleton<IFileStorageService, FileStorageService>();
         services.AddSingleton<IUiThreadService, UiThreadService>();
         services.AddSingleton<IAppPermissions, AppPermissions>();

@@ -10,5 +10,10 @@ namespace Android.Gms.Common
         /// Play Services are available.
         /// </summary>
         public const int Success = 0;
+
+        /// <summary>
+        /// Play Services are not installed on the device.
+        /// </summary>
+        public const int ServiceMissing = 1;
     }
 }
