@@ -115,6 +115,7 @@ namespace DRALADEX.Maui
             serviceCollection.AddSingleton<PlatformUtility>();
             serviceCollection.AddSingleton<IPlatformUtility>(sp => sp.GetRequiredService<PlatformUtility>());
             serviceCollection.AddSingleton<Component.AudioVideoCall.Services.Platform.IPlatformPermissionService, PlatformPermissionService>();
+            serviceCollection.AddSingleton<Component.HaDataProvider.Services.ISettingPageService, SettingPageService>();
             serviceCollection.AddSingleton<DraladexDroidUtility>();
             serviceCollection.AddSingleton<IEmailService, EmailService>();
             serviceCollection.AddSingleton<Component.Telecare.Chat.Services.Interfaces.IPhoneCallService, PhoneCallService>();

@@ -1,3 +1,4 @@
+using Android.Provider;
 using Component.Consent.ViewModels;
 using Component.Contracts;
 using Component.Core.Navigation;
@@ -8,6 +9,7 @@ using Component.HaDataProvider.Utils;
 using Component.HaDataProvider.ViewModels;
 using Component.HearingAidConnection.Abstractions;
 using Mopups.Services;
+using RENBEVIA.Foundation.Bluetooth;
 using RENBEVIA.Foundation.Bluetooth.Abstractions;
 using RENBEVIA.Foundation.Locator.Basic;
 using RENBEVIA.Foundation.Shared.Abstractions.Models;
@@ -18,7 +20,7 @@ namespace DRALADEX.Maui.Tests;
 /// The HA data provider in the started app: the partner consent, granted on its page's view model as
 /// the user switches it on, is pushed for the connected fake hearing aids to the stand-in with the
 /// partner credentials of the app's secure settings and thanked for with a toast, and the stand-in then
-/// takes their wearing time.
+/// takes their wearing time; with Bluetooth off the page shows why it cannot share and leads to the settings.
 /// </summary>
 [Collection(nameof(StartedApp))]
 public class HaDataProviderTests(StartedApp app)
@@ -70,6 +72,29 @@ public class HaDataProviderTests(StartedApp app)
 
             await configuration.SetConfiguration(ConfigurationKeys.ConsentGrantedForFenroRen, granted);
             await configuration.SetConfiguration(ConfigurationKeys.ConsentSyncedWithFenroRen, synced);
+        }
+    }
+
+    [Fact]
+    public async Task BluetoothOff_ShowsItsBanner_AndTheBannersActionOpensTheBluetoothSettings()
+    {
+        await app.WaitForPageAsync<Views.Home.HomePage>();
+        var consentPage = BasicLocator.CurrentBasic.Resolve<FenroRenConsentPageViewModel>();
+        Adapter.IsOn = false;
+        try
+        {
+            await app.Platform.MainThread.InvokeOnMainThreadAsync(() => consentPage.OnNavigatedTo(new NavigationParameters()));
+            Assert.True(consentPage.IsMessageSectionVisible);
+            Assert.Equal(ErrorDefinition.BluetoothOff, consentPage.ErrorDefinition);
+
+            await app.Platform.MainThread.InvokeOnMainThreadAsync(() => consentPage.GoToSettingCommand.ExecuteAsync(null));
+
+            Assert.Equal(Settings.ActionBluetoothSettings, app.Platform.Activity.StartedActivities[^1].Action);
+        }
+        finally
+        {
+            Adapter.IsOn = true;
+            await app.Platform.MainThread.InvokeOnMainThreadAsync(() => consentPage.OnNavigatedFrom(new NavigationParameters()));
         }
     }
 }
