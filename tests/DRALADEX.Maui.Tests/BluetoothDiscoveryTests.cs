@@ -15,8 +15,8 @@ namespace DRALADEX.Maui.Tests;
 
 /// <summary>
 /// What the started app needs on an Android phone before it searches for hearing aids: below API 31
-/// the location service, checked and switched on through Play Services' location settings (counted as
-/// on without Play Services); from API 31 the Bluetooth permission.
+/// the location permission and the location service, checked and switched on through Play Services'
+/// location settings (counted as on without Play Services); from API 31 the Bluetooth permission.
 /// </summary>
 [Collection(nameof(StartedApp))]
 public class BluetoothDiscoveryTests(StartedApp app)
@@ -30,15 +30,23 @@ public class BluetoothDiscoveryTests(StartedApp app)
     {
         await app.WaitForPageAsync<Views.Home.HomePage>();
         var discovery = BasicLocator.CurrentBasic.Resolve<IBluetoothDiscoveryService>();
+        var permissions = (HostPermissions)BasicLocator.CurrentBasic.Resolve<IPermissions>();
+        var before = await permissions.CheckStatusAsync<Permissions.LocationWhenInUse>();
+        permissions.SetUserAnswer<Permissions.LocationWhenInUse>(PermissionStatus.Granted);
 
         await OnApi30WithLocationOffAsync(async () =>
         {
+            Assert.Equal(Component.Permission.Abstractions.Enums.PermissionStatus.Granted, await discovery.RequestLocationPermission(CancellationToken.None));
             Assert.False(await discovery.IsLocationServiceEnabled(CancellationToken.None));
 
             Assert.False(await AnswerEnableRequestAsync(discovery, Result.Canceled));
             Assert.True(await AnswerEnableRequestAsync(discovery, Result.Ok));
 
             Assert.True(await discovery.IsLocationServiceEnabled(CancellationToken.None));
+        }, () =>
+        {
+            permissions.SetUserAnswer<Permissions.LocationWhenInUse>(PermissionStatus.Denied);
+            permissions.SetStatus<Permissions.LocationWhenInUse>(before);
         });
     }
 
@@ -90,7 +98,7 @@ public class BluetoothDiscoveryTests(StartedApp app)
     /// <summary>
     /// Runs the test on a phone with API 30 whose location service is off, and gives the phone back as it was.
     /// </summary>
-    private static async Task OnApi30WithLocationOffAsync(Func<Task> test)
+    private static async Task OnApi30WithLocationOffAsync(Func<Task> test, Action restore = null)
     {
         Build.VERSION.SdkInt = Api30;
         LocationSettings.IsLocationOn = false;
@@ -102,6 +110,7 @@ public class BluetoothDiscoveryTests(StartedApp app)
         {
             LocationSettings.IsLocationOn = true;
             Build.VERSION.SdkInt = BuildVersionCodes.S;
+            restore?.Invoke();
         }
     }
 
