@@ -78,6 +78,7 @@ public sealed class HostPlatform
             services.AddSingleton<IPermissions>(new HostPermissions(mainThread));
             services.AddSingleton<IMainThread>(mainThread);
             services.AddSingleton<IConnectivity>(new HostConnectivity());
+            services.AddSingleton<ILauncher>(new HostLauncher());
             if (backendHandler != null)
             {
                 services.AddSingleton<IHttpClientFactory>(new BackendHttpClientFactory(backendHandler));

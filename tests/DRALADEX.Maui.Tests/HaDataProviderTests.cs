@@ -8,6 +8,8 @@ using Component.HaDataProvider.Services;
 using Component.HaDataProvider.Utils;
 using Component.HaDataProvider.ViewModels;
 using Component.HearingAidConnection.Abstractions;
+using Maui.Essentials.Host;
+using Microsoft.Maui.ApplicationModel;
 using Mopups.Services;
 using RENBEVIA.Foundation.Bluetooth;
 using RENBEVIA.Foundation.Bluetooth.Abstractions;
@@ -20,7 +22,8 @@ namespace DRALADEX.Maui.Tests;
 /// The HA data provider in the started app: the partner consent, granted on its page's view model as
 /// the user switches it on, is pushed for the connected fake hearing aids to the stand-in with the
 /// partner credentials of the app's secure settings and thanked for with a toast, and the stand-in then
-/// takes their wearing time; with Bluetooth off the page shows why it cannot share and leads to the settings.
+/// takes their wearing time; with Bluetooth off the page shows why it cannot share and leads to the settings;
+/// the page opens the partner's app, or its store page when it is not installed.
 /// </summary>
 [Collection(nameof(StartedApp))]
 public class HaDataProviderTests(StartedApp app)
@@ -95,6 +98,29 @@ public class HaDataProviderTests(StartedApp app)
         {
             Adapter.IsOn = true;
             await app.Platform.MainThread.InvokeOnMainThreadAsync(() => consentPage.OnNavigatedFrom(new NavigationParameters()));
+        }
+    }
+
+    [Fact]
+    public async Task OpeningThePartnerApp_FollowsItsLinkWhenItIsInstalled_ElseOpensItsStorePage()
+    {
+        await app.WaitForPageAsync<Views.Home.HomePage>();
+        var launcher = (HostLauncher)BasicLocator.CurrentBasic.Resolve<ILauncher>();
+        var consentPage = BasicLocator.CurrentBasic.Resolve<FenroRenConsentPageViewModel>();
+        var partnerLink = new Uri(HaDataProviderConstants.HearingCoachDeepLink);
+
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => consentPage.NavigateToFenroRenCommand.ExecuteAsync(null));
+        Assert.Equal(new Uri(HaDataProviderConstants.FenroRenAndroidAppUrl), launcher.Opened[^1]);
+
+        launcher.Install(partnerLink.Scheme);
+        try
+        {
+            await app.Platform.MainThread.InvokeOnMainThreadAsync(() => consentPage.NavigateToFenroRenCommand.ExecuteAsync(null));
+            Assert.Equal(partnerLink, launcher.Opened[^1]);
+        }
+        finally
+        {
+            launcher.Uninstall(partnerLink.Scheme);
         }
     }
 }
