@@ -9,6 +9,9 @@ namespace DRALADEX.Maui.Services.Utilities
     {
         private readonly PlatformUtility _platformUtility;
 
+        /// <summary>
+        /// Opens the settings through the app's platform utility.
+        /// </summary>
         public PlatformPermissionService(PlatformUtility platformUtility)
         {
             _platformUtility = platformUtility;
