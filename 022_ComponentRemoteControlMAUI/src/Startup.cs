@@ -1,3 +1,4 @@
+using Component.Contracts;
 using Component.RemoteControl.MAUI.Helpers;
 using Component.RemoteControl.MAUI.Views;
 
@@ -31,17 +32,23 @@ public static class Startup
         builder.Services.AddTransient<StreamingView>();
         builder.Services.AddTransient<DirectionalHearingView>();
         builder.Services.AddTransient<ProgramListingView>();
+        builder.Services.AddTransient<MyModeListView>();
 
         return builder;
     }
 
     /// <summary>
-    /// Keeps the built provider and configures the remote control's core.
+    /// Keeps the built provider, configures the remote control's core and registers the pages
+    /// that the remote control opens by path.
     /// </summary>
     public static IServiceProvider ConfigureRemoteControl(IServiceProvider serviceProvider)
     {
         ServiceProvider = serviceProvider;
         Component.RemoteControl.Startup.ConfigureRemoteControlCore(serviceProvider);
+
+        var viewRepository = serviceProvider.GetRequiredService<IViewRepository>();
+        viewRepository.Register<ProgramListingView>("Component.RemoteControl/view/programlistingview").GetAwaiter().GetResult();
+        viewRepository.Register<MyModeListView>("MyModeListView").GetAwaiter().GetResult();
 
         return serviceProvider;
     }

@@ -1,3 +1,4 @@
+using AsyncAwaitBestPractices.MVVM;
 using Component.HearingAidConnection.Abstractions;
 using Component.RemoteControl.Contracts.Internals;
 using Component.RemoteControl.Models;
@@ -17,7 +18,13 @@ internal class ModesBannerViewModel : HomeViewChildViewModel
     {
         _modesBannerViewModelHelper = modesBannerViewModelHelper;
         Modes = modesBannerViewModelHelper.GetCandidatesOfFavoriteModes();
+        MyModeListCommand = new AsyncCommand(modesBannerViewModelHelper.NavigateToMyModeList);
     }
+
+    /// <summary>
+    /// Opens the list of the modes.
+    /// </summary>
+    public IAsyncCommand MyModeListCommand { get; }
 
     /// <summary>
     /// The modes that can be the favourite.

@@ -1,3 +1,4 @@
+using AsyncAwaitBestPractices.MVVM;
 using Component.Contracts.Models;
 using Component.HearingAidConnection.Abstractions;
 using Component.RemoteControl.Contracts.Internals;
@@ -18,7 +19,13 @@ internal class TabControlViewModel : HomeViewChildViewModel
         : base(hearingSystemProvider, programService, logger)
     {
         _tabControlViewModelHelper = tabControlViewModelHelper;
+        ProgramSwitchCommand = new AsyncCommand(_tabControlViewModelHelper.NavigateToProgramSelectionPage);
     }
+
+    /// <summary>
+    /// Opens the program list.
+    /// </summary>
+    public IAsyncCommand ProgramSwitchCommand { get; }
 
     /// <summary>
     /// The tab state of the home screen.
@@ -29,6 +36,9 @@ internal class TabControlViewModel : HomeViewChildViewModel
     {
         HomeModel.SetDefaultTabSize();
         HomeModel.IsVolumeTabVisible = true;
+        var currentProgram = await ProgramService.GetCurrentProgram();
+        HomeModel.ProgramSwitchAvailable = currentProgram is not null;
+        HomeModel.CurrentProgramListModel = ProgramService.Programs.FirstOrDefault(program => program.ProgramId == currentProgram?.ProgramID);
         HomeModel.IsCrosBiCrosTabVisible = await _tabControlViewModelHelper.IsCrosBiCrosSupported();
         HomeModel.IsTinnitusTabVisible = await _tabControlViewModelHelper.IsTinnitusSupported();
         HomeModel.IsSoundBalanceTabVisible = await _tabControlViewModelHelper.GetSoundBalanceFeatureStatus() == FeatureStatus.Enabled
