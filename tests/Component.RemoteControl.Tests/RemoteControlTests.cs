@@ -87,6 +87,18 @@ public class RemoteControlTests
     }
 
     [Fact]
+    public async Task HomeTabs_WithoutAnyHearingSystem_ShowOnlyTheVolumeTab()
+    {
+        using var app = new RemoteControlApp();
+        var tabs = app.Resolve<TabControlViewModel>();
+
+        await tabs.NavigatedTo();
+
+        Assert.Equal((true, false, false, false), (tabs.HomeModel.IsVolumeTabVisible, tabs.HomeModel.IsTinnitusTabVisible, tabs.HomeModel.IsDirectionalHearingTabVisible, tabs.HomeModel.ProgramSwitchAvailable));
+        Assert.Equal(Enums.Tab.Volume, tabs.HomeModel.TabContent.SelectedTab);
+    }
+
+    [Fact]
     public async Task ProgramList_RenamedProgram_IsStoredAndCounted()
     {
         using var app = new RemoteControlApp();

@@ -1,5 +1,6 @@
 using Component.HearingAidConnection.Abstractions;
 using Component.RemoteControl.Contracts.Internals;
+using Component.RemoteControl.Exceptions;
 using Microsoft.Extensions.Logging;
 using RENBEVIA.Foundation.Bluetooth.Abstractions;
 using RENBEVIA.Foundation.Shared.Abstractions.Models;
@@ -18,6 +19,11 @@ internal class IntelliZoomService : BaseService, IIntelliZoomService
 
     public async Task<bool> IsSupportedAsync(ProgramId programId, Side side)
     {
+        if (!HearingSystemProvider.BluetoothConnected(side))
+        {
+            throw new HearingSystemNotAvailableException("Hearing system not available");
+        }
+
         return await BleHearingSystem.GetExtension<IIntelliZoomExtension>().IsSupportedAsync(side, programId, CancellationToken.None);
     }
 }

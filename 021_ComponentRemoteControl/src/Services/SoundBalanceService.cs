@@ -2,6 +2,7 @@ using Component.Branding.Abstractions.Constants;
 using Component.Contracts.Models;
 using Component.HearingAidConnection.Abstractions;
 using Component.RemoteControl.Contracts.Internals;
+using Component.RemoteControl.Exceptions;
 using Microsoft.Extensions.Logging;
 using RENBEVIA.Foundation.Bluetooth.Abstractions;
 using RENBEVIA.Foundation.Shared.Abstractions.Models;
@@ -25,6 +26,11 @@ internal class SoundBalanceService : BaseService, ISoundBalanceService
 
     public async Task<bool> IsSupportedAsync(Side side)
     {
+        if (!HearingSystemProvider.BluetoothConnected(side))
+        {
+            throw new HearingSystemNotAvailableException("Hearing system not available");
+        }
+
         var programId = await _programService.GetCurrentProgramIdAsync(side);
         return await BleHearingSystem.GetExtension<ISoundBalanceExtension>().IsSupportedAsync(side, programId, CancellationToken.None);
     }

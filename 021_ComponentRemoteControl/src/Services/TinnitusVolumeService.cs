@@ -1,5 +1,6 @@
 using Component.HearingAidConnection.Abstractions;
 using Component.RemoteControl.Contracts.Internals;
+using Component.RemoteControl.Exceptions;
 using Microsoft.Extensions.Logging;
 using RENBEVIA.Foundation.Bluetooth.Abstractions;
 using RENBEVIA.Foundation.Shared.Abstractions.Models;
@@ -21,6 +22,11 @@ internal class TinnitusVolumeService : BaseService, ITinnitusVolumeService
 
     public async Task<bool> IsSupportedAsync(Side side)
     {
+        if (!HearingSystemProvider.BluetoothConnected(side))
+        {
+            throw new HearingSystemNotAvailableException("Hearing system not available");
+        }
+
         var programId = await _programService.GetCurrentProgramIdAsync(side);
         return await BleHearingSystem.GetExtension<ITinnitusExtension>().IsSupportedAsync(side, programId, CancellationToken.None);
     }
