@@ -47,6 +47,7 @@ public class RemoteControlPlatformTests
             ((ICollection<ServiceDescriptor>)added).Add(service);
         }
 
+        added.AddSingleton<Component.Contracts.IViewRepository, Component.Core.MAUI.Services.ViewRepository>();
         app.Container.Populate(added);
         app.Container.ConfigureRemoteControl();
         await app.ConnectAsync();
@@ -78,6 +79,7 @@ public class RemoteControlPlatformTests
         var configuration = new InMemoryConfigurationService();
         await configuration.SetConfiguration(ConfigurationKeys.SubBrandKey, "zalvovio");
         services.AddSingleton<Component.Contracts.IConfigurationService>(configuration);
+        services.AddSingleton<Component.Contracts.IViewRepository, Component.Core.MAUI.Services.ViewRepository>();
         var provider = services.BuildServiceProvider();
         BrandingStartup.Configure(provider);
         provider.ConfigureRemoteControl();

@@ -122,6 +122,7 @@ public class RemoteControlViewsTests
             ((ICollection<ServiceDescriptor>)added).Add(service);
         }
 
+        added.AddSingleton<IViewRepository, Component.Core.MAUI.Services.ViewRepository>();
         app.Container.Populate(added);
         MauiStartup.ConfigureRemoteControl(app.Container);
         await app.ConnectAsync();

@@ -69,9 +69,27 @@ public class RemoteControlTests(StartedApp app)
         await modes.WriteAsync(previous, CancellationToken.None, ReceiverSide.Both);
     }
 
+    [Fact]
+    public async Task TabTapsOnHome_SwitchTheShownTab_AndTheVolumeTabOfTheCrosFakesIsTheCrosTab()
+    {
+        var home = await app.WaitForPageAsync<HomePage>();
+        var tabs = await app.Platform.MainThread.InvokeOnMainThreadAsync(() => home.GetVisualTreeDescendants().OfType<TabControlView>().Single());
+
+        await TapAsync(home, "TA-DirectionalHearingTab");
+        await StartedApp.WaitAsync(() => app.Platform.MainThread.InvokeOnMainThreadAsync(() => tabs.GetVisualTreeDescendants().OfType<DirectionalHearingView>().Any()));
+        await TapAsync(home, "TA-VolumeTab");
+
+        await StartedApp.WaitAsync(() => app.Platform.MainThread.InvokeOnMainThreadAsync(() => tabs.GetVisualTreeDescendants().OfType<CrosBiCrosView>().Any()));
+    }
+
     private static T FindView<T>(Page page, string automationId) where T : View =>
         page.GetVisualTreeDescendants().OfType<T>().Single(element => element.AutomationId == automationId);
 
     private Task TapAsync(Page page, string automationId) => app.Platform.MainThread.InvokeOnMainThreadAsync(() =>
-        FindView<View>(page, automationId).GestureRecognizers.OfType<TapGestureRecognizer>().Single().Command.Execute(null));
+    {
+        var view = FindView<View>(page, automationId);
+        Assert.True(view.IsVisible);
+        var tap = view.GestureRecognizers.OfType<TapGestureRecognizer>().Single();
+        tap.Command.Execute(tap.CommandParameter);
+    });
 }

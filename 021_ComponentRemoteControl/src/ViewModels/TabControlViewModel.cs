@@ -2,6 +2,7 @@ using AsyncAwaitBestPractices.MVVM;
 using Component.Contracts.Models;
 using Component.HearingAidConnection.Abstractions;
 using Component.RemoteControl.Contracts.Internals;
+using Component.RemoteControl.Enums;
 using Component.RemoteControl.Handlers;
 using Component.RemoteControl.Models;
 using Microsoft.Extensions.Logging;
@@ -20,7 +21,13 @@ internal class TabControlViewModel : HomeViewChildViewModel
     {
         _tabControlViewModelHelper = tabControlViewModelHelper;
         ProgramSwitchCommand = new AsyncCommand(_tabControlViewModelHelper.NavigateToProgramSelectionPage);
+        SelectTabCommand = new Command.Command<Tab>(SelectTab);
     }
+
+    /// <summary>
+    /// Shows the tab; the volume tab is the CROS/BiCROS tab when the hearing system has one.
+    /// </summary>
+    public Component.Contracts.Commands.ICommand<Tab> SelectTabCommand { get; }
 
     /// <summary>
     /// Opens the program list.
@@ -46,5 +53,10 @@ internal class TabControlViewModel : HomeViewChildViewModel
         HomeModel.IsStreamingTabVisible = await _tabControlViewModelHelper.IsStreamingSupported();
         HomeModel.IsDirectionalHearingTabVisible = await _tabControlViewModelHelper.IsDirectionalHearingSupported();
         HomeModel.TabContent = new TabContent(new TabHandlerClient().ExecuteRule(HomeModel));
+    }
+
+    private void SelectTab(Tab tab)
+    {
+        HomeModel.TabContent = new TabContent(tab == Tab.Volume && HomeModel.IsCrosBiCrosTabVisible ? Tab.CrosBiCros : tab);
     }
 }
