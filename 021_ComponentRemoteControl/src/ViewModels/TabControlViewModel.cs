@@ -1,6 +1,8 @@
+using AsyncAwaitBestPractices.MVVM;
 using Component.Contracts.Models;
 using Component.HearingAidConnection.Abstractions;
 using Component.RemoteControl.Contracts.Internals;
+using Component.RemoteControl.Enums;
 using Component.RemoteControl.Handlers;
 using Component.RemoteControl.Models;
 using Microsoft.Extensions.Logging;
@@ -18,7 +20,19 @@ internal class TabControlViewModel : HomeViewChildViewModel
         : base(hearingSystemProvider, programService, logger)
     {
         _tabControlViewModelHelper = tabControlViewModelHelper;
+        ProgramSwitchCommand = new AsyncCommand(_tabControlViewModelHelper.NavigateToProgramSelectionPage);
+        SelectTabCommand = new Command.Command<Tab>(SelectTab);
     }
+
+    /// <summary>
+    /// Shows the tab; the volume tab is the CROS/BiCROS tab when the hearing system has one.
+    /// </summary>
+    public Component.Contracts.Commands.ICommand<Tab> SelectTabCommand { get; }
+
+    /// <summary>
+    /// Opens the program list.
+    /// </summary>
+    public IAsyncCommand ProgramSwitchCommand { get; }
 
     /// <summary>
     /// The tab state of the home screen.
@@ -29,6 +43,9 @@ internal class TabControlViewModel : HomeViewChildViewModel
     {
         HomeModel.SetDefaultTabSize();
         HomeModel.IsVolumeTabVisible = true;
+        var currentProgram = await ProgramService.GetCurrentProgram();
+        HomeModel.ProgramSwitchAvailable = currentProgram is not null;
+        HomeModel.CurrentProgramListModel = ProgramService.Programs.FirstOrDefault(program => program.ProgramId == currentProgram?.ProgramID);
         HomeModel.IsCrosBiCrosTabVisible = await _tabControlViewModelHelper.IsCrosBiCrosSupported();
         HomeModel.IsTinnitusTabVisible = await _tabControlViewModelHelper.IsTinnitusSupported();
         HomeModel.IsSoundBalanceTabVisible = await _tabControlViewModelHelper.GetSoundBalanceFeatureStatus() == FeatureStatus.Enabled
@@ -36,5 +53,10 @@ internal class TabControlViewModel : HomeViewChildViewModel
         HomeModel.IsStreamingTabVisible = await _tabControlViewModelHelper.IsStreamingSupported();
         HomeModel.IsDirectionalHearingTabVisible = await _tabControlViewModelHelper.IsDirectionalHearingSupported();
         HomeModel.TabContent = new TabContent(new TabHandlerClient().ExecuteRule(HomeModel));
+    }
+
+    private void SelectTab(Tab tab)
+    {
+        HomeModel.TabContent = new TabContent(tab == Tab.Volume && HomeModel.IsCrosBiCrosTabVisible ? Tab.CrosBiCros : tab);
     }
 }
