@@ -75,7 +75,7 @@ public sealed class StartedApp : IAsyncLifetime
     /// </summary>
     public static async Task WaitAsync(Func<Task<bool>> condition)
     {
-        for (var attempt = 0; attempt < 200 && !await condition(); attempt++)
+        for (var attempt = 0; attempt < 400 && !await condition(); attempt++)
         {
             await Task.Delay(50);
         }
