@@ -55,13 +55,13 @@ public sealed class HostPlatform
     public static async Task<HostPlatform> StartAsync(string dataDirectory)
     {
         Directory.CreateDirectory(dataDirectory);
-        var mainThread = new HostMainThread(exception =>
+        var mainThread = new HostMainThread(exception => Task.Run(() =>
         {
             if (!Android.Runtime.AndroidEnvironment.RaiseUnhandledException(exception))
             {
                 Console.Error.WriteLine($"crash: {exception}");
             }
-        });
+        }));
         DispatcherProvider.SetCurrent(new HostDispatcher(mainThread));
         DependencyService.RegisterSingleton<Microsoft.Maui.Controls.Internals.IFontNamedSizeService>(new HostFontNamedSizeService());
         var appInfo = new HostAppInfo { PackageName = "com.privatelabel.app", Name = "DRALADEX" };

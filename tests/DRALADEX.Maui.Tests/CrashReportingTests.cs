@@ -1,10 +1,13 @@
 using System.Text.Json;
 using Component.Consent.Abstraction.Services;
 using Component.Contracts;
+using Component.Consent.Abstraction.Models;
 using DRALADEX.Core.DebugPages.ViewModels;
 using DRALADEX.Core.DebugPages.Views;
 using DRALADEX.Core.Services.DBManager.FoundationDB.FoundationConfigurationDB;
+using DRALADEX.Maui.CrashReporting;
 using DRALADEX.Navigation.Contracts;
+using Sentry;
 using RENBEVIA.Foundation.Locator.Basic;
 
 namespace DRALADEX.Maui.Tests;
@@ -33,6 +36,27 @@ public class CrashReportingTests(StartedApp app)
         Assert.Equal("Unknown", CrashReports()[0].GetProperty("tags").GetProperty("HA Platform").GetString());
         await app.Platform.MainThread.InvokeOnMainThreadAsync(() => BasicLocator.CurrentBasic.Resolve<INavigationService>().GoBackAsync());
         await app.WaitForPageAsync<Views.Home.HomePage>();
+    }
+
+    [Fact]
+    public async Task CrashReportService_DropsLoggedErrors_AndCrashesWhereTheFittingCountryRefusesDataCollection()
+    {
+        var countries = BasicLocator.CurrentBasic.Resolve<IFittingCountryService>();
+        var country = await countries.GetFittingCountry();
+        var service = new SentryCrashReportService(BasicLocator.CurrentBasic.Resolve<IHearingAidContextProvider>(),
+            BasicLocator.CurrentBasic.Resolve<Microsoft.Extensions.Logging.ILogger<SentryCrashReportService>>(),
+            BasicLocator.CurrentBasic.Resolve<IFoundationConfigurationManager>(), countries);
+        try
+        {
+            await countries.SaveFittingCountry(new IsoCountry { Alpha2Code = "CN", EnglishShortName = "China" });
+
+            Assert.Null(service.BeforeSend(new SentryEvent(new InvalidOperationException()) { Logger = "App" }));
+            Assert.Null(service.BeforeSend(new SentryEvent(new InvalidOperationException())));
+        }
+        finally
+        {
+            await countries.SaveFittingCountry(country);
+        }
     }
 
     /// <summary>
