@@ -8,6 +8,7 @@ using Component.HearingAidSimulation.HearingSystem;
 using DryIoc;
 
 using RENBEVIA.Foundation.Bluetooth.Abstractions;
+using RENBEVIA.Foundation.Bluetooth.HeadsetMode.Abstractions;
 using RENBEVIA.Foundation.DataCollection.Abstractions.Contracts;
 
 namespace Component.HearingAidSimulation
@@ -73,6 +74,10 @@ namespace Component.HearingAidSimulation
             container.Register<ITemporaryHearingInstrumentSettingsExtension, FakeThisExtension>();
             container.Register<IVolumeExtension, FakeVolumeExtension>();
             container.Register<IDeviceNameExtension, FakeDeviceNameExtension>();
+            container.Register<IFlightModeExtension, FakeFlightModeExtension>();
+            container.Register<IHeadsetModeExtension, FakeHeadsetModeExtension>();
+            container.Register<ICallControlIndicatorExtension, FakeCallControlIndicatorExtension>();
+            container.Register<ITvStreamerExtension, FakeTvStreamerExtension>();
             return container;
         }
     }

@@ -1,6 +1,9 @@
 using Component.Contracts;
 using Component.Contracts.Models;
 using Component.HearingAidConnection.Abstractions;
+using Component.HearingAidSimulation.Abstraction.Persistency;
+using Component.HearingAidSimulation.Extensions;
+using DRALADEX.Host;
 using DRALADEX.Core.Views.CallControl;
 using DRALADEX.Core.Views.HandsFree;
 using DRALADEX.Core.Services.DBManager.FoundationDB.FoundationConfigurationDB;
@@ -11,10 +14,12 @@ using DRALADEX.Core.Views.Setup;
 using DRALADEX.Maui.Views;
 using DRALADEX.Navigation.Contracts;
 using DRALADEX.Sidebar.Enums;
+using DRALADEX.Sidebar.Localization;
 using DRALADEX.Sidebar.Models.Utilities;
 using DRALADEX.Sidebar.Viewmodels;
 using RENBEVIA.Foundation.Bluetooth.Abstractions;
 using RENBEVIA.Foundation.Bluetooth.Abstractions.Models;
+using RENBEVIA.Foundation.Bluetooth.HeadsetMode.Abstractions;
 using RENBEVIA.Foundation.Locator.Basic;
 using RENBEVIA.Foundation.Shared.Abstractions.Models;
 using SidebarConfigurationKeys = DRALADEX.Sidebar.Contracts.ConfigurationKeys;
@@ -60,7 +65,7 @@ public class SidebarSettingsTests(StartedApp app)
     }
 
     [Fact]
-    public async Task FlightModeRow_ListedForABluetoothPairingOnly_ItsSwitchTapOnFakesWithoutBluetoothFlightMode_SwitchesBackOnWithTheAidsConnected()
+    public async Task FlightModeRow_ListedForABluetoothPairingOnly_ItsSwitchOff_PutsBothFakeSidesIntoFlightMode_WhichDropsTheirConnection()
     {
         var foundation = BasicLocator.CurrentBasic.Resolve<IFoundationConfigurationManager>();
         var pairing = foundation.PairingType;
@@ -76,42 +81,91 @@ public class SidebarSettingsTests(StartedApp app)
 
             await app.Platform.MainThread.InvokeOnMainThreadAsync(() => flightMode.SettingsItemData.SettingsCellSwitch = false);
 
-            await StartedApp.WaitAsync(() => Task.FromResult(flightMode.SettingsItemData.SettingsCellSwitch));
-            Assert.Equal(ConnectionState.Connected, BasicLocator.CurrentBasic.Resolve<IConnectionStateProvider>().ConnectionState);
-            Assert.False(await BasicLocator.CurrentBasic.Resolve<IConfigurationService>().GetConfiguration(SidebarConfigurationKeys.CurrentFlightModeState));
-            await BackHomeAsync();
+            await StartedApp.WaitAsync(async () => await FakeFlightModeAsync() == "1,1");
+            await StartedApp.WaitAsync(async () => await BasicLocator.CurrentBasic.Resolve<IConfigurationService>().GetConfiguration(SidebarConfigurationKeys.CurrentFlightModeState));
+            Assert.Equal(ConnectionState.NotConnected, BasicLocator.CurrentBasic.Resolve<IConnectionStateProvider>().ConnectionState);
+            Assert.False(flightMode.SettingsItemData.SettingsCellSwitch);
         }
         finally
         {
             foundation.PairingType = pairing;
+            await BasicLocator.CurrentBasic.Resolve<ISqlDatabaseAccess>().ExecuteStatementAsync("UPDATE FlightModeEntity SET IsEnabled = 0");
+            await BasicLocator.CurrentBasic.Resolve<IConfigurationService>().SetConfiguration(SidebarConfigurationKeys.CurrentFlightModeState, false);
+            ((FakeDeviceStateExtension)HearingSystem.DeviceState()).SetConnectionStatus(ReceiverSide.Both, ConnectionStatus.Connected);
         }
+
+        await BackHomeAsync();
     }
 
     [Fact]
-    public async Task CallControlHandsFreeAndTvSoundRows_OnTheAndroidHostWithTheFakes_OfferNothingToWrite()
+    public async Task CallControlRow_OnTheAndroidHost_LeavesTheSettingsShown()
     {
         var settings = await OpenSettingsAsync();
 
         await TapAsync(settings, SettingsCellId.CallControl);
         await StartedApp.WaitAsync(async () => (await app.Platform.ShownPageAsync()).Navigation.NavigationStack[^1] is HearingAidSettingsPage);
+        await BackHomeAsync();
+    }
 
-        await TapAsync(settings, SettingsCellId.HandsFree);
-        var handsFree = (HandsFreeViewModel)(await app.WaitForPageAsync<HandsFreePage>()).BindingContext;
-        await StartedApp.WaitAsync(() => Task.FromResult(handsFree.HandsFreeModeList != null));
-        Assert.Equal([(HandsFreeState.Active, false), (HandsFreeState.SpeakerOnly, false)], handsFree.HandsFreeModeList.Select(mode => (mode.HandsFreeState, mode.IsActive)));
-        await app.Platform.MainThread.InvokeOnMainThreadAsync(() =>
+    [Fact]
+    public async Task HandsFreeActiveChosen_TurnsOnTheFakesHeadsetMode_WhichThePageReadsBack()
+    {
+        var handsFree = await OpenHandsFreeAsync();
+        Assert.Equal([(HandsFreeState.Active, false), (HandsFreeState.SpeakerOnly, true)], handsFree.HandsFreeModeList.Select(mode => (mode.HandsFreeState, mode.IsActive)));
+        try
         {
-            handsFree.SelectedHandsFreeMode = handsFree.HandsFreeModeList[0];
-            return ((Component.Contracts.Commands.IAsyncCommand)handsFree.SelectionChanged).ExecuteAsync(null);
-        });
-        Assert.Null(handsFree.SelectedHandsFreeMode);
-        await GoBackAsync<HearingAidSettingsPage>();
+            await app.Platform.MainThread.InvokeOnMainThreadAsync(() =>
+            {
+                handsFree.SelectedHandsFreeMode = handsFree.HandsFreeModeList[0];
+                return ((Component.Contracts.Commands.IAsyncCommand)handsFree.SelectionChanged).ExecuteAsync(null);
+            });
 
+            await app.WaitForPageAsync<HearingAidSettingsPage>();
+            Assert.True(await HearingSystem.HeadsetMode().IsEnabledAsync(Side.Left));
+            Assert.True(await HearingSystem.HeadsetMode().IsEnabledAsync(Side.Right));
+            await BackHomeAsync();
+            Assert.True((await OpenHandsFreeAsync()).HandsFreeModeList[0].IsActive);
+            await GoBackAsync<HearingAidSettingsPage>();
+            await BackHomeAsync();
+        }
+        finally
+        {
+            await HearingSystem.HeadsetMode().DisableAsync(receiverSide: ReceiverSide.Pair);
+        }
+    }
+
+    [Fact]
+    public async Task TvSoundUnpairConfirmed_RemovesTheStreamerFromTheFake_AndTheListShowsNone()
+    {
+        var settings = await OpenSettingsAsync();
         await TapAsync(settings, SettingsCellId.UnpairTvSound);
         var tvSound = (TvSoundUnpairingViewModel)(await app.WaitForPageAsync<TvSoundUnpairingPage>()).BindingContext;
-        Assert.Empty(tvSound.PairedTvSoundDeviceList);
+        await StartedApp.WaitAsync(() => Task.FromResult(tvSound.PairedTvSoundDeviceList.Count == 1));
+        var streamer = tvSound.PairedTvSoundDeviceList[0].Name;
+        Assert.Equal([streamer], (await HearingSystem.TvStreamer().GetAllTvStreamerAsync(HearingSystem.MasterSide)).Select(device => device.Name));
+
+        HostAlerts.Answer(BasicLocator.CurrentBasic.Resolve<ILocalizationService>().GetLocalizedString(LocalizationKeys.TvSoundUnpairButtonText));
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => tvSound.ItemTappedCommand.ExecuteAsync(tvSound.PairedTvSoundDeviceList[0]));
+
+        await StartedApp.WaitAsync(() => Task.FromResult(tvSound.IsNoDevicePaired));
+        Assert.Empty(await HearingSystem.TvStreamer().GetAllTvStreamerAsync(HearingSystem.MasterSide));
+        await BasicLocator.CurrentBasic.Resolve<ISqlDatabaseAccess>().ExecuteStatementAsync($"UPDATE TvStreamerEntity SET TvStreamers = '[\"{streamer}\"]'");
         await GoBackAsync<HearingAidSettingsPage>();
         await BackHomeAsync();
+    }
+
+    private async Task<HandsFreeViewModel> OpenHandsFreeAsync()
+    {
+        await TapAsync(await OpenSettingsAsync(), SettingsCellId.HandsFree);
+        var handsFree = (HandsFreeViewModel)(await app.WaitForPageAsync<HandsFreePage>()).BindingContext;
+        await StartedApp.WaitAsync(() => Task.FromResult(handsFree.HandsFreeModeList != null));
+        return handsFree;
+    }
+
+    private async Task<string> FakeFlightModeAsync()
+    {
+        var rows = await BasicLocator.CurrentBasic.Resolve<ISqlDatabaseAccess>().ExecuteStatementAsync("SELECT IsEnabled FROM FlightModeEntity ORDER BY Side");
+        return string.Join(",", rows.Select(row => row["IsEnabled"]));
     }
 
     private Task TapAsync(HearingAidSettingsPageViewModel settings, SettingsCellId row) =>

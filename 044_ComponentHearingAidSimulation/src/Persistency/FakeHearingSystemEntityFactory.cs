@@ -20,7 +20,8 @@ internal class FakeHearingSystemEntityFactory : IEntityFactory
         typeof(DiscoveryInformationEntity), typeof(FirmwareVersionEntity), typeof(IntelliZoomEntity), typeof(MaskModeEntity),
         typeof(ModelNumberEntity), typeof(MotionEntity), typeof(PlatformEntity), typeof(RuleSetVersionEntity),
         typeof(SlnfEntity), typeof(SoundBalanceEntity), typeof(StreamingEntity), typeof(ThisEntity),
-        typeof(TinnitusEntity), typeof(VolumeEntity)
+        typeof(TinnitusEntity), typeof(VolumeEntity), typeof(FlightModeEntity), typeof(HeadsetModeEntity),
+        typeof(CallControlIndicatorEntity), typeof(TvStreamerEntity)
     };
 
     private readonly IDatabaseFacade _databaseFacade;
@@ -52,7 +53,8 @@ internal class FakeHearingSystemEntityFactory : IEntityFactory
             Default<MaskModeEntity>(hearingSystem), Default<ModelNumberEntity>(hearingSystem), Default<MotionEntity>(hearingSystem),
             Default<PlatformEntity>(hearingSystem), Default<RuleSetVersionEntity>(hearingSystem), Default<SlnfEntity>(hearingSystem),
             Default<SoundBalanceEntity>(hearingSystem), Default<StreamingEntity>(hearingSystem), Default<ThisEntity>(hearingSystem),
-            Default<TinnitusEntity>(hearingSystem), Default<VolumeEntity>(hearingSystem)
+            Default<TinnitusEntity>(hearingSystem), Default<VolumeEntity>(hearingSystem), Default<FlightModeEntity>(hearingSystem),
+            Default<HeadsetModeEntity>(hearingSystem), Default<CallControlIndicatorEntity>(hearingSystem), Default<TvStreamerEntity>(hearingSystem)
         };
 
         foreach (var creator in creators)

@@ -1,8 +1,10 @@
 using Component.HearingAidSimulation.Abstraction.Persistency;
 using Component.HearingAidSimulation.Abstraction.Repositories;
 using Component.HearingAidSimulation.Abstraction.Repositories.ExtensionRepositories;
+using Component.HearingAidSimulation.Persistency.Entities;
 using Component.HearingAidSimulation.Persistency.Repositories;
 using DryIoc;
+using RENBEVIA.Foundation.Bluetooth.Abstractions;
 using RENBEVIA.Foundation.Bluetooth.Abstractions.Models;
 using RENBEVIA.Foundation.Shared.Abstractions.Contracts;
 using RENBEVIA.Foundation.Shared.Abstractions.Models;
@@ -51,6 +53,10 @@ public static class Startup
         container.Register<IThisRepository, ThisRepository>();
         container.Register<ITinnitusRepository, TinnitusRepository>();
         container.Register<IVolumeRepository, VolumeRepository>();
+        container.Register<ISwitchRepository<IFlightModeExtension>, SwitchRepository<IFlightModeExtension, FlightModeEntity>>();
+        container.Register<ISwitchRepository<ICallControlIndicatorExtension>, SwitchRepository<ICallControlIndicatorExtension, CallControlIndicatorEntity>>();
+        container.Register<IHeadsetModeRepository, HeadsetModeRepository>();
+        container.Register<ITvStreamerRepository, TvStreamerRepository>();
         return container;
     }
 }
