@@ -32,6 +32,7 @@ namespace Component.HearingAidSimulation
 
             container.Register<IFakeHearingSystemRepository, FakeHearingSystemRepository>();
             container.Register<IFakeHearingSystemFactory, FakeHearingSystemFactory>();
+            container.Register<RENBEVIA.Foundation.Acoustic.Abstractions.IHearingSystemFactory, FakeArcHearingSystemFactory>(setup: Setup.Decorator);
 
             // Extensions are registered last; the repository and factory above do not depend on
             // registration order.

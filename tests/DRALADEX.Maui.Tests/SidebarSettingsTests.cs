@@ -65,9 +65,10 @@ public class SidebarSettingsTests(StartedApp app)
     }
 
     [Fact]
-    public async Task FlightModeRow_ListedForABluetoothPairingOnly_ItsSwitchOff_PutsBothFakeSidesIntoFlightMode_WhichDropsTheirConnection()
+    public async Task FlightModeRow_ListedForABluetoothPairingOnly_ItsSwitchOffPutsBothFakeSidesIntoFlightMode_SwitchOnAfterAScanPairingHasNoAcousticLink()
     {
         var foundation = BasicLocator.CurrentBasic.Resolve<IFoundationConfigurationManager>();
+        var configuration = BasicLocator.CurrentBasic.Resolve<IConfigurationService>();
         var pairing = foundation.PairingType;
         try
         {
@@ -80,20 +81,25 @@ public class SidebarSettingsTests(StartedApp app)
             Assert.Equal((SettingsCellId.FlightMode, true), (flightMode.SettingsCellId, flightMode.SettingsItemData.SettingsCellSwitch));
 
             await app.Platform.MainThread.InvokeOnMainThreadAsync(() => flightMode.SettingsItemData.SettingsCellSwitch = false);
+            await StartedApp.WaitAsync(async () => await FakeFlightModeAsync() == "1,1" && await configuration.GetConfiguration(SidebarConfigurationKeys.CurrentFlightModeState));
+            Assert.Equal((ConnectionState.NotConnected, false), (BasicLocator.CurrentBasic.Resolve<IConnectionStateProvider>().ConnectionState, flightMode.SettingsItemData.SettingsCellSwitch));
 
-            await StartedApp.WaitAsync(async () => await FakeFlightModeAsync() == "1,1");
-            await StartedApp.WaitAsync(async () => await BasicLocator.CurrentBasic.Resolve<IConfigurationService>().GetConfiguration(SidebarConfigurationKeys.CurrentFlightModeState));
-            Assert.Equal(ConnectionState.NotConnected, BasicLocator.CurrentBasic.Resolve<IConnectionStateProvider>().ConnectionState);
-            Assert.False(flightMode.SettingsItemData.SettingsCellSwitch);
+            // The row ignores switch changes for 1.5 s after its own toggle.
+            await Task.Delay(2000);
+            var alerts = HostAlerts.Shown.Count;
+            await app.Platform.MainThread.InvokeOnMainThreadAsync(() => flightMode.SettingsItemData.SettingsCellSwitch = true);
+            await StartedApp.WaitAsync(() => Task.FromResult(HostAlerts.Shown.Count > alerts && !flightMode.SettingsItemData.SettingsCellSwitch));
+            Assert.Equal("1,1", await FakeFlightModeAsync());
         }
         finally
         {
             foundation.PairingType = pairing;
-            await BasicLocator.CurrentBasic.Resolve<ISqlDatabaseAccess>().ExecuteStatementAsync("UPDATE FlightModeEntity SET IsEnabled = 0");
-            await BasicLocator.CurrentBasic.Resolve<IConfigurationService>().SetConfiguration(SidebarConfigurationKeys.CurrentFlightModeState, false);
-            ((FakeDeviceStateExtension)HearingSystem.DeviceState()).SetConnectionStatus(ReceiverSide.Both, ConnectionStatus.Connected);
+            var ids = HearingSystem.Sides.ToDictionary(side => side, side => HearingSystem.DiscoveryInformation().GetGuid(side));
+            await (await BasicLocator.CurrentBasic.Resolve<RENBEVIA.Foundation.Acoustic.Abstractions.IHearingSystemFactory>().LoadAsync(ids, CancellationToken.None)).FlightMode().DisableAsync(CancellationToken.None);
+            await configuration.SetConfiguration(SidebarConfigurationKeys.CurrentFlightModeState, false);
         }
 
+        Assert.Equal(("0,0", ConnectionState.Connected), (await FakeFlightModeAsync(), BasicLocator.CurrentBasic.Resolve<IConnectionStateProvider>().ConnectionState));
         await BackHomeAsync();
     }
 

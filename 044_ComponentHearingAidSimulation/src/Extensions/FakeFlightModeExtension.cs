@@ -32,13 +32,22 @@ namespace Component.HearingAidSimulation.Extensions
                 }
             }
 
+            await SwitchAsync(sides, true);
+            return true;
+        }
+
+        /// <summary>
+        /// Puts the sides into flight mode or takes them out of it, as an acoustic command does:
+        /// each side drops its Bluetooth connection on entering and connects again on leaving.
+        /// </summary>
+        internal async Task SwitchAsync(IEnumerable<Side> sides, bool enabled)
+        {
             foreach (var side in sides)
             {
-                await Repository.SetEnabledAsync(side, true);
-                ((FakeDeviceStateExtension)HearingSystem.DeviceState()).SetConnectionStatus(side.ToReceiverSide(), ConnectionStatus.Disconnected);
+                await Repository.SetEnabledAsync(side, enabled);
+                ((FakeDeviceStateExtension)HearingSystem.DeviceState()).SetConnectionStatus(
+                    side.ToReceiverSide(), enabled ? ConnectionStatus.Disconnected : ConnectionStatus.Connected);
             }
-
-            return true;
         }
     }
 }
