@@ -130,7 +130,7 @@ public class ConnectionTests
 
         Assert.Same(fake, Assert.Single(changes).NewHearingSystem);
         Assert.Equal(Ids(fake), StoredIds(app));
-        Assert.True(((AcousticHearingSystem)provider.ArcHearingSystem).IsSelected);
+        Assert.True(((RENBEVIA.Foundation.Acoustic.HearingSystem)provider.ArcHearingSystem).IsSelected);
         Assert.Equal(Ids(fake).Left, app.Configuration.Values[ConfigurationKeys.LeftAcousticGuid.Id]);
         Assert.True(provider.IsBinaural);
         Assert.Equal((Side.Left, Side.Right), (provider.MasterSide, provider.SlaveSide));
