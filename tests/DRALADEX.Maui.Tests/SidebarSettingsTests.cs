@@ -1,6 +1,9 @@
 using Component.Contracts;
 using Component.Contracts.Models;
 using Component.HearingAidConnection.Abstractions;
+using Component.HearingAidSimulation.Abstraction.Persistency;
+using Component.HearingAidSimulation.Extensions;
+using DRALADEX.Host;
 using DRALADEX.Core.Views.CallControl;
 using DRALADEX.Core.Views.HandsFree;
 using DRALADEX.Core.Services.DBManager.FoundationDB.FoundationConfigurationDB;
@@ -11,10 +14,12 @@ using DRALADEX.Core.Views.Setup;
 using DRALADEX.Maui.Views;
 using DRALADEX.Navigation.Contracts;
 using DRALADEX.Sidebar.Enums;
+using DRALADEX.Sidebar.Localization;
 using DRALADEX.Sidebar.Models.Utilities;
 using DRALADEX.Sidebar.Viewmodels;
 using RENBEVIA.Foundation.Bluetooth.Abstractions;
 using RENBEVIA.Foundation.Bluetooth.Abstractions.Models;
+using RENBEVIA.Foundation.Bluetooth.HeadsetMode.Abstractions;
 using RENBEVIA.Foundation.Locator.Basic;
 using RENBEVIA.Foundation.Shared.Abstractions.Models;
 using SidebarConfigurationKeys = DRALADEX.Sidebar.Contracts.ConfigurationKeys;
@@ -60,9 +65,10 @@ public class SidebarSettingsTests(StartedApp app)
     }
 
     [Fact]
-    public async Task FlightModeRow_ListedForABluetoothPairingOnly_ItsSwitchTapOnFakesWithoutBluetoothFlightMode_SwitchesBackOnWithTheAidsConnected()
+    public async Task FlightModeRow_ListedForABluetoothPairingOnly_ItsSwitchOffPutsBothFakeSidesIntoFlightMode_SwitchOnAfterAScanPairingHasNoAcousticLink()
     {
         var foundation = BasicLocator.CurrentBasic.Resolve<IFoundationConfigurationManager>();
+        var configuration = BasicLocator.CurrentBasic.Resolve<IConfigurationService>();
         var pairing = foundation.PairingType;
         try
         {
@@ -75,43 +81,97 @@ public class SidebarSettingsTests(StartedApp app)
             Assert.Equal((SettingsCellId.FlightMode, true), (flightMode.SettingsCellId, flightMode.SettingsItemData.SettingsCellSwitch));
 
             await app.Platform.MainThread.InvokeOnMainThreadAsync(() => flightMode.SettingsItemData.SettingsCellSwitch = false);
+            await StartedApp.WaitAsync(async () => await FakeFlightModeAsync() == "1,1" && await configuration.GetConfiguration(SidebarConfigurationKeys.CurrentFlightModeState));
+            Assert.Equal((ConnectionState.NotConnected, false), (BasicLocator.CurrentBasic.Resolve<IConnectionStateProvider>().ConnectionState, flightMode.SettingsItemData.SettingsCellSwitch));
 
-            await StartedApp.WaitAsync(() => Task.FromResult(flightMode.SettingsItemData.SettingsCellSwitch));
-            Assert.Equal(ConnectionState.Connected, BasicLocator.CurrentBasic.Resolve<IConnectionStateProvider>().ConnectionState);
-            Assert.False(await BasicLocator.CurrentBasic.Resolve<IConfigurationService>().GetConfiguration(SidebarConfigurationKeys.CurrentFlightModeState));
-            await BackHomeAsync();
+            // The row ignores switch changes for 1.5 s after its own toggle.
+            await Task.Delay(2000);
+            var alerts = HostAlerts.Shown.Count;
+            await app.Platform.MainThread.InvokeOnMainThreadAsync(() => flightMode.SettingsItemData.SettingsCellSwitch = true);
+            await StartedApp.WaitAsync(() => Task.FromResult(HostAlerts.Shown.Count > alerts && !flightMode.SettingsItemData.SettingsCellSwitch));
+            Assert.Equal("1,1", await FakeFlightModeAsync());
         }
         finally
         {
             foundation.PairingType = pairing;
+            var ids = HearingSystem.Sides.ToDictionary(side => side, side => HearingSystem.DiscoveryInformation().GetGuid(side));
+            await (await BasicLocator.CurrentBasic.Resolve<RENBEVIA.Foundation.Acoustic.Abstractions.IHearingSystemFactory>().LoadAsync(ids, CancellationToken.None)).FlightMode().DisableAsync(CancellationToken.None);
+            await configuration.SetConfiguration(SidebarConfigurationKeys.CurrentFlightModeState, false);
         }
+
+        Assert.Equal(("0,0", ConnectionState.Connected), (await FakeFlightModeAsync(), BasicLocator.CurrentBasic.Resolve<IConnectionStateProvider>().ConnectionState));
+        await BackHomeAsync();
     }
 
     [Fact]
-    public async Task CallControlHandsFreeAndTvSoundRows_OnTheAndroidHostWithTheFakes_OfferNothingToWrite()
+    public async Task CallControlRow_OnTheAndroidHost_LeavesTheSettingsShown()
     {
         var settings = await OpenSettingsAsync();
 
         await TapAsync(settings, SettingsCellId.CallControl);
         await StartedApp.WaitAsync(async () => (await app.Platform.ShownPageAsync()).Navigation.NavigationStack[^1] is HearingAidSettingsPage);
+        await BackHomeAsync();
+    }
 
-        await TapAsync(settings, SettingsCellId.HandsFree);
-        var handsFree = (HandsFreeViewModel)(await app.WaitForPageAsync<HandsFreePage>()).BindingContext;
-        await StartedApp.WaitAsync(() => Task.FromResult(handsFree.HandsFreeModeList != null));
-        Assert.Equal([(HandsFreeState.Active, false), (HandsFreeState.SpeakerOnly, false)], handsFree.HandsFreeModeList.Select(mode => (mode.HandsFreeState, mode.IsActive)));
-        await app.Platform.MainThread.InvokeOnMainThreadAsync(() =>
+    [Fact]
+    public async Task HandsFreeActiveChosen_TurnsOnTheFakesHeadsetMode_WhichThePageReadsBack()
+    {
+        var handsFree = await OpenHandsFreeAsync();
+        Assert.Equal([(HandsFreeState.Active, false), (HandsFreeState.SpeakerOnly, true)], handsFree.HandsFreeModeList.Select(mode => (mode.HandsFreeState, mode.IsActive)));
+        try
         {
-            handsFree.SelectedHandsFreeMode = handsFree.HandsFreeModeList[0];
-            return ((Component.Contracts.Commands.IAsyncCommand)handsFree.SelectionChanged).ExecuteAsync(null);
-        });
-        Assert.Null(handsFree.SelectedHandsFreeMode);
-        await GoBackAsync<HearingAidSettingsPage>();
+            await app.Platform.MainThread.InvokeOnMainThreadAsync(() =>
+            {
+                handsFree.SelectedHandsFreeMode = handsFree.HandsFreeModeList[0];
+                return ((Component.Contracts.Commands.IAsyncCommand)handsFree.SelectionChanged).ExecuteAsync(null);
+            });
 
+            await app.WaitForPageAsync<HearingAidSettingsPage>();
+            Assert.True(await HearingSystem.HeadsetMode().IsEnabledAsync(Side.Left));
+            Assert.True(await HearingSystem.HeadsetMode().IsEnabledAsync(Side.Right));
+            await BackHomeAsync();
+            Assert.True((await OpenHandsFreeAsync()).HandsFreeModeList[0].IsActive);
+            await GoBackAsync<HearingAidSettingsPage>();
+            await BackHomeAsync();
+        }
+        finally
+        {
+            await HearingSystem.HeadsetMode().DisableAsync(receiverSide: ReceiverSide.Pair);
+        }
+    }
+
+    [Fact]
+    public async Task TvSoundUnpairConfirmed_RemovesTheStreamerFromTheFake_AndTheListShowsNone()
+    {
+        var settings = await OpenSettingsAsync();
         await TapAsync(settings, SettingsCellId.UnpairTvSound);
         var tvSound = (TvSoundUnpairingViewModel)(await app.WaitForPageAsync<TvSoundUnpairingPage>()).BindingContext;
-        Assert.Empty(tvSound.PairedTvSoundDeviceList);
+        await StartedApp.WaitAsync(() => Task.FromResult(tvSound.PairedTvSoundDeviceList.Count == 1));
+        var streamer = tvSound.PairedTvSoundDeviceList[0].Name;
+        Assert.Equal([streamer], (await HearingSystem.TvStreamer().GetAllTvStreamerAsync(HearingSystem.MasterSide)).Select(device => device.Name));
+
+        HostAlerts.Answer(BasicLocator.CurrentBasic.Resolve<ILocalizationService>().GetLocalizedString(LocalizationKeys.TvSoundUnpairButtonText));
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => tvSound.ItemTappedCommand.ExecuteAsync(tvSound.PairedTvSoundDeviceList[0]));
+
+        await StartedApp.WaitAsync(() => Task.FromResult(tvSound.IsNoDevicePaired));
+        Assert.Empty(await HearingSystem.TvStreamer().GetAllTvStreamerAsync(HearingSystem.MasterSide));
+        await BasicLocator.CurrentBasic.Resolve<ISqlDatabaseAccess>().ExecuteStatementAsync($"UPDATE TvStreamerEntity SET TvStreamers = '[\"{streamer}\"]'");
         await GoBackAsync<HearingAidSettingsPage>();
         await BackHomeAsync();
+    }
+
+    private async Task<HandsFreeViewModel> OpenHandsFreeAsync()
+    {
+        await TapAsync(await OpenSettingsAsync(), SettingsCellId.HandsFree);
+        var handsFree = (HandsFreeViewModel)(await app.WaitForPageAsync<HandsFreePage>()).BindingContext;
+        await StartedApp.WaitAsync(() => Task.FromResult(handsFree.HandsFreeModeList != null));
+        return handsFree;
+    }
+
+    private async Task<string> FakeFlightModeAsync()
+    {
+        var rows = await BasicLocator.CurrentBasic.Resolve<ISqlDatabaseAccess>().ExecuteStatementAsync("SELECT IsEnabled FROM FlightModeEntity ORDER BY Side");
+        return string.Join(",", rows.Select(row => row["IsEnabled"]));
     }
 
     private Task TapAsync(HearingAidSettingsPageViewModel settings, SettingsCellId row) =>
