@@ -1,5 +1,6 @@
 using System.Net.Http.Json;
 using Component.CloudProMobile.CloudProgrammer.Contracts;
+using DRALADEX.Host;
 using Component.CloudProMobile.SignalRClient.Contracts;
 using DORVINIX.SAT.FittingApps.FitAppBaseContracts;
 using FitAppBaseShared.CloudPro;
@@ -22,14 +23,10 @@ public class CloudProTests(StartedApp app)
         var request = await BackendAdmin.PostAsync<RemoteFittingRequest>("/admin/cloudpro/sessions",
             new { ConnexxId = "hcp-1", PatientId = "patient-1", HubName = "RemoteFittingHub" });
         var messages = $"/admin/cloudpro/sessions/{request.ChannelToken}/messages";
-        var programmer = BasicLocator.CurrentBasic.Resolve<ICloudProgrammerService>();
-        var asked = new List<string>();
+        var remoteFitting = BasicLocator.CurrentBasic.Resolve<IRemoteFittingService>();
+        var alertsBefore = HostAlerts.Shown.Count;
 
-        Assert.True(await programmer.SetupCloudConnectionAsync(request, (hcpName, _) =>
-        {
-            asked.Add(hcpName);
-            return Task.FromResult(ConfirmationResult.Yes);
-        }));
+        await remoteFitting.StartRemoteFitting(request);
         await BackendAdmin.WaitForAsync(messages, calls => calls.AsArray().FirstOrDefault(call => (string)call["Method"] == "RegisterClientWithNotification"));
 
         var sessionId = Guid.NewGuid();
@@ -41,9 +38,9 @@ public class CloudProTests(StartedApp app)
             SessionId = sessionId, MessageId = frameId, Side = Side.Right, RequestData = [0x10, 0x20], ExpectedAnswerLength = 3, BleTransceiveTimeoutMs = 2000
         });
         var frameAnswer = await BackendAdmin.WaitForAsync(messages, calls => calls.AsArray().FirstOrDefault(call => (string)call["Method"] == "IICSendFrameAnswer"));
-        await programmer.StopProgrammerService();
+        remoteFitting.StopRemoteFitting();
 
-        Assert.Equal(["Dr. Berg"], asked);
+        Assert.Contains(HostAlerts.Shown.Skip(alertsBefore), alert => alert.Contains("Dr. Berg"));
         Assert.Equal(((int)ConfirmationResult.Yes).ToString(), confirmation["Arguments"][2]["Result"].ToJsonString());
         Assert.Equal(("hcp-1", "patient-1"), ((string)frameAnswer["Arguments"][0], (string)frameAnswer["Arguments"][1]));
         Assert.Equal(frameId.ToString(), (string)frameAnswer["Arguments"][2]["MessageId"]);
