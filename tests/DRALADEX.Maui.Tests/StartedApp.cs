@@ -13,7 +13,7 @@ namespace DRALADEX.Maui.Tests;
 
 /// <summary>
 /// The app started once on the host, as a user starts it, pointed at the backend stand-in started
-/// in-process on a free port: the country chosen on the first page, the fake hearing aids switched on
+/// in-process on a free port, with its own local app-data folder: the country chosen on the first page, the fake hearing aids switched on
 /// in the debug menu, found by the scan and selected; the pages shown on the way are kept in order.
 /// </summary>
 public sealed class StartedApp : IAsyncLifetime
@@ -24,8 +24,10 @@ public sealed class StartedApp : IAsyncLifetime
 
     public async Task InitializeAsync()
     {
+        var dataDirectory = Path.Combine(Path.GetTempPath(), $"draladex-start-{Guid.NewGuid()}");
+        System.Environment.SetEnvironmentVariable("XDG_DATA_HOME", Directory.CreateDirectory(Path.Combine(dataDirectory, "local")).FullName);
         BackendAdmin.Start();
-        Platform = await HostPlatform.StartAsync(Path.Combine(Path.GetTempPath(), $"draladex-start-{Guid.NewGuid()}"));
+        Platform = await HostPlatform.StartAsync(dataDirectory);
 
         var welcome = await WaitForPageAsync<WelcomePage>();
         var consent = (GeneralConsentViewModel)welcome.BindingContext;
