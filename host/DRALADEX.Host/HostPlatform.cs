@@ -75,6 +75,7 @@ public sealed class HostPlatform
             services.AddSingleton<ISecureStorage>(new HostSecureStorage());
             services.AddSingleton<IVersionTracking>(new HostVersionTracking(appInfo));
             services.AddSingleton<IDeviceInfo>(new HostDeviceInfo());
+            services.AddSingleton<IDeviceDisplay>(new HostDeviceDisplay());
             services.AddSingleton<IPermissions>(new HostPermissions(mainThread));
             services.AddSingleton<IMainThread>(mainThread);
             services.AddSingleton<IConnectivity>(new HostConnectivity());

@@ -81,6 +81,7 @@ public static class ComponentsStartup
         services.AddSingleton<IToastMessageService, ToastMessageService>();
         services.AddSingleton<IFileStorageService, FileStorageService>();
         services.AddSingleton<IUiThreadService, UiThreadService>();
+        services.AddSingleton<IDeviceInformationService, DeviceInformationService>();
         services.AddSingleton<IAppPermissions, AppPermissions>();
         services.AddSingleton<IInternetConnectivityWatchdog, InternetConnectivityWatchdog>();
         services.AddSingleton<IApplicationLifecycle, ApplicationLifecycle>();
