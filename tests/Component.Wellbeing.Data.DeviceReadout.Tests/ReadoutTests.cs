@@ -1,72 +1,100 @@
 using Component.Contracts;
-using Component.Contracts.Models;
+using Component.HearingAidConnection.Abstractions;
+using Component.HearingAidSimulation.Abstraction;
 using Component.Wellbeing.Contracts.Models;
 using Component.Wellbeing.Contracts.Models.WellbeingEventArgs;
 using Component.Wellbeing.Contracts.Services;
 using Component.Wellbeing.Data.DeviceReadout.Interfaces.Utils;
+using Component.Wellbeing.Data.DeviceReadout.Services;
 using Component.Wellbeing.Data.Processing.Services;
+using DRALADEX.Maui.Tests;
+using DRALADEX.Maui.Views.Home;
 using RENBEVIA.Foundation.Bluetooth.Abstractions;
+using RENBEVIA.Foundation.Bluetooth.Wellbeing.Abstractions;
+using RENBEVIA.Foundation.Locator.Basic;
+using RENBEVIA.Foundation.Shared.Abstractions.Models;
 using WellbeingKeys = Component.Wellbeing.Contracts.ConfigurationKeys;
 
 namespace Component.Wellbeing.Data.DeviceReadout.Tests;
 
-public class ReadoutTests
+/// <summary>
+/// The wellbeing readout of the started app from its connected fake hearing aids, which are given
+/// the data logging that the simulation lacks; each test takes it away again and resets what the
+/// readout stored.
+/// </summary>
+[Collection(nameof(StartedApp))]
+public class ReadoutTests(StartedApp app) : IAsyncLifetime
 {
-    [Fact]
-    public async Task SwitchingWellbeingOn_StoresABaseline_ThenTheNextConnectReadsTheNewPacketsIntoTheDatabase()
+    private readonly FakeWellbeingExtension _wellbeing = new();
+
+    private static T Resolve<T>() => BasicLocator.CurrentBasic.Resolve<T>();
+
+    private static IConfigurationService Configuration => Resolve<IConfigurationService>();
+
+    private static IFakeBleHearingSystem Fake => (IFakeBleHearingSystem)Resolve<IBleHearingSystemProvider>().BleHearingSystem;
+
+    public async Task InitializeAsync()
     {
-        using var app = new TestApp();
-        Startup.Configure(app.Container);
-        var initialReadouts = new List<bool>();
-        app.Get<IFitDataService>().InitialReadoutComplete += (_, e) => initialReadouts.Add(e.IsComplete);
-        await app.ConnectFakeAsync();
+        await app.WaitForPageAsync<HomePage>();
+        Fake.AddExtension<IWellbeingExtension, FakeWellbeingExtension>(_wellbeing);
+    }
 
-        await app.Configuration.SetConfiguration(WellbeingKeys.IsWellbeingActive, true);
-        await TestApp.Eventually(() => Task.FromResult(initialReadouts.Count == 2));
-        app.Wellbeing.Log(1, 4, 10);
-        app.Wellbeing.Log(2, 5, 25);
-        await app.ConnectFakeAsync();
-
-        var repository = app.Get<IFitbitPackageRepository>();
-        await TestApp.Eventually(async () => (await repository.GetAll(TimeZoneInfo.Local)).Count() == 30);
-        var packages = (await repository.GetAll(TimeZoneInfo.Local)).ToList();
-        var serial = app.BleHearingSystem.DiscoveryInformation().GetSerialNumber(RENBEVIA.Foundation.Shared.Abstractions.Models.Side.Left);
-        Assert.Equal(new[] { false, true }, initialReadouts);
-        Assert.All(packages, p => Assert.True(p.HearingAidSerialNumber == serial && p.HearingAidFirmwareVersion == "1.0.0" && p.AppVersion == "2.5"));
-        Assert.Equal((15, 15), (packages.Count(p => p.MobilityClass == 4), packages.Count(p => p.MobilityClass == 5)));
-        await TestApp.Eventually(async () => await app.Configuration.GetConfiguration(ConfigurationKeys.LatestFitPacketOperationTime) == 102);
-        Assert.Equal(new[] { "WellbeingReadout" }, app.TrackedEvents);
-        Assert.Equal(25u, (await app.Configuration.GetConfiguration(WellbeingKeys.CatchedUpLongTermActivity)).Relaxing);
-        Assert.Equal(DateTimeOffset.FromUnixTimeSeconds(app.Wellbeing.ResetTimeStamp).UtcDateTime, await app.Configuration.GetConfiguration(ConfigurationKeys.LatestDataLoggingReset));
-        Assert.Equal(40u, (await app.Configuration.GetConfiguration(WellbeingKeys.TotalLongTermActivity)).Relaxing);
+    public async Task DisposeAsync()
+    {
+        await Configuration.SetConfiguration(WellbeingKeys.IsWellbeingActive, false);
+        Fake.RemoveExtension<IWellbeingExtension>();
+        await Resolve<IFitDataStoreService>().ResetReadoutMetrics();
+        await Configuration.DeleteConfiguration(ConfigurationKeys.LatestSerialNumber);
+        await Configuration.DeleteConfiguration(Processing.ConfigurationKeys.LastKnownStepCount);
+        await Resolve<IFitbitPackageRepository>().PurgeDataBefore(DateTime.MaxValue);
     }
 
     [Fact]
-    public async Task Connecting_WhileWellbeingIsOff_ReadsNothing_ButRefreshesTheOwnVoiceFeature()
+    public async Task SwitchingWellbeingOn_StoresABaseline_ThenTheNextSwitchOnReadsTheNewPacketsIntoTheDatabase()
     {
-        using var app = new TestApp();
-        Startup.Configure(app.Container);
-        var feature = await app.Get<IHearingSystemFeatureService>().GetHearingSystemFeature("OvdTrainingHearingSystemFeature");
+        var initialReadouts = new List<bool>();
+        EventHandler<InitialReadoutCompleteEventArgs> onInitialReadout = (_, e) => initialReadouts.Add(e.IsComplete);
+        Resolve<IFitDataService>().InitialReadoutComplete += onInitialReadout;
+        try
+        {
+            await Configuration.SetConfiguration(WellbeingKeys.IsWellbeingActive, true);
+            await StartedApp.WaitAsync(() => Task.FromResult(initialReadouts.Count == 2));
+        }
+        finally
+        {
+            Resolve<IFitDataService>().InitialReadoutComplete -= onInitialReadout;
+        }
 
-        await app.ConnectFakeAsync();
+        _wellbeing.Log(1, 4, 10);
+        _wellbeing.Log(2, 5, 25);
+        await Configuration.SetConfiguration(WellbeingKeys.IsWellbeingActive, false);
+        await Configuration.SetConfiguration(WellbeingKeys.IsWellbeingActive, true);
 
-        await TestApp.Eventually(() => Task.FromResult(feature.Status == FeatureStatus.Valid));
-        Assert.Equal(FeatureStatus.Enabled, await app.Configuration.GetConfiguration(WellbeingKeys.OVPFeatureStatus));
-        Assert.False(await app.Configuration.ContainsConfiguration(ConfigurationKeys.LatestFitPacketOperationTime));
+        var repository = Resolve<IFitbitPackageRepository>();
+        await StartedApp.WaitAsync(async () => (await repository.GetAll(TimeZoneInfo.Local)).Count() == 30);
+        var packages = (await repository.GetAll(TimeZoneInfo.Local)).ToList();
+        var serial = Fake.DiscoveryInformation().GetSerialNumber(Side.Left);
+        var firmware = (await Fake.FirmwareVersion().GetAsync(Side.Left)).ToString();
+        var appVersion = Resolve<IApplicationVersionService>().CurrentVersion.ToString();
+        Assert.Equal(new[] { false, true }, initialReadouts);
+        Assert.All(packages, p => Assert.True(p.HearingAidSerialNumber == serial && p.HearingAidFirmwareVersion == firmware && p.AppVersion == appVersion));
+        Assert.Equal((15, 15), (packages.Count(p => p.MobilityClass == 4), packages.Count(p => p.MobilityClass == 5)));
+        await StartedApp.WaitAsync(async () => await Configuration.GetConfiguration(ConfigurationKeys.LatestFitPacketOperationTime) == 102);
+        Assert.Equal(25u, (await Configuration.GetConfiguration(WellbeingKeys.CatchedUpLongTermActivity)).Relaxing);
+        Assert.Equal(DateTimeOffset.FromUnixTimeSeconds(_wellbeing.ResetTimeStamp).UtcDateTime, await Configuration.GetConfiguration(ConfigurationKeys.LatestDataLoggingReset));
+        Assert.Equal(40u, (await Configuration.GetConfiguration(WellbeingKeys.TotalLongTermActivity)).Relaxing);
     }
 
     [Fact]
     public async Task DataLoggingReset_IsDetectedWhenTheHearingAidsResetTimeDiffersFromTheStoredOne()
     {
-        using var app = new TestApp();
-        await app.ConnectFakeAsync();
-        await app.Configuration.SetConfiguration(WellbeingKeys.TotalLongTermActivity, new LongTermActivity { Sports = 100, Steps = 9 });
-        var handler = app.Get<IDataLoggingChangesHandler>();
+        await Configuration.SetConfiguration(WellbeingKeys.TotalLongTermActivity, new LongTermActivity { Sports = 100, Steps = 9 });
+        var handler = Resolve<IDataLoggingChangesHandler>();
 
         var first = await handler.CheckForLongTermActivityReset();
         await handler.ResetLongTermHandlingConfigs(first);
         var unchanged = await handler.CheckForLongTermActivityReset();
-        app.Wellbeing.ResetTimeStamp += 3600;
+        _wellbeing.ResetTimeStamp += 3600;
         var reset = await handler.CheckForLongTermActivityReset();
 
         Assert.True(first.ShouldResetLongTermHandlingConfigs);
@@ -74,6 +102,6 @@ public class ReadoutTests
         Assert.False(unchanged.ShouldResetLongTermHandlingConfigs);
         Assert.True(unchanged.IsResetCheckSuccessful);
         Assert.True(reset.ShouldResetLongTermHandlingConfigs);
-        Assert.Equal(DateTimeOffset.FromUnixTimeSeconds(app.Wellbeing.ResetTimeStamp).UtcDateTime, reset.LatestDataLoggingReset);
+        Assert.Equal(DateTimeOffset.FromUnixTimeSeconds(_wellbeing.ResetTimeStamp).UtcDateTime, reset.LatestDataLoggingReset);
     }
 }

@@ -30,14 +30,4 @@ internal static class Packages
     /// </summary>
     public static IEnumerable<FitbitPackage> Packet(DateTime start, uint mobilityClass, uint firstSteps, int otc) =>
         Enumerable.Range(0, 15).Select(i => At(start.AddMinutes(i), mobilityClass, firstSteps + (uint)i, otc, otc, i + 1));
-
-    public static async Task Eventually(Func<Task<bool>> condition)
-    {
-        for (var i = 0; i < 200 && !await condition(); i++)
-        {
-            await Task.Delay(50);
-        }
-
-        Assert.True(await condition());
-    }
 }
