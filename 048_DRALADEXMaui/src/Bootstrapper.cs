@@ -82,6 +82,8 @@ namespace DRALADEX.Maui
             serviceCollection.RegisterSingleton<RENBEVIA.Plugin.BLE.Abstractions.Contracts.IBluetoothLE, RENBEVIA.Plugin.BLE.BluetoothLE>();
             serviceCollection.RegisterSingleton<RENBEVIA.Foundation.Shared.Abstractions.Contracts.IVolumeProvider, RENBEVIA.Foundation.Shared.Abstractions.Contracts.VolumeProvider>();
             serviceCollection.RegisterSingleton<IDiscovery, Discovery>();
+            serviceCollection.RegisterSingleton<FapiAccessLayer.IUnknownStepCallback, DRALADEX.Core.Services.HearingSystem.UnknownStepCallback>();
+            FapiProtocol.Droid.FapiProtocol.Init(serviceCollection);
         }
 
         /// <summary>

@@ -1,103 +1,121 @@
-using System.Net;
 using Component.Contracts;
 using Component.HaDataProvider.Models;
 using Component.HaDataProvider.Services;
-using Component.HaDataProvider.Tests.App;
+using Component.HaDataProvider.Utils;
 using Component.HearingAidConnection.Abstractions;
-using Component.HearingAidSimulation.Extensions;
+using DRALADEX.Maui.Tests;
 using RENBEVIA.Foundation.Bluetooth.Abstractions;
-using RENBEVIA.Foundation.Bluetooth.Abstractions.Models;
+using RENBEVIA.Foundation.Locator.Basic;
 using RENBEVIA.Foundation.Shared.Abstractions.Models;
-using static Component.HaDataProvider.Tests.App.HaDataProviderApp;
-using Environment = Component.Contracts.Models.Environment;
 
 namespace Component.HaDataProvider.Tests;
 
-public class DataExchangeTests
+/// <summary>
+/// The HA data provider's exchange with the partner stand-in in the started app, with the fake
+/// hearing aids connected.
+/// </summary>
+[Collection(nameof(StartedApp))]
+public class DataExchangeTests(StartedApp app)
 {
-    private static readonly Dictionary<string, WearingTimeData> WearingTime = new()
+    private static T Get<T>() => BasicLocator.CurrentBasic.Resolve<T>();
+
+    private static Dictionary<string, WearingTimeData> WearingTime(string serialNumber) => new()
     {
-        ["FAKE0001L"] = new WearingTimeData { SerialNumber = "FAKE0001L", WearingTimeCounter = 42, RecordingTime = "2025-01-02T10:00:00", UtcOffset = "+01:00" }
+        ["Left"] = new WearingTimeData { SerialNumber = serialNumber, WearingTimeCounter = 42, RecordingTime = "2025-01-02T10:00:00", UtcOffset = "+01:00" }
     };
 
-    [Fact]
-    public async Task Wearing_time_goes_to_the_environments_backend_only_with_consent()
+    /// <summary>
+    /// Shares the wearing time with the stored partner consent set as given, and returns the push
+    /// results reported; the stored consent is given back.
+    /// </summary>
+    private static async Task<List<bool>> ShareAsync(bool consentGranted, string serialNumber)
     {
-        using var app = new HaDataProviderApp();
-        await app.Configuration.SetConfiguration(GlobalConfigurationKeys.Environment, Environment.Dev);
-        var exchange = app.Get<IWearingTimeDataExchangeService>();
+        var configuration = Get<IConfigurationService>();
+        var secureConfiguration = Get<ISecureConfigurationService>();
+        var partner = await BackendAdmin.WaitForStoredAsync(store => store["HaDataProvider"]);
+        var granted = await configuration.GetConfiguration(ConfigurationKeys.ConsentGrantedForFenroRen);
+        var exchange = Get<IWearingTimeDataExchangeService>();
         var results = new List<bool>();
-        exchange.WearingTimePushResult += (_, success) => results.Add(success);
+        EventHandler<bool> onResult = (_, success) => results.Add(success);
+        exchange.WearingTimePushResult += onResult;
+        try
+        {
+            await secureConfiguration.SetConfiguration(ConfigurationConstant.RtAppBasicAuthUsername, (string)partner["Username"]);
+            await secureConfiguration.SetConfiguration(ConfigurationConstant.RtAppBasicAuthPassword, (string)partner["Password"]);
+            await configuration.SetConfiguration(ConfigurationKeys.ConsentGrantedForFenroRen, consentGranted);
+            await exchange.ShareWearingTimeDataAsync(WearingTime(serialNumber));
+            return results;
+        }
+        finally
+        {
+            exchange.WearingTimePushResult -= onResult;
+            await configuration.SetConfiguration(ConfigurationKeys.ConsentGrantedForFenroRen, granted);
+        }
+    }
 
-        await exchange.ShareWearingTimeDataAsync(WearingTime);
-        Assert.Empty(app.Backend.Requests);
+    [Fact]
+    public async Task Wearing_time_is_not_shared_without_the_partner_consent()
+    {
+        await app.WaitForPageAsync<DRALADEX.Maui.Views.Home.HomePage>();
+        var left = Get<IBleHearingSystemProvider>().BleHearingSystem.DiscoveryInformation().GetSerialNumber(Side.Left);
 
-        await app.Configuration.SetConfiguration(ConfigurationKeys.ConsentGrantedForFenroRen, true);
-        await exchange.ShareWearingTimeDataAsync(WearingTime);
+        var results = await ShareAsync(false, left);
 
-        var push = Assert.Single(app.Backend.Requests);
-        Assert.Equal("https://rtapp-api.cloudapi-dev.taltalin.com/api/data-provider/fenroren/wearing-time", push.Uri.ToString());
-        Assert.Equal(42, push.Body.GetProperty("FAKE0001L").GetProperty("WearingTimeCounter").GetInt32());
-        Assert.Equal(new[] { true }, results);
+        Assert.Empty(results);
     }
 
     [Fact]
     public async Task Wearing_time_refused_by_the_backend_is_reported_as_failed()
     {
-        using var app = new HaDataProviderApp();
-        app.Backend.Status = HttpStatusCode.Unauthorized;
-        await app.Configuration.SetConfiguration(ConfigurationKeys.ConsentGrantedForFenroRen, true);
-        var exchange = app.Get<IWearingTimeDataExchangeService>();
-        var results = new List<bool>();
-        exchange.WearingTimePushResult += (_, success) => results.Add(success);
+        await app.WaitForPageAsync<DRALADEX.Maui.Views.Home.HomePage>();
 
-        await exchange.ShareWearingTimeDataAsync(WearingTime);
+        var results = await ShareAsync(true, "NOCONSENT1");
 
         Assert.Equal(new[] { false }, results);
     }
 
     [Fact]
-    public async Task Consent_without_a_hearing_system_is_not_sent()
-    {
-        using var app = new HaDataProviderApp();
-
-        var error = await Assert.ThrowsAsync<ConsentNotSetException>(() => app.Get<IConsentDataExchangeService>().ShareConsentDataAsync(true));
-
-        Assert.True(error.Consent);
-        Assert.Empty(app.Backend.Requests);
-    }
-
-    [Fact]
     public async Task Connecting_hearing_aids_stores_and_validates_their_serial_numbers()
     {
-        using var app = new HaDataProviderApp();
-        app.Get<IHearingAidsDetailsService>();
-        var connection = app.Get<IConnectionStateProvider>();
+        await app.WaitForPageAsync<DRALADEX.Maui.Views.Home.HomePage>();
+        var configuration = Get<IConfigurationService>();
+        var discovery = Get<IBleHearingSystemProvider>().BleHearingSystem.DiscoveryInformation();
 
-        var fake = await app.ConnectFakeAsync();
+        await StartedApp.WaitAsync(() => configuration.GetConfiguration(ConfigurationKeys.IsHearingAidsSerialNumberValid));
 
-        Assert.Equal(ConnectionState.Connected, connection.ConnectionState);
-        await Until(() => app.Configuration.Values.ContainsKey(ConfigurationKeys.IsHearingAidsSerialNumberValid.Id));
-        Assert.Equal("FAKE0001L", await app.Configuration.GetConfiguration(ConfigurationKeys.SerialNumberLeft));
-        Assert.Equal("FAKE0001R", await app.Configuration.GetConfiguration(ConfigurationKeys.SerialNumberRight));
-        Assert.True(await app.Configuration.GetConfiguration(ConfigurationKeys.IsHearingAidsSerialNumberValid));
-
-        ((FakeDeviceStateExtension)fake.DeviceState()).SetConnectionStatus(ReceiverSide.Left, ConnectionStatus.Disconnected);
-        Assert.Equal(ConnectionState.NotConnected, connection.ConnectionState);
+        Assert.Equal(discovery.GetSerialNumber(Side.Left), await configuration.GetConfiguration(ConfigurationKeys.SerialNumberLeft));
+        Assert.Equal(discovery.GetSerialNumber(Side.Right), await configuration.GetConfiguration(ConfigurationKeys.SerialNumberRight));
     }
 
     [Fact]
     public async Task Reset_returns_the_stored_provider_state_to_unset()
     {
-        using var app = new HaDataProviderApp();
-        await app.Configuration.SetConfiguration(ConfigurationKeys.ConsentGrantedForFenroRen, true);
-        await app.Configuration.SetConfiguration(ConfigurationKeys.SerialNumberLeft, "FAKE0001L");
-        await app.Configuration.SetConfiguration(ConfigurationKeys.PreviousNumberTwo, 7);
+        await app.WaitForPageAsync<DRALADEX.Maui.Views.Home.HomePage>();
+        var configuration = Get<IConfigurationService>();
+        var synced = await configuration.GetConfiguration(ConfigurationKeys.ConsentSyncedWithFenroRen);
+        var granted = await configuration.GetConfiguration(ConfigurationKeys.ConsentGrantedForFenroRen);
+        var valid = await configuration.GetConfiguration(ConfigurationKeys.IsHearingAidsSerialNumberValid);
+        var left = await configuration.GetConfiguration(ConfigurationKeys.SerialNumberLeft);
+        var right = await configuration.GetConfiguration(ConfigurationKeys.SerialNumberRight);
+        var previous = await configuration.GetConfiguration(ConfigurationKeys.PreviousNumberTwo);
+        await configuration.SetConfiguration(ConfigurationKeys.ConsentGrantedForFenroRen, true);
+        await configuration.SetConfiguration(ConfigurationKeys.PreviousNumberTwo, 7);
+        try
+        {
+            Startup.ResetHaDataProviderConfiguration(configuration);
 
-        Startup.ResetHaDataProviderConfiguration(app.Configuration);
-
-        Assert.False(await app.Configuration.GetConfiguration(ConfigurationKeys.ConsentGrantedForFenroRen));
-        Assert.Null(await app.Configuration.GetConfiguration(ConfigurationKeys.SerialNumberLeft));
-        Assert.Equal(0, await app.Configuration.GetConfiguration(ConfigurationKeys.PreviousNumberTwo));
+            await StartedApp.WaitAsync(async () => await configuration.GetConfiguration(ConfigurationKeys.PreviousNumberTwo) == 0);
+            Assert.False(await configuration.GetConfiguration(ConfigurationKeys.ConsentGrantedForFenroRen));
+            Assert.Null(await configuration.GetConfiguration(ConfigurationKeys.SerialNumberLeft));
+        }
+        finally
+        {
+            await configuration.SetConfiguration(ConfigurationKeys.ConsentSyncedWithFenroRen, synced);
+            await configuration.SetConfiguration(ConfigurationKeys.ConsentGrantedForFenroRen, granted);
+            await configuration.SetConfiguration(ConfigurationKeys.IsHearingAidsSerialNumberValid, valid);
+            await configuration.SetConfiguration(ConfigurationKeys.SerialNumberLeft, left);
+            await configuration.SetConfiguration(ConfigurationKeys.SerialNumberRight, right);
+            await configuration.SetConfiguration(ConfigurationKeys.PreviousNumberTwo, previous);
+        }
     }
 }

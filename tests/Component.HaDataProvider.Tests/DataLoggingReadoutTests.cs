@@ -2,33 +2,52 @@ using Component.HaDataProvider.Abstractions;
 using Component.HaDataProvider.Tests.App;
 using Component.HearingAidSimulation.Abstraction;
 using DORVINIX.SAT.Fitting.DeviceAccess.FapiFramework.Contracts;
+using Component.HearingAidConnection.Abstractions;
+using DRALADEX.Maui.Tests;
 using FapiAccessLayer;
 using FapiAccessLayer.ProductFapiConfiguration.Datalogging;
 using FapiAccessLayer.ProductFapiService.Datalogging;
 using RENBEVIA.Foundation.Bluetooth.Abstractions;
+using RENBEVIA.Foundation.Locator.Basic;
 using RENBEVIA.Foundation.Shared.Abstractions.Exceptions;
 using RENBEVIA.Foundation.Shared.Abstractions.Models;
 using RENBEVIA.Foundation.TaskExtension;
 
 namespace Component.HaDataProvider.Tests;
 
-public class DataLoggingReadoutTests
+/// <summary>
+/// The data logging readout of the started app's connected fake hearing system, its extension built
+/// by the app's registered factory as the SDK's hearing system builds its extensions; the fake's
+/// FAPI link offers no Datalogging service, so a device link that does stands in for it where a
+/// test needs one.
+/// </summary>
+[Collection(nameof(StartedApp))]
+public class DataLoggingReadoutTests(StartedApp app)
 {
     /// <summary>
-    /// The fake hearing system, with the device's FAPI link in place of the simulation's when one is
-    /// given, and the data logging extension built by the registered factory, as the SDK's hearing
-    /// system builds its extensions.
+    /// Runs the readout on the connected fake, with the device's FAPI link in place of the fake's
+    /// when one is given, and gives the fake its own link back.
     /// </summary>
-    private static async Task<IHearingSystem> FakeWith(HaDataProviderApp app, DataloggingDevice device = null)
+    private async Task<T> OnTheFakeAsync<T>(Func<IHearingSystem, Task<T>> readout, DataloggingDevice device = null)
     {
-        var fake = (IFakeBleHearingSystem)await app.ConnectFakeAsync();
+        await app.WaitForPageAsync<DRALADEX.Maui.Views.Home.HomePage>();
+        var fake = (IFakeBleHearingSystem)BasicLocator.CurrentBasic.Resolve<IBleHearingSystemProvider>().BleHearingSystem;
+        var fapi = fake.Fapi();
         if (device != null)
         {
             fake.AddExtension<IFapiExtension, DataloggingDevice>(device);
         }
 
-        fake.AddExtension<IDataLoggingExtension, IDataLoggingExtension>(app.Get<IExtensionFactory<IDataLoggingExtension>>().GetExtension(fake));
-        return fake;
+        fake.AddExtension<IDataLoggingExtension, IDataLoggingExtension>(BasicLocator.CurrentBasic.Resolve<IExtensionFactory<IDataLoggingExtension>>().GetExtension(fake));
+        try
+        {
+            return await readout(fake);
+        }
+        finally
+        {
+            fake.RemoveExtension<IDataLoggingExtension>();
+            fake.AddExtension<IFapiExtension, IFapiExtension>(fapi);
+        }
     }
 
     private static DataloggingDevice DeviceWithFullLog()
@@ -51,11 +70,9 @@ public class DataLoggingReadoutTests
     [Fact]
     public async Task Readout_reads_every_logged_value_of_Datalogging_16_2_in_one_read_request()
     {
-        using var app = new HaDataProviderApp();
         var device = DeviceWithFullLog();
-        var fake = await FakeWith(app, device);
 
-        var result = await fake.DataLogging().ReadDataLoggingInformation(Side.Left, CancellationToken.None);
+        var result = await OnTheFakeAsync(fake => fake.DataLogging().ReadDataLoggingInformation(Side.Left, CancellationToken.None), device);
 
         var requested = Assert.Single(device.Received.Data).Value.Data;
         Assert.Equal(86, requested.Count);
@@ -71,12 +88,10 @@ public class DataLoggingReadoutTests
     [Fact]
     public async Task Readout_of_another_service_version_requests_and_reports_nothing()
     {
-        using var app = new HaDataProviderApp();
         var device = DeviceWithFullLog();
         device.Version = new Version(16, 3);
-        var fake = await FakeWith(app, device);
 
-        var result = await fake.DataLogging().ReadDataLoggingInformation(Side.Right, CancellationToken.None);
+        var result = await OnTheFakeAsync(fake => fake.DataLogging().ReadDataLoggingInformation(Side.Right, CancellationToken.None), device);
 
         Assert.Empty(device.Received.Data);
         Assert.Empty(result);
@@ -85,19 +100,14 @@ public class DataLoggingReadoutTests
     [Fact]
     public async Task Readout_of_hearing_aids_without_the_Datalogging_service_reports_nothing()
     {
-        using var app = new HaDataProviderApp();
-        var fake = await FakeWith(app);
-
-        Assert.Empty(await fake.DataLogging().ReadDataLoggingInformation(Side.Left, CancellationToken.None));
+        Assert.Empty(await OnTheFakeAsync(fake => fake.DataLogging().ReadDataLoggingInformation(Side.Left, CancellationToken.None)));
     }
 
     [Fact]
     public async Task Readout_whose_write_the_device_refuses_ends_in_a_timeout()
     {
-        using var app = new HaDataProviderApp();
-        var fake = await FakeWith(app, new DataloggingDevice { RefusesWrites = true });
-
-        await Assert.ThrowsAsync<OperationExceededTimeoutException>(() => fake.DataLogging().ReadDataLoggingInformation(Side.Left, CancellationToken.None));
+        await Assert.ThrowsAsync<OperationExceededTimeoutException>(() =>
+            OnTheFakeAsync(fake => fake.DataLogging().ReadDataLoggingInformation(Side.Left, CancellationToken.None), new DataloggingDevice { RefusesWrites = true }));
         Assert.Throws<InvalidHearingSystemException>(() => ((IHearingSystem)null).DataLogging());
     }
 }

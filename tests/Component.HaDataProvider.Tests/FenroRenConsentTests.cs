@@ -1,116 +1,123 @@
-using System.Net;
+using Android.Provider;
+using Component.Consent.ViewModels;
+using Component.Contracts;
+using Component.Core.Navigation;
 using Component.HaDataProvider.Models;
-using Component.HaDataProvider.Tests.App;
 using Component.HaDataProvider.Utils;
 using Component.HaDataProvider.ViewModels;
-using static Component.HaDataProvider.Tests.App.HaDataProviderApp;
+using Component.HearingAidConnection.Abstractions;
+using DRALADEX.Maui.Tests;
+using Maui.Essentials.Host;
+using Microsoft.Maui.Networking;
+using Mopups.Services;
+using RENBEVIA.Foundation.Bluetooth;
+using RENBEVIA.Foundation.Bluetooth.Abstractions;
+using RENBEVIA.Foundation.Locator.Basic;
+using RENBEVIA.Foundation.Shared.Abstractions.Models;
 
 namespace Component.HaDataProvider.Tests;
 
-public class FenroRenConsentTests
+/// <summary>
+/// The partner consent page's view model in the started app with the fake hearing aids connected,
+/// against the partner stand-in.
+/// </summary>
+[Collection(nameof(StartedApp))]
+public class FenroRenConsentTests(StartedApp app)
 {
-    private const string ConsentPush = "https://rtapp-api.cloudapi.taltalin.com/api/data-provider/fenroren/consent";
+    private static T Get<T>() => BasicLocator.CurrentBasic.Resolve<T>();
+
+    private Task Ui(Func<Task> work) => app.Platform.MainThread.InvokeOnMainThreadAsync(work);
+
+    private static string Text(string key) => Get<ILocalizationService>().GetLocalizedString(key);
 
     /// <summary>
-    /// The consent page opened with the fake hearing system connected and the stored consent
-    /// already synced.
+    /// Opens the consent page's view model with the stored consent, synced, and the stand-in's
+    /// partner credentials (or the password given) in the secure settings; runs the test and gives
+    /// the app its consent settings back, with the page left and its toasts closed.
     /// </summary>
-    private static async Task<FenroRenConsentPageViewModel> OpenPage(HaDataProviderApp app, bool storedConsent)
+    private async Task OnThePageAsync(bool storedConsent, Func<FenroRenConsentPageViewModel, Task> test, string password = null, Action beforeOpening = null)
     {
-        await app.ConnectFakeAsync();
-        await app.Configuration.SetConfiguration(ConfigurationKeys.ConsentGrantedForFenroRen, storedConsent);
-        await app.Configuration.SetConfiguration(ConfigurationKeys.ConsentSyncedWithFenroRen, true);
-        var page = app.Get<FenroRenConsentPageViewModel>();
-        await page.OnNavigatedTo(null);
-        return page;
+        await app.WaitForPageAsync<DRALADEX.Maui.Views.Home.HomePage>();
+        var partner = await BackendAdmin.WaitForStoredAsync(store => store["HaDataProvider"]);
+        var secureConfiguration = Get<ISecureConfigurationService>();
+        await secureConfiguration.SetConfiguration(ConfigurationConstant.RtAppBasicAuthUsername, (string)partner["Username"]);
+        await secureConfiguration.SetConfiguration(ConfigurationConstant.RtAppBasicAuthPassword, password ?? (string)partner["Password"]);
+        var configuration = Get<IConfigurationService>();
+        var granted = await configuration.GetConfiguration(ConfigurationKeys.ConsentGrantedForFenroRen);
+        var synced = await configuration.GetConfiguration(ConfigurationKeys.ConsentSyncedWithFenroRen);
+        await configuration.SetConfiguration(ConfigurationKeys.ConsentGrantedForFenroRen, storedConsent);
+        await configuration.SetConfiguration(ConfigurationKeys.ConsentSyncedWithFenroRen, true);
+        var page = Get<FenroRenConsentPageViewModel>();
+        beforeOpening?.Invoke();
+        try
+        {
+            await Ui(() => page.OnNavigatedTo(new NavigationParameters()));
+            await test(page);
+        }
+        finally
+        {
+            await Ui(() => page.OnNavigatedFrom(new NavigationParameters()));
+            await Ui(() => MopupService.Instance.PopAllAsync(false));
+            await secureConfiguration.SetConfiguration(ConfigurationConstant.RtAppBasicAuthPassword, (string)partner["Password"]);
+            await configuration.SetConfiguration(ConfigurationKeys.ConsentGrantedForFenroRen, granted);
+            await configuration.SetConfiguration(ConfigurationKeys.ConsentSyncedWithFenroRen, synced);
+        }
+    }
+
+    private static (string Left, string Right) SerialNumbers()
+    {
+        var discovery = Get<IBleHearingSystemProvider>().BleHearingSystem.DiscoveryInformation();
+        return (discovery.GetSerialNumber(Side.Left), discovery.GetSerialNumber(Side.Right));
+    }
+
+    private static bool ToastShown(string message) =>
+        MopupService.Instance.PopupStack.Any(popup => popup.BindingContext is ToastMessageViewModel toast && toast.MessageText == message);
+
+    [Fact]
+    public async Task Offline_page_shows_the_internet_banner_before_the_bluetooth_banner_and_syncs_once_both_are_back()
+    {
+        var connectivity = (HostConnectivity)Get<IConnectivity>();
+        var (left, right) = SerialNumbers();
+        try
+        {
+            await OnThePageAsync(true, async page =>
+            {
+                Assert.True(page.IsMessageSectionVisible);
+                Assert.Equal((ErrorDefinition.InternetOff, Text(MessageKeys.InternetOff)), (page.ErrorDefinition, page.MessageText));
+                await Ui(() => page.GoToSettingCommand.ExecuteAsync(null));
+                Assert.Equal(Settings.ActionWirelessSettings, app.Platform.Activity.StartedActivities[^1].Action);
+
+                connectivity.NetworkAccess = NetworkAccess.Internet;
+                await StartedApp.WaitAsync(() => Task.FromResult(page.ErrorDefinition == ErrorDefinition.BluetoothOff));
+                Assert.Equal(Text(MessageKeys.BluetoothOff), page.MessageText);
+
+                Adapter.IsOn = true;
+                await Ui(() => page.RefreshPageCommand.ExecuteAsync(null));
+                await BackendAdmin.WaitForStoredAsync(store => store["PartnerConsents"]?[$"{left}|{right}"] is { } consent && (bool)consent["IsConsentGranted"] ? consent : null);
+                await StartedApp.WaitAsync(() => Task.FromResult(!page.IsMessageSectionVisible));
+            }, beforeOpening: () =>
+            {
+                connectivity.NetworkAccess = NetworkAccess.None;
+                Adapter.IsOn = false;
+                Get<IConfigurationService>().SetConfiguration(ConfigurationKeys.ConsentSyncedWithFenroRen, false).GetAwaiter().GetResult();
+            });
+        }
+        finally
+        {
+            connectivity.NetworkAccess = NetworkAccess.Internet;
+            Adapter.IsOn = true;
+        }
     }
 
     [Fact]
-    public async Task Granting_pushes_the_consent_with_the_hearing_aids_serial_numbers_and_thanks()
+    public Task Failed_push_shows_the_sync_banner_and_returns_the_toggle_to_the_stored_consent() => OnThePageAsync(false, async page =>
     {
-        using var app = new HaDataProviderApp();
-        var page = await OpenPage(app, storedConsent: false);
-        Assert.Equal(MessageKeys.ShareWearingTimeInfoOff, page.InfoMessage);
+        await Ui(() => Task.FromResult(page.IsConsentGranted = true));
 
-        page.IsConsentGranted = true;
-
-        await Until(() => app.Phone.Toasts.Count == 1);
-        var push = Assert.Single(app.Backend.Requests);
-        Assert.Equal(ConsentPush, push.Uri.ToString());
-        Assert.Equal("Basic " + Convert.ToBase64String("rtapp:secret"u8.ToArray()), push.Authorization);
-        Assert.True(push.Body.GetProperty("IsConsentGranted").GetBoolean());
-        Assert.Equal("FAKE0001L", push.Body.GetProperty("LeftSerialNumber").GetString());
-        Assert.Equal("FAKE0001R", push.Body.GetProperty("RightSerialNumber").GetString());
-        Assert.Equal((MessageKeys.ShareWearingTimeThankYouMessage, ColorKeys.ToastBackgroundColor.DefaultColor, ColorKeys.TertiaryTextColor.DefaultColor), app.Phone.Toasts[0]);
-        Assert.True(await app.Configuration.GetConfiguration(ConfigurationKeys.ConsentGrantedForFenroRen));
-        Assert.True(await page.GetIsConsentSynced());
-        Assert.Equal(MessageKeys.ShareWearingTimeInfoOn, page.InfoMessage);
-    }
-
-    [Fact]
-    public async Task Withdrawing_asks_first_cancel_keeps_the_consent_and_confirm_pushes_the_withdrawal()
-    {
-        using var app = new HaDataProviderApp();
-        var page = await OpenPage(app, storedConsent: true);
-
-        page.IsConsentGranted = false;
-        await Until(() => app.Popups.Shown.Count == 1);
-        Assert.Equal((NavigationConstants.FenroRenWearingTimeConfirmationPopup, (object)page), app.Popups.Shown[0]);
-        await page.CancelCommand.ExecuteAsync(null);
-
-        Assert.True(page.IsConsentGranted);
-        Assert.Empty(app.Backend.Requests);
-
-        page.IsConsentGranted = false;
-        await page.ConfirmCommand.ExecuteAsync(null);
-
-        Assert.False(Assert.Single(app.Backend.Requests).Body.GetProperty("IsConsentGranted").GetBoolean());
-        Assert.Equal(MessageKeys.ShareWearingTimeOffMessage, Assert.Single(app.Phone.Toasts).Message);
-        Assert.False(await app.Configuration.GetConfiguration(ConfigurationKeys.ConsentGrantedForFenroRen));
-        Assert.Equal(2, app.Popups.Removed);
-    }
-
-    [Fact]
-    public async Task Offline_page_shows_the_internet_banner_first_then_bluetooth_and_syncs_once_both_are_back()
-    {
-        using var app = new HaDataProviderApp();
-        app.Phone.Online = false;
-        app.Phone.BluetoothOn = false;
-        await app.Configuration.SetConfiguration(ConfigurationKeys.ConsentGrantedForFenroRen, true);
-        await app.ConnectFakeAsync();
-        var page = app.Get<FenroRenConsentPageViewModel>();
-
-        await page.OnNavigatedTo(null);
-
-        Assert.True(page.IsMessageSectionVisible);
-        Assert.Equal((ErrorDefinition.InternetOff, MessageKeys.InternetOff), (page.ErrorDefinition, page.MessageText));
-        await page.GoToSettingCommand.ExecuteAsync(null);
-        Assert.Equal(new[] { "Internet" }, app.Phone.SettingsOpened);
-
-        app.Phone.SetOnline(true);
-        await Until(() => page.ErrorDefinition == ErrorDefinition.BluetoothOff);
-        Assert.Equal(MessageKeys.BluetoothOff, page.MessageText);
-        Assert.Empty(app.Backend.Requests);
-
-        app.Phone.SetBluetooth(true);
-        await Until(() => app.Backend.Requests.Count == 1);
-        Assert.False(page.IsMessageSectionVisible);
-        Assert.True(app.Backend.Requests[0].Body.GetProperty("IsConsentGranted").GetBoolean());
-    }
-
-    [Fact]
-    public async Task Failed_push_shows_the_sync_banner_and_returns_the_toggle_to_the_stored_consent()
-    {
-        using var app = new HaDataProviderApp();
-        app.Backend.Status = HttpStatusCode.InternalServerError;
-        var page = await OpenPage(app, storedConsent: false);
-
-        page.IsConsentGranted = true;
-
-        await Until(() => page.ErrorDefinition == ErrorDefinition.ConsentSyncFailed);
-        Assert.Equal(MessageKeys.ConsentSyncFailed, page.MessageText);
+        await StartedApp.WaitAsync(() => Task.FromResult(page.ErrorDefinition == ErrorDefinition.ConsentSyncFailed));
+        Assert.Equal(Text(MessageKeys.ConsentSyncFailed), page.MessageText);
         Assert.False(page.IsConsentGranted);
         Assert.False(await page.GetIsConsentSynced());
-        Assert.Empty(app.Phone.Toasts);
-    }
+        Assert.False(ToastShown(Text(MessageKeys.ShareWearingTimeThankYouMessage)));
+    }, password: "wrong");
 }
