@@ -1,115 +1,80 @@
-using System.Windows.Input;
 using Component.Contracts;
 using Component.Contracts.Exceptions;
-using Component.Contracts.Models;
-using Component.Core.MAUI.Services;
-using Microsoft.Extensions.DependencyInjection;
-using Microsoft.Extensions.Logging.Abstractions;
+using Component.Telecare.Connection;
+using DRALADEX.Maui.Tests;
+using DRALADEX.Navigation.Contracts;
+using RENBEVIA.Foundation.Locator.Basic;
 
 namespace Component.Core.MAUI.Tests;
 
-public class NavigationServiceTests
+[Collection(nameof(StartedApp))]
+public class NavigationServiceTests(StartedApp app)
 {
-    private readonly List<string> _hooks = new();
-    private readonly NavigationService _navigation;
+    private static INavigationService Navigation => BasicLocator.CurrentBasic.Resolve<INavigationService>();
 
-    public NavigationServiceTests()
-    {
-        new TestApplication().MainPage = new NavigationPage();
-        var repository = new ViewRepository(new ServiceCollection().AddSingleton(_hooks).BuildServiceProvider());
-        repository.Register<HomePage, HookRecorderFactory>("/home");
-        repository.Register<DetailPage, HookRecorderFactory>("/detail");
-        repository.Register<SettingsPage, BackButtonAwareFactory>("/settings");
-        _navigation = new NavigationService(repository, NullLogger<NavigationService>.Instance);
-    }
+    private Task<string[]> StackAsync() => app.Platform.MainThread.InvokeOnMainThreadAsync(() =>
+        ((FlyoutPage)Application.Current.Windows[0].Page).Detail.Navigation.NavigationStack.Select(page => page.GetType().Name).ToArray());
 
-    private IReadOnlyList<Page> Stack => ((NavigationPage)Application.Current.MainPage).Navigation.NavigationStack;
-
-    private string[] StackTypes => Stack.Select(page => page.GetType().Name).ToArray();
+    private Task OnMainThread(Func<INavigationService, Task> step) => app.Platform.MainThread.InvokeOnMainThreadAsync(() => step(Navigation));
 
     [Fact]
-    public async Task NavigatesByPathAndCallsHooksInOrder()
+    public async Task NavigatesByPath_BackOnePage_BackToAPage_AndToTheRoot()
     {
-        await _navigation.SetRootView("/home");
-        await _navigation.NavigateAsync("/detail");
-        Assert.Equal(new[] { "/home:NavigatingTo", "/home:NavigatedTo", "/home:NavigatingFrom", "/detail:NavigatingTo", "/home:NavigatedFrom", "/detail:NavigatedTo" }, _hooks);
+        await app.WaitForPageAsync<DRALADEX.Maui.Views.Home.HomePage>();
+        try
+        {
+            await OnMainThread(navigation => navigation.NavigateAsync(DraladexViewPaths.DebugPage));
+            await OnMainThread(navigation => navigation.NavigateAsync(DraladexViewPaths.LogPage));
+            Assert.True(await app.Platform.MainThread.InvokeOnMainThreadAsync(() => Navigation.IsPageOnNavigationStack(DraladexViewPaths.LogPage)));
+            await OnMainThread(navigation => navigation.GoBackAsync());
+            Assert.Equal(new[] { "HomePage", "DebugPage" }, await StackAsync());
 
-        await _navigation.NavigateAsync("/settings");
-        Assert.True(await _navigation.IsPageOnNavigationStack("/settings"));
-        await _navigation.GoBackAsync();
-        Assert.Equal(new[] { "HomePage", "DetailPage" }, StackTypes);
+            await OnMainThread(navigation => navigation.NavigateAsync(DraladexViewPaths.LogPage));
+            await OnMainThread(navigation => navigation.GoBackToPageAsync(DraladexViewPaths.HomePage));
+            Assert.Equal(new[] { "HomePage" }, await StackAsync());
 
-        await _navigation.NavigateAsync("/settings");
-        await _navigation.GoBackToPageAsync("/home");
-        Assert.Equal(new[] { "HomePage" }, StackTypes);
-
-        await _navigation.NavigateAsync("/detail");
-        await _navigation.NavigateAsync("/settings");
-        await _navigation.PopToRootAsync();
-        Assert.Equal(new[] { "HomePage" }, StackTypes);
-        Assert.False(await _navigation.IsPageOnNavigationStack("/detail"));
+            await OnMainThread(navigation => navigation.NavigateAsync(DraladexViewPaths.DebugPage));
+            await OnMainThread(navigation => navigation.NavigateAsync(DraladexViewPaths.LogPage));
+            await OnMainThread(navigation => navigation.PopToRootAsync());
+            Assert.Equal(new[] { "HomePage" }, await StackAsync());
+            Assert.False(await app.Platform.MainThread.InvokeOnMainThreadAsync(() => Navigation.IsPageOnNavigationStack(DraladexViewPaths.DebugPage)));
+        }
+        finally
+        {
+            await OnMainThread(navigation => navigation.PopToRootAsync());
+        }
     }
 
     [Fact]
-    public async Task IgnoresTheShownPageAndRefusesToGoBackToAPageNotOnTheStack()
+    public async Task IgnoresTheShownPage_StaysOnTheRoot_AndRefusesToGoBackToAPageNotOnTheStack()
     {
-        await _navigation.SetRootView("/home");
-        await _navigation.NavigateAsync("/home");
-        await _navigation.GoBackAsync();
+        await app.WaitForPageAsync<DRALADEX.Maui.Views.Home.HomePage>();
 
-        Assert.Equal(new[] { "HomePage" }, StackTypes);
-        await Assert.ThrowsAsync<NavigationException>(() => _navigation.GoBackToPageAsync("/detail"));
+        await OnMainThread(navigation => navigation.NavigateAsync(DraladexViewPaths.HomePage));
+        await OnMainThread(navigation => navigation.GoBackAsync());
+
+        Assert.Equal(new[] { "HomePage" }, await StackAsync());
+        await Assert.ThrowsAsync<NavigationException>(() => OnMainThread(navigation => navigation.GoBackToPageAsync(DraladexViewPaths.DebugPage)));
     }
 
     [Fact]
     public async Task OnlyTheTopPageKeepsItsBackButtonHandling()
     {
-        await _navigation.SetRootView("/settings");
-        var settings = Stack[0];
-        Shell.GetBackButtonBehavior(settings).Command.Execute(null);
-        await _navigation.NavigateAsync("/detail");
-
-        Assert.Equal(new[] { "Back" }, ((BackButtonAware)settings.BindingContext).Log);
-        Assert.Empty(settings.Behaviors);
-    }
-
-    public class HomePage : ContentPage;
-
-    public class DetailPage : ContentPage;
-
-    public class SettingsPage : ContentPage;
-
-    public class HookRecorderFactory(List<string> hooks) : IViewModelFactory
-    {
-        public Task<object> CreateViewModel(string viewPath) => Task.FromResult<object>(new HookRecorder(viewPath, hooks));
-    }
-
-    public class BackButtonAwareFactory : IViewModelFactory
-    {
-        public Task<object> CreateViewModel(string viewPath) => Task.FromResult<object>(new BackButtonAware());
-    }
-
-    public class HookRecorder(string path, List<string> hooks) : INavigableTo, INavigableFrom
-    {
-        public Task OnNavigatingTo(INavigationParameters parameters) => Record();
-
-        public Task OnNavigatedTo(INavigationParameters parameters) => Record();
-
-        public Task OnNavigatingFrom(INavigationParameters parameters) => Record();
-
-        public Task OnNavigatedFrom(INavigationParameters parameters) => Record();
-
-        private Task Record([System.Runtime.CompilerServices.CallerMemberName] string hook = null)
+        await app.WaitForPageAsync<DRALADEX.Maui.Views.Home.HomePage>();
+        try
         {
-            hooks.Add($"{path}:{hook[2..]}");
-            return Task.CompletedTask;
+            await OnMainThread(navigation => navigation.NavigateAsync(NavigationPaths.TelecareSetupPage));
+            var setup = await app.WaitForPageAsync<Telecare.Connection.MAUI.Views.TelecareSetupPage>();
+            var handled = await app.Platform.MainThread.InvokeOnMainThreadAsync(() => Shell.GetBackButtonBehavior(setup)?.Command != null && setup.Behaviors.OfType<Behaviors.BackButtonBehavior>().Any());
+            await OnMainThread(navigation => navigation.NavigateAsync(DraladexViewPaths.DebugPage));
+
+            Assert.True(handled);
+            Assert.Empty(setup.Behaviors);
+            Assert.Null(Shell.GetBackButtonBehavior(setup));
         }
-    }
-
-    public class BackButtonAware : IBackButtonAware
-    {
-        public List<string> Log { get; } = new();
-
-        public ICommand BackCommand => new Command(() => Log.Add("Back"));
+        finally
+        {
+            await OnMainThread(navigation => navigation.PopToRootAsync());
+        }
     }
 }

@@ -1,35 +1,50 @@
+using Component.Contracts;
 using Component.Contracts.Models;
-using Component.Core.MAUI.Services;
+using DRALADEX.Maui.Tests;
 using Plugin.LocalNotification;
+using RENBEVIA.Foundation.Locator.Basic;
 
 namespace Component.Core.MAUI.Tests;
 
-public class PluginLocalNotificationServiceTests
+[Collection(nameof(StartedApp))]
+public class PluginLocalNotificationServiceTests(StartedApp app)
 {
     [Fact]
     public async Task ShowsListsClearsAndReportsTaps()
     {
-        var notificationCenter = new LocalNotificationCenter { UserGrantsPermission = true };
-        var notifications = new PluginLocalNotificationService(notificationCenter);
+        await app.WaitForPageAsync<DRALADEX.Maui.Views.Home.HomePage>();
+        var notificationCenter = (LocalNotificationCenter)BasicLocator.CurrentBasic.Resolve<INotificationService>();
+        var notifications = BasicLocator.CurrentBasic.Resolve<ILocalNotificationService>();
+        var granted = notificationCenter.UserGrantsPermission;
         LocalNotificationActionEventArgs tapped = null;
-        notifications.LocalNotificationActionHandler += (_, e) => tapped = e;
+        EventHandler<LocalNotificationActionEventArgs> onTap = (_, e) => tapped = e;
+        notifications.LocalNotificationActionHandler += onTap;
+        notificationCenter.UserGrantsPermission = true;
+        try
+        {
+            Assert.True(await notifications.EnableLocalPushNotifications());
+            Assert.True(await notifications.ShowNotification(new LocalNotificationRequest { NotificationId = 1, Title = "Assistant", Body = "Tap to open", ReturningData = "assistant" }));
+            Assert.True(await notifications.ShowNotification(new LocalNotificationRequest { NotificationId = 2, Title = "Reminder", AppIcon = "reminder" }));
+            Assert.False(await notifications.ShowNotification(null));
 
-        Assert.True(await notifications.EnableLocalPushNotifications());
-        Assert.True(await notifications.ShowNotification(new LocalNotificationRequest { NotificationId = 1, Title = "Assistant", Body = "Tap to open", ReturningData = "assistant" }));
-        Assert.True(await notifications.ShowNotification(new LocalNotificationRequest { NotificationId = 2, Title = "Reminder", AppIcon = "reminder" }));
-        Assert.False(await notifications.ShowNotification(null));
+            var delivered = await notifications.GetAllDeliveredNotifications();
+            Assert.Equal(new[] { "Tap to open", null }, delivered.Select(request => request.Body));
+            Assert.Equal(new[] { "foregroundservicestatusbar", "reminder" }, delivered.Select(request => request.AppIcon));
+            Assert.Empty(await notifications.GetAllPendingNotifications());
 
-        var delivered = await notifications.GetAllDeliveredNotifications();
-        Assert.Equal(new[] { "Tap to open", null }, delivered.Select(request => request.Body));
-        Assert.Equal(new[] { "foregroundservicestatusbar", "reminder" }, delivered.Select(request => request.AppIcon));
-        Assert.Empty(await notifications.GetAllPendingNotifications());
+            notificationCenter.Tap(1);
+            Assert.Equal("assistant", tapped.Request.ReturningData);
 
-        notificationCenter.Tap(1);
-        Assert.Equal("assistant", tapped.Request.ReturningData);
-
-        Assert.True(notifications.ClearNotifications(new[] { 1 }));
-        Assert.Single(await notifications.GetAllDeliveredNotifications());
-        Assert.True(notifications.ClearAllNotifications());
-        Assert.Empty(await notifications.GetAllDeliveredNotifications());
+            Assert.True(notifications.ClearNotifications(new[] { 1 }));
+            Assert.Single(await notifications.GetAllDeliveredNotifications());
+            Assert.True(notifications.ClearAllNotifications());
+            Assert.Empty(await notifications.GetAllDeliveredNotifications());
+        }
+        finally
+        {
+            notifications.LocalNotificationActionHandler -= onTap;
+            notificationCenter.UserGrantsPermission = granted;
+            notifications.ClearAllNotifications();
+        }
     }
 }

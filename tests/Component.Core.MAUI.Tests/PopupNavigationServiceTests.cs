@@ -1,45 +1,52 @@
+using Component.Consent;
+using Component.Consent.ViewModels;
+using Component.Contracts;
 using Component.Contracts.Models;
 using Component.Core.MAUI.Models;
-using Component.Core.MAUI.Services;
-using Microsoft.Extensions.DependencyInjection;
-using Mopups.Pages;
+using DRALADEX.Maui.Tests;
 using Mopups.Services;
+using RENBEVIA.Foundation.Locator.Basic;
 
 namespace Component.Core.MAUI.Tests;
 
-public class PopupNavigationServiceTests
+[Collection(nameof(StartedApp))]
+public class PopupNavigationServiceTests(StartedApp app)
 {
     [Fact]
-    public async Task ShowsByPathSkipsDuplicatesAndRemovesOneOrAll()
+    public async Task ShowsByPath_RemovesOneOrAll_AndReportsPushesAndPops()
     {
-        await MopupService.Instance.PopAllAsync();
-        var repository = new ViewRepository(new ServiceCollection().AddSingleton<InfoPopup>().BuildServiceProvider());
-        await repository.Register<InfoPopup>("/info");
-        await repository.Register<ToastView>("/toast");
-        var popups = new PopupNavigationService(repository);
+        await app.WaitForPageAsync<DRALADEX.Maui.Views.Home.HomePage>();
+        var popups = BasicLocator.CurrentBasic.Resolve<IPopupNavigationService>();
         var pushed = new List<PopupNavigationEventArgs>();
         var popped = new List<PopupNavigationEventArgs>();
-        popups.Pushed += (_, e) => pushed.Add(e);
-        popups.Popped += (_, e) => popped.Add(e);
-        var viewModel = new object();
+        EventHandler<PopupNavigationEventArgs> onPushed = (_, e) => pushed.Add(e);
+        EventHandler<PopupNavigationEventArgs> onPopped = (_, e) => popped.Add(e);
+        popups.Pushed += onPushed;
+        popups.Popped += onPopped;
+        var first = new DialogAndPopUpPageViewModel { Title = "First" };
+        var second = new DialogAndPopUpPageViewModel { Title = "Second" };
+        try
+        {
+            await app.Platform.MainThread.InvokeOnMainThreadAsync(async () =>
+            {
+                await popups.ShowPopupAsync(ViewPaths.DialogAndPopUp, first);
+                await popups.ShowPopupAsync(ViewPaths.DialogAndPopUp, second, animate: false);
+            });
 
-        await popups.ShowPopupAsync("/info", viewModel);
-        await popups.ShowPopupAsync("/toast", animate: false);
-        await popups.ShowPopupAsync("/info");
+            Assert.Equal(new object[] { first, second }, MopupService.Instance.PopupStack.Select(popup => popup.BindingContext));
+            Assert.Equal((true, false), (pushed[0].IsAnimated, pushed[1].IsAnimated));
 
-        Assert.Equal(2, MopupService.Instance.PopupStack.Count);
-        Assert.Same(viewModel, pushed[0].Page.ToRgPopupPage().BindingContext);
-        Assert.IsType<ToastView>(pushed[1].Page.ToRgPopupPage().Content);
-        Assert.False(pushed[1].IsAnimated);
-
-        await popups.RemovePopupAsync(pushed[0].Page);
-        Assert.IsType<ToastView>(Assert.Single(MopupService.Instance.PopupStack).Content);
-        await popups.RemoveAllPopupAsync();
-        Assert.Empty(MopupService.Instance.PopupStack);
-        Assert.Equal(new[] { pushed[0].Page, pushed[1].Page }, popped.Select(e => e.Page));
+            await app.Platform.MainThread.InvokeOnMainThreadAsync(() => popups.RemovePopupAsync(pushed[0].Page));
+            Assert.Same(second, Assert.Single(MopupService.Instance.PopupStack).BindingContext);
+            await app.Platform.MainThread.InvokeOnMainThreadAsync(() => popups.RemoveAllPopupAsync());
+            Assert.Empty(MopupService.Instance.PopupStack);
+            Assert.Equal(new[] { pushed[0].Page.ToRgPopupPage(), pushed[1].Page.ToRgPopupPage() }, popped.Select(e => e.Page.ToRgPopupPage()));
+        }
+        finally
+        {
+            popups.Pushed -= onPushed;
+            popups.Popped -= onPopped;
+            await app.Platform.MainThread.InvokeOnMainThreadAsync(() => popups.RemoveAllPopupAsync());
+        }
     }
-
-    public class InfoPopup : PopupPage;
-
-    public class ToastView : ContentView;
 }

@@ -1,9 +1,12 @@
-using Component.Core.Services;
+using Component.Contracts;
+using DRALADEX.Maui.Tests;
+using RENBEVIA.Foundation.Locator.Basic;
 using SQLite;
 
 namespace Component.Core.Tests;
 
-public class DatabaseStorageServiceTests
+[Collection(nameof(StartedApp))]
+public class DatabaseStorageServiceTests(StartedApp app)
 {
     public class Reading
     {
@@ -16,12 +19,11 @@ public class DatabaseStorageServiceTests
     [Fact]
     public async Task Entries_AreCreatedSavedReadFilteredCountedAndDeleted()
     {
-        var path = Path.Combine(Path.GetTempPath(), $"{Guid.NewGuid()}.db3");
-        var connection = new SQLiteAsyncConnection(path);
+        await app.WaitForPageAsync<DRALADEX.Maui.Views.Home.HomePage>();
+        var storage = BasicLocator.CurrentBasic.Resolve<IDatabaseStorageService>();
+        await storage.CreateTable<Reading>();
         try
         {
-            var storage = new DatabaseStorageService(connection);
-            await storage.CreateTable<Reading>();
             await storage.SaveEntry(new Reading { Id = 1, Side = "Left", Level = 3 });
             await storage.SaveEntry(new Reading { Id = 2, Side = "Right", Level = 5 });
             await storage.SaveEntry(new Reading { Id = 1, Side = "Left", Level = 4 });
@@ -36,8 +38,7 @@ public class DatabaseStorageServiceTests
         }
         finally
         {
-            await connection.CloseAsync();
-            File.Delete(path);
+            await storage.DeleteAllEntries<Reading>();
         }
     }
 }

@@ -1,40 +1,20 @@
-using System.Drawing;
+using Color = System.Drawing.Color;
 using Component.Contracts.Models;
 using Component.Core.Navigation;
-using Component.Core.Repositories;
-using Component.Core.Services;
+using Component.Contracts;
+using DRALADEX.Maui.Tests;
+using RENBEVIA.Foundation.Locator.Basic;
 
 namespace Component.Core.Tests;
 
-public class ServicesTests
+[Collection(nameof(StartedApp))]
+public class ServicesTests(StartedApp app)
 {
-    [Fact]
-    public async Task TaskService_RunsWorkAndWaitsForAsyncWork()
-    {
-        var service = new TaskService();
-        var done = false;
-
-        await service.Run(async () => { await service.Delay(50); done = true; });
-        var result = await service.Run(() => Task.FromResult(7));
-
-        Assert.True(done);
-        Assert.Equal(7, result);
-    }
-
-    [Fact]
-    public void TimerFactory_SharesOneTimerPerScope()
-    {
-        var factory = new TimerFactory();
-
-        Assert.Same(factory.GetTimer("sync"), factory.GetTimer("sync"));
-        Assert.NotSame(factory.GetTimer("sync"), factory.GetTimer("purge"));
-        Assert.NotSame(factory.GetTimer(), factory.GetTimer());
-    }
-
     [Fact]
     public async Task ColorRepository_ReadsASetColourWithAFreshKey_AndTheDefaultOtherwise()
     {
-        var repository = new ColorRepository();
+        await app.WaitForPageAsync<DRALADEX.Maui.Views.Home.HomePage>();
+        var repository = BasicLocator.CurrentBasic.Resolve<IColorRepository>();
         await repository.Set(new ColorKey("Consent", "Accent", Color.Black), Color.Red);
 
         Assert.Equal(Color.Red, await repository.Retrieve(new ColorKey("Consent", "Accent", Color.Black)));

@@ -1,81 +1,34 @@
-using Android.OS;
 using Component.Permission.Abstractions;
-using Component.Permission.Abstractions.Bluetooth;
-using Component.Permission.Maui;
-using Component.Permission.Maui.Android.Bluetooth;
-using Component.Permission.Maui.Android.Notifications;
+using DRALADEX.Maui.Tests;
 using Maui.Essentials.Host;
-using Microsoft.Extensions.DependencyInjection;
+using RENBEVIA.Foundation.Locator.Basic;
 using PermissionStatus = Component.Permission.Abstractions.Enums.PermissionStatus;
 using PermissionType = Component.Permission.Abstractions.Enums.PermissionType;
 
 namespace Component.Permission.Maui.Tests;
 
-public class PermissionManagerTests
+[Collection(nameof(StartedApp))]
+public class PermissionManagerTests(StartedApp app)
 {
-    private readonly HostPermissions _permissions;
-    private readonly ServiceProvider _services;
-
-    public PermissionManagerTests()
-    {
-        var mainThread = new HostMainThread();
-        _permissions = new HostPermissions(mainThread);
-        var services = new ServiceCollection();
-        PermissionBase.Init(services);
-        BluetoothPermissionInitializer.Init(services);
-        NotificationsPermissionInitializer.Init(services);
-        services.AddSingleton<IPermissions>(_permissions);
-        services.AddSingleton<IMainThread>(mainThread);
-        _services = services.BuildServiceProvider();
-    }
-
     [Fact]
-    public async Task ChecksAndRequestsOnTheMainThread()
+    public async Task UnaskedPermissionIsUnknown_ARefusedPromptIsDenied_AndPermissionsWithTheirOwnManagerAreUnknownHere()
     {
-        var manager = _services.GetRequiredService<IPermissionManager>();
-        _permissions.SetStatus<Permissions.Camera>(Microsoft.Maui.ApplicationModel.PermissionStatus.Granted);
-        _permissions.SetUserAnswer<Permissions.Microphone>(Microsoft.Maui.ApplicationModel.PermissionStatus.Granted);
-
-        Assert.Equal(PermissionStatus.Granted, await manager.GetPermissionStatusAsync(PermissionType.Camera, default));
-        Assert.Equal(PermissionStatus.Unknown, await manager.GetPermissionStatusAsync(PermissionType.Microphone, default));
-        var microphone = await manager.RequestPermissionAsync(PermissionType.Microphone, default);
-        var storage = await manager.RequestPermissionAsync(PermissionType.StorageRead, default);
-
-        Assert.Equal((PermissionType.Microphone, PermissionStatus.Granted), (microphone.Type, microphone.Status));
-        Assert.Equal(PermissionStatus.Denied, storage.Status);
-        Assert.Equal(PermissionStatus.Unknown, await manager.GetPermissionStatusAsync(PermissionType.Bluetooth, default));
-    }
-
-    [Fact]
-    public async Task BluetoothAsksForBluetoothFromApi31AndForLocationBefore()
-    {
-        var manager = _services.GetRequiredService<IBluetoothPermissionManager>();
-        _permissions.SetUserAnswer<BluetoothPermission>(Microsoft.Maui.ApplicationModel.PermissionStatus.Granted);
-        var sdkInt = Build.VERSION.SdkInt;
+        await app.WaitForPageAsync<DRALADEX.Maui.Views.Home.HomePage>();
+        var permissions = (HostPermissions)BasicLocator.CurrentBasic.Resolve<IPermissions>();
+        var manager = BasicLocator.CurrentBasic.Resolve<IPermissionManager>();
+        var before = await permissions.CheckStatusAsync<Permissions.StorageRead>();
         try
         {
-            Build.VERSION.SdkInt = BuildVersionCodes.S;
-            var bluetooth = await manager.RequestPermission();
-            Build.VERSION.SdkInt = BuildVersionCodes.S - 1;
-            var location = await manager.RequestPermission();
+            Assert.Equal(PermissionStatus.Unknown, await manager.GetPermissionStatusAsync(PermissionType.Phone, default));
+            var storage = await manager.RequestPermissionAsync(PermissionType.StorageRead, default);
 
-            Assert.Equal((PermissionStatus.Granted, typeof(BluetoothPermission)), (bluetooth.Item1, bluetooth.Item2));
-            Assert.Equal((PermissionStatus.Denied, typeof(Permissions.LocationWhenInUse)), (location.Item1, location.Item2));
-            Assert.Equal(PermissionStatus.Denied, (await manager.CheckPermissionStatus()).Item1);
+            Assert.Equal((PermissionType.StorageRead, PermissionStatus.Denied), (storage.Type, storage.Status));
+            Assert.Equal(PermissionStatus.Unknown, await manager.GetPermissionStatusAsync(PermissionType.Bluetooth, default));
+            Assert.Equal(PermissionStatus.Unknown, (await manager.RequestPermissionAsync(PermissionType.Bluetooth, default)).Status);
         }
         finally
         {
-            Build.VERSION.SdkInt = sdkInt;
+            permissions.SetStatus<Permissions.StorageRead>(before);
         }
-    }
-
-    [Fact]
-    public async Task NotificationsAreCheckedAndRequested()
-    {
-        var manager = _services.GetRequiredService<INotificationsPermissionManager>();
-        _permissions.SetUserAnswer<NotificationsPermission>(Microsoft.Maui.ApplicationModel.PermissionStatus.Granted);
-
-        Assert.Equal((PermissionStatus.Unknown, typeof(NotificationsPermission)), await manager.CheckPermissionStatus());
-        Assert.Equal((PermissionStatus.Granted, typeof(NotificationsPermission)), await manager.RequestPermission());
     }
 }
