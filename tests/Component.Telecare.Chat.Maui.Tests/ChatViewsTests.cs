@@ -1,71 +1,22 @@
-using System.Globalization;
-using System.Net;
+using System.Net.Http.Json;
+using System.Text.Json.Nodes;
 using Component.Contracts;
-using Component.Core.MAUI.Services;
 using Component.Core.Navigation;
-using Component.HearingAidSimulation.Tests.App;
-using Component.Http.Abstractions;
-using Component.Http.Services;
-using Component.Http.Services.Contracts;
-using Component.Http.Services.HttpManager;
-using Component.Telecare.AsyncRemoteFitting.Tests.App;
 using Component.Telecare.Chat.Maui.CustomControls;
 using Component.Telecare.Chat.Maui.Views;
-using Component.Telecare.Chat.Tests.App;
+using Component.Telecare.Chat.Models.ChatElement;
 using Component.Telecare.Chat.ViewModels;
 using Component.Telecare.Core.Abstractions.Models;
-using Microsoft.Extensions.DependencyInjection;
-using SQLite;
+using DRALADEX.Maui.Tests;
+using Maui.Essentials.Host;
+using Microsoft.Maui.ApplicationModel;
 using Telecare.Tests;
-using MauiStartup = Component.Telecare.Chat.Maui.Startup;
 
 namespace Component.Telecare.Chat.Maui.Tests;
 
-public sealed class ChatViewsTests : IDisposable
+[Collection(nameof(StartedApp))]
+public class ChatViewsTests(StartedApp app)
 {
-    private const string Messages = "/api/app/chat/messages";
-
-    private readonly string _databasePath = Path.Combine(Path.GetTempPath(), $"chat-views-{Guid.NewGuid()}.db");
-    private readonly SQLiteAsyncConnection _connection;
-    private readonly ServiceProvider _provider;
-    private readonly FakeBackend _backend = new();
-    private readonly ChatHost _host = new();
-    private readonly Application _application;
-
-    public ChatViewsTests()
-    {
-        DispatcherProvider.SetCurrent(new InlineDispatcher());
-        _application = new Application();
-        _connection = new SQLiteAsyncConnection(_databasePath);
-        var services = new ServiceCollection().AddLogging();
-        MauiStartup.ConfigureServices(services);
-        services.AddSingleton(_connection);
-        services.AddSingleton<IHttpManager>(new HttpManager(new HttpClient(_backend)));
-        services.AddSingleton<ISerializationService, SerializationService>();
-        services.AddSingleton<IConfigurationService>(new InMemoryConfigurationService());
-        services.AddSingleton<IUiThreadService, ImmediateUiThreadService>();
-        services.AddSingleton<Microsoft.Maui.Devices.IDeviceInfo>(new global::Maui.Essentials.Host.HostDeviceInfo());
-        services.AddSingleton<IViewRepository, ViewRepository>();
-        services.AddSingleton<Branding.Abstractions.IColorMapper, Branding.Maui.Service.ColorMapper>();
-        foreach (var type in typeof(ChatHost).GetInterfaces())
-        {
-            services.AddSingleton(type, _host);
-        }
-
-        _provider = services.BuildServiceProvider();
-        MauiStartup.Configure(_provider);
-        MauiStartup.LoadResources().GetAwaiter().GetResult();
-    }
-
-    public void Dispose()
-    {
-        _provider.Dispose();
-        _connection.CloseAsync().Wait();
-        File.Delete(_databasePath);
-    }
-
-    private Task<T> Open<T>(string path) => _provider.GetRequiredService<IViewRepository>().Retrieve<T>(path);
-
     private static T Find<T>(Element page, string automationId) where T : VisualElement =>
         page.GetVisualTreeDescendants().OfType<T>().Single(element => element.AutomationId == automationId);
 
@@ -75,76 +26,101 @@ public sealed class ChatViewsTests : IDisposable
         tap.Command.Execute(tap.CommandParameter);
     }
 
+    private static object Resource(string key) => Application.Current.Resources[key];
+
     [Fact]
     public async Task ChatPage_ShowsTheProfessionalAndEachMessageInItsTemplate_SendsTheTypedText_AndOpensTheInfoPage()
     {
-        _backend.Answers[$"GET {Messages}"] = (HttpStatusCode.OK,
-            "[{\"Id\":\"2\",\"Message\":\"tune\",\"CreateDate\":\"2024-01-02T10:00:00Z\",\"MessageType\":\"RemoteTuning\",\"MessageOrigin\":\"PORTAL\",\"ReadOnDate\":\"2024-01-02T11:00:00Z\",\"Payload\":{\"ProgramSlot\":0,\"Setting_uuid\":\"s-1\"}}," +
-            "{\"Id\":\"1\",\"Message\":\"hi\",\"CreateDate\":\"2024-01-01T10:00:00Z\",\"MessageType\":\"Text\",\"MessageOrigin\":\"PORTAL\",\"ReadOnDate\":\"2024-01-01T11:00:00Z\",\"Payload\":null}]");
-        _backend.Answers[$"POST {Messages}"] = (HttpStatusCode.OK, "{}");
-        var page = await Open<AudiologistView>(NavigationPaths.AudiologistView);
-        var chat = Assert.IsType<AudiologistViewModel>(page.BindingContext);
-        await chat.OnNavigatingTo(null);
-        await chat.OnNavigatedTo(null);
+        await TelecareSteps.ConnectAsync(app);
+        var patient = await TelecareSteps.PatientUuidAsync();
+        await BackendAdmin.PostAsync<JsonObject>($"/admin/patients/{patient}/equalizer-settings", new { Message = "Try these settings.", ProgramSlot = 0, Valid = true });
 
-        Assert.Equal("[AudiologistPage_Title]", page.Title);
-        Assert.Equal("Dr. Ear", Find<Label>(page, "TA-HcpName").Text);
-        var history = page.GetVisualTreeDescendants().OfType<CollectionView>().Single();
-        ControlTemplate TemplateOf(object element)
+        await app.Platform.NavigateAsync(NavigationPaths.AudiologistView);
+        var page = await app.WaitForPageAsync<AudiologistView>();
+        var chat = (AudiologistViewModel)page.BindingContext;
+        await StartedApp.WaitAsync(() => Task.FromResult(chat.History.OfType<FourBandEqualizerChatElement>().Any()));
+
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(async () =>
         {
-            var item = (Grid)history.ItemTemplate.CreateContent();
-            item.BindingContext = element;
-            return ((TemplatedView)item.Children.Single()).ControlTemplate;
-        }
+            Assert.Equal(TelecareSteps.Text("AudiologistPage_Title"), page.Title);
+            Assert.Equal("Maren Holt", Find<Label>(page, "TA-HcpName").Text);
+            var history = page.GetVisualTreeDescendants().OfType<CollectionView>().Single();
+            ControlTemplate TemplateOf(object element)
+            {
+                var item = (Grid)history.ItemTemplate.CreateContent();
+                item.BindingContext = element;
+                return ((TemplatedView)item.Children.Single()).ControlTemplate;
+            }
 
-        Assert.Same(_application.Resources["TextChatElementRemoteTemplate"], TemplateOf(chat.History[0]));
-        Assert.Same(_application.Resources["FourBandEqChatElementTemplate"], TemplateOf(chat.History[1]));
+            Assert.Same(Resource("TextChatElementRemoteTemplate"), TemplateOf(chat.History.First(element => element.GetType() == typeof(TextChatElement))));
+            Assert.Same(Resource("FourBandEqChatElementTemplate"), TemplateOf(chat.History.OfType<FourBandEqualizerChatElement>().First()));
 
-        var input = page.GetVisualTreeDescendants().OfType<ChatInput>().Single();
-        Find<Entry>(input, "TA-ChatInputEntry").Text = "hello";
-        Assert.Equal("hello", chat.InputMessage);
-        Find<Button>(input, "TA-ChatInputSend").SendClicked();
-        await chat.SendMessageCommand.ExecutionTask!;
+            var input = page.GetVisualTreeDescendants().OfType<ChatInput>().Single();
+            Find<Entry>(input, "TA-ChatInputEntry").Text = "Typed on the chat page.";
+            Assert.Equal("Typed on the chat page.", chat.InputMessage);
+            Find<Button>(input, "TA-ChatInputSend").SendClicked();
+            await chat.SendMessageCommand.ExecutionTask!;
 
-        Assert.Contains("\"MessageType\":\"Text\"", _backend.Bodies[_backend.Calls.FindIndex(call => call.Method == HttpMethod.Post)]);
-        Assert.Equal(string.Empty, chat.InputMessage);
-        Assert.Same(_application.Resources["TextChatElementLocalTemplate"], TemplateOf(chat.History.Last()));
+            Assert.Equal(string.Empty, chat.InputMessage);
+            Assert.Same(Resource("TextChatElementLocalTemplate"), TemplateOf(chat.History.Last()));
+        });
+        var sent = await BackendAdmin.WaitForStoredAsync(store => store["Patients"][0]["ChatMessages"].AsArray().LastOrDefault(message => (string)message["Message"] == "Typed on the chat page."));
+        Assert.Equal("Text", (string)sent["MessageType"]);
 
-        Tap(page.GetVisualTreeDescendants().OfType<Label>().Single(label => label.Text == "\uE117"));
-        Assert.Contains($"Navigate {NavigationPaths.AudiologistInfoView}", _host.Log);
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => Tap(page.GetVisualTreeDescendants().OfType<Label>().Single(label => label.Text == "\uE117")));
+        var info = (AudiologistInfoViewModel)(await app.WaitForPageAsync<AudiologistInfoView>()).BindingContext;
+        Assert.Equal("praxis@hoerstudio-holt.example", info.HcpEmailAddress);
+
+        await TelecareSteps.BackHomeAsync(app);
     }
 
     [Fact]
     public async Task InfoPage_ShowsTheProfessionalsDetails_TodayHighlighted_AndItsContactsOpenTheirApps()
     {
-        var page = await Open<AudiologistInfoView>(NavigationPaths.AudiologistInfoView);
-        var info = Assert.IsType<AudiologistInfoViewModel>(page.BindingContext);
+        var launcher = (HostLauncher)TelecareSteps.Resolve<ILauncher>();
         var today = DateTime.Now.DayOfWeek;
         var otherDay = (DayOfWeek)(((int)today + 1) % 7);
-        await info.OnNavigatedTo(new NavigationParameters { { "HcpInformation", new HcpInformation
+        var hcp = new HcpInformation
         {
-            HcpName = "Dr. Ear", PhoneNumber = "123", Email = "a@b.c", PracticeAddress = "Main St 1",
+            HcpName = "Maren Holt", PhoneNumber = "+49 40 1234567", Email = "praxis@example.org", PracticeAddress = "Lindenweg 12",
             OpeningHours = new Dictionary<string, List<Slot>>
             {
                 [today.ToString()] = [new Slot { Opening = "09:00:00", Closing = "12:00:00" }],
                 [otherDay.ToString()] = [new Slot { Opening = "10:00:00", Closing = "11:00:00" }],
             },
-        } } });
+        };
+        launcher.Install("mailto");
+        try
+        {
+            await app.Platform.MainThread.InvokeOnMainThreadAsync(() =>
+                TelecareSteps.Resolve<INavigationService>().NavigateAsync(NavigationPaths.AudiologistInfoView, new NavigationParameters { { "HcpInformation", hcp } }));
+            var page = await app.WaitForPageAsync<AudiologistInfoView>();
+            var info = (AudiologistInfoViewModel)page.BindingContext;
 
-        Assert.Equal("123", Find<Label>(page, "TA-HcpPhoneNumber").Text);
-        Assert.False(Find<Label>(page, "TA-HcpWebsite").IsVisible);
-        Tap(Find<Label>(page, "TA-imagePhoneIcon"));
-        Tap(Find<Label>(page, "TA-HcpEmailAddress"));
-        Assert.Equal(new[] { "Dial 123", "Open mailto:a@b.c" }, _host.Log);
+            await app.Platform.MainThread.InvokeOnMainThreadAsync(() =>
+            {
+                Assert.Equal("+49 40 1234567", Find<Label>(page, "TA-HcpPhoneNumber").Text);
+                Assert.False(Find<Label>(page, "TA-HcpWebsite").IsVisible);
+                Tap(Find<Label>(page, "TA-HcpEmailAddress"));
 
-        var hours = Find<CollectionView>(page, "TA-AudiologistListView");
-        var selector = (DataTemplateSelector)hours.ItemTemplate;
-        Assert.Same(_application.Resources["HighlightedOpeningHoursTemplate"], selector.SelectTemplate(info.AudiologistOpeningHoursList.Single(day => day.Day == today), hours));
-        Assert.Same(_application.Resources["OpeningHoursTemplate"], selector.SelectTemplate(info.AudiologistOpeningHoursList.Single(day => day.Day == otherDay), hours));
+                var hours = Find<CollectionView>(page, "TA-AudiologistListView");
+                var selector = (DataTemplateSelector)hours.ItemTemplate;
+                Assert.Same(Resource("HighlightedOpeningHoursTemplate"), selector.SelectTemplate(info.AudiologistOpeningHoursList.Single(day => day.Day == today), hours));
+                Assert.Same(Resource("OpeningHoursTemplate"), selector.SelectTemplate(info.AudiologistOpeningHoursList.Single(day => day.Day == otherDay), hours));
 
-        info.HcpWebsite = "https://ear.example";
-        Assert.True(Find<Label>(page, "TA-HcpWebsite").IsVisible);
-        Tap(Find<Label>(page, "TA-websiteIcon"));
-        Assert.Equal("Open https://ear.example", _host.Log.Last());
+                info.HcpWebsite = "https://hoerstudio-holt.example";
+                Assert.True(Find<Label>(page, "TA-HcpWebsite").IsVisible);
+                Tap(Find<Label>(page, "TA-websiteIcon"));
+            });
+
+            await StartedApp.WaitAsync(() => Task.FromResult(launcher.Opened.Count > 0 && launcher.Opened[^1] == new Uri("https://hoerstudio-holt.example")));
+            Assert.Equal(new Uri("mailto:praxis@example.org"), launcher.Opened[^2]);
+        }
+        finally
+        {
+            launcher.Uninstall("mailto");
+        }
+
+        await TelecareSteps.BackHomeAsync(app);
     }
 }

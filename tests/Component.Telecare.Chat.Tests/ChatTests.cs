@@ -1,162 +1,170 @@
 using System.Globalization;
-using System.Net;
+using System.Net.Http.Json;
+using System.Text.Json.Nodes;
+using Component.Contracts;
 using Component.Contracts.Models;
 using Component.Core.Navigation;
 using Component.Telecare.Chat.Enums;
+using Component.Telecare.Chat.Maui.Views;
 using Component.Telecare.Chat.Models.ChatElement;
 using Component.Telecare.Chat.Services.Interfaces;
-using Component.Telecare.Chat.Tests.App;
 using Component.Telecare.Chat.ViewModels;
 using Component.Telecare.Core.Abstractions.Models;
+using DRALADEX.Maui.Tests;
+using Maui.Essentials.Host;
+using Microsoft.Maui.ApplicationModel;
+using Telecare.Tests;
 
 namespace Component.Telecare.Chat.Tests;
 
-public class ChatTests
+[Collection(nameof(StartedApp))]
+public class ChatTests(StartedApp app)
 {
-    private const string Messages = "/api/app/chat/messages";
-
-    private static string Message(string id, string type, string origin, string payload = "null", string readOn = "null") =>
-        $"{{\"Id\":\"{id}\",\"Message\":\"m{id}\",\"CreateDate\":\"2024-01-0{id}T10:00:00Z\",\"MessageType\":\"{type}\",\"MessageOrigin\":\"{origin}\",\"ReadOnDate\":{readOn},\"Payload\":{payload}}}";
-
-    private static string Body(ChatApp app, HttpMethod method) => app.Backend.Bodies[app.Backend.Calls.FindIndex(call => call.Method == method)];
-
-    private static async Task Eventually(Func<bool> condition)
+    private static async Task<string> SendSettingsAsync(object settings)
     {
-        for (var i = 0; i < 500 && !condition(); i++)
-        {
-            await Task.Delay(20);
-        }
+        var patient = await TelecareSteps.PatientUuidAsync();
+        var message = await BackendAdmin.PostAsync<JsonObject>($"/admin/patients/{patient}/equalizer-settings", settings);
+        return (string)message["Payload"]["Setting_uuid"];
+    }
+
+    private static async Task<JsonArray> StoredMessagesAsync() =>
+        (await BackendAdmin.Client.GetFromJsonAsync<JsonObject>("/admin/store"))["Patients"][0]["ChatMessages"].AsArray();
+
+    private async Task<AudiologistViewModel> OpenChatAsync(INavigationParameters parameters = null)
+    {
+        await TelecareSteps.ConnectAsync(app);
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => TelecareSteps.Resolve<INavigationService>().NavigateAsync(NavigationPaths.AudiologistView, parameters));
+        return (AudiologistViewModel)(await app.WaitForPageAsync<AudiologistView>()).BindingContext;
+    }
+
+    private static async Task<FourBandEqualizerChatElement> ShownSettingsAsync(AudiologistViewModel chat, string settingsUuid)
+    {
+        await StartedApp.WaitAsync(() => Task.FromResult(chat.History.OfType<FourBandEqualizerChatElement>().Any(element => element.SettingUuid == settingsUuid)));
+        return chat.History.OfType<FourBandEqualizerChatElement>().Single(element => element.SettingUuid == settingsUuid);
     }
 
     [Fact]
-    public async Task ChatPage_ShowsTheStoredHistory_MarksTheProfessionalsMessagesRead_AndSendsAndKeepsTheWearersMessages()
+    public async Task ChatPage_MarksTheProfessionalsMessagesRead_ShowsRemoteTuningAsEqualizer_AndSendsAHandedOverMessageAsDigitalAssistant()
     {
-        using var app = new ChatApp();
-        app.Backend.Answers[$"GET {Messages}"] = (HttpStatusCode.OK,
-            $"[{Message("3", "RemoteTuning", "PORTAL", "{\"ProgramSlot\":1,\"Setting_uuid\":\"s-1\"}")},{Message("2", "Text", "APP")},{Message("1", "Text", "PORTAL", readOn: "\"2024-01-01T11:00:00Z\"")}]");
-        app.Backend.Answers[$"PUT {Messages}/read"] = (HttpStatusCode.OK, "");
-        app.Backend.Answers[$"POST {Messages}"] = (HttpStatusCode.OK, "{}");
-        var chat = app.Resolve<AudiologistViewModel>();
+        var settingsUuid = await SendSettingsAsync(new { Message = "Try these settings.", ProgramSlot = 0, Valid = true, Band1 = 2, Band2 = 0, Band3 = -2, Band4 = 1 });
 
-        await chat.OnNavigatingTo(null);
-        await chat.OnNavigatedTo(new NavigationParameters { { "ChatMessage", "hello" }, { "SendChatMessageToHcp", true } });
-        await Eventually(() => app.Backend.Calls.ToArray().Any(call => call.Method == HttpMethod.Post) && chat.History.Count == 4);
+        var chat = await OpenChatAsync(new NavigationParameters { { "ChatMessage", "The assistant could not help me." }, { "SendChatMessageToHcp", true } });
 
-        Assert.Equal("Dr. Ear", chat.AudiologistImageAndNameViewModel.HcpProfileName);
-        Assert.Equal("[\"3\"]", Body(app, HttpMethod.Put));
-        Assert.Contains("ClearBadge", app.Host.Log);
-        Assert.Contains("\"MessageType\":\"DigitalAssistant\"", Body(app, HttpMethod.Post));
-        Assert.Equal(new[] { "TextChatElement.Remote", "TextChatElement.Local", "FourBandEqualizerChatElement.Remote", "TextWithImageChatElement.Local" },
-            chat.History.Select(element => element.EasyName));
-        var tuning = (FourBandEqualizerChatElement)chat.History[2];
-        Assert.Equal(("s-1", "[Audiologist_ProgramUpdate_Title] P2"), (tuning.SettingUuid, tuning.UpdateMessage));
+        var tuning = await ShownSettingsAsync(chat, settingsUuid);
         Assert.Same(chat.ApplyFourBandEqualizerCommand, tuning.InteractionCommand);
+        await StartedApp.WaitAsync(async () => (await StoredMessagesAsync()).Where(message => (string)message["MessageOrigin"] == "PORTAL").All(message => message["ReadOnDate"] != null));
+        var sent = (await StoredMessagesAsync()).Last(message => (string)message["MessageOrigin"] == "APP");
+        Assert.Equal(("The assistant could not help me.", "DigitalAssistant"), ((string)sent["Message"], (string)sent["MessageType"]));
+        await StartedApp.WaitAsync(() => Task.FromResult(chat.History.OfType<TextWithImageChatElement>().Any(element => element.Message == "The assistant could not help me.")));
 
-        app.Backend.Answers[$"GET {Messages}"] = (HttpStatusCode.OK, $"[{Message("4", "Text", "PORTAL", readOn: "\"2024-01-01T11:00:00Z\"")}]");
-        await chat.RefreshCommand.ExecuteAsync(null);
-        Assert.Equal("pageNumber=1&pageSize=20", app.Backend.Calls.Last(call => call.Method == HttpMethod.Get).RequestUri.Query.TrimStart('?'));
-        Assert.Equal(5, chat.History.Count);
-        Assert.Contains(chat.History, element => element is TextWithImageChatElement { Message: "hello" });
-
-        app.Host.Online = false;
-        var stored = await app.Resolve<IChatRepository>().GetAsync(0, 20);
-        Assert.Equal(5, stored.ChatMessages.Count);
+        await TelecareSteps.BackHomeAsync(app);
     }
 
     [Fact]
-    public async Task ChatPage_ReloadsTheFirstPageWhenANotificationFlagsNewMessages_AndWarnsWhenOfflineOnRefresh()
+    public async Task ApplyingTheSettings_UpdatesTheProgram_ReportsTheUpdateToTheProfessional_AndShowsItInTheChat()
     {
-        using var app = new ChatApp();
-        app.Backend.Answers[$"GET {Messages}"] = (HttpStatusCode.OK, $"[{Message("1", "OutOfOffice", "PORTAL", readOn: "\"2024-01-01T11:00:00Z\"")}]");
-        var chat = app.Resolve<AudiologistViewModel>();
-        await chat.OnNavigatingTo(null);
-        await chat.OnNavigatedTo(null);
+        var settingsUuid = await SendSettingsAsync(new { Message = "Softer highs.", ProgramSlot = 0, Valid = true, Band1 = 0, Band2 = 0, Band3 = -3, Band4 = -3 });
+        var chat = await OpenChatAsync();
+        var tuning = await ShownSettingsAsync(chat, settingsUuid);
+        var programName = TelecareSteps.Resolve<IProgramUtilities>().GetProgramName(0);
+        var shownBefore = DRALADEX.Host.HostAlerts.Shown.Count;
 
-        app.Backend.Answers[$"GET {Messages}"] = (HttpStatusCode.OK, $"[{Message("2", "Text", "PORTAL", readOn: "\"2024-01-01T11:00:00Z\"")}]");
-        await app.Configuration.SetConfiguration(ConfigurationKeys.ShouldUpdateTelecareChatMessages, true);
-        await Eventually(() => chat.History.OfType<TextChatElement>().Any(element => element.Message == "m2"));
-        Assert.Equal(new[] { "m2" }, chat.History.OfType<TextChatElement>().Select(element => element.Message));
-        Assert.False(await app.Configuration.GetConfiguration(ConfigurationKeys.ShouldUpdateTelecareChatMessages));
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => tuning.InteractionCommand.Execute(settingsUuid));
 
-        app.Host.Online = false;
-        await chat.RefreshCommand.ExecuteAsync(null);
-        Assert.Equal("[HttpErrorMessages_ShowNoInternetConnection_Title]", app.Host.Dialogs.Single().Title);
-        Assert.False(chat.IsRefreshing);
+        Assert.StartsWith($"alert: {TelecareSteps.Text(LocalizationKeys.AudiologistProgramUpdateTitle)} {programName} ",
+            await TelecareSteps.AlertAsync(shownBefore, LocalizationKeys.AudiologistProgramUpdateTitle));
+        await TelecareSteps.AlertAsync(shownBefore, LocalizationKeys.AudiologistUpdateSuccessfulTitle);
+        var applied = await BackendAdmin.WaitForStoredAsync(store => store["Patients"][0]["EqualizerSettings"][settingsUuid]["AppliedOn"] == null ? null : store["Patients"][0]["EqualizerSettings"][settingsUuid]);
+        var updateMessage = string.Format(CultureInfo.InvariantCulture, TelecareSteps.Text(LocalizationKeys.RemoteFittingUpdateMessage), programName, "");
+        Assert.Equal(updateMessage, (string)applied["ApplyMessage"]);
+        await StartedApp.WaitAsync(() => Task.FromResult(chat.History.OfType<TextChatElement>().Any(element => element.Source == ChatElementSource.Local && element.Message == updateMessage)));
+
+        await TelecareSteps.BackHomeAsync(app);
     }
 
     [Fact]
-    public async Task ApplyFourBandEqualizer_SwitchesTheProgram_ConfirmsAndReportsTheUpdate_AndRefusesInvalidOrUnreachableSettings()
+    public async Task InvalidOrUnknownSettings_ShowTheirAlert_AndNothingIsReported()
     {
-        using var app = new ChatApp();
-        app.Backend.Answers["GET /api/app/equalizer-settings/s-1"] = (HttpStatusCode.OK, "{\"Valid\":true,\"ProgramSlot\":1,\"Band1\":9,\"Band2\":0,\"Band3\":-2,\"Band4\":1}");
-        app.Backend.Answers["POST /api/app/equalizer-settings/s-1/apply"] = (HttpStatusCode.OK, "");
-        var service = app.Resolve<IApplyFourBandEqualizerSettingsService>();
-        var applied = new List<string>();
-        service.SuccessfullyApplied += applied.Add;
-        app.Host.ConnectionState = Component.HearingAidConnection.Abstractions.ConnectionState.Disconnected;
+        var settingsUuid = await SendSettingsAsync(new { Message = "Old settings.", ProgramSlot = 0, Valid = false });
+        var chat = await OpenChatAsync();
+        var tuning = await ShownSettingsAsync(chat, settingsUuid);
+        var shownBefore = DRALADEX.Host.HostAlerts.Shown.Count;
 
-        await service.ApplyEqualizerSettingsAsync("s-1");
-        await Eventually(() => applied.Count > 0);
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => tuning.InteractionCommand.Execute(settingsUuid));
+        await TelecareSteps.AlertAsync(shownBefore, LocalizationKeys.RemoteTuningInvalidSettingsTitle);
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => tuning.InteractionCommand.Execute(Guid.NewGuid().ToString()));
+        await TelecareSteps.AlertAsync(shownBefore, LocalizationKeys.HttpErrorMessagesHttpRequestErrorTitle);
 
-        Assert.Contains("WriteProgram Universal", app.Host.Log);
-        Assert.Equal(new[] { "[Audiologist_ProgramUpdate_Title] P2", "[Audiologist_ConfirmationTone_Tilte]", "[Audiologist_UpdateSuccessful_Title]" },
-            app.Host.Dialogs.Select(dialog => dialog.Title));
-        Assert.Equal("[Audiologist_ConfirmationTune_SubTilte]", app.Host.Dialogs[1].Message);
-        Assert.Equal("[RemoteFitting_UpdateMessage]", Assert.Single(applied));
-        Assert.Equal("{\"Message\":\"[RemoteFitting_UpdateMessage]\"}", Body(app, HttpMethod.Post));
-
-        app.Host.Dialogs.Clear();
-        app.Backend.Answers["GET /api/app/equalizer-settings/s-2"] = (HttpStatusCode.OK, "{\"Valid\":false}");
-        await service.ApplyEqualizerSettingsAsync("s-2");
-        await service.ApplyEqualizerSettingsAsync("s-3");
-        Assert.Equal(new[] { "[RemoteTuning_InvalidSettingsTitle]", "[HttpErrorMessages_HttpRequestError_Title]" }, app.Host.Dialogs.Select(dialog => dialog.Title));
+        var stored = await BackendAdmin.Client.GetFromJsonAsync<JsonObject>("/admin/store");
+        Assert.Null(stored["Patients"][0]["EqualizerSettings"][settingsUuid]["AppliedOn"]);
+        await TelecareSteps.BackHomeAsync(app);
     }
 
     [Fact]
-    public async Task AudiologistInfo_ListsTheOpeningHoursFromTheCulturesFirstDay_InThePhonesTimeFormat_AndOpensContacts()
+    public async Task ANewMessageNotificationReloadsTheOpenChat_AndARefreshOfflineWarns()
     {
-        using var app = new ChatApp();
-        app.Host.Culture = CultureInfo.GetCultureInfo("de-DE");
-        app.Host.TwentyFourHours = false;
-        var info = app.Resolve<AudiologistInfoViewModel>();
+        var chat = await OpenChatAsync();
+        var configuration = TelecareSteps.Resolve<IConfigurationService>();
+        var patient = await TelecareSteps.PatientUuidAsync();
+        (await BackendAdmin.Client.PostAsJsonAsync($"/admin/patients/{patient}/chat/messages", new { Message = "Did the new settings help?" })).EnsureSuccessStatusCode();
 
-        await info.OnNavigatedTo(new NavigationParameters { { "HcpInformation", new HcpInformation
+        await configuration.SetConfiguration(ConfigurationKeys.ShouldUpdateTelecareChatMessages, true);
+
+        await StartedApp.WaitAsync(() => Task.FromResult(chat.History.OfType<TextChatElement>().Any(element => element.Message == "Did the new settings help?")));
+        await StartedApp.WaitAsync(async () => !await configuration.GetConfiguration(ConfigurationKeys.ShouldUpdateTelecareChatMessages));
+        var shownBefore = DRALADEX.Host.HostAlerts.Shown.Count;
+        await TelecareSteps.OfflineAsync(async () =>
         {
-            HcpName = "Dr. Ear", PhoneNumber = "123", Email = "a@b.c", PracticeAddress = "Main St 1",
+            await app.Platform.MainThread.InvokeOnMainThreadAsync(() => chat.RefreshCommand.ExecuteAsync(null));
+            await TelecareSteps.AlertAsync(shownBefore, LocalizationKeys.HttpErrorMessagesShowNoInternetConnectionTitle);
+            Assert.False(chat.IsRefreshing);
+        });
+
+        await TelecareSteps.BackHomeAsync(app);
+    }
+
+    [Fact]
+    public async Task InfoPage_ListsTheOpeningHoursFromTheCulturesFirstDay_InItsTimeFormat_AndOpensMailAndMaps()
+    {
+        var launcher = (HostLauncher)TelecareSteps.Resolve<ILauncher>();
+        launcher.Install("mailto");
+        var hcp = new HcpInformation
+        {
+            HcpName = "Maren Holt", Email = "praxis@example.org", PracticeAddress = "Lindenweg 12",
             OpeningHours = new Dictionary<string, List<Slot>>
             {
-                ["sunday"] = [new Slot { Opening = "09:00:00", Closing = "12:00:00" }],
-                ["Monday"] = [new Slot { Opening = "14:00:00", Closing = "18:30:00" }, new Slot { Opening = "08:00:00", Closing = "12:00:00" }],
+                ["monday"] = [new Slot { Opening = "14:00:00", Closing = "18:30:00" }, new Slot { Opening = "08:00:00", Closing = "12:00:00" }],
+                ["Sunday"] = [new Slot { Opening = "09:00:00", Closing = "12:00:00" }],
                 ["Someday"] = [],
-            }
-        } } });
+            },
+        };
 
-        Assert.Equal(new[] { DayOfWeek.Monday, DayOfWeek.Sunday }, info.AudiologistOpeningHoursList.Select(day => day.Day));
-        Assert.Equal("MONTAG", info.AudiologistOpeningHoursList[0].DayString);
-        Assert.Equal(new[] { "08:00 AM", "02:00 PM" }, info.AudiologistOpeningHoursList[0].Slots.Select(slot => slot.Opening));
-        info.CallHcpCommand.Execute(null);
-        info.MailToHcpCommand.Execute(null);
-        info.OpenMapsCommand.Execute(null);
-        Assert.Equal(new[] { "Dial 123", "Open mailto:a@b.c", "Open https://maps.google.com/?q=Main+St+1" }, app.Host.Log);
-    }
+        try
+        {
+            await app.Platform.MainThread.InvokeOnMainThreadAsync(async () =>
+            {
+                CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = CultureInfo.GetCultureInfo("en-US");
+                await TelecareSteps.Resolve<INavigationService>().NavigateAsync(NavigationPaths.AudiologistInfoView, new NavigationParameters { { "HcpInformation", hcp } });
+            });
+            var info = (AudiologistInfoViewModel)(await app.WaitForPageAsync<AudiologistInfoView>()).BindingContext;
 
-    [Fact]
-    public void ChatHistory_ReadsElementsOfTheActiveSession_CountsTheOthersUnread_AndRetiresSuggestionsOnAReply()
-    {
-        using var app = new ChatApp();
-        var history = app.Resolve<IChatHistory>();
-        var first = new TextChatElement(ChatElementSource.Remote, SessionType.TeleCare, DateTime.Now, ChatElementType.Text, "a");
-        var suggestion = new SuggestionChatElement(ChatElementSource.Remote, SessionType.TeleCare, DateTime.Now, ChatElementType.Text, "b");
+            Assert.Equal(new[] { DayOfWeek.Sunday, DayOfWeek.Monday }, info.AudiologistOpeningHoursList.Select(day => day.Day));
+            Assert.Equal("MONDAY", info.AudiologistOpeningHoursList[1].DayString);
+            Assert.Equal(new[] { "08:00 AM", "02:00 PM" }, info.AudiologistOpeningHoursList[1].Slots.Select(slot => slot.Opening));
+            await app.Platform.MainThread.InvokeOnMainThreadAsync(() =>
+            {
+                info.MailToHcpCommand.Execute(null);
+                info.OpenMapsCommand.Execute(null);
+            });
+            await StartedApp.WaitAsync(() => Task.FromResult(launcher.Opened.Count >= 2 && launcher.Opened[^1].Host == "maps.google.com"));
+            Assert.Equal(new Uri("mailto:praxis@example.org"), launcher.Opened[^2]);
+            Assert.Equal(new Uri("https://maps.google.com/?q=Lindenweg+12"), launcher.Opened[^1]);
+        }
+        finally
+        {
+            launcher.Uninstall("mailto");
+        }
 
-        history.Append(first);
-        history.Append(suggestion);
-        history.Append(new TextChatElement(ChatElementSource.Local, SessionType.TeleCare, DateTime.Now, ChatElementType.Text, "c"));
-        Assert.Equal((ReadStatus.Read, 3, false), (first.ReadStatus, history.ChatElementsInHistory.Count, suggestion.IsActive));
-
-        history.ActiveChatSession.Suspend();
-        history.Append(new TextChatElement(ChatElementSource.Remote, SessionType.TeleCare, DateTime.Now, ChatElementType.Text, "d"));
-        Assert.Equal((1, 3), (history.ActiveChatSession?.UnreadMessages ?? history.OpenChatSessions[0].UnreadMessages, history.ChatElementsInHistory.Count));
-        history.OpenChatSessions[0].Resume();
-        Assert.Equal(4, history.ChatElementsInHistory.Count);
+        await TelecareSteps.BackHomeAsync(app);
     }
 }

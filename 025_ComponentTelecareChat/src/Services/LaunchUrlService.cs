@@ -8,6 +8,16 @@ namespace Component.Telecare.Chat.Services;
 /// </summary>
 public class LaunchUrlService : ILaunchUrlService
 {
+    private readonly ILauncher _launcher;
+
+    /// <summary>
+    /// Opens the addresses with the launcher.
+    /// </summary>
+    public LaunchUrlService(ILauncher launcher)
+    {
+        _launcher = launcher;
+    }
+
     /// <inheritdoc />
-    public void OpenUri(string uri) => Launcher.Default.OpenAsync(uri);
+    public void OpenUri(string uri) => _launcher.OpenAsync(uri);
 }
