@@ -153,6 +153,12 @@ public class ConnectionTests(StartedApp app)
     }
 
     [Fact]
+    public async Task TheConnectionsButtonsTakeTheBrandsPrimaryColour()
+    {
+        Assert.True(await TelecareSteps.HoldsTheBrandsPrimaryColourAsync(app, "Connection.ButtonStyles_PrimaryButtonStyle_BackgroundColor"));
+    }
+
+    [Fact]
     public async Task OnIos_ThePermissionsAskedForLeaveOutBluetooth()
     {
         var device = (HostDeviceInfo)TelecareSteps.Resolve<IDeviceInfo>();

@@ -22,7 +22,7 @@ public class LessonsTests(StartedApp app)
     }
 
     [Fact]
-    public async Task LessonsShowByTab_ATabTapSwitchesTheGroup_AndARestartPushReloadsThemWithTheRatedShareAsProgress()
+    public async Task LessonsShowByTab_ATabTapSwitchesTheGroup_TheProgressTakesTheBrandsColour_AndARestartPushReloadsThemWithTheRatedShare()
     {
         var configuration = TelecareSteps.Resolve<IConfigurationService>();
         var (page, lessons) = await OpenLessonsAsync();
@@ -40,6 +40,7 @@ public class LessonsTests(StartedApp app)
         });
         Assert.Equal(new[] { "Watching television" }, lessons.CurrentHearingLessons.Select(lesson => lesson.Title));
         Assert.Equal(new[] { false, false, false, true }, lessons.HearingLessonGroups.Select(group => group.IsSelected));
+        Assert.True(await TelecareSteps.HoldsTheBrandsPrimaryColourAsync(app, "Lessons.HearingLessonsProgressBarColor"));
 
         await app.Platform.MainThread.InvokeOnMainThreadAsync(() => lessons.HearingLessonTappedCommand.Execute(lessons.CurrentHearingLessons[0]));
         var detail = (HearingLessonDetailsViewModel)(await app.WaitForPageAsync<HearingLessonDetailPage>()).BindingContext;

@@ -33,6 +33,17 @@ public static class TelecareSteps
     public static string Text(string key) => Resolve<ILocalizationService>().GetLocalizedString(key);
 
     /// <summary>
+    /// Whether the app's resource of the key holds the brand's primary colour.
+    /// </summary>
+    public static async Task<bool> HoldsTheBrandsPrimaryColourAsync(StartedApp app, string resourceKey)
+    {
+        var primary = (await Resolve<Component.Branding.Abstractions.IBrandingService>().GetColorPalette()).BrandPalette.PrimaryBase;
+        return await app.Platform.MainThread.InvokeOnMainThreadAsync(() =>
+            Microsoft.Maui.Controls.Application.Current.Resources.TryGetValue(resourceKey, out var colour) &&
+            Equals(new Microsoft.Maui.Graphics.Color(primary.R, primary.G, primary.B, primary.A), colour));
+    }
+
+    /// <summary>
     /// Runs the steps with the phone's network taken away, and gives it back.
     /// </summary>
     public static async Task OfflineAsync(Func<Task> steps)
