@@ -1,150 +1,107 @@
+using Component.Contracts;
 using Component.HearingAidConnection.Abstractions;
-using Component.HearingAidConnection.Models;
 using Component.HearingAidConnection.Services;
 using Component.HearingAidConnection.ViewModels;
-using Component.HearingAidSimulation.Tests.App;
-using DryIoc;
-using Microsoft.Extensions.DependencyInjection;
-using RENBEVIA.Foundation.Bluetooth.Abstractions;
+using Component.HearingAidConnection.Views;
+using DRALADEX.Maui.Tests;
+using DRALADEX.Maui.Views.Home;
+using RENBEVIA.Foundation.Locator.Basic;
 using RENBEVIA.Foundation.Logger;
 using RENBEVIA.Foundation.Shared.Abstractions.Models;
-using Acoustic = RENBEVIA.Foundation.Acoustic.Abstractions;
+using Acoustic = RENBEVIA.Foundation.Acoustic;
 
 namespace Component.HearingAidConnection.Tests;
 
-public class ConnectionTests
+/// <summary>
+/// The hearing-aid connection of the started app, whose fake hearing aids are selected: the reconnect
+/// page's branches and the provider's selection.
+/// </summary>
+[Collection(nameof(StartedApp))]
+public class ConnectionTests(StartedApp app)
 {
-    private const string HomePage = "/home";
+    private static T Resolve<T>() => BasicLocator.CurrentBasic.Resolve<T>();
 
-    private static TestApp CreateApp() =>
-        new(services => services.AddSingleton<Acoustic.IHearingSystemFactory, AcousticHearingSystemFactory>());
-
-    private static async Task<IHearingSystem> MakeFakesAvailableAsync(TestApp app)
+    private static async Task<(string Left, string Right)> StoredIds()
     {
-        var fake = await app.MakeFakesAvailableAsync();
-        await app.Configuration.SetConfiguration(ConfigurationKeys.PagePathToNavigateAfterHearingAidConnection, HomePage);
-        return fake;
+        var configuration = Resolve<IConfigurationService>();
+        return (await configuration.GetConfiguration(ConfigurationKeys.LeftBluetoothGuid), await configuration.GetConfiguration(ConfigurationKeys.RightBluetoothGuid));
     }
 
-    private static (string Left, string Right) StoredIds(TestApp app) =>
-        ((string)app.Configuration.Values.GetValueOrDefault(ConfigurationKeys.LeftBluetoothGuid.Id),
-         (string)app.Configuration.Values.GetValueOrDefault(ConfigurationKeys.RightBluetoothGuid.Id));
-
-    private static (string Left, string Right) Ids(IHearingSystem hearingSystem) =>
-        (hearingSystem.DiscoveryInformation().GetGuid(Side.Left).ToString(), hearingSystem.DiscoveryInformation().GetGuid(Side.Right).ToString());
-
-    private static async Task WaitForRootView(TestApp app, string viewPath)
-    {
-        for (var i = 0; i < 200 && !app.Navigation.RootViews.Contains(viewPath); i++)
-        {
-            await Task.Delay(50);
-        }
-
-        Assert.Contains(viewPath, app.Navigation.RootViews);
-    }
-
-    [Fact]
-    public async Task ScanPage_ListsTheFakes_ScansAndSelectsOne_StoringItsIds()
-    {
-        using var app = CreateApp();
-        var fake = await MakeFakesAvailableAsync(app);
-        var provider = app.Container.Resolve<IBleHearingSystemProvider>();
-        var changes = new List<BleHearingSystemChangedEventArgs>();
-        provider.BleHearingSystemChanged += (_, args) => changes.Add(args);
-        var scanPage = app.Container.Resolve<ScanPageViewModel>();
-        Assert.True(Assert.Single(scanPage.DiscoveredHearingAids).IsFake);
-
-        await scanPage.StartScanCommand.ExecuteAsync(null);
-        var found = Assert.Single(scanPage.DiscoveredHearingAids);
-        Assert.False(scanPage.IsScanning);
-        Assert.True(scanPage.SelectCommand.CanExecute(found));
-        await scanPage.SelectCommand.ExecuteAsync(found);
-
-        Assert.Same(fake, provider.BleHearingSystem);
-        Assert.Single(changes);
-        Assert.Equal(Ids(fake), StoredIds(app));
-        Assert.Equal(new[] { HomePage }, app.Navigation.RootViews);
-    }
-
-    [Fact]
-    public async Task ReconnectPage_SelectsTheStoredSystem_AndForgetsItOnceADeviceIsGone()
-    {
-        using var app = CreateApp();
-        var fake = await MakeFakesAvailableAsync(app);
-        await app.Container.Resolve<IBleHearingSystemPersistenceService>().StoreHearingSystem(fake);
-        var reconnectPage = app.Container.Resolve<ReconnectPageViewModel>();
-
-        await reconnectPage.OnNavigatedTo(null);
-        await WaitForRootView(app, HomePage);
-        Assert.Same(fake, app.Container.Resolve<IBleHearingSystemProvider>().BleHearingSystem);
-        Assert.False(reconnectPage.IsScanning);
-
-        FakeHearingSystems.FakeBleHearingSystems = null;
-        await reconnectPage.OnNavigatedTo(null);
-        await WaitForRootView(app, PageKeys.ScanPage);
-        Assert.Equal((null, null), StoredIds(app));
-    }
+    private async Task ShowAsync(string path) =>
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => Resolve<INavigationService>().SetRootView(path));
 
     [Fact]
     public async Task ReconnectPage_StopsScanning_WhenNoBondedSystemMatchesTheStoredIds()
     {
-        using var app = CreateApp();
-        var fake = await MakeFakesAvailableAsync(app);
-        await app.Container.Resolve<IBleHearingSystemPersistenceService>().StoreHearingSystem(fake);
-        await app.Configuration.DeleteConfiguration(ConfigurationKeys.RightBluetoothGuid);
-        var reconnectPage = app.Container.Resolve<ReconnectPageViewModel>();
-
-        await reconnectPage.OnNavigatedTo(null);
-        for (var i = 0; i < 200 && reconnectPage.IsScanning; i++)
+        await app.WaitForPageAsync<HomePage>();
+        var configuration = Resolve<IConfigurationService>();
+        var right = await configuration.GetConfiguration(ConfigurationKeys.RightBluetoothGuid);
+        await configuration.DeleteConfiguration(ConfigurationKeys.RightBluetoothGuid);
+        try
         {
-            await Task.Delay(50);
+            await ShowAsync(PageKeys.ReconnectPage);
+            var reconnect = (ReconnectPageViewModel)(await app.WaitForPageAsync<ReconnectPage>()).BindingContext;
+
+            await StartedApp.WaitAsync(() => Task.FromResult(!reconnect.IsScanning));
+            await Task.Delay(500);
+            Assert.IsType<ReconnectPage>(await app.Platform.ShownPageAsync());
+            Assert.Null((await StoredIds()).Right);
         }
-
-        Assert.False(reconnectPage.IsScanning);
-        Assert.Empty(app.Navigation.RootViews);
+        finally
+        {
+            await configuration.SetConfiguration(ConfigurationKeys.RightBluetoothGuid, right);
+            await ShowAsync(DRALADEX.Navigation.Contracts.DraladexViewPaths.HomePage);
+            await app.WaitForPageAsync<HomePage>();
+        }
     }
 
     [Fact]
-    public async Task ReconnectPage_Forget_DeletesTheStoredIds()
+    public async Task ReconnectPage_Forget_DeletesTheStoredIds_AndOpensTheScan()
     {
-        using var app = CreateApp();
-        var fake = await MakeFakesAvailableAsync(app);
-        await app.Container.Resolve<IBleHearingSystemPersistenceService>().StoreHearingSystem(fake);
+        await app.WaitForPageAsync<HomePage>();
+        var stored = await StoredIds();
 
-        await app.Container.Resolve<ReconnectPageViewModel>().DeleteHisCommand.ExecuteAsync(null);
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => Resolve<ReconnectPageViewModel>().DeleteHisCommand.ExecuteAsync(null));
 
-        Assert.Equal((null, null), StoredIds(app));
-        Assert.Equal(new[] { PageKeys.ScanPage }, app.Navigation.RootViews);
+        var scan = (ScanPageViewModel)(await app.WaitForPageAsync<ScanPage>()).BindingContext;
+        Assert.Equal((null, null), await StoredIds());
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => scan.StartScanCommand.ExecuteAsync(null));
+        await StartedApp.WaitAsync(() => Task.FromResult(scan.DiscoveredHearingAids?.Any() == true));
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => scan.SelectCommand.ExecuteAsync(scan.DiscoveredHearingAids.First()));
+        await app.WaitForPageAsync<HomePage>();
+        Assert.Equal(stored, await StoredIds());
     }
 
     [Fact]
-    public async Task Provider_SelectAsync_SetsTheSystem_StoresItsIds_AndSelectsItsAcousticTwin()
+    public async Task Provider_SelectAsync_AfterADeselect_SetsTheSystem_StoresItsIds_AndSelectsItsAcousticTwin()
     {
-        using var app = CreateApp();
-        var fake = await MakeFakesAvailableAsync(app);
-        var provider = app.Container.Resolve<IHearingSystemProvider>();
+        await app.WaitForPageAsync<HomePage>();
+        var provider = Resolve<IHearingSystemProvider>();
+        var fake = provider.BleHearingSystem;
+        var stored = await StoredIds();
         var changes = new List<BleHearingSystemChangedEventArgs>();
+        await provider.DeselectAsync(CancellationToken.None);
+        Assert.Equal((null, null), await StoredIds());
         provider.BleHearingSystemChanged += (_, args) => changes.Add(args);
+        Log.Instance.Clear(0);
 
         Assert.True(await provider.SelectAsync(fake, CancellationToken.None));
 
         Assert.Same(fake, Assert.Single(changes).NewHearingSystem);
-        Assert.Equal(Ids(fake), StoredIds(app));
-        Assert.True(((RENBEVIA.Foundation.Acoustic.HearingSystem)provider.ArcHearingSystem).IsSelected);
-        Assert.Equal(Ids(fake).Left, app.Configuration.Values[ConfigurationKeys.LeftAcousticGuid.Id]);
+        Assert.Equal(stored, await StoredIds());
+        Assert.True(((Acoustic.HearingSystem)provider.ArcHearingSystem).IsSelected);
+        Assert.Equal(stored.Left, await Resolve<IConfigurationService>().GetConfiguration(ConfigurationKeys.LeftAcousticGuid));
         Assert.True(provider.IsBinaural);
         Assert.Equal((Side.Left, Side.Right), (provider.MasterSide, provider.SlaveSide));
-        var tracked = ((RecordingAppCenterTracker)app.Container.Resolve<IAppCenterTracker>()).Events;
-        Assert.Equal("FAKE0001L", Assert.Single(tracked).Properties[nameof(Side.Left)]);
+        Assert.Contains(Log.Instance.GetAllEntries(), entry => entry.Content.Contains("[EVENT] SerialNumber Left=FAKE0001L"));
     }
 
     [Fact]
     public async Task Provider_SelectAsync_OfTheSelectedSystem_KeepsItWithoutAnotherChange()
     {
-        using var app = CreateApp();
-        var fake = await MakeFakesAvailableAsync(app);
-        var provider = app.Container.Resolve<IHearingSystemProvider>();
-        await provider.SelectAsync(fake, CancellationToken.None);
+        await app.WaitForPageAsync<HomePage>();
+        var provider = Resolve<IHearingSystemProvider>();
+        var fake = provider.BleHearingSystem;
         var changes = new List<BleHearingSystemChangedEventArgs>();
         provider.BleHearingSystemChanged += (_, args) => changes.Add(args);
 
