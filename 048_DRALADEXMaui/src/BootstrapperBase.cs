@@ -173,6 +173,7 @@ using DRALADEX.Navigation.Services;
 using DRALADEX.Sidebar.FlightMode;
 using DRALADEX.Sidebar.Glue;
 using VideoCall.Ui.Views;
+using VideoCall.Ui.ViewModels;
 using RENBEVIA.Foundation.Bluetooth.DigitalAssistant;
 using RENBEVIA.Foundation.Logger;
 using RENBEVIA.Foundation.Locator.Basic;
@@ -384,6 +385,7 @@ namespace DRALADEX.Maui
             serviceCollection.AddTransient<DataSenderDebugPage>();
             serviceCollection.AddTransient<LogSwitchPage>();
             serviceCollection.AddTransient<PushNotificationDebugPage>();
+            serviceCollection.AddTransient<PushNotificationDebugViewModel>();
             serviceCollection.AddTransient<VideoCallDebugPage>();
             serviceCollection.AddTransient<TelecareConsentPersonalDataPage>();
             serviceCollection.AddTransient<PermissionPage>();
@@ -721,6 +723,7 @@ namespace DRALADEX.Maui
             serviceCollection.AddSingleton<IPopupNavigationService, PopupNavigationService>();
 
             serviceCollection.AddSingleton<ILocalNotificationService, Component.Core.MAUI.Services.PluginLocalNotificationService>();
+            serviceCollection.AddSingleton<ILocalNotificationManager, LocalNotificationManager>();
             serviceCollection.AddSingleton<INotificationHelper, NotificationHelper>();
             serviceCollection.AddSingleton<IBleConnectionStateProvider, BleConnectionStateProvider>();
             serviceCollection.AddTransient<IDeviceFirmwareRuleSetProvider, DeviceFirmwareRuleSetProvider>();

@@ -1,31 +1,24 @@
 using DRALADEX.Core.Services.DBManager.FoundationDB.FoundationConfigurationDB;
-using DRALADEX.Core.Services.DBUpdate;
-using Maui.Essentials.Host;
+using DRALADEX.Maui.Tests;
+using Microsoft.Maui.ApplicationModel;
+using RENBEVIA.Foundation.Locator.Basic;
 
 namespace DRALADEX.Tests;
 
-public class DatabaseMigrationTests
+/// <summary>
+/// The database migration of the started app's first start on a fresh app-data folder.
+/// </summary>
+[Collection(nameof(StartedApp))]
+public class DatabaseMigrationTests(StartedApp app)
 {
     [Fact]
-    public void FreshDatabase_Update_ThenTheStartStoresTheInstalledVersion()
+    public async Task FirstStart_StoresTheInstalledVersion_AsAppAndDatabaseVersion()
     {
-        var path = Path.Combine(Directory.CreateTempSubdirectory("draladex-db-").FullName, "DRALADEX_DB.db");
-        var versionTracking = new HostVersionTracking(new HostAppInfo { Version = new Version(2, 3) });
-        var database = new FoundationDatabase(path);
-        var repository = new FoundationConfigurationRepository(database);
-        var configuration = new FoundationConfigurationManager(repository);
+        await app.WaitForPageAsync<DRALADEX.Maui.Views.Home.HomePage>();
+        var installed = BasicLocator.CurrentBasic.Resolve<IVersionTracking>().CurrentVersion;
+        var configuration = BasicLocator.CurrentBasic.Resolve<IFoundationConfigurationManager>();
 
-        new DbUpdateService(database, repository).Update();
-
-        Assert.Equal(string.Empty, configuration.AppVersion);
-        if (!configuration.AppVersion.Equals(versionTracking.CurrentVersion, StringComparison.CurrentCulture))
-        {
-            configuration.AppVersion = versionTracking.CurrentVersion;
-            configuration.DatabaseVersion = versionTracking.CurrentVersion;
-        }
-
-        var reopened = new FoundationConfigurationManager(new FoundationConfigurationRepository(new FoundationDatabase(path)));
-        Assert.Equal("2.3", reopened.AppVersion);
-        Assert.Equal("2.3", reopened.DatabaseVersion);
+        Assert.False(string.IsNullOrEmpty(installed));
+        Assert.Equal((installed, installed), (configuration.AppVersion, configuration.DatabaseVersion));
     }
 }

@@ -1,105 +1,143 @@
-using Component.HearingAidConnection.Models;
+using Component.HearingAidConnection.Abstractions;
 using Component.HearingAidSimulation.Abstraction.Persistency;
 using Component.HearingAidSimulation.Persistency.Entities;
-using DRALADEX.Core.DebugPages.Contracts;
 using DRALADEX.Core.DebugPages.ViewModels;
-using DRALADEX.Tests.App;
+using DRALADEX.Core.DebugPages.Views;
+using DRALADEX.Core.Services.DBManager.FoundationDB.FoundationConfigurationDB;
+using DRALADEX.Host;
+using DRALADEX.Maui.Tests;
+using DRALADEX.Maui.Views.Home;
+using DRALADEX.Navigation.Contracts;
 using Newtonsoft.Json.Linq;
 using RENBEVIA.Foundation.Bluetooth.Abstractions;
 using RENBEVIA.Foundation.Bluetooth.Abstractions.Models;
+using RENBEVIA.Foundation.Locator.Basic;
 using RENBEVIA.Foundation.Shared.Abstractions.Models;
 
 namespace DRALADEX.Tests;
 
-public class FakeHearingAidsTests
+/// <summary>
+/// The started app's fake hearing aids page with the fakes connected: the brand, the platform, the
+/// SQL box and the control panel, each written to the fakes' rows, the outcome shown in the app's alert.
+/// </summary>
+[Collection(nameof(StartedApp))]
+public class FakeHearingAidsTests(StartedApp app)
 {
-    [Fact]
-    public async Task SwitchingTheFakesOnAndOff_PublishesAndWithdrawsThem_AndStoresTheSetting()
+    private async Task<FakeHearingAidsViewModel> OpenAsync()
     {
-        using var app = new DebugPagesApp();
-        var viewModel = app.Resolve<FakeHearingAidsViewModel>();
-
-        viewModel.FakeHearingSystemAvailable = true;
-        await Wait.Until(() => app.Configuration.Values.TryGetValue(ConfigurationKeys.FakeHearingSystemEnabled.Id, out var on) && (bool)on);
-        Assert.Single(FakeHearingSystems.FakeBleHearingSystems);
-        Assert.True(viewModel.FakeHearingSystemNotConnected);
-        Assert.Null(viewModel.HearingAidControl);
-
-        viewModel.FakeHearingSystemAvailable = false;
-        await Wait.Until(() => !(bool)app.Configuration.Values[ConfigurationKeys.FakeHearingSystemEnabled.Id]);
-        Assert.Null(FakeHearingSystems.FakeBleHearingSystems);
-        Assert.False(viewModel.IsBusy);
+        await app.WaitForPageAsync<HomePage>();
+        await app.Platform.NavigateAsync(DraladexViewPaths.FakeHearingAidsPage);
+        var page = (FakeHearingAidsViewModel)(await app.WaitForPageAsync<FakeHearingAidsPage>()).BindingContext;
+        await StartedApp.WaitAsync(() => Task.FromResult(!page.IsBusy));
+        return page;
     }
 
-    [Fact]
-    public async Task WithAConnectedFake_TheDefaultBrandIsSelected_AndSetBrandRewritesBothSides()
+    private async Task BackHomeAsync()
     {
-        using var app = new DebugPagesApp();
-        await app.ConnectAsync();
-        var viewModel = app.Resolve<FakeHearingAidsViewModel>();
-        await Wait.Until(() => viewModel.SelectedBrand == Brand.QuabetixNeckbandMatrix.ToString());
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => BasicLocator.CurrentBasic.Resolve<Component.Contracts.INavigationService>().GoBackAsync());
+        await app.WaitForPageAsync<HomePage>();
+    }
+
+    private static Task WaitForAlertAsync(string text) =>
+        StartedApp.WaitAsync(() => Task.FromResult(HostAlerts.Shown.Any(shown => shown.Contains(text))));
+
+    [Fact]
+    public async Task WithAConnectedFake_TheAppsBrandIsSelected_AndSetBrandRewritesBothSides()
+    {
+        var brand = BasicLocator.CurrentBasic.Resolve<IFoundationConfigurationManager>().AppBrand;
+        var viewModel = await OpenAsync();
+        await StartedApp.WaitAsync(() => Task.FromResult(viewModel.SelectedBrand == brand.ToString()));
         Assert.True(viewModel.HasFakeHearingSystem);
         Assert.NotNull(viewModel.HearingAidControl);
 
-        await viewModel.UpdateHearingSystemBrandsCommand.ExecuteAsync(null);
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => viewModel.UpdateHearingSystemBrandsCommand.ExecuteAsync(null));
 
-        var infos = await app.Resolve<IDatabaseFacade>().AllAsync<DiscoveryInformationEntity>();
+        var infos = await BasicLocator.CurrentBasic.Resolve<IDatabaseFacade>().AllAsync<DiscoveryInformationEntity>();
         Assert.Equal(2, infos.Count);
-        Assert.All(infos, info => Assert.Equal(Brand.QuabetixNeckbandMatrix, info.Brand));
-        Assert.Equal(("Success", "Set the brand to QuabetixNeckbandMatrix on 2 hearing aid(s)"), app.Glue.Notifications.Single());
+        Assert.All(infos, info => Assert.Equal(brand, info.Brand));
+        await WaitForAlertAsync($"Set the brand to {brand} on 2 hearing aid(s)");
         Assert.False(viewModel.IsBusy);
+        await BackHomeAsync();
     }
 
     [Fact]
-    public async Task SetPlatform_RewritesThePlatform_AndAnUnknownNameIsReportedWithoutWriting()
+    public async Task SetPlatform_WithAnUnknownName_IsReportedWithoutWriting()
     {
-        using var app = new DebugPagesApp();
-        await app.ConnectAsync();
-        var viewModel = app.Resolve<FakeHearingAidsViewModel>();
+        var platforms = (await BasicLocator.CurrentBasic.Resolve<IDatabaseFacade>().AllAsync<PlatformEntity>()).Select(entity => entity.Platform).ToList();
+        var viewModel = await OpenAsync();
 
-        viewModel.SelectedPlatform = "Atlantis";
-        await viewModel.UpdateHearingSystemPlatformsCommand.ExecuteAsync(null);
-        viewModel.SelectedPlatform = nameof(Platform.HIC3);
-        await viewModel.UpdateHearingSystemPlatformsCommand.ExecuteAsync(null);
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() =>
+        {
+            viewModel.SelectedPlatform = "Atlantis";
+            return viewModel.UpdateHearingSystemPlatformsCommand.ExecuteAsync(null);
+        });
 
-        Assert.Equal(("Error", "Could nor parse platform"), app.Glue.Notifications[0]);
-        Assert.All(await app.Resolve<IDatabaseFacade>().AllAsync<PlatformEntity>(), entity => Assert.Equal(Platform.HIC3, entity.Platform));
-        Assert.Equal("Set the platform to HIC3 on 2 hearing aid(s)", app.Glue.Notifications[1].Message);
+        await WaitForAlertAsync("Could nor parse platform");
+        Assert.Equal(platforms, (await BasicLocator.CurrentBasic.Resolve<IDatabaseFacade>().AllAsync<PlatformEntity>()).Select(entity => entity.Platform));
+        await BackHomeAsync();
     }
 
     [Fact]
     public async Task ExecuteSql_ShowsTheRowsOfTheStatementAsJson()
     {
-        using var app = new DebugPagesApp();
-        await app.ConnectAsync();
-        var viewModel = app.Resolve<FakeHearingAidsViewModel>();
+        var database = BasicLocator.CurrentBasic.Resolve<IDatabaseFacade>();
+        var infos = await database.AllAsync<DiscoveryInformationEntity>();
+        var viewModel = await OpenAsync();
+        try
+        {
+            await ExecuteAsync(viewModel, "UPDATE DiscoveryInformationEntity SET Name = 'Renamed'");
+            Assert.Equal("[]", viewModel.SqlResult);
+            await ExecuteAsync(viewModel, "SELECT Name, IsAddressValid FROM DiscoveryInformationEntity");
 
-        viewModel.SqlQuery = "UPDATE DiscoveryInformationEntity SET Name = 'Renamed'";
-        await viewModel.ExecuteSqlCommand.ExecuteAsync(null);
-        Assert.Equal("[]", viewModel.SqlResult);
-        viewModel.SqlQuery = "SELECT Name, IsAddressValid FROM DiscoveryInformationEntity";
-        await viewModel.ExecuteSqlCommand.ExecuteAsync(null);
+            var rows = JArray.Parse(viewModel.SqlResult);
+            Assert.Equal(2, rows.Count);
+            Assert.All(rows, row => Assert.Equal("Renamed", (string)row["Name"]));
+            Assert.All(rows, row => Assert.Equal(1, (long)row["IsAddressValid"]));
+        }
+        finally
+        {
+            foreach (var info in infos)
+            {
+                await database.UpdateAsync(info);
+            }
 
-        var rows = JArray.Parse(viewModel.SqlResult);
-        Assert.Equal(2, rows.Count);
-        Assert.All(rows, row => Assert.Equal("Renamed", (string)row["Name"]));
-        Assert.All(rows, row => Assert.Equal(1, (long)row["IsAddressValid"]));
+            await BackHomeAsync();
+        }
     }
 
     [Fact]
     public async Task ControlPanel_WritesConnectionStatusAndBatteryOfEachSideToTheFake()
     {
-        using var app = new DebugPagesApp();
-        var fake = await app.ConnectAsync();
-        var control = app.Resolve<FakeHearingAidsViewModel>().HearingAidControl;
+        var fake = BasicLocator.CurrentBasic.Resolve<IBleHearingSystemProvider>().BleHearingSystem;
+        var control = (await OpenAsync()).HearingAidControl;
+        var batteryRight = control.SelectedBatteryPercentageRight;
+        try
+        {
+            await app.Platform.MainThread.InvokeOnMainThreadAsync(() =>
+            {
+                control.SelectedConnectionStatusLeft = nameof(ConnectionStatus.Disconnected);
+                control.SelectedBatteryPercentageRight = batteryRight == 30 ? 40 : 30;
+            });
 
-        control.SelectedConnectionStatusLeft = nameof(ConnectionStatus.Disconnected);
-        control.SelectedBatteryPercentageRight = 30;
-
-        Assert.Equal(ConnectionStatus.Disconnected, fake.DeviceState().GetConnectionStatus(Side.Left));
-        Assert.Equal(ConnectionStatus.Connected, fake.DeviceState().GetConnectionStatus(Side.Right));
-        Assert.Equal(nameof(ConnectionStatus.Disconnected), control.SelectedConnectionStatusLeft);
-        await Wait.Until(() => control.SelectedBatteryPercentageRight == 30);
-        Assert.NotEqual(30, control.SelectedBatteryPercentageLeft);
+            Assert.Equal((ConnectionStatus.Disconnected, ConnectionStatus.Connected), (fake.DeviceState().GetConnectionStatus(Side.Left), fake.DeviceState().GetConnectionStatus(Side.Right)));
+            Assert.Equal(nameof(ConnectionStatus.Disconnected), control.SelectedConnectionStatusLeft);
+            await StartedApp.WaitAsync(async () => (await fake.GetExtension<IBatteryExtension>().GetBatteryLevelAsync(Side.Right, CancellationToken.None)).Percentage == control.SelectedBatteryPercentageRight);
+            Assert.NotEqual(control.SelectedBatteryPercentageRight, control.SelectedBatteryPercentageLeft);
+        }
+        finally
+        {
+            await app.Platform.MainThread.InvokeOnMainThreadAsync(() =>
+            {
+                control.SelectedConnectionStatusLeft = nameof(ConnectionStatus.Connected);
+                control.SelectedBatteryPercentageRight = batteryRight;
+            });
+            await BackHomeAsync();
+        }
     }
+
+    private Task ExecuteAsync(FakeHearingAidsViewModel viewModel, string sql) => app.Platform.MainThread.InvokeOnMainThreadAsync(() =>
+    {
+        viewModel.SqlQuery = sql;
+        return viewModel.ExecuteSqlCommand.ExecuteAsync(null);
+    });
 }

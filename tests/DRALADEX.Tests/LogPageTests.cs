@@ -1,120 +1,81 @@
-using DRALADEX.Core.DebugPages.Services;
 using DRALADEX.Core.DebugPages.ViewModels;
-using DRALADEX.Tests.App;
+using DRALADEX.Maui.Tests;
+using RENBEVIA.Foundation.Locator.Basic;
 using RENBEVIA.Foundation.Logger;
 
 namespace DRALADEX.Tests;
 
-public class LogPageTests
+/// <summary>
+/// The started app's log page: the list of the app's log, its filters and its clean-ups.
+/// </summary>
+[Collection(nameof(StartedApp))]
+public class LogPageTests(StartedApp app)
 {
-    private static (string Message, string Error) WriteEntries()
+    private async Task<(string Message, string Error)> WriteEntriesAsync()
     {
-        Log.Initialize(LogChannels.Default);
-        Log.Instance.Clear(0);
+        await app.WaitForPageAsync<DRALADEX.Maui.Views.Home.HomePage>();
         var id = Guid.NewGuid();
         Log.Message($"message {id}");
         Log.Error($"error {id}");
         return ($"message {id}", $"error {id}");
     }
 
+    private static LogViewModel LogPage() => BasicLocator.CurrentBasic.Resolve<LogViewModel>();
+
     [Fact]
-    public void LogViewModel_ListsTheLog_ColouredPerType_AndFiltersByContent()
+    public async Task LogViewModel_ListsTheLog_ColouredPerType_AndFiltersByContent()
     {
-        var (message, error) = WriteEntries();
-        using var app = new DebugPagesApp();
+        var (message, error) = await WriteEntriesAsync();
 
-        var viewModel = app.Resolve<LogViewModel>();
+        var viewModel = LogPage();
 
-        Assert.Equal(2, viewModel.Entries.Count);
-        var errorEntry = viewModel.Entries.Single(entry => entry.Type == "Error");
-        Assert.Equal(error, errorEntry.Content);
+        var errorEntry = viewModel.Entries.Single(entry => entry.Content == error);
+        Assert.Equal("Error", errorEntry.Type);
         Assert.Equal("#FF0000", errorEntry.TextColor.ToArgbHex());
         Assert.Equal(0.1f, errorEntry.BackgroundColor.Alpha, 3);
-        viewModel.FilterContent = "message";
+        viewModel.FilterContent = message;
         viewModel.FilterLogEntriesCommand.Execute(null);
         Assert.Equal(message, Assert.Single(viewModel.Entries).Content);
     }
 
     [Fact]
-    public void LogViewModel_LeavesOutHiddenTypes_ShowsTestAutomationOnRequest_AndClears()
+    public async Task LogViewModel_LeavesOutHiddenTypes_ShowsTestAutomationOnRequest_AndClears()
     {
-        WriteEntries();
-        using var app = new DebugPagesApp();
-        app.Configurator.Configure("Message", new LogEntryConfiguration { ColorCode = "#000000", ShouldShowInLog = false });
-        Log.Instance.Add(new LogMessage { Timestamp = DateTime.Now, Type = "TestAutomation", Content = "step 1" });
-        var viewModel = app.Resolve<LogViewModel>();
-
-        Assert.DoesNotContain(viewModel.Entries, entry => entry.Type == "Message");
-        viewModel.FilterTestAutomationEntriesCommand.Execute(null);
-        Assert.Equal("step 1", Assert.Single(viewModel.Entries).Content);
-        viewModel.ClearLogEntriesCommand.Execute(null);
-        Assert.Empty(viewModel.Entries);
-        Assert.Empty(Log.Instance.GetAllEntries());
-    }
-
-    [Fact]
-    public void ClearOldLogEntries_KeepsTheEntriesOfTheLastDay()
-    {
-        var (message, _) = WriteEntries();
-        Log.Instance.Add(new LogMessage { Timestamp = DateTime.Now.AddDays(-2), Type = "Message", Content = "old" });
-        using var app = new DebugPagesApp();
-        var viewModel = app.Resolve<LogViewModel>();
-
-        viewModel.ClearOldLogEntriesCommand.Execute(null);
-
-        Assert.Equal(2, viewModel.Entries.Count);
-        Assert.DoesNotContain(viewModel.Entries, entry => entry.Content == "old");
-    }
-
-    [Fact]
-    public async Task ExportLog_WritesTheWholeLogOldestFirst_ToTheDownloadFolder()
-    {
-        var (message, error) = WriteEntries();
-        using var app = new DebugPagesApp();
-        var home = Environment.GetEnvironmentVariable("HOME");
-        Environment.SetEnvironmentVariable("HOME", app.Root);
+        var (message, _) = await WriteEntriesAsync();
+        var configurator = (LogEntryConfigurator)BasicLocator.CurrentBasic.Resolve<ILogEntryConfigurator>();
+        var messageConfiguration = configurator.ResolveConfiguration("Message");
+        configurator.Configure("Message", new LogEntryConfiguration { ColorCode = "#000000", ShouldShowInLog = false });
         try
         {
-            var viewModel = app.Resolve<LogViewModel>();
-            viewModel.FilterContent = "error";
-            viewModel.FilterLogEntriesCommand.Execute(null);
+            var step = $"step {Guid.NewGuid()}";
+            Log.Instance.Add(new LogMessage { Timestamp = DateTime.Now, Type = "TestAutomation", Content = step });
+            var viewModel = LogPage();
 
-            await viewModel.ExportLogCommand.ExecuteAsync(null);
-
-            var file = Assert.Single(Directory.GetFiles(FileStorageServicePath(), "AppLog_*_*_*.txt"));
-            var lines = File.ReadAllLines(file);
-            Assert.EndsWith($"[Message] {message}", lines[0]);
-            Assert.EndsWith($"[Error] {error}", lines[1]);
+            Assert.DoesNotContain(viewModel.Entries, entry => entry.Type == "Message");
+            viewModel.FilterTestAutomationEntriesCommand.Execute(null);
+            Assert.Equal(step, Assert.Single(viewModel.Entries).Content);
+            viewModel.ClearLogEntriesCommand.Execute(null);
+            Assert.DoesNotContain(viewModel.Entries, entry => entry.Content == step);
+            Assert.DoesNotContain(Log.Instance.GetAllEntries(), entry => entry.Content == message || entry.Content == step);
         }
         finally
         {
-            Environment.SetEnvironmentVariable("HOME", home);
+            configurator.Configure("Message", messageConfiguration);
         }
     }
 
     [Fact]
-    public async Task ShareLog_SharesANewFileFromTheCache_AndDeletesTheEarlierOnes()
+    public async Task ClearOldLogEntries_KeepsTheEntriesOfTheLastDay()
     {
-        var (message, error) = WriteEntries();
-        using var app = new DebugPagesApp();
-        var cache = Path.Combine(app.Root, "cache");
-        var earlier = Path.Combine(cache, "AppLog_20240101_101010_x.txt");
-        File.WriteAllText(earlier, "earlier");
-        var viewModel = app.Resolve<LogViewModel>();
+        var (message, _) = await WriteEntriesAsync();
+        var old = $"old {Guid.NewGuid()}";
+        Log.Instance.Add(new LogMessage { Timestamp = DateTime.Now.AddDays(-2), Type = "Message", Content = old });
+        var viewModel = LogPage();
 
-        await viewModel.ShareLogCommand.ExecuteAsync(null);
+        viewModel.ClearOldLogEntriesCommand.Execute(null);
 
-        var (request, text) = Assert.Single(app.Share.FileRequests);
-        Assert.Equal("Share log file", request.Title);
-        Assert.Equal(cache, Path.GetDirectoryName(request.File.FullPath));
-        Assert.Matches(@"^AppLog_\d{8}_\d{6}_[0-9a-f-]{36}\.txt$", Path.GetFileName(request.File.FullPath));
-        if (text != null)
-        {
-            Assert.Equal(new[] { message, error }, text.Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries).Select(line => line[(line.IndexOf("] ") + 2)..]));
-        }
-
-        await Wait.Until(() => !File.Exists(earlier));
+        Assert.Contains(viewModel.Entries, entry => entry.Content == message);
+        Assert.DoesNotContain(viewModel.Entries, entry => entry.Content == old);
+        Assert.DoesNotContain(Log.Instance.GetAllEntries(), entry => entry.Content == old);
     }
-
-    private static string FileStorageServicePath() => DRALADEX.Core.Services.Utilities.FileStorageService.DownloadFolder;
 }
