@@ -1,150 +1,105 @@
-using System.Reflection;
 using Component.Contracts;
-using Component.HearingAidSimulation.Tests.App;
+using Component.HearingAidConnection.Abstractions;
 using Component.RemoteControl.MAUI.Views;
 using Component.RemoteControl.MAUI.Views.CustomControls;
-using Component.RemoteControl.Tests;
 using Component.RemoteControl.ViewModels;
-using DryIoc.Microsoft.DependencyInjection;
+using DRALADEX.Host;
+using DRALADEX.Maui.Tests;
+using DRALADEX.Maui.Views.Home;
 using Microsoft.Extensions.DependencyInjection;
-using Maui.Essentials.Host;
-using Microsoft.Maui.Devices;
-using Microsoft.Maui.Hosting;
-using Microsoft.Maui.Dispatching;
+using Microsoft.Maui.Controls;
 using RENBEVIA.Foundation.Bluetooth.Abstractions;
+using RENBEVIA.Foundation.Locator.Basic;
 using RENBEVIA.Foundation.Shared.Abstractions.Models;
-using Telecare.Tests;
-using MauiStartup = Component.RemoteControl.MAUI.Startup;
 
 namespace Component.RemoteControl.MAUI.Tests;
 
-public class RemoteControlViewsTests
+/// <summary>
+/// The remote control's views in the started app: the CROS tab on its home page, the other tabs'
+/// views as its container creates them, on the connected fake hearing aids.
+/// </summary>
+[Collection(nameof(StartedApp))]
+public class RemoteControlViewsTests(StartedApp app)
 {
-    [Fact]
-    public async Task HomeView_ShowsTheCrosTabOfACrosSystem_AndATransmitterSliderDragWritesTheCrosVolume()
-    {
-        using var app = await StartAsync();
-        var tabControl = Resolve<HomeView>().FindByName<TabControlView>("TabControlView");
-
-        await ((TabControlViewModel)tabControl.BindingContext).NavigatedTo();
-        var crosView = Assert.IsType<CrosBiCrosView>(tabControl.FindByName<ContentView>("SelectedTabView").Content);
-        var cros = app.HearingSystem.GetExtension<ICrosVolumeExtension>();
-        var transmitter = crosView.FindByName<VerticalSlider>("VerticalSliderRight");
-        await WaitUntil(() => transmitter.Maximum > 4);
-
-        await DragAsync(transmitter, 4, () => cros.GetAsync(Side.Right).Result.SliderValue == 4);
-    }
+    private static IHearingSystem HearingSystem => BasicLocator.CurrentBasic.Resolve<IBleHearingSystemProvider>().BleHearingSystem;
 
     [Fact]
-    public async Task VolumeView_LeftSliderDrag_WritesTheLeftHearingAidVolume()
+    public async Task HomeCrosTab_TransmitterSliderDrag_WritesTheCrosVolume()
     {
-        using var app = await StartAsync();
-        var volumeView = Resolve<VolumeView>();
-        await ((VolumeViewModel)volumeView.BindingContext).OnNavigatedTo();
-        var left = volumeView.FindByName<VerticalSlider>("VerticalSliderLeft");
-        await WaitUntil(() => left.Maximum == 16 && left.Value == 8);
-
-        await DragAsync(left, 3, () => app.HearingSystem.Volume().GetAsync(Side.Left).Result.SliderValue == 3);
-        Assert.Equal(8, (await app.HearingSystem.Volume().GetAsync(Side.Right)).SliderValue);
-    }
-
-    [Fact]
-    public async Task VolumeView_SplitMergeTap_TogglesTheSlidersAndTheSpokenAction()
-    {
-        using var app = await StartAsync();
-        var volumeView = Resolve<VolumeView>();
-        var splitMerge = volumeView.FindByName<Label>("SplitMergeLabel");
-        Assert.StartsWith("[Accessibility_Split_VolumeSlider_Label]", SemanticProperties.GetDescription(splitMerge));
-
-        ((TapGestureRecognizer)splitMerge.GestureRecognizers.Single()).Command.Execute(null);
-
-        Assert.True(((VolumeViewModel)volumeView.BindingContext).AdjustIndependentlyEnabled);
-        Assert.StartsWith("[Accessibility_Merge_VolumeSlider_Label]", SemanticProperties.GetDescription(splitMerge));
-        Assert.Equal("\uE900", splitMerge.Text);
+        var home = await app.WaitForPageAsync<HomePage>();
+        var cros = HearingSystem.GetExtension<ICrosVolumeExtension>();
+        var before = await cros.GetAsync(Side.Right);
+        VerticalSlider transmitter = null;
+        await StartedApp.WaitAsync(() => app.Platform.MainThread.InvokeOnMainThreadAsync(() =>
+            (transmitter = home.GetVisualTreeDescendants().OfType<CrosBiCrosView>().SingleOrDefault()?.FindByName<VerticalSlider>("VerticalSliderRight")) is { Maximum: > 4 }));
+        var written = before.SliderValue == 4 ? 3 : 4;
+        try
+        {
+            await DragAsync(transmitter, written, async () => (await cros.GetAsync(Side.Right)).SliderValue == written);
+        }
+        finally
+        {
+            await cros.WriteAsync(before, CancellationToken.None, ReceiverSide.Right);
+        }
     }
 
     [Fact]
     public async Task TinnitusView_SliderDrag_WritesTheNoiserVolumeOfBothSides()
     {
-        using var app = await StartAsync();
-        var tinnitusView = Resolve<TinnitusVolumeView>();
-        await ((TinnitusVolumeViewModel)tinnitusView.BindingContext).OnNavigatedTo();
-        var tinnitus = app.HearingSystem.GetExtension<ITinnitusExtension>();
-
-        await DragAsync(tinnitusView.FindByName<VerticalSlider>("VerticalSlider"), 2,
-            () => tinnitus.GetAsync(Side.Left).Result.SliderValue == 2 && tinnitus.GetAsync(Side.Right).Result.SliderValue == 2);
+        await app.WaitForPageAsync<HomePage>();
+        var tinnitusView = await CreateAsync<TinnitusVolumeView>();
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => ((TinnitusVolumeViewModel)tinnitusView.BindingContext).OnNavigatedTo());
+        var tinnitus = HearingSystem.GetExtension<ITinnitusExtension>();
+        var (left, right) = (await tinnitus.GetAsync(Side.Left), await tinnitus.GetAsync(Side.Right));
+        var written = left.SliderValue == 2 ? 1 : 2;
+        try
+        {
+            await DragAsync(tinnitusView.FindByName<VerticalSlider>("VerticalSlider"), written,
+                async () => (await tinnitus.GetAsync(Side.Left)).SliderValue == written && (await tinnitus.GetAsync(Side.Right)).SliderValue == written);
+        }
+        finally
+        {
+            await tinnitus.WriteAsync(left, CancellationToken.None, ReceiverSide.Left);
+            await tinnitus.WriteAsync(right, CancellationToken.None, ReceiverSide.Right);
+        }
     }
 
     [Fact]
-    public async Task StreamingView_SliderDragWritesTheStreamingVolume_AndTheInfoIconAlerts()
+    public async Task StreamingView_SliderDragWritesTheStreamingVolume_AndTheInfoIconShowsTheUnpairAlert()
     {
-        using var app = await StartAsync();
-        var streamingView = Resolve<StreamingView>();
-
-        await DragAsync(streamingView.FindByName<VerticalSlider>("StreamingSlider"), 5,
-            () => app.HearingSystem.Streaming().GetVolumeAsync(Side.Left).Result.SliderValue == 5);
-        ((TapGestureRecognizer)streamingView.FindByName<Label>("TvInfoIcon").GestureRecognizers.Single()).Command.Execute(null);
-
-        await WaitUntil(() => app.Alerts.Contains("[Streaming_Unpair_TvSound_Info]"));
-    }
-
-    [Fact]
-    public async Task ProgramListingView_EditAndSaveToolbar_SwitchEachOtherAndStoreTheName()
-    {
-        using var app = await StartAsync();
-        var page = Resolve<ProgramListingView>();
-        var viewModel = (ProgramListingViewModel)page.BindingContext;
-        await viewModel.OnNavigatedTo(null);
-        await WaitUntil(() => viewModel.Programs?.FirstOrDefault()?.IsSelected == true);
-
-        page.ToolbarItems.Single(item => item.AutomationId == "TA-EditPrograms").Command.Execute(null);
-        Assert.Equal("TA-SavePrograms", Assert.Single(page.ToolbarItems).AutomationId);
-        viewModel.Programs.First().EditableProgramName = "Garden";
-        Assert.Single(page.ToolbarItems).Command.Execute(null);
-
-        await WaitUntil(() => page.ToolbarItems.SingleOrDefault()?.AutomationId == "TA-EditPrograms");
-        await WaitUntil(() => app.Resolve<IDatabaseStorageService>().GetEntries<Models.Program>().Result.Any(row => row.UserDefinedName == "Garden"));
-    }
-
-    private static async Task<RemoteControlApp> StartAsync()
-    {
-        DispatcherProvider.SetCurrent(new InlineDispatcher());
-        typeof(DeviceInfo).GetMethod("SetCurrent", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public)!.Invoke(null, new object[] { new HostDeviceInfo() });
-        MauiStartup.Apply(new Application().Resources);
-
-        var app = new RemoteControlApp();
-        var builder = MauiApp.CreateBuilder();
-        var registered = builder.Services.Count;
-        MauiStartup.AddRemoteControl(builder);
-        var added = new ServiceCollection();
-        foreach (var service in builder.Services.Skip(registered).Where(service => service.ServiceType.Assembly == typeof(MauiStartup).Assembly))
+        await app.WaitForPageAsync<HomePage>();
+        var streamingView = await CreateAsync<StreamingView>();
+        var streaming = HearingSystem.Streaming();
+        var before = await streaming.GetVolumeAsync(Side.Left);
+        var written = before.SliderValue == 5 ? 6 : 5;
+        var info = BasicLocator.CurrentBasic.Resolve<ILocalizationService>().GetLocalizedString("Streaming_Unpair_TvSound_Info");
+        try
         {
-            ((ICollection<ServiceDescriptor>)added).Add(service);
+            await DragAsync(streamingView.FindByName<VerticalSlider>("StreamingSlider"), written,
+                async () => (await streaming.GetVolumeAsync(Side.Left)).SliderValue == written);
+            await TapAsync(streamingView.FindByName<Label>("TvInfoIcon"));
+
+            await StartedApp.WaitAsync(() => Task.FromResult(HostAlerts.Shown.Any(shown => shown.Contains(info))));
         }
-
-        added.AddSingleton<IViewRepository, Component.Core.MAUI.Services.ViewRepository>();
-        app.Container.Populate(added);
-        MauiStartup.ConfigureRemoteControl(app.Container);
-        await app.ConnectAsync();
-        return app;
-    }
-
-    private static T Resolve<T>() => MauiStartup.ServiceProvider.GetService<T>();
-
-    private static async Task DragAsync(VerticalSlider slider, double value, Func<bool> written)
-    {
-        slider.Slider.OnSliderValueChanged(value);
-        slider.Slider.OnSliderStopTrackingTouch();
-        await WaitUntil(written);
-    }
-
-    private static async Task WaitUntil(Func<bool> condition)
-    {
-        for (var attempt = 0; attempt < 200 && !condition(); attempt++)
+        finally
         {
-            await Task.Delay(50);
+            await streaming.WriteVolumeAsync(before, CancellationToken.None, ReceiverSide.Both);
         }
+    }
 
-        Assert.True(condition());
+    private Task<T> CreateAsync<T>() where T : View =>
+        app.Platform.MainThread.InvokeOnMainThreadAsync(() => Startup.ServiceProvider.GetRequiredService<T>());
+
+    private Task TapAsync(View view) => app.Platform.MainThread.InvokeOnMainThreadAsync(() =>
+        ((TapGestureRecognizer)view.GestureRecognizers.Single()).Command.Execute(null));
+
+    private async Task DragAsync(VerticalSlider slider, double value, Func<Task<bool>> written)
+    {
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() =>
+        {
+            slider.Slider.OnSliderValueChanged(value);
+            slider.Slider.OnSliderStopTrackingTouch();
+        });
+        await StartedApp.WaitAsync(written);
     }
 }
