@@ -1,122 +1,106 @@
-using System.Reflection;
 using Android.Graphics.Drawables;
 using Android.Views.Accessibility;
 using Android.Widget;
 using AndroidX.AppCompat.Widget;
-using Component.Branding;
-using Component.HearingAidSimulation.Tests.App;
+using Component.Branding.Abstractions;
+using Component.Branding.Brands.Enums;
 using Component.RemoteControl.Helpers;
 using Component.RemoteControl.MAUI.Controls;
+using Component.RemoteControl.MAUI.Helpers.Extensions;
 using Component.RemoteControl.MAUI.Platforms.Handlers;
-using Component.RemoteControl.MAUI.Views;
 using Component.RemoteControl.MAUI.Views.CustomControls;
-using Component.RemoteControl.Tests;
-using DryIoc.Microsoft.DependencyInjection;
-using Maui.Essentials.Host;
+using DRALADEX.Maui.Tests;
 using Microsoft.Extensions.DependencyInjection;
-using Microsoft.Maui.Devices;
-using Microsoft.Maui.Dispatching;
-using Microsoft.Maui.Hosting;
-using Telecare.Tests;
+using RENBEVIA.Foundation.Locator.Basic;
 using AndroidApplication = Android.App.Application;
-using BrandingStartup = Component.Branding.Maui.Startup;
 using PlatformStartup = Component.RemoteControl.MAUI.Platforms.Startup;
 
 namespace Component.RemoteControl.MAUI.Platforms.Tests;
 
-public class RemoteControlPlatformTests
+/// <summary>
+/// The remote control's Android parts in the started app: the handlers its MAUI app maps, the
+/// accessibility helper its container creates, and the handlers' work on the phone's views.
+/// </summary>
+[Collection(nameof(StartedApp))]
+public class RemoteControlPlatformTests(StartedApp app)
 {
     [Fact]
-    public async Task AddRemoteControl_RegistersTheAndroidHandlers_AndTheProgramListingViewGetsTheAccessibilityHelper()
+    public async Task TheStartedApp_MapsTheAndroidHandlers_AndItsContainerGivesTheAndroidAccessibilityHelper()
     {
-        DispatcherProvider.SetCurrent(new InlineDispatcher());
-        typeof(DeviceInfo).GetMethod("SetCurrent", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public)!.Invoke(null, new object[] { new HostDeviceInfo() });
-        PlatformStartup.Apply(new Microsoft.Maui.Controls.Application().Resources);
-        using var app = new RemoteControlApp();
-        var builder = MauiApp.CreateBuilder();
-        var registered = builder.Services.Count;
+        await app.WaitForPageAsync<DRALADEX.Maui.Views.Home.HomePage>();
 
-        builder.AddRemoteControl();
-
-        var handlers = builder.Services.BuildServiceProvider().GetRequiredService<Microsoft.Maui.IMauiHandlersFactory>();
+        var handlers = DRALADEX.Maui.MauiProgram.serviceProvider.GetRequiredService<Microsoft.Maui.IMauiHandlersFactory>();
         Assert.Equal(typeof(VerticalSliderHandler), handlers.GetHandlerType(typeof(VerticalCustomSlider)));
         Assert.Equal(typeof(ProgramListEntryHandler), handlers.GetHandlerType(typeof(ProgramListEntry)));
-        var added = new ServiceCollection();
-        foreach (var service in builder.Services.Skip(registered).Where(service => service.ServiceType.Assembly == typeof(ProgramListingView).Assembly || service.ServiceType == typeof(IAccessibilityHelper)))
-        {
-            ((ICollection<ServiceDescriptor>)added).Add(service);
-        }
-
-        added.AddSingleton<Component.Contracts.IViewRepository, Component.Core.MAUI.Services.ViewRepository>();
-        app.Container.Populate(added);
-        app.Container.ConfigureRemoteControl();
-        await app.ConnectAsync();
-        var helpers = MAUI.Startup.ServiceProvider.GetServices<IAccessibilityHelper>();
-        Assert.Contains(helpers, helper => helper.GetType().Assembly == typeof(PlatformStartup).Assembly);
-        Assert.NotNull(MAUI.Startup.ServiceProvider.GetService<ProgramListingView>());
+        Assert.Equal(typeof(PlatformStartup).Assembly, BasicLocator.CurrentBasic.Resolve<IAccessibilityHelper>().GetType().Assembly);
     }
 
     [Fact]
-    public void AccessibilityHelper_AnswersFromTheSystemAccessibilityManager()
+    public async Task AccessibilityHelper_AnswersFromTheSystemAccessibilityManager()
     {
-        var builder = MauiApp.CreateBuilder();
-        builder.AddRemoteControl();
-        var helper = builder.Services.BuildServiceProvider().GetRequiredService<IAccessibilityHelper>();
+        await app.WaitForPageAsync<DRALADEX.Maui.Views.Home.HomePage>();
+        var helper = BasicLocator.CurrentBasic.Resolve<IAccessibilityHelper>();
         var manager = (AccessibilityManager)AndroidApplication.Context.GetSystemService(AndroidApplication.AccessibilityService);
-
-        manager.IsEnabled = true;
-        Assert.True(helper.IsAccessibilityEnabled());
-        manager.IsEnabled = false;
-        Assert.False(helper.IsAccessibilityEnabled());
+        var before = manager.IsEnabled;
+        try
+        {
+            manager.IsEnabled = true;
+            Assert.True(helper.IsAccessibilityEnabled());
+            manager.IsEnabled = false;
+            Assert.False(helper.IsAccessibilityEnabled());
+        }
+        finally
+        {
+            manager.IsEnabled = before;
+        }
     }
 
     [Fact]
     public async Task VerticalSliderHandler_BrandsTheSeekBar_AndSnapsADragToWholeSteps()
     {
-        var services = new ServiceCollection().AddLogging();
-        BrandingStartup.ConfigureServices(services);
-        services.AddSingleton<Microsoft.Maui.ApplicationModel.IAppInfo>(new HostAppInfo { PackageName = "com.privatelabel.app" });
-        var configuration = new InMemoryConfigurationService();
-        await configuration.SetConfiguration(ConfigurationKeys.SubBrandKey, "zalvovio");
-        services.AddSingleton<Component.Contracts.IConfigurationService>(configuration);
-        services.AddSingleton<Component.Contracts.IViewRepository, Component.Core.MAUI.Services.ViewRepository>();
-        var provider = services.BuildServiceProvider();
-        BrandingStartup.Configure(provider);
-        provider.ConfigureRemoteControl();
+        await app.WaitForPageAsync<DRALADEX.Maui.Views.Home.HomePage>();
         var context = AndroidApplication.Context;
-        context.PackageName = "com.privatelabel.app";
+        var density = context.Resources.DisplayMetrics.Density;
         context.Resources.DisplayMetrics.Density = 2;
-        context.Resources.AddDrawable(Resource.Drawable.slider_drawable, "com.privatelabel.app", "slider_drawable", new Drawable());
+        context.Resources.AddDrawable(Resource.Drawable.slider_drawable, context.PackageName, "slider_drawable", new Drawable());
         var thumb = new Drawable { IntrinsicHeight = 40 };
-        var thumbName = await provider.GetRequiredService<Component.Branding.Abstractions.IBrandingService>().GetBrandImageName("slider_control_90");
-        context.Resources.AddDrawable(0x7f080002, "com.privatelabel.app", thumbName, thumb);
-        var slider = new VerticalCustomSlider { Maximum = 3 };
-        var seekBar = new SeekBar(context) { Max = 1000 };
-        var handler = new TestSliderHandler();
-        handler.SetVirtualView(slider);
-
-        handler.Connect(seekBar);
-
-        for (var attempt = 0; attempt < 200 && seekBar.Progress != 667; attempt++)
+        var branding = BasicLocator.CurrentBasic.Resolve<IBrandingService>();
+        var thumbName = await branding.GetBrandImageName("slider_control_90");
+        context.Resources.AddDrawable(0x7f080002, context.PackageName, thumbName, thumb);
+        try
         {
-            await Task.Delay(50);
-            seekBar.Drag(0);
-            seekBar.Drag(700);
+            var slider = new VerticalCustomSlider { Maximum = 3 };
+            var seekBar = new SeekBar(context) { Max = 1000 };
+            var handler = new TestSliderHandler();
+            handler.SetVirtualView(slider);
+
+            handler.Connect(seekBar);
+
+            for (var attempt = 0; attempt < 200 && seekBar.Progress != 667; attempt++)
+            {
+                await Task.Delay(50);
+                seekBar.Drag(0);
+                seekBar.Drag(700);
+            }
+
+            Assert.Same(thumb, seekBar.Thumb);
+            Assert.False(seekBar.SplitTrack);
+            Assert.Equal(12, slider.InitialThumbHeightOffset);
+            Assert.Equal((await branding.GetColor(ColorName.SliderMinTrackColor.ToString())).ToMauiColor(), slider.MinimumTrackColor);
+            Assert.Equal((await branding.GetColor(ColorName.SliderMaxTrackColor.ToString())).ToMauiColor(), slider.MaximumTrackColor);
+            Assert.Equal(667, seekBar.Progress);
+            Assert.Equal(2, slider.Value);
+            Assert.Equal(35, seekBar.PaddingLeft);
+
+            handler.Disconnect(seekBar);
+            seekBar.Drag(100);
+            Assert.True(seekBar.IsDisposed);
+            Assert.Equal(2, slider.Value);
         }
-
-        Assert.Same(thumb, seekBar.Thumb);
-        Assert.False(seekBar.SplitTrack);
-        Assert.Equal(12, slider.InitialThumbHeightOffset);
-        Assert.NotEqual(0, slider.MinimumTrackColor.Alpha);
-        Assert.NotEqual(0, slider.MaximumTrackColor.Alpha);
-        Assert.Equal(667, seekBar.Progress);
-        Assert.Equal(2, slider.Value);
-        Assert.Equal(35, seekBar.PaddingLeft);
-
-        handler.Disconnect(seekBar);
-        seekBar.Drag(100);
-        Assert.True(seekBar.IsDisposed);
-        Assert.Equal(2, slider.Value);
+        finally
+        {
+            context.Resources.DisplayMetrics.Density = density;
+        }
     }
 
     [Fact]
