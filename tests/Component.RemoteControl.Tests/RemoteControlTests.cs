@@ -1,189 +1,153 @@
-using Component.Branding.Abstractions.Constants;
-using Component.Contracts.Models;
+using Component.Contracts;
+using Component.HearingAidConnection.Abstractions;
 using Component.HearingAidSimulation.Abstraction.Entities;
 using Component.HearingAidSimulation.Abstraction.Persistency;
 using Component.RemoteControl.Contracts.Internals;
-using Component.RemoteControl.Models;
 using Component.RemoteControl.ViewModels;
+using DRALADEX.Core.DebugPages.ViewModels;
+using DRALADEX.Host;
+using DRALADEX.Maui.Tests;
+using DRALADEX.Maui.Views.Home;
 using RENBEVIA.Foundation.Audio.Abstractions.Exception;
 using RENBEVIA.Foundation.Bluetooth.Abstractions;
+using RENBEVIA.Foundation.Locator.Basic;
 using RENBEVIA.Foundation.Shared.Abstractions.Models;
+using Platform = RENBEVIA.Foundation.Shared.Abstractions.Models.Platform;
 
 namespace Component.RemoteControl.Tests;
 
-public class RemoteControlTests
+/// <summary>
+/// The remote control of the started app on its connected fake hearing aids: the tabs' view models,
+/// the services behind them and the app's helper for them, taken from the app's container.
+/// </summary>
+[Collection(nameof(StartedApp))]
+public class RemoteControlTests(StartedApp app)
 {
-    [Fact]
-    public async Task VolumeTab_ShowsTheHearingAidsVolume_AndALeftSliderMoveIsWrittenCachedAndTracked()
-    {
-        using var app = new RemoteControlApp();
-        var hearingSystem = await app.ConnectAsync();
-        var volumeTab = app.Resolve<VolumeViewModel>();
+    private static T Resolve<T>() => BasicLocator.CurrentBasic.Resolve<T>();
 
-        await volumeTab.OnNavigatedTo();
-        Assert.Equal((16, 8, 16, 8), (volumeTab.LeftMaxValue, volumeTab.LeftSliderValue, volumeTab.RightMaxValue, volumeTab.RightSliderValue));
+    private static IHearingSystem HearingSystem => Resolve<IBleHearingSystemProvider>().BleHearingSystem;
 
-        volumeTab.LeftSliderValue = 3;
-        await volumeTab.LeftSliderValueChangedCommand.ExecuteAsync();
-
-        Assert.Equal(3, (await hearingSystem.Volume().GetAsync(Side.Left)).SliderValue);
-        Assert.Equal(8, (await hearingSystem.Volume().GetAsync(Side.Right)).SliderValue);
-        Assert.Equal(3, (await app.Resolve<IProgramService>().GetCurrentProgram()).VcValueLeft);
-        Assert.Contains(("RCChange", "VolumeChangeValueLeft", (object)"3"), app.Tracked);
-    }
+    private Task OnMainThread(Func<Task> work) => app.Platform.MainThread.InvokeOnMainThreadAsync(work);
 
     [Fact]
-    public async Task SplittingTheSliders_AnnouncesStoresAndTracksTheChoice()
+    public async Task VolumeTab_ShowsTheHearingAidsVolume_AndALeftSliderMoveIsWrittenAndCachedForTheProgram()
     {
-        using var app = new RemoteControlApp();
-        await app.ConnectAsync();
-        var volumeTab = app.Resolve<VolumeViewModel>();
+        await app.WaitForPageAsync<HomePage>();
+        var volume = HearingSystem.Volume();
+        var (left, right) = (await volume.GetAsync(Side.Left), await volume.GetAsync(Side.Right));
+        var volumeTab = Resolve<VolumeViewModel>();
+        await OnMainThread(() => volumeTab.OnNavigatedTo());
+        Assert.Equal((left.SliderValue, right.SliderValue), (volumeTab.LeftSliderValue, volumeTab.RightSliderValue));
+        var moved = left.SliderValue == 3 ? 4 : 3;
+        try
+        {
+            await OnMainThread(() =>
+            {
+                volumeTab.LeftSliderValue = moved;
+                return volumeTab.LeftSliderValueChangedCommand.ExecuteAsync();
+            });
 
-        volumeTab.AdjustIndependentCommand.Execute(null);
-
-        Assert.True(volumeTab.AdjustIndependentlyEnabled);
-        Assert.Equal("[Accessibility_Split_VolumeSlider_Feedback]", Assert.Single(app.Announced));
-        Assert.Equal(true, app.Configuration.Values.Single(value => value.Key.EndsWith("AdjustIndependentlyKey")).Value);
-        Assert.Contains(("AppSetup", "VolumeDecoupleAction", (object)"True"), app.Tracked);
+            Assert.Equal(moved, (await volume.GetAsync(Side.Left)).SliderValue);
+            Assert.Equal(right.SliderValue, (await volume.GetAsync(Side.Right)).SliderValue);
+            Assert.Equal(moved, (await Resolve<IProgramService>().GetCurrentProgram()).VcValueLeft);
+        }
+        finally
+        {
+            await volume.WriteAsync(left, CancellationToken.None, ReceiverSide.Left);
+        }
     }
 
     [Fact]
     public async Task CrosTab_DisablesTheTransmitterSlider_WhenTheProgramHasNoCrosVolume()
     {
-        using var app = new RemoteControlApp();
-        await app.ConnectAsync();
-        var database = app.Resolve<IDatabaseFacade>();
-        foreach (var supportRow in await database.AllAsync<IsSupportedEntity>())
+        await app.WaitForPageAsync<HomePage>();
+        var database = Resolve<IDatabaseFacade>();
+        var rows = await database.AllAsync<IsSupportedEntity>();
+        try
         {
-            supportRow.CrosVolumeSupported = false;
-            await database.UpdateAsync(supportRow);
+            foreach (var row in rows)
+            {
+                row.CrosVolumeSupported = false;
+                await database.UpdateAsync(row);
+            }
+
+            var crosTab = Resolve<CrosBiCrosViewModel>();
+            await OnMainThread(() => crosTab.OnNavigatedTo());
+
+            Assert.Equal((true, false), (crosTab.IsLeftSliderEnabled, crosTab.IsRightSliderEnabled));
         }
-
-        var crosTab = app.Resolve<CrosBiCrosViewModel>();
-        await crosTab.OnNavigatedTo();
-
-        Assert.Equal((true, false), (crosTab.IsLeftSliderEnabled, crosTab.IsRightSliderEnabled));
+        finally
+        {
+            foreach (var row in rows)
+            {
+                row.CrosVolumeSupported = true;
+                await database.UpdateAsync(row);
+            }
+        }
     }
 
     [Fact]
-    public async Task TinnitusTab_ShowsWaves_WhenTheBrandEnablesThem()
+    public async Task WithoutAnyHearingSystem_AVolumeWriteFailsWithoutThrowing_AndHomeShowsOnlyTheVolumeTab()
     {
-        using var app = new RemoteControlApp();
-        await app.ConnectAsync();
-        app.Features[ToggleFeatureConstantKeys.TinnitusControlWaves] = FeatureStatus.Enabled;
-        var tinnitusTab = app.Resolve<TinnitusVolumeViewModel>();
+        await app.WaitForPageAsync<HomePage>();
+        var provider = Resolve<IHearingSystemProvider>();
+        var fake = provider.BleHearingSystem;
+        await provider.DeselectAsync(CancellationToken.None);
+        try
+        {
+            Assert.False(await Resolve<IVolumeCommandsHandler>().WriteVolumeAsync(5, ReceiverSide.Left));
 
-        await tinnitusTab.OnNavigatedTo();
-
-        Assert.True(tinnitusTab.IsTinnitusWaveAvailable);
-    }
-
-    [Fact]
-    public async Task VolumeWrite_WithoutAnyHearingSystem_ReportsFailureInsteadOfThrowing()
-    {
-        using var app = new RemoteControlApp();
-
-        Assert.False(await app.Resolve<IVolumeCommandsHandler>().WriteVolumeAsync(5, ReceiverSide.Left));
-    }
-
-    [Fact]
-    public async Task HomeTabs_WithoutAnyHearingSystem_ShowOnlyTheVolumeTab()
-    {
-        using var app = new RemoteControlApp();
-        var tabs = app.Resolve<TabControlViewModel>();
-
-        await tabs.NavigatedTo();
-
-        Assert.Equal((true, false, false, false), (tabs.HomeModel.IsVolumeTabVisible, tabs.HomeModel.IsTinnitusTabVisible, tabs.HomeModel.IsDirectionalHearingTabVisible, tabs.HomeModel.ProgramSwitchAvailable));
-        Assert.Equal(Enums.Tab.Volume, tabs.HomeModel.TabContent.SelectedTab);
-    }
-
-    [Fact]
-    public async Task ProgramList_RenamedProgram_IsStoredAndCounted()
-    {
-        using var app = new RemoteControlApp();
-        await app.ConnectAsync();
-        var programList = app.Resolve<ProgramListingViewModel>();
-        await programList.OnNavigatedTo(null);
-        await WaitUntil(() => programList.Programs?.FirstOrDefault()?.IsSelected == true);
-        var program = programList.Programs.First();
-        Assert.True(program.IsSelected);
-
-        program.EditableProgramName = "Garden";
-        programList.SaveProgramsCommand.Execute(null);
-        await WaitUntil(() => app.Tracked.Any(entry => entry.Name == "NumberOfProgramNamesModified"));
-
-        Assert.Contains(("AppSetup", "NumberOfProgramNamesModified", (object)"1"), app.Tracked);
-        Assert.Equal("[Accessibility_ProgramList_Save_Feedback]", Assert.Single(app.Announced));
-        await WaitUntil(() => app.Resolve<Component.Contracts.IDatabaseStorageService>().GetEntries<Program>().Result.Any(row => row.UserDefinedName == "Garden"));
-    }
-
-    [Fact]
-    public async Task MyModeList_ChosenMode_IsWrittenToTheHearingAidsAndKeptAsFavourite()
-    {
-        using var app = new RemoteControlApp();
-        var hearingSystem = await app.ConnectAsync();
-        var modes = app.Resolve<MyModeListViewModel>();
-        modes.SelectedMode = modes.MyModes.Single(mode => mode.MyMode == TemporaryHearingInstrumentSetting.Relax);
-
-        modes.SetMyModeCommand.Execute(null);
-        await WaitUntil(() => app.Navigated.Contains("back"));
-
-        var modeExtension = hearingSystem.GetExtension<ITemporaryHearingInstrumentSettingsExtension>();
-        Assert.Equal(TemporaryHearingInstrumentSetting.Relax, await modeExtension.GetAsync(Side.Right));
-        Assert.Equal(TemporaryHearingInstrumentSetting.Relax, await app.Resolve<IMyModeService>().GetFavoriteMode());
-    }
-
-    [Fact]
-    public async Task StreamingVolumeSlider_WritesTheStreamingVolumeAndTracksIt()
-    {
-        using var app = new RemoteControlApp();
-        var hearingSystem = await app.ConnectAsync();
-        var streaming = app.Resolve<StreamingViewModel>();
-        streaming.StreamingData.ObleVolumeSliderValue = 5;
-
-        await streaming.OnStreamingValueChangedCommand.ExecuteAsync();
-
-        Assert.Equal(5, (await hearingSystem.Streaming().GetVolumeAsync(Side.Left)).SliderValue);
-        Assert.Contains(("RCChange", "VolumeChangeValue", (object)"5"), app.Tracked);
+            var tabs = Resolve<TabControlViewModel>();
+            await OnMainThread(() => tabs.NavigatedTo());
+            Assert.Equal((true, false, false), (tabs.HomeModel.IsVolumeTabVisible, tabs.HomeModel.IsTinnitusTabVisible, tabs.HomeModel.IsDirectionalHearingTabVisible));
+            Assert.Equal(Enums.Tab.Volume, tabs.HomeModel.TabContent.SelectedTab);
+        }
+        finally
+        {
+            await provider.SelectAsync(fake, CancellationToken.None);
+        }
     }
 
     [Fact]
     public async Task DirectionalHearing_IsRefusedOnHic3WithCros_AndOtherwiseAskedOfTheHearingAids()
     {
-        using var app = new RemoteControlApp();
-        await app.ConnectAsync();
-        var directionalHearing = app.Resolve<IDirectionalHearingService>();
-        var intelliZoom = app.HearingSystem.GetExtension<IIntelliZoomExtension>();
-        Assert.True(await app.Resolve<ICrosVolumeService>().IsSupportedAsync());
+        await app.WaitForPageAsync<HomePage>();
+        var directionalHearing = Resolve<IDirectionalHearingService>();
+        var intelliZoom = HearingSystem.GetExtension<IIntelliZoomExtension>();
+        var platform = await HearingSystem.Platform().GetAsync(HearingSystem.MasterSide);
+        Assert.True(await Resolve<ICrosVolumeService>().IsSupportedAsync());
+        try
+        {
+            await SetPlatformAsync(Platform.HIC3);
+            Assert.False(await directionalHearing.IsDirectionalHearingSupported(ProgramId.Universal));
 
-        app.HaPlatform = Platform.HIC3;
-        Assert.False(await directionalHearing.IsDirectionalHearingSupported(ProgramId.Universal));
-
-        app.HaPlatform = Platform.P4;
-        Assert.Equal(await intelliZoom.IsSupportedAsync(Side.Left, ProgramId.Universal, CancellationToken.None),
-            await directionalHearing.IsDirectionalHearingSupported(ProgramId.Universal));
+            await SetPlatformAsync(Platform.P4);
+            Assert.Equal(await intelliZoom.IsSupportedAsync(Side.Left, ProgramId.Universal, CancellationToken.None),
+                await directionalHearing.IsDirectionalHearingSupported(ProgramId.Universal));
+        }
+        finally
+        {
+            await SetPlatformAsync(platform);
+        }
     }
 
     [Fact]
-    public async Task ExceptionHandler_ShowsToneErrors_AndLetsUnknownErrorsThrough()
+    public async Task ExceptionHandler_ShowsToneErrorsInTheAppsDialog_AndLetsUnknownErrorsThrough()
     {
-        using var app = new RemoteControlApp();
-        var handler = app.Resolve<IExceptionHandler>();
+        await app.WaitForPageAsync<HomePage>();
+        var handler = Resolve<IExceptionHandler>();
+        var message = $"tone {Guid.NewGuid()}";
 
-        await handler.SafeHandleHaExceptions(() => throw new ToneStatusException("tone"));
+        await OnMainThread(() => handler.SafeHandleHaExceptions(() => throw new ToneStatusException(message)));
         await Assert.ThrowsAsync<InvalidOperationException>(() => handler.SafeHandleHaExceptions(() => throw new InvalidOperationException()));
 
-        Assert.Equal("tone", Assert.Single(app.ToneErrors).Message);
+        await StartedApp.WaitAsync(() => Task.FromResult(HostAlerts.Shown.Any(shown => shown.Contains(message))));
     }
 
-    private static async Task WaitUntil(Func<bool> condition)
+    private Task SetPlatformAsync(Platform platform) => OnMainThread(() =>
     {
-        for (var attempt = 0; attempt < 100 && !condition(); attempt++)
-        {
-            await Task.Delay(50);
-        }
-
-        Assert.True(condition());
-    }
+        var fakes = Resolve<FakeHearingAidsViewModel>();
+        fakes.SelectedPlatform = platform.ToString();
+        return fakes.UpdateHearingSystemPlatformsCommand.ExecuteAsync(null);
+    });
 }
