@@ -7,7 +7,9 @@ using DRALADEX.Maui.Components;
 using Maui.Essentials.Host;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui;
+using Microsoft.Maui.Accessibility;
 using Microsoft.Maui.ApplicationModel;
+using Microsoft.Maui.ApplicationModel.DataTransfer;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Devices;
 using Microsoft.Maui.Dispatching;
@@ -80,6 +82,8 @@ public sealed class HostPlatform
             services.AddSingleton<IMainThread>(mainThread);
             services.AddSingleton<IConnectivity>(new HostConnectivity());
             services.AddSingleton<ILauncher>(new HostLauncher());
+            services.AddSingleton<IShare>(new HostShare());
+            services.AddSingleton<ISemanticScreenReader>(new HostSemanticScreenReader());
             if (backendHandler != null)
             {
                 services.AddSingleton<IHttpClientFactory>(new BackendHttpClientFactory(backendHandler));

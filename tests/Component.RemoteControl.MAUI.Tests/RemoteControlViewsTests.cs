@@ -6,7 +6,9 @@ using Component.RemoteControl.ViewModels;
 using DRALADEX.Host;
 using DRALADEX.Maui.Tests;
 using DRALADEX.Maui.Views.Home;
+using Maui.Essentials.Host;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Maui.Accessibility;
 using Microsoft.Maui.Controls;
 using RENBEVIA.Foundation.Bluetooth.Abstractions;
 using RENBEVIA.Foundation.Locator.Basic;
@@ -41,6 +43,25 @@ public class RemoteControlViewsTests(StartedApp app)
         {
             await cros.WriteAsync(before, CancellationToken.None, ReceiverSide.Right);
         }
+    }
+
+    [Fact]
+    public async Task VolumeView_SplitMergeTap_SplitsAndMergesTheSliders_AndTheScreenReaderSaysSo()
+    {
+        await app.WaitForPageAsync<HomePage>();
+        var screenReader = (HostSemanticScreenReader)BasicLocator.CurrentBasic.Resolve<ISemanticScreenReader>();
+        var localization = BasicLocator.CurrentBasic.Resolve<ILocalizationService>();
+        var volumeView = await CreateAsync<VolumeView>();
+        var volume = (VolumeViewModel)volumeView.BindingContext;
+        var split = volume.AdjustIndependentlyEnabled;
+
+        await TapAsync(volumeView.FindByName<Label>("SplitMergeLabel"));
+        Assert.Equal(!split, volume.AdjustIndependentlyEnabled);
+        await TapAsync(volumeView.FindByName<Label>("SplitMergeLabel"));
+
+        Assert.Equal(split, volume.AdjustIndependentlyEnabled);
+        var spoken = new[] { "Accessibility_Split_VolumeSlider_Feedback", "Accessibility_Merge_VolumeSlider_Feedback" }.Select(localization.GetLocalizedString);
+        Assert.Equal(split ? spoken.Reverse() : spoken, screenReader.Announced.TakeLast(2));
     }
 
     [Fact]

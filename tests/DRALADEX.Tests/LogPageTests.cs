@@ -1,5 +1,7 @@
 using DRALADEX.Core.DebugPages.ViewModels;
 using DRALADEX.Maui.Tests;
+using Maui.Essentials.Host;
+using Microsoft.Maui.ApplicationModel.DataTransfer;
 using RENBEVIA.Foundation.Locator.Basic;
 using RENBEVIA.Foundation.Logger;
 
@@ -62,6 +64,21 @@ public class LogPageTests(StartedApp app)
         {
             configurator.Configure("Message", messageConfiguration);
         }
+    }
+
+    [Fact]
+    public async Task ShareLog_HandsTheLogAsATextFileToThePhonesShareSheet()
+    {
+        var (message, error) = await WriteEntriesAsync();
+        var share = (HostShare)BasicLocator.CurrentBasic.Resolve<IShare>();
+
+        await LogPage().ShareLogCommand.ExecuteAsync(null);
+
+        var request = Assert.IsType<ShareFileRequest>(share.Requests.Last());
+        Assert.Matches(@"^AppLog_.+\.txt$", Path.GetFileName(request.File.FullPath));
+        var text = await File.ReadAllTextAsync(request.File.FullPath);
+        Assert.Contains(message, text);
+        Assert.Contains(error, text);
     }
 
     [Fact]
