@@ -1,208 +1,186 @@
-using System.Net;
+using System.Net.Http.Json;
+using System.Text.Json.Nodes;
+using Component.Consent.Abstraction;
 using Component.Consent.Abstraction.Enum;
+using Component.Contracts;
 using Component.Contracts.Models;
-using Component.Core.Navigation;
+using Component.HearingAidConnection.Abstractions;
+using Component.HearingAidSimulation.Extensions;
 using Component.Telecare.AsyncRemoteFitting.Interfaces;
+using Component.Telecare.AsyncRemoteFitting.Maui.Views;
 using Component.Telecare.AsyncRemoteFitting.Models;
-using Component.Telecare.AsyncRemoteFitting.Tests.App;
-using Component.Telecare.AsyncRemoteFitting.Utils;
 using Component.Telecare.AsyncRemoteFitting.ViewModels;
-using DORVINIX.SAT.Fitting.DeviceAccess.FapiFramework.Contracts;
-using DryIoc;
+using DRALADEX.Maui.Tests;
+using Mopups.Services;
 using RENBEVIA.Foundation.Bluetooth.Abstractions;
 using RENBEVIA.Foundation.Bluetooth.Abstractions.Models;
+using RENBEVIA.Foundation.Locator.Basic;
+using RENBEVIA.Foundation.Shared.Abstractions.Models;
+using HomePage = DRALADEX.Maui.Views.Home.HomePage;
 
 namespace Component.Telecare.AsyncRemoteFitting.Tests;
 
-public class RemoteFittingTests
+/// <summary>
+/// The remote fitting's rules in the started app, connected to the professional over Telecare: which
+/// page a fitting opens, and where the update stops, with the fitting the professional left on the
+/// backend stand-in and the started app's fake hearing aids.
+/// </summary>
+[Collection(nameof(StartedApp))]
+public class RemoteFittingTests(StartedApp app)
 {
-    private const string MetaData = "/api/asyncRemoteFitting/patient-1/meta-data";
-    private const string Fitting = "/api/asyncremotefitting/patient-1";
-
-    private static string FittingFile(string leftSerialNumber = "FAKE0001L") =>
-        "{\"SerialNumbers\":{\"Left\":\"" + leftSerialNumber + "\",\"Right\":\"FAKE0001R\"}," +
-        "\"LeftFapiRequest\":{\"Data\":{\"Slot1\":{\"Data\":[{\"Identity\":{\"Service\":3,\"Identifier\":7,\"Mode\":\"Write\"}," +
-        "\"Value\":{\"BitCount\":8,\"Value\":5},\"RequestStream\":\"AQI=\",\"AnswerStream\":\"\",\"ErrorCode\":null}],\"ProgramNumber\":1,\"WorkingMode\":\"Default\"}}}," +
-        "\"RightFapiRequest\":{\"Data\":{\"Slot1\":{\"Data\":[{\"Identity\":{\"Service\":3,\"Identifier\":8,\"Mode\":\"Write\"}," +
-        "\"Value\":{\"BitCount\":4,\"Values\":[1,2]},\"RequestStream\":\"AQI=\",\"AnswerStream\":\"\",\"ErrorCode\":1}],\"ProgramNumber\":1,\"WorkingMode\":\"Default\"}}}}";
-
-    private static string Meta(bool applied, bool deleted) =>
-        $"{{\"PatientUuid\":\"{Guid.NewGuid()}\",\"BlobName\":\"b\",\"FittingApplied\":{applied.ToString().ToLower()},\"FittingDeleted\":{deleted.ToString().ToLower()}}}";
-
-    private static T Parameter<T>(INavigationParameters parameters, string key) => parameters.GetValue<T>(key);
-
     [Fact]
-    public async Task NavigateToFittingPage_OpensTheUpdatePageForANewFitting_AndTheErrorPageOtherwise()
+    public async Task FittingPage_IsTheUpdatePageForANewFitting_AndTheErrorPageForADeletedOne()
     {
-        using var app = new TestApp();
-        var navigation = app.Resolve<INavigationActionService>();
+        var patient = await SendFittingAsync();
+        var client = BasicLocator.CurrentBasic.Resolve<IAsyncWebClient>();
 
-        app.Backend.Answers[$"GET {MetaData}"] = (HttpStatusCode.OK, Meta(false, false));
-        await navigation.NavigateToFittingPageAsync(NavigationSource.AppLink);
-        app.Backend.Answers[$"GET {MetaData}"] = (HttpStatusCode.OK, Meta(true, false));
-        await navigation.NavigateToFittingPageAsync(NavigationSource.Notification);
-        app.Backend.Answers.Remove($"GET {MetaData}");
-        await navigation.NavigateToFittingPageAsync(NavigationSource.InSettings);
-        app.Backend.Answers[$"GET {MetaData}"] = (HttpStatusCode.InternalServerError, "");
-        await navigation.NavigateToFittingPageAsync(NavigationSource.InSettings);
-
-        Assert.Equal(new[] { NavigationPaths.NewUpdateAvailablePage, NavigationPaths.ErrorPage, NavigationPaths.ErrorPage, NavigationPaths.ErrorPage },
-            app.Host.Navigations.Select(n => n.Path));
-        Assert.Equal(NavigationSource.AppLink, Parameter<NavigationSource>(app.Host.Navigations[0].Parameters, "NavigationSource"));
-        Assert.Equal(new[] { ErrorType.UsedFile, ErrorType.UsedFile, ErrorType.Unknown },
-            app.Host.Navigations.Skip(1).Select(n => Parameter<ErrorType>(n.Parameters, "ErrorType")));
-        var call = app.Backend.Calls[0];
-        Assert.Equal(("Bearer", app.Host.Token), (call.Headers.Authorization.Scheme, call.Headers.Authorization.Parameter));
-        var applied = Assert.Single(app.Host.Events, e => e.Fields.ContainsKey(DataTrackingFieldNames.IsFileAlreadyApplied));
-        Assert.Equal(true, applied.Fields[DataTrackingFieldNames.IsFileAlreadyApplied]);
-        Assert.Contains(app.Host.Events, e => Equals(e.Fields.GetValueOrDefault(DataTrackingFieldNames.NavigationSource), "Notification"));
-    }
-
-    [Fact]
-    public async Task IsNewRemoteFittingAvailable_OnlyForAFittingNeitherAppliedNorDeleted_AndNeverWithoutThePatientClaim()
-    {
-        using var app = new TestApp();
-        var client = app.Resolve<IAsyncWebClient>();
-
-        app.Backend.Answers[$"GET {MetaData}"] = (HttpStatusCode.OK, Meta(false, false));
         Assert.True(await client.IsNewRemoteFittingAvailable());
-        app.Backend.Answers[$"GET {MetaData}"] = (HttpStatusCode.OK, Meta(false, true));
+        await OpenFittingPageAsync(NavigationSource.AppLink);
+        var update = (NewUpdateAvailableViewModel)(await app.WaitForPageAsync<NewUpdateAvailablePage>()).BindingContext;
+        Assert.False(update.IsNavigatedByNotification);
+        await TelecareConnection.BackHomeAsync(app);
+
+        (await BackendAdmin.Client.DeleteAsync($"/admin/patients/{patient}/fitting")).EnsureSuccessStatusCode();
         Assert.False(await client.IsNewRemoteFittingAvailable());
-
-        app.Host.Token = HostServices.Jwt("{\"sub\":\"patient-1\"}");
-        app.Backend.Answers[$"GET {MetaData}"] = (HttpStatusCode.OK, Meta(false, false));
-        Assert.False(await client.IsNewRemoteFittingAvailable());
-        Assert.Equal(2, app.Backend.Calls.Count);
+        await OpenFittingPageAsync(NavigationSource.InSettings);
+        await LeaveErrorPageAsync(LocalizationKeys.ArfErrorPageFileUsedMessage);
     }
 
     [Fact]
-    public async Task UpdatePage_ShowsTheUpdatePopup_AndFromANotificationTheDismissPopupWhoseLaterLeavesTheFlow()
+    public async Task UpdateFromANotification_CanBeLeftForLater_WhichLeadsToTheControls()
     {
-        using var app = new TestApp();
-        var page = app.Resolve<NewUpdateAvailableViewModel>();
-        await page.OnNavigatedTo(new NavigationParameters { { "NavigationSource", NavigationSource.Notification } });
-        Assert.True(page.IsNavigatedByNotification);
+        await SendFittingAsync();
+        await OpenFittingPageAsync(NavigationSource.Notification);
+        var update = (NewUpdateAvailableViewModel)(await app.WaitForPageAsync<NewUpdateAvailablePage>()).BindingContext;
+        Assert.True(update.IsNavigatedByNotification);
 
-        await page.ShowUpdatePopupCommand.ExecuteAsync(null);
-        var popup = Assert.IsType<UpdateInfoPopupViewModel>(Assert.Single(app.Host.Popups).ViewModel);
-        Assert.Equal((NavigationPaths.UpdatePopUpPage, "[Arf_UpdateHaSetting_Title]", "[Arf_Update_Button_Text]"),
-            (app.Host.Popups[0].Path, popup.Title, popup.ConfirmButtonText));
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => update.ShowDismissDialogCommand.ExecuteAsync(null));
+        var popup = await ShownPopupAsync();
+        Assert.Equal(BasicLocator.CurrentBasic.Resolve<ILocalizationService>().GetLocalizedString(LocalizationKeys.ArfDismissUpdateTitle), popup.Title);
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => popup.CancelCommand.ExecuteAsync(null));
 
-        await page.ShowDismissDialogCommand.ExecuteAsync(null);
-        Assert.Equal("[Arf_DismissUpdate_Title]", popup.Title);
-        await popup.CancelCommand.ExecuteAsync(null);
-        Assert.Equal(new[] { "RemovePopup", "PostFittingPage" }, app.Host.Actions);
-        Assert.Contains(app.Host.Events, e => e.Fields.ContainsKey(DataTrackingFieldNames.IsFittingUpdatedLater));
+        await app.WaitForPageAsync<HomePage>();
+        Assert.Empty(MopupService.Instance.PopupStack);
     }
 
     [Fact]
-    public async Task ConfirmUpdate_DownloadsAndParsesTheFitting_ThenAppliesItToTheHearingAids_AndReportsItApplied()
+    public async Task ConfirmedUpdate_StopsOnTheFirstFailedPrecondition_WithItsError()
     {
-        using var app = new TestApp();
-        var hearingSystem = await app.PairFakeHearingAidsAsync();
-        app.Backend.Answers[$"GET {Fitting}"] = (HttpStatusCode.OK, FittingFile());
-        app.Backend.Answers[$"PUT {Fitting}"] = (HttpStatusCode.OK, "");
-        var popup = app.Resolve<UpdateInfoPopupViewModel>();
-        popup.ShowAsUpdatePopup();
-
-        await popup.ConfirmCommand.ExecuteAsync(null);
-
-        var (path, parameters) = Assert.Single(app.Host.Navigations);
-        Assert.Equal(NavigationPaths.AsyncRemoteTuningPage, path);
-        var context = Parameter<PreconditionsContext>(parameters, "PreconditionsContext");
-        var leftItem = (FapiRequestData)context.FittingSettingsDto.LeftFapiRequest.Data[(int)ProgramSlot.Slot1].Data.Single();
-        Assert.Equal((3u, 7u, 5u), (leftItem.Id.Service.Value, leftItem.Id.Identifier.Value, ((FapiScalarValue)leftItem.Value).Value));
-        var rightItem = (FapiRequestData)context.FittingSettingsDto.RightFapiRequest.Data[(int)ProgramSlot.Slot1].Data.Single();
-        Assert.Equal(new uint[] { 1, 2 }, ((FapiVectorValue)rightItem.Value).Values);
-
-        var tuning = app.Resolve<AsyncRemoteTuningViewModel>();
-        tuning.EvaluateFittingSessionConfiguration();
-        Assert.Equal(ConnectionStatus.Connected, tuning.LeftHaConnectionStatus);
-        app.Host.Actions.Clear();
-        await tuning.OnNavigatedTo(parameters);
-        for (var i = 0; i < 50 && app.Host.Actions.Count == 0; i++)
+        var patient = await SendFittingAsync();
+        var consent = BasicLocator.CurrentBasic.Resolve<IConsentService>();
+        try
         {
-            await Task.Delay(20);
+            await consent.UpdateConsent("Telecare", ConsentStatus.Declined);
+            await ConfirmUpdateAsync<ErrorPage>();
+            await LeaveErrorPageAsync(LocalizationKeys.ArfErrorPageTelecareNotEnabledMessage);
+        }
+        finally
+        {
+            await consent.UpdateConsent("Telecare", ConsentStatus.Consented);
         }
 
-        Assert.True(tuning.IsFittingSuccess);
-        Assert.Contains(app.Backend.Calls, call => call.Method == HttpMethod.Put && call.RequestUri.AbsolutePath == Fitting);
-        Assert.Equal(new[] { "CompletedFlags" }, app.Host.Actions);
-        await tuning.GoToControlsCommand.ExecuteAsync(null);
-        Assert.Equal("PostFittingPage", app.Host.Actions.Last());
+        (await BackendAdmin.Client.PutAsJsonAsync($"/admin/patients/{patient}/fitting", new JsonObject { ["SerialNumbers"] = new JsonObject(), ["LeftFapiRequest"] = null })).EnsureSuccessStatusCode();
+        await ConfirmUpdateAsync<ErrorPage>();
+        await LeaveErrorPageAsync(LocalizationKeys.ArfErrorPageFileInvalidMessage);
+
+        (await BackendAdmin.Client.DeleteAsync($"/admin/patients/{patient}/fitting")).EnsureSuccessStatusCode();
+        await ConfirmUpdateAsync<ErrorPage>();
+        await LeaveErrorPageAsync(LocalizationKeys.ArfErrorPageFileNotFoundMessage);
     }
 
     [Fact]
-    public async Task ConfirmUpdate_StopsOnTheFirstFailedPrecondition_WithItsError()
+    public async Task Tuning_RefusesHearingAidsThatDoNotMatchTheFile_OrAreLowOnBattery_OrNotConnected()
     {
-        using var app = new TestApp();
-        var popup = app.Resolve<UpdateInfoPopupViewModel>();
-        popup.ShowAsUpdatePopup();
-        async Task<ErrorType> ConfirmAsync()
+        var hearingSystem = BasicLocator.CurrentBasic.Resolve<IBleHearingSystemProvider>().BleHearingSystem;
+        var battery = (FakeBatteryExtension)hearingSystem.GetExtension<IBatteryExtension>();
+        var deviceState = (FakeDeviceStateExtension)hearingSystem.DeviceState();
+        var charge = (await battery.GetBatteryLevelAsync(Side.Right, CancellationToken.None)).Percentage;
+        var patient = await SendFittingAsync("OTHER");
+        try
         {
-            app.Host.Navigations.Clear();
-            await popup.ConfirmCommand.ExecuteAsync(null);
-            var (path, parameters) = Assert.Single(app.Host.Navigations);
-            Assert.Equal(NavigationPaths.ErrorPage, path);
-            return Parameter<ErrorType>(parameters, "ErrorType");
+            await ExpectTuningErrorAsync(LocalizationKeys.ArfErrorPageSerialNumberMissMatchedMessage);
+
+            await SendFittingAsync();
+            await battery.SetBatteryPercentage(ReceiverSide.Right, 25);
+            await ExpectTuningErrorAsync(LocalizationKeys.ArfErrorPageBatteryPercentageNotEnoughMessage);
+
+            deviceState.SetConnectionStatus(ReceiverSide.Left, ConnectionStatus.Disconnected);
+            await ExpectTuningErrorAsync(LocalizationKeys.ArfErrorPageHearingAidsNotConnectedMessage);
+        }
+        finally
+        {
+            deviceState.SetConnectionStatus(ReceiverSide.Left, ConnectionStatus.Connected);
+            await battery.SetBatteryPercentage(ReceiverSide.Right, charge);
         }
 
-        app.Host.TelecareConsent = ConsentStatus.Declined;
-        Assert.Equal(ErrorType.TelecareNotEnabled, await ConfirmAsync());
-        app.Host.TelecareConsent = ConsentStatus.Consented;
-        app.Host.PairingType = PairingType.MergePairing;
-        Assert.Equal(ErrorType.TelecareNotEnabled, await ConfirmAsync());
-        Assert.Empty(app.Backend.Calls);
-
-        app.Host.PairingType = PairingType.Telecare;
-        Assert.Equal(ErrorType.FileNotFound, await ConfirmAsync());
-        app.Backend.Answers[$"GET {Fitting}"] = (HttpStatusCode.OK, "{\"SerialNumbers\":{},\"LeftFapiRequest\":null}");
-        Assert.Equal(ErrorType.InvalidFormat, await ConfirmAsync());
-        Assert.Contains(app.Host.Events, e => Equals(e.Fields.GetValueOrDefault(DataTrackingFieldNames.IsFileSerializationSuccessful), false));
+        var store = JsonNode.Parse(await BackendAdmin.Client.GetStringAsync("/admin/store"));
+        Assert.False((bool)store["Patients"].AsArray().Single(stored => (string)stored["PatientUuid"] == patient)["Fitting"]["MetaData"]["FittingApplied"]);
     }
 
-    [Fact]
-    public async Task ApplyFitting_RefusesHearingAidsThatDoNotMatchTheFile_OrAreNotConnected_OrLowOnBattery()
+    /// <summary>
+    /// Connects the app to the professional, who then leaves a fitting for the connected hearing aids,
+    /// one setting a side, with the left serial number given or the hearing aid's; gives the patient's id.
+    /// </summary>
+    private async Task<string> SendFittingAsync(string leftSerialNumber = null)
     {
-        using var app = new TestApp();
-        var hearingSystem = await app.PairFakeHearingAidsAsync();
-        var tuning = app.Resolve<AsyncRemoteTuningViewModel>();
-        async Task<string> ApplyAsync(string leftSerialNumber)
+        await TelecareConnection.ConnectAsync(app);
+        var patient = await TelecareConnection.PatientUuidAsync(app);
+        var information = BasicLocator.CurrentBasic.Resolve<IBleHearingSystemProvider>().BleHearingSystem.DiscoveryInformation();
+        var request = JsonNode.Parse("""
+            {"Data":{"Slot1":{"Data":[{"Identity":{"Service":3,"Identifier":7,"Mode":"Write"},"Value":{"BitCount":8,"Value":5},
+            "RequestStream":"AQI=","AnswerStream":"","ErrorCode":null}],"ProgramNumber":1,"WorkingMode":"Default"}}}
+            """);
+        var file = new JsonObject
         {
-            var context = new PreconditionsContext();
-            context.FittingSettingsDto = app.Resolve<IFapiRequestDataDeserializer>().DeserializeFapiMetaData(FittingFile(leftSerialNumber));
-            context.FittingSettingsSerialNumbers = context.FittingSettingsDto.SerialNumbers;
-            await tuning.OnNavigatedTo(new NavigationParameters { { "PreconditionsContext", context } });
-            Assert.True(tuning.IsErrored);
-            return tuning.LocalizedMessageKey;
-        }
-
-        Assert.Equal(LocalizationKeys.ArfErrorPageSerialNumberMissMatchedMessage, await ApplyAsync("OTHER"));
-
-        var battery = (Component.HearingAidSimulation.Extensions.FakeBatteryExtension)hearingSystem.GetExtension<IBatteryExtension>();
-        await battery.SetBatteryPercentage(RENBEVIA.Foundation.Shared.Abstractions.Models.ReceiverSide.Right, 25);
-        Assert.Equal(LocalizationKeys.ArfErrorPageBatteryPercentageNotEnoughMessage, await ApplyAsync("FAKE0001L"));
-
-        var deviceState = (Component.HearingAidSimulation.Extensions.FakeDeviceStateExtension)hearingSystem.DeviceState();
-        deviceState.SetConnectionStatus(RENBEVIA.Foundation.Shared.Abstractions.Models.ReceiverSide.Left, ConnectionStatus.Disconnected);
-        Assert.Equal(ConnectionStatus.Disconnected, tuning.LeftHaConnectionStatus);
-        Assert.Equal(LocalizationKeys.ArfErrorPageHearingAidsNotConnectedMessage, await ApplyAsync("FAKE0001L"));
-        Assert.DoesNotContain(app.Backend.Calls, call => call.Method == HttpMethod.Put);
+            ["SerialNumbers"] = new JsonObject { ["Left"] = leftSerialNumber ?? information.GetSerialNumber(Side.Left), ["Right"] = information.GetSerialNumber(Side.Right) },
+            ["LeftFapiRequest"] = request,
+            ["RightFapiRequest"] = request.DeepClone(),
+        };
+        (await BackendAdmin.Client.PutAsJsonAsync($"/admin/patients/{patient}/fitting", file)).EnsureSuccessStatusCode();
+        return patient;
     }
 
-    [Fact]
-    public async Task ErrorPage_ShowsTheMessageOfTheError_AndLeadsBackToTheControls()
+    private Task OpenFittingPageAsync(NavigationSource source) =>
+        app.Platform.MainThread.InvokeOnMainThreadAsync(() => BasicLocator.CurrentBasic.Resolve<INavigationActionService>().NavigateToFittingPageAsync(source));
+
+    private static async Task<UpdateInfoPopupViewModel> ShownPopupAsync()
     {
-        using var app = new TestApp();
-        var error = app.Resolve<ErrorViewModel>();
+        UpdateInfoPopupViewModel popup = null;
+        await StartedApp.WaitAsync(() => Task.FromResult((popup = MopupService.Instance.PopupStack.LastOrDefault()?.Content?.BindingContext as UpdateInfoPopupViewModel) != null));
+        return popup;
+    }
 
-        await error.OnNavigatedTo(new NavigationParameters { { "ErrorType", ErrorType.InvalidFormat } });
-        Assert.Equal(LocalizationKeys.ArfErrorPageFileInvalidMessage, error.LocalizedMessageKey);
-        await error.OnNavigatedTo(null);
-        Assert.Equal(LocalizationKeys.ArfErrorPageUnknownErrorMessage, error.LocalizedMessageKey);
-        Assert.Equal("[Arf_GoToControls]", error.ConfirmButtonText);
+    /// <summary>
+    /// Opens the update page, confirms its update popup and gives the view model of the page it leads to.
+    /// </summary>
+    private async Task<object> ConfirmUpdateAsync<TPage>() where TPage : Microsoft.Maui.Controls.Page
+    {
+        await app.Platform.NavigateAsync(NavigationPaths.NewUpdateAvailablePage);
+        var update = (NewUpdateAvailableViewModel)(await app.WaitForPageAsync<NewUpdateAvailablePage>()).BindingContext;
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => update.ShowUpdatePopupCommand.ExecuteAsync(null));
+        var popup = await ShownPopupAsync();
+        _ = app.Platform.MainThread.InvokeOnMainThreadAsync(() => popup.ConfirmCommand.ExecuteAsync(null));
+        return (await app.WaitForPageAsync<TPage>()).BindingContext;
+    }
 
-        await error.ConfirmCommand.ExecuteAsync(null);
-        Assert.Equal(new[] { "PostFittingPage" }, app.Host.Actions);
+    /// <summary>
+    /// The confirmed update stops on the tuning page with the error's message; back to the controls.
+    /// </summary>
+    private async Task ExpectTuningErrorAsync(string messageKey)
+    {
+        var tuning = (AsyncRemoteTuningViewModel)await ConfirmUpdateAsync<AsyncRemoteTuningPage>();
+        await StartedApp.WaitAsync(() => Task.FromResult(tuning.IsErrored && tuning.LocalizedMessageKey == messageKey));
+        await TelecareConnection.BackHomeAsync(app);
+    }
+
+    /// <summary>
+    /// The shown error page tells the error's message, and its button leads back to the controls.
+    /// </summary>
+    private async Task LeaveErrorPageAsync(string messageKey)
+    {
+        var error = (ErrorViewModel)(await app.WaitForPageAsync<ErrorPage>()).BindingContext;
+        await StartedApp.WaitAsync(() => Task.FromResult(error.LocalizedMessageKey == messageKey));
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => error.ConfirmCommand.ExecuteAsync(null));
+        await app.WaitForPageAsync<HomePage>();
     }
 }

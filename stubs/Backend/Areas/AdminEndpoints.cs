@@ -6,7 +6,7 @@ namespace Backend.Areas;
 /// <summary>
 /// What the hearing-care professional does in the portal, as calls without a token under
 /// <c>/admin</c>: read the store, write a chat message to a patient, send equaliser settings (a
-/// remote-tuning chat message), send a new fitting.
+/// remote-tuning chat message), send a new fitting, delete the fitting sent.
 /// </summary>
 public static class AdminEndpoints
 {
@@ -79,6 +79,21 @@ public static class AdminEndpoints
                 };
                 patient["Fitting"] = fitting;
                 return fitting["MetaData"];
+            });
+            return metaData == null ? Results.NotFound() : Results.Json(metaData);
+        });
+
+        admin.MapDelete("/patients/{patientUuid}/fitting", (string patientUuid, BackendStore store) =>
+        {
+            var metaData = store.WritePatient(patientUuid, patient =>
+            {
+                if (patient["Fitting"]?["MetaData"] is not JsonObject fittingMetaData)
+                {
+                    return null;
+                }
+
+                fittingMetaData["FittingDeleted"] = true;
+                return fittingMetaData;
             });
             return metaData == null ? Results.NotFound() : Results.Json(metaData);
         });
