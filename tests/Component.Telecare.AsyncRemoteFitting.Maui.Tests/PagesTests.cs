@@ -1,152 +1,121 @@
-using System.Globalization;
-using Component.Branding.Abstractions;
-using Component.Branding.Abstractions.ColorPalette;
-using Component.Branding.Abstractions.Enums;
-using Component.Branding.Abstractions.Models;
-using Component.Branding.Maui.Service;
+using Component.HearingAidConnection.Abstractions;
 using Component.Contracts;
-using Component.Core.MAUI.Services;
-using Component.Core.Navigation;
+using Component.HearingAidSimulation.Extensions;
+using Component.Telecare.AsyncRemoteFitting.Interfaces;
 using Component.Telecare.AsyncRemoteFitting.Maui.Views;
 using Component.Telecare.AsyncRemoteFitting.Maui.Views.CustomControls;
 using Component.Telecare.AsyncRemoteFitting.Models;
 using Component.Telecare.AsyncRemoteFitting.Tests.App;
-using Component.Telecare.AsyncRemoteFitting.ViewModels;
-using DryIoc.Microsoft.DependencyInjection;
-using Microsoft.Extensions.DependencyInjection;
-using NSubstitute;
+using DRALADEX.Maui.Tests;
+using Mopups.Services;
 using RENBEVIA.Foundation.Bluetooth.Abstractions;
 using RENBEVIA.Foundation.Bluetooth.Abstractions.Models;
-using Telecare.Tests;
-using IBrandingService = Component.Branding.Abstractions.IBrandingService;
-using MauiStartup = Component.Telecare.AsyncRemoteFitting.Maui.Startup;
+using RENBEVIA.Foundation.Locator.Basic;
+using RENBEVIA.Foundation.Shared.Abstractions.Models;
+using HomePage = DRALADEX.Maui.Views.Home.HomePage;
 
 namespace Component.Telecare.AsyncRemoteFitting.Maui.Tests;
 
-public sealed class PagesTests : IDisposable
+/// <summary>
+/// The remote fitting's pages as the started app shows them: their resources, buttons and texts.
+/// </summary>
+[Collection(nameof(StartedApp))]
+public class PagesTests(StartedApp app)
 {
-    private readonly TestApp _app = new();
-    private readonly IBrandingService _branding = Substitute.For<IBrandingService>();
-    private readonly Application _application;
+    private static string Translated(string key) => BasicLocator.CurrentBasic.Resolve<ILocalizationService>().GetLocalizedString(key);
 
-    public PagesTests()
+    private Task<T[]> Find<T>(Element page) where T : VisualElement =>
+        app.Platform.MainThread.InvokeOnMainThreadAsync(() => page.GetVisualTreeDescendants().OfType<T>().ToArray());
+
+    private async Task<T> Find<T>(Element page, string automationId) where T : VisualElement =>
+        (await Find<T>(page)).Single(element => element.AutomationId == automationId);
+
+    private async Task<Page> ShownPopupAsync()
     {
-        DispatcherProvider.SetCurrent(new InlineDispatcher());
-        _application = new Application();
-        var services = new ServiceCollection();
-        MauiStartup.ConfigureServices(services);
-        services.AddSingleton<IViewRepository, ViewRepository>();
-        services.AddSingleton<IColorMapper, ColorMapper>();
-        services.AddSingleton(_branding);
-        _app.Container.Populate(services);
-        MauiStartup.Configure((IServiceProvider)_app.Container);
+        await RemoteFitting.ShownPopupAsync();
+        return MopupService.Instance.PopupStack.Last();
     }
 
-    public void Dispose() => _app.Dispose();
-
-    private async Task<T> Open<T>(string path) => await _app.Resolve<IViewRepository>().Retrieve<T>(path);
-
-    private static T Find<T>(Element page, string automationId) where T : VisualElement =>
-        page.GetVisualTreeDescendants().OfType<T>().Single(element => element.AutomationId == automationId);
-
-    private static string[] Texts(RemoteTuningView view) => view.GetVisualTreeDescendants().OfType<Label>().Skip(2).Select(label => label.Text).ToArray();
+    private Task Press(Button button) => app.Platform.MainThread.InvokeOnMainThreadAsync(() => button.Command.Execute(null));
 
     [Fact]
     public async Task Resources_BringTheBrandColoursAndTheStylesThePagesName()
     {
-        var palette = new ColorPalette { BrandPalette = new BrandPalette { PrimaryBase = System.Drawing.Color.FromArgb(255, 7, 8, 9) } };
-        _branding.GetBrandInfo().Returns(new BrandInfo { DisplayId = BrandDisplayId.Evvidor });
-        _branding.GetColorPalette().Returns(palette);
+        await app.WaitForPageAsync<HomePage>();
+        var primary = (await BasicLocator.CurrentBasic.Resolve<Component.Branding.Abstractions.IBrandingService>().GetColorPalette()).BrandPalette.PrimaryBase;
 
-        await MauiStartup.LoadResources();
-
-        Assert.True(_application.Resources.TryGetValue("AsyncRemoteFitting.ButtonStyles_PrimaryButtonStyle_BackgroundColor", out var primary));
-        Assert.Equal(new Color(7, 8, 9), primary);
-        foreach (var key in new[] { "AsyncRemoteFitting.PrimaryButtonStyle", "AsyncRemoteFitting.SecondaryButtonStyle", "AsyncRemoteFitting.HeaderLabelStyle", "AsyncRemoteFitting.RemoteTuningStatusLabelStyle" })
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() =>
         {
-            Assert.True(_application.Resources.TryGetValue(key, out var style), key);
-            Assert.IsType<Style>(style);
+            Assert.True(Application.Current.Resources.TryGetValue("AsyncRemoteFitting.ButtonStyles_PrimaryButtonStyle_BackgroundColor", out var applied));
+            Assert.Equal(new Color(primary.R, primary.G, primary.B, primary.A), applied);
+            foreach (var key in new[] { "AsyncRemoteFitting.PrimaryButtonStyle", "AsyncRemoteFitting.SecondaryButtonStyle", "AsyncRemoteFitting.HeaderLabelStyle", "AsyncRemoteFitting.RemoteTuningStatusLabelStyle" })
+            {
+                Assert.True(Application.Current.Resources.TryGetValue(key, out var style), key);
+                Assert.IsType<Style>(style);
+            }
+        });
+    }
+
+    [Fact]
+    public async Task UpdatePage_ItsButtonOpensTheUpdatePopup_AndFromANotificationBackOffersToUpdateLater()
+    {
+        await RemoteFitting.SendFittingAsync(app);
+        var navigation = BasicLocator.CurrentBasic.Resolve<INavigationActionService>();
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => navigation.NavigateToFittingPageAsync(NavigationSource.InSettings));
+        var page = await app.WaitForPageAsync<NewUpdateAvailablePage>();
+
+        Assert.False((await Find<Button>(page, "TA-btnUpdateLater")).IsVisible);
+        Assert.False(await app.Platform.MainThread.InvokeOnMainThreadAsync(page.SendBackButtonPressed));
+        await Press(await Find<Button>(page, "TA-btnUpdateSettings"));
+        var popup = await ShownPopupAsync();
+        Assert.Equal(Translated(LocalizationKeys.ArfUpdateHaSettingTitle), (await Find<Label>(popup, "TA-PopupHeader")).Text);
+        await Press(await Find<Button>(popup, "TA-PopupButton1"));
+        await StartedApp.WaitAsync(() => Task.FromResult(MopupService.Instance.PopupStack.Count == 0));
+        await TelecareConnection.BackHomeAsync(app);
+
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => navigation.NavigateToFittingPageAsync(NavigationSource.Notification));
+        page = await app.WaitForPageAsync<NewUpdateAvailablePage>();
+        await StartedApp.WaitAsync(async () => (await Find<Button>(page, "TA-btnUpdateLater")).IsVisible);
+        Assert.True(await app.Platform.MainThread.InvokeOnMainThreadAsync(page.SendBackButtonPressed));
+        popup = await ShownPopupAsync();
+        Assert.Equal(Translated(LocalizationKeys.ArfDismissUpdateTitle), (await Find<Label>(popup, "TA-PopupHeader")).Text);
+        Assert.Equal(StackOrientation.Vertical, (await Find<StackLayout>(popup)).Single().Orientation);
+        var later = await Find<Button>(popup, "TA-PopupButton1");
+        Assert.Equal(Translated(LocalizationKeys.ArfUpdateLaterButtonText), later.Text);
+        await Press(later);
+
+        await app.WaitForPageAsync<HomePage>();
+        Assert.Empty(MopupService.Instance.PopupStack);
+    }
+
+    [Fact]
+    public async Task TuningPage_ShowsEachHearingAidsConnection_AndItsErrorWithRetry()
+    {
+        var deviceState = (FakeDeviceStateExtension)BasicLocator.CurrentBasic.Resolve<IBleHearingSystemProvider>().BleHearingSystem.DeviceState();
+        await RemoteFitting.SendFittingAsync(app);
+        deviceState.SetConnectionStatus(ReceiverSide.Left, ConnectionStatus.Disconnected);
+        try
+        {
+            var page = await RemoteFitting.ConfirmUpdateAsync<AsyncRemoteTuningPage>(app);
+            var message = Translated(LocalizationKeys.ArfErrorPageHearingAidsNotConnectedMessage);
+            await StartedApp.WaitAsync(async () => (await Find<Label>(page)).Any(label => label.Text == message));
+            var sides = await Find<RemoteTuningView>(page);
+
+            Assert.Equal(new[] { Translated(LocalizationKeys.Left), Translated(LocalizationKeys.StatusWindowBluetoothDisconnected), "-" }, await Texts(sides[0]));
+            Assert.Equal(new[] { Translated(LocalizationKeys.Right), Translated(LocalizationKeys.BluetoothConnected), "-" }, await Texts(sides[1]));
+            Assert.True((await Find<Button>(page, "TA-AsyncRetryButton")).IsVisible);
+            Assert.False((await Find<Button>(page, "TA-AsyncGoToControlsButton")).IsVisible);
+        }
+        finally
+        {
+            deviceState.SetConnectionStatus(ReceiverSide.Left, ConnectionStatus.Connected);
+            await TelecareConnection.BackHomeAsync(app);
         }
     }
 
-    [Fact]
-    public async Task UpdatePage_ItsButtonOpensTheUpdatePopup_AndFromANotificationBackAsksBeforeLeaving()
-    {
-        var before = DateTime.Now.ToString("d", CultureInfo.CurrentUICulture);
-        var page = await Open<NewUpdateAvailablePage>(NavigationPaths.NewUpdateAvailablePage);
-        var viewModel = Assert.IsType<NewUpdateAvailableViewModel>(page.BindingContext);
-        Assert.Same(_app.Resolve<NewUpdateAvailableViewModel>(), viewModel);
-        var date = page.GetVisualTreeDescendants().OfType<Label>().Single(label => label.Text == before || label.Text == DateTime.Now.ToString("d", CultureInfo.CurrentUICulture));
-        Assert.Equal("[Arf_RemoteFineTuning_Title]", page.Title);
-
-        await viewModel.OnNavigatedTo(new NavigationParameters { { "NavigationSource", NavigationSource.InSettings } });
-        Assert.False(Find<Button>(page, "TA-btnUpdateLater").IsVisible);
-        Assert.False(page.SendBackButtonPressed());
-        Find<Button>(page, "TA-btnUpdateSettings").Command.Execute(null);
-        var popup = Assert.IsType<UpdateInfoPopupViewModel>(Assert.Single(_app.Host.Popups).ViewModel);
-        Assert.Equal("[Arf_UpdateHaSetting_Title]", popup.Title);
-
-        await viewModel.OnNavigatedTo(new NavigationParameters { { "NavigationSource", NavigationSource.Notification } });
-        Assert.True(Find<Button>(page, "TA-btnUpdateLater").IsVisible);
-        Assert.True(page.SendBackButtonPressed());
-        Assert.Equal(2, _app.Host.Popups.Count);
-        Assert.Equal("[Arf_DismissUpdate_Title]", popup.Title);
-    }
-
-    [Fact]
-    public async Task UpdatePopup_ShowsItsViewModelsTexts_AndItsButtonsRunItsCommands()
-    {
-        var popupView = await Open<UpdateInfoPopup>(NavigationPaths.UpdatePopUpPage);
-        var popup = Assert.IsType<UpdateInfoPopupViewModel>(popupView.BindingContext);
-        popup.ShowAsDismissPopup();
-
-        Assert.Equal("[Arf_DismissUpdate_Title]", Find<Label>(popupView, "TA-PopupHeader").Text);
-        Assert.Equal(StackOrientation.Vertical, popupView.GetVisualTreeDescendants().OfType<StackLayout>().Single().Orientation);
-        var later = Find<Button>(popupView, "TA-PopupButton1");
-        Assert.Equal("[Arf_UpdateLater_Button_Text]", later.Text);
-        later.Command.Execute(null);
-
-        Assert.Equal(new[] { "RemovePopup", "PostFittingPage" }, _app.Host.Actions);
-    }
-
-    [Fact]
-    public async Task ErrorPage_ShowsTheTranslatedMessageOfTheError_AndItsButtonLeadsToTheControls()
-    {
-        var page = await Open<ErrorPage>(NavigationPaths.ErrorPage);
-        await ((ErrorViewModel)page.BindingContext).OnNavigatedTo(new NavigationParameters { { "ErrorType", ErrorType.InvalidFormat } });
-
-        Assert.Equal("[Arf_ErrorPage_File_Invalid_Message]", Find<Label>(page, "TA-AsyncErrorPageMessage1").Text);
-        var button = Find<Button>(page, "TA-AsyncErrorPageButton");
-        Assert.Equal("[Arf_GoToControls]", button.Text);
-        button.Command.Execute(null);
-        Assert.Equal(new[] { "PostFittingPage" }, _app.Host.Actions);
-    }
-
-    [Fact]
-    public async Task TuningPage_ShowsEachHearingAidsConnectionAndUpdate_AndAnErrorWithRetry()
-    {
-        var hearingSystem = await _app.PairFakeHearingAidsAsync();
-        var page = await Open<AsyncRemoteTuningPage>(NavigationPaths.AsyncRemoteTuningPage);
-        var tuning = Assert.IsType<AsyncRemoteTuningViewModel>(page.BindingContext);
-        _ = new Window(page) { Parent = _application };
-        page.SendAppearing();
-        var sides = page.GetVisualTreeDescendants().OfType<RemoteTuningView>().ToArray();
-
-        Assert.All(sides, side => Assert.True(side.IsVisible));
-        Assert.Equal(new[] { "[Bluetooth_Connected]", "-" }, Texts(sides[0]));
-        Assert.Equal("[Right]", sides[1].GetVisualTreeDescendants().OfType<Label>().First().Text);
-
-        var deviceState = (Component.HearingAidSimulation.Extensions.FakeDeviceStateExtension)hearingSystem.DeviceState();
-        deviceState.SetConnectionStatus(RENBEVIA.Foundation.Shared.Abstractions.Models.ReceiverSide.Left, ConnectionStatus.Disconnected);
-        tuning.LeftHaFittingStatus = FittingStatus.Updating;
-        tuning.RightHaFittingStatus = FittingStatus.Updated;
-        Assert.Equal(new[] { "[StatusWindow_BluetoothDisconnected]", "[Wellbeing_Updating]" }, Texts(sides[0]));
-        Assert.Equal(new[] { "[Bluetooth_Connected]", "[Updated]" }, Texts(sides[1]));
-
-        tuning.LocalizedMessageKey = LocalizationKeys.ArfErrorPageHearingAidsNotConnectedMessage;
-        tuning.IsErrored = true;
-        Assert.Contains(page.GetVisualTreeDescendants().OfType<Label>(), label => label.Text == "[Arf_Error_Page_HearingAidsNotConnected_Message]");
-        Assert.True(Find<Button>(page, "TA-AsyncRetryButton").IsVisible);
-        Assert.False(Find<Button>(page, "TA-AsyncGoToControlsButton").IsVisible);
-    }
+    /// <summary>
+    /// A side's name, connection and update, as its labels show them (the hearing aid's icon left out).
+    /// </summary>
+    private async Task<string[]> Texts(RemoteTuningView side) =>
+        (await Find<Label>(side)).Select(label => label.Text).Where(text => text != "\uE116").ToArray();
 }

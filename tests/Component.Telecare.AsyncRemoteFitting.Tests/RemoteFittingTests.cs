@@ -9,9 +9,10 @@ using Component.HearingAidSimulation.Extensions;
 using Component.Telecare.AsyncRemoteFitting.Interfaces;
 using Component.Telecare.AsyncRemoteFitting.Maui.Views;
 using Component.Telecare.AsyncRemoteFitting.Models;
+using Component.Telecare.AsyncRemoteFitting.Tests.App;
 using Component.Telecare.AsyncRemoteFitting.ViewModels;
 using DRALADEX.Maui.Tests;
-using Mopups.Services;
+using Microsoft.Maui.Controls;
 using RENBEVIA.Foundation.Bluetooth.Abstractions;
 using RENBEVIA.Foundation.Bluetooth.Abstractions.Models;
 using RENBEVIA.Foundation.Locator.Basic;
@@ -31,7 +32,7 @@ public class RemoteFittingTests(StartedApp app)
     [Fact]
     public async Task FittingPage_IsTheUpdatePageForANewFitting_AndTheErrorPageForADeletedOne()
     {
-        var patient = await SendFittingAsync();
+        var patient = await RemoteFitting.SendFittingAsync(app);
         var client = BasicLocator.CurrentBasic.Resolve<IAsyncWebClient>();
 
         Assert.True(await client.IsNewRemoteFittingAvailable());
@@ -47,31 +48,14 @@ public class RemoteFittingTests(StartedApp app)
     }
 
     [Fact]
-    public async Task UpdateFromANotification_CanBeLeftForLater_WhichLeadsToTheControls()
-    {
-        await SendFittingAsync();
-        await OpenFittingPageAsync(NavigationSource.Notification);
-        var update = (NewUpdateAvailableViewModel)(await app.WaitForPageAsync<NewUpdateAvailablePage>()).BindingContext;
-        Assert.True(update.IsNavigatedByNotification);
-
-        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => update.ShowDismissDialogCommand.ExecuteAsync(null));
-        var popup = await ShownPopupAsync();
-        Assert.Equal(BasicLocator.CurrentBasic.Resolve<ILocalizationService>().GetLocalizedString(LocalizationKeys.ArfDismissUpdateTitle), popup.Title);
-        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => popup.CancelCommand.ExecuteAsync(null));
-
-        await app.WaitForPageAsync<HomePage>();
-        Assert.Empty(MopupService.Instance.PopupStack);
-    }
-
-    [Fact]
     public async Task ConfirmedUpdate_StopsOnTheFirstFailedPrecondition_WithItsError()
     {
-        var patient = await SendFittingAsync();
+        var patient = await RemoteFitting.SendFittingAsync(app);
         var consent = BasicLocator.CurrentBasic.Resolve<IConsentService>();
         try
         {
             await consent.UpdateConsent("Telecare", ConsentStatus.Declined);
-            await ConfirmUpdateAsync<ErrorPage>();
+            await RemoteFitting.ConfirmUpdateAsync<ErrorPage>(app);
             await LeaveErrorPageAsync(LocalizationKeys.ArfErrorPageTelecareNotEnabledMessage);
         }
         finally
@@ -80,11 +64,11 @@ public class RemoteFittingTests(StartedApp app)
         }
 
         (await BackendAdmin.Client.PutAsJsonAsync($"/admin/patients/{patient}/fitting", new JsonObject { ["SerialNumbers"] = new JsonObject(), ["LeftFapiRequest"] = null })).EnsureSuccessStatusCode();
-        await ConfirmUpdateAsync<ErrorPage>();
+        await RemoteFitting.ConfirmUpdateAsync<ErrorPage>(app);
         await LeaveErrorPageAsync(LocalizationKeys.ArfErrorPageFileInvalidMessage);
 
         (await BackendAdmin.Client.DeleteAsync($"/admin/patients/{patient}/fitting")).EnsureSuccessStatusCode();
-        await ConfirmUpdateAsync<ErrorPage>();
+        await RemoteFitting.ConfirmUpdateAsync<ErrorPage>(app);
         await LeaveErrorPageAsync(LocalizationKeys.ArfErrorPageFileNotFoundMessage);
     }
 
@@ -95,12 +79,12 @@ public class RemoteFittingTests(StartedApp app)
         var battery = (FakeBatteryExtension)hearingSystem.GetExtension<IBatteryExtension>();
         var deviceState = (FakeDeviceStateExtension)hearingSystem.DeviceState();
         var charge = (await battery.GetBatteryLevelAsync(Side.Right, CancellationToken.None)).Percentage;
-        var patient = await SendFittingAsync("OTHER");
+        var patient = await RemoteFitting.SendFittingAsync(app, "OTHER");
         try
         {
             await ExpectTuningErrorAsync(LocalizationKeys.ArfErrorPageSerialNumberMissMatchedMessage);
 
-            await SendFittingAsync();
+            await RemoteFitting.SendFittingAsync(app);
             await battery.SetBatteryPercentage(ReceiverSide.Right, 25);
             await ExpectTuningErrorAsync(LocalizationKeys.ArfErrorPageBatteryPercentageNotEnoughMessage);
 
@@ -117,58 +101,15 @@ public class RemoteFittingTests(StartedApp app)
         Assert.False((bool)store["Patients"].AsArray().Single(stored => (string)stored["PatientUuid"] == patient)["Fitting"]["MetaData"]["FittingApplied"]);
     }
 
-    /// <summary>
-    /// Connects the app to the professional, who then leaves a fitting for the connected hearing aids,
-    /// one setting a side, with the left serial number given or the hearing aid's; gives the patient's id.
-    /// </summary>
-    private async Task<string> SendFittingAsync(string leftSerialNumber = null)
-    {
-        await TelecareConnection.ConnectAsync(app);
-        var patient = await TelecareConnection.PatientUuidAsync(app);
-        var information = BasicLocator.CurrentBasic.Resolve<IBleHearingSystemProvider>().BleHearingSystem.DiscoveryInformation();
-        var request = JsonNode.Parse("""
-            {"Data":{"Slot1":{"Data":[{"Identity":{"Service":3,"Identifier":7,"Mode":"Write"},"Value":{"BitCount":8,"Value":5},
-            "RequestStream":"AQI=","AnswerStream":"","ErrorCode":null}],"ProgramNumber":1,"WorkingMode":"Default"}}}
-            """);
-        var file = new JsonObject
-        {
-            ["SerialNumbers"] = new JsonObject { ["Left"] = leftSerialNumber ?? information.GetSerialNumber(Side.Left), ["Right"] = information.GetSerialNumber(Side.Right) },
-            ["LeftFapiRequest"] = request,
-            ["RightFapiRequest"] = request.DeepClone(),
-        };
-        (await BackendAdmin.Client.PutAsJsonAsync($"/admin/patients/{patient}/fitting", file)).EnsureSuccessStatusCode();
-        return patient;
-    }
-
     private Task OpenFittingPageAsync(NavigationSource source) =>
         app.Platform.MainThread.InvokeOnMainThreadAsync(() => BasicLocator.CurrentBasic.Resolve<INavigationActionService>().NavigateToFittingPageAsync(source));
-
-    private static async Task<UpdateInfoPopupViewModel> ShownPopupAsync()
-    {
-        UpdateInfoPopupViewModel popup = null;
-        await StartedApp.WaitAsync(() => Task.FromResult((popup = MopupService.Instance.PopupStack.LastOrDefault()?.Content?.BindingContext as UpdateInfoPopupViewModel) != null));
-        return popup;
-    }
-
-    /// <summary>
-    /// Opens the update page, confirms its update popup and gives the view model of the page it leads to.
-    /// </summary>
-    private async Task<object> ConfirmUpdateAsync<TPage>() where TPage : Microsoft.Maui.Controls.Page
-    {
-        await app.Platform.NavigateAsync(NavigationPaths.NewUpdateAvailablePage);
-        var update = (NewUpdateAvailableViewModel)(await app.WaitForPageAsync<NewUpdateAvailablePage>()).BindingContext;
-        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => update.ShowUpdatePopupCommand.ExecuteAsync(null));
-        var popup = await ShownPopupAsync();
-        _ = app.Platform.MainThread.InvokeOnMainThreadAsync(() => popup.ConfirmCommand.ExecuteAsync(null));
-        return (await app.WaitForPageAsync<TPage>()).BindingContext;
-    }
 
     /// <summary>
     /// The confirmed update stops on the tuning page with the error's message; back to the controls.
     /// </summary>
     private async Task ExpectTuningErrorAsync(string messageKey)
     {
-        var tuning = (AsyncRemoteTuningViewModel)await ConfirmUpdateAsync<AsyncRemoteTuningPage>();
+        var tuning = (AsyncRemoteTuningViewModel)(await RemoteFitting.ConfirmUpdateAsync<AsyncRemoteTuningPage>(app)).BindingContext;
         await StartedApp.WaitAsync(() => Task.FromResult(tuning.IsErrored && tuning.LocalizedMessageKey == messageKey));
         await TelecareConnection.BackHomeAsync(app);
     }
@@ -178,9 +119,13 @@ public class RemoteFittingTests(StartedApp app)
     /// </summary>
     private async Task LeaveErrorPageAsync(string messageKey)
     {
-        var error = (ErrorViewModel)(await app.WaitForPageAsync<ErrorPage>()).BindingContext;
-        await StartedApp.WaitAsync(() => Task.FromResult(error.LocalizedMessageKey == messageKey));
-        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => error.ConfirmCommand.ExecuteAsync(null));
+        var page = await app.WaitForPageAsync<ErrorPage>();
+        var message = BasicLocator.CurrentBasic.Resolve<ILocalizationService>().GetLocalizedString(messageKey);
+        var elements = await app.Platform.MainThread.InvokeOnMainThreadAsync(() => page.GetVisualTreeDescendants().OfType<VisualElement>().ToArray());
+        var label = elements.OfType<Label>().Single(element => element.AutomationId == "TA-AsyncErrorPageMessage1");
+        await StartedApp.WaitAsync(() => app.Platform.MainThread.InvokeOnMainThreadAsync(() => label.Text == message));
+        var button = elements.OfType<Button>().Single(element => element.AutomationId == "TA-AsyncErrorPageButton");
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => button.Command.Execute(null));
         await app.WaitForPageAsync<HomePage>();
     }
 }
