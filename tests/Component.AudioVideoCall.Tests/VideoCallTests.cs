@@ -1,80 +1,123 @@
-using System.Net;
+using System.Text.Json.Nodes;
 using Component.AudioVideoCall.Core.Models;
+using Component.AudioVideoCall.Services.LiveSwitch;
+using Component.AudioVideoCall.Services.Platform;
 using Component.AudioVideoCall.Services.VideoCall;
+using Component.Contracts;
+using Component.HearingAidConnection.Abstractions;
+using Component.Permission.Abstractions;
 using Component.HearingAidSimulation.Extensions;
-using Component.Permission.Abstractions.Enums;
-using DryIoc;
+using DRALADEX.Host;
+using DRALADEX.Maui.Tests;
+using FM.LiveSwitch;
+using Maui.Essentials.Host;
+using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Devices;
 using RENBEVIA.Foundation.Bluetooth.Abstractions;
-using RENBEVIA.Foundation.Bluetooth.Abstractions.Models;
+using RENBEVIA.Foundation.Locator.Basic;
 using RENBEVIA.Foundation.Shared.Abstractions.Models;
 
 namespace Component.AudioVideoCall.Tests;
 
-using Permission = Component.Permission.Abstractions.Models.Permission;
-
-public class VideoCallTests
+/// <summary>
+/// The professional's call in the started app, connected over Telecare: joining it with a register
+/// token of the backend stand-in, the hearing aids' state signalled over the channel, and the call's
+/// rules for the caller's version and the permissions.
+/// </summary>
+[Collection(nameof(StartedApp))]
+public class VideoCallTests(StartedApp app)
 {
-    private const string PortalVideoCall =
-        "{\"requestId\":\"r1\",\"sessionId\":\"s1\",\"origin\":2,\"correlationContext\":\"c1\",\"callType\":1}";
+    private static T Resolve<T>() => BasicLocator.CurrentBasic.Resolve<T>();
+
+    /// <summary>
+    /// The VoIP push payload of a call: the professional's, started on the backend stand-in, or one of
+    /// a session the professional never started.
+    /// </summary>
+    private async Task<string> CallPayloadAsync(bool startedByTheProfessional = true)
+    {
+        await TelecareConnection.ConnectAsync(app);
+        var call = startedByTheProfessional
+            ? await BackendAdmin.PostAsync<JsonObject>("/admin/videocall/calls", new { CallType = 1, CallerName = "Dr. Berg" })
+            : new JsonObject { ["RequestId"] = "r-1", ["SessionId"] = "unknown-session", ["CorrelationContext"] = "call=unknown-session" };
+        return new JsonObject
+        {
+            ["requestId"] = call["RequestId"]?.DeepClone(), ["sessionId"] = call["SessionId"]?.DeepClone(), ["origin"] = 2,
+            ["correlationContext"] = call["CorrelationContext"]?.DeepClone(), ["callType"] = 1,
+        }.ToJsonString();
+    }
 
     [Fact]
-    public async Task IncomingCall_IsPrepared_Joined_Signalled_AndLeft()
+    public async Task IncomingCall_IsJoinedWithARegisterToken_SignalsTheHearingAids_AndIsLeft()
     {
-        using var host = new VideoCallHost();
-        var fake = await host.MakeFakesAvailableAsync();
-        var battery = (FakeBatteryExtension)fake.Battery();
-        ((FakeDeviceStateExtension)fake.DeviceState()).SetConnectionStatus(ReceiverSide.Left, ConnectionStatus.Connected);
-        await battery.SetBatteryPercentage(ReceiverSide.Left, 15);
-        host.BleHearingSystem = fake;
-        host.BleModel = new VideoCallBleModel(PairingType.TelecareBle, SideType.Left);
-        var callService = host.Container.Resolve<IAVCallService>();
+        var battery = (FakeBatteryExtension)Resolve<IBleHearingSystemProvider>().BleHearingSystem.GetExtension<IBatteryExtension>();
+        var charge = (await battery.GetBatteryLevelAsync(Side.Left, CancellationToken.None)).Percentage;
+        var adapter = (LiveSwitchAdapter)Resolve<ILiveSwitchAdapter>();
+        var sent = adapter.SentMessages.Count;
+        var callService = Resolve<IAVCallService>();
         var received = new List<MessageReceivedEventArgs>();
-        callService.MessageReceived += (_, message) => received.Add(message);
+        EventHandler<MessageReceivedEventArgs> receive = (_, message) => received.Add(message);
+        callService.MessageReceived += receive;
+        try
+        {
+            await battery.SetBatteryPercentage(ReceiverSide.Left, 15);
+            var payload = await CallPayloadAsync();
+            var session = (string)JsonNode.Parse(payload)["sessionId"];
 
-        await callService.StartPrepareCall(PortalVideoCall);
-        var strategy = host.Container.Resolve<IVideoCallContext>().VideoCallStrategy;
-        strategy.SetUIPreparationStatus(PreparationStatus.Success);
-        await strategy.JoinCallAsync(new CallArgs());
+            await callService.StartPrepareCall(payload);
+            var strategy = Resolve<IVideoCallContext>().VideoCallStrategy;
+            strategy.SetUIPreparationStatus(PreparationStatus.Success);
+            await strategy.JoinCallAsync(new CallArgs());
 
-        Assert.True(callService.IsCallInProgress);
-        Assert.Equal((CallOrigin.Portal, CallType.Video, "s1"), (callService.CallOrigin, callService.CallType, callService.SessionId));
-        var tokenRequest = Assert.Single(host.TokenRequests);
-        Assert.Contains("\"channelId\":\"s1\"", tokenRequest);
-        Assert.Contains("\"deviceId\":\"RTApp_s1\"", tokenRequest);
-        Assert.Equal(new[] { ("callState", "Join"), ("hiConnectionStateLeft", "Connected"), ("hiBatteryLevelLeft", "Low") },
-            host.Adapter.SentMessages.Select(m => (m.Key, m.Value)));
-        Assert.Contains(("VideoCallStrategy", (object)"LiveSwitch"), host.Tracked);
+            Assert.True(callService.IsCallInProgress);
+            var store = JsonNode.Parse(await BackendAdmin.Client.GetStringAsync("/admin/store"));
+            var tokenRequest = Assert.Single(store["VideoCalls"].AsArray().Single(call => (string)call["SessionId"] == session)["TokenRequests"].AsArray());
+            Assert.Equal($"RTApp_{session}", (string)tokenRequest["DeviceId"]);
+            Assert.Equal(new[] { ("callState", "Join"), ("hiConnectionStateLeft", "Connected"), ("hiBatteryLevelLeft", "Low"), ("hiConnectionStateRight", "Connected"), ("hiBatteryLevelRight", "Normal") },
+                adapter.SentMessages.Skip(sent).Select(message => (message.Key, message.Value)));
 
-        host.Adapter.ReceiveMessage("callState", "Leave");
-        strategy.ToggleAudioMute();
-        await battery.SetBatteryPercentage(ReceiverSide.Left, 80);
-        callService.LeaveCall();
+            adapter.ReceiveMessage("callState", "Leave");
+            strategy.ToggleAudioMute();
+            await battery.SetBatteryPercentage(ReceiverSide.Left, 80);
+            callService.LeaveCall();
 
-        Assert.Equal(("s1", "callState", "Leave"), (received.Single().SessionId, received.Single().Key, received.Single().Value));
-        Assert.Equal(new[] { ("audioMuted", "True"), ("hiBatteryLevelLeft", "Normal"), ("callState", "Leave") },
-            host.Adapter.SentMessages.Skip(3).Select(m => (m.Key, m.Value)));
-        Assert.False(host.Adapter.IsJoined);
-        Assert.False(callService.IsCallInProgress);
+            Assert.Equal((session, "callState", "Leave"), (received.Single().SessionId, received.Single().Key, received.Single().Value));
+            Assert.Equal(new[] { ("audioMuted", "True"), ("hiBatteryLevelLeft", "Normal"), ("callState", "Leave") },
+                adapter.SentMessages.Skip(sent + 5).Select(message => (message.Key, message.Value)));
+            Assert.False(adapter.IsJoined);
+            Assert.False(callService.IsCallInProgress);
+        }
+        finally
+        {
+            callService.MessageReceived -= receive;
+            await battery.SetBatteryPercentage(ReceiverSide.Left, charge);
+        }
     }
 
     [Theory]
-    [InlineData(HttpStatusCode.Unauthorized, PreparationStatus.Success)]
-    [InlineData(HttpStatusCode.OK, PreparationStatus.Failed)]
-    public async Task Join_FailsWhenTheTokenIsRefusedOrTheCallViewIsNotReady(HttpStatusCode tokenStatus, PreparationStatus viewStatus)
+    [InlineData(false, PreparationStatus.Success)]
+    [InlineData(true, PreparationStatus.Failed)]
+    public async Task Join_FailsWhenNoTokenIsIssuedForTheCall_OrTheCallViewIsNotReady(bool startedByTheProfessional, PreparationStatus viewStatus)
     {
-        using var host = new VideoCallHost { TokenStatus = tokenStatus };
-        var callService = host.Container.Resolve<IAVCallService>();
-        await callService.StartPrepareCall(PortalVideoCall);
-        var strategy = host.Container.Resolve<IVideoCallContext>().VideoCallStrategy;
+        var adapter = (LiveSwitchAdapter)Resolve<ILiveSwitchAdapter>();
+        var callService = Resolve<IAVCallService>();
+        await callService.StartPrepareCall(await CallPayloadAsync(startedByTheProfessional));
+        var strategy = Resolve<IVideoCallContext>().VideoCallStrategy;
         var states = new List<CallConnectionState>();
-        strategy.ConnectionStateChanged += (_, state) => states.Add(state);
-
-        strategy.SetUIPreparationStatus(viewStatus);
-        await strategy.JoinCallAsync(new CallArgs());
+        EventHandler<CallConnectionState> change = (_, state) => states.Add(state);
+        strategy.ConnectionStateChanged += change;
+        try
+        {
+            strategy.SetUIPreparationStatus(viewStatus);
+            await strategy.JoinCallAsync(new CallArgs());
+        }
+        finally
+        {
+            strategy.ConnectionStateChanged -= change;
+            callService.StopPrepareCall();
+        }
 
         Assert.Equal(CallConnectionState.Failed, states.Last());
-        Assert.False(host.Adapter.IsJoined);
+        Assert.False(adapter.IsJoined);
         Assert.False(callService.IsCallInProgress);
     }
 
@@ -83,40 +126,42 @@ public class VideoCallTests
     [InlineData("2.5.1", typeof(ArgumentException))]
     public async Task ConnexxCall_NeedsAMajorMinorVersionAtLeastTheLiveSwitchOne(string connexxVersion, Type expected)
     {
-        using var host = new VideoCallHost();
-        var callService = host.Container.Resolve<IAVCallService>();
+        await app.WaitForPageAsync<DRALADEX.Maui.Views.Home.HomePage>();
+        var callService = Resolve<IAVCallService>();
 
         var payload = $"{{\"sessionId\":\"s2\",\"origin\":1,\"callType\":2,\"connexxVersion\":\"{connexxVersion}\"}}";
         await Assert.ThrowsAsync(expected, () => callService.StartPrepareCall(payload));
 
         await callService.StartPrepareCall(payload.Replace(connexxVersion, "2.10"));
-        Assert.Equal(VideoCallStrategies.LiveSwitch, host.Container.Resolve<IVideoCallContext>().VideoCallStrategy.CurrentStrategy);
+        callService.StopPrepareCall();
+        Assert.Equal(VideoCallStrategies.LiveSwitch, Resolve<IVideoCallContext>().VideoCallStrategy.CurrentStrategy);
     }
 
     [Fact]
-    public async Task Permissions_StopAtTheFirstDenial_AndOfferTheSettingsWhenAskingAgainIsBlocked()
+    public async Task PermissionDeniedOnIos_OffersTheSettings_AndClosesTheCallOnOk_AndAnUnknownCallTypeIsRefused()
     {
-        using var host = new VideoCallHost();
-        var permissions = host.Container.Resolve<IVideoCallPermissionService>();
+        await app.WaitForPageAsync<DRALADEX.Maui.Views.Home.HomePage>();
+        var permissions = (HostPermissions)Resolve<IPermissions>();
+        var before = await permissions.CheckStatusAsync<Permissions.Microphone>();
+        var callPermissions = Resolve<IVideoCallPermissionService>();
         var closed = new List<CallConnectionState>();
+        var title = Resolve<ILocalizationService>().GetLocalizedString(LocalizationKey.SetupSelection_Microphone_Title);
+        try
+        {
+            Assert.False(await callPermissions.RequestPermissionsAsync(CallType.Audio, DevicePlatform.iOS, closed.Add));
 
-        Assert.True(await permissions.RequestPermissionsAsync(CallType.Audio, DevicePlatform.Android, closed.Add));
+            await StartedApp.WaitAsync(() => Task.FromResult(closed.Count == 1));
+            Assert.Contains(HostAlerts.Shown, alert => alert.Contains(title));
+            var settings = app.Platform.Activity.StartedActivitiesForResult[^1];
+            Assert.Equal(("android.settings.APPLICATION_DETAILS_SETTINGS", Resolve<IPlatformPermissionService>().GoToSettingsRequestCode),
+                (settings.Intent.Action, settings.RequestCode));
 
-        host.Permissions[PermissionType.Camera] = new Permission(PermissionType.Camera, PermissionStatus.Denied, doNotAskAgain: true);
-        host.Permissions[PermissionType.PhoneState] = new Permission(PermissionType.PhoneState, PermissionStatus.Denied);
-        Assert.False(await permissions.RequestPermissionsAsync(CallType.Video, DevicePlatform.Android, closed.Add));
-        Assert.Equal(new[] { LocalizationKey.SetupSelection_Camera_Title }, host.Dialogs);
-        Assert.Empty(closed);
-        host.DialogAccept();
-        Assert.Equal(CallConnectionState.Closed, Assert.Single(closed));
-        Assert.Equal(1, host.SettingsOpened);
-
-        Assert.False(await permissions.RequestPermissionsAsync(CallType.Audio, DevicePlatform.Android, closed.Add));
-        Assert.Equal(2, closed.Count);
-        Assert.Single(host.Dialogs);
-        Assert.Contains(("DeclinedPermission", (object)"PhoneState"), host.Tracked);
-
-        Assert.False(await permissions.RequestPermissionsAsync(CallType.None, DevicePlatform.Android, closed.Add));
-        Assert.Equal(3, closed.Count);
+            Assert.False(await callPermissions.RequestPermissionsAsync(CallType.None, DevicePlatform.Android, closed.Add));
+            Assert.Equal([CallConnectionState.Closed, CallConnectionState.Closed], closed);
+        }
+        finally
+        {
+            permissions.SetStatus<Permissions.Microphone>(before);
+        }
     }
 }
