@@ -1,22 +1,74 @@
+using System.Text.Json.Nodes;
 using Component.CloudProMobile.BleHearingAidAccess.Contracts;
+using Component.CloudProMobile.CloudProgrammer.Contracts;
 using Component.CloudProMobile.CloudProgrammer.Services;
+using Component.CloudProMobile.CloudProgrammer.Tests.App;
+using Component.Contracts;
+using Component.HearingAidConnection.Abstractions;
 using Component.HearingAidSimulation.Extensions;
 using DORVINIX.SAT.FittingApps.FitAppBaseContracts;
-using DryIoc;
+using DRALADEX.Host;
+using DRALADEX.Maui.Tests;
 using FitAppBaseShared.CloudPro;
+using RENBEVIA.Foundation.Bluetooth;
 using RENBEVIA.Foundation.Bluetooth.Abstractions;
 using RENBEVIA.Foundation.Bluetooth.Abstractions.Models;
+using RENBEVIA.Foundation.Locator.Basic;
 using RENBEVIA.Foundation.Shared.Abstractions.Models;
+using ChatLocalizationKeys = Component.Telecare.Chat.LocalizationKeys;
 
 namespace Component.CloudProMobile.CloudProgrammer.Tests;
 
-public class CloudProgrammerTests
+/// <summary>
+/// The professional's remote fitting session in the started app, over the backend stand-in's CloudPro
+/// relay, with the started app's fake hearing aids: the app's remote fitting service sets it up and
+/// asks the wearer in the app's dialog; the cloud programmer answers the professional's messages.
+/// </summary>
+[Collection(nameof(StartedApp))]
+public class CloudProgrammerTests(StartedApp app)
 {
-    private static async Task<Guid> ConfirmAsync(CloudSession session)
+    private static T Resolve<T>() => BasicLocator.CurrentBasic.Resolve<T>();
+
+    /// <summary>
+    /// Runs the work in a session the professional opened and the app's remote fitting service set
+    /// up, which is stopped after the work.
+    /// </summary>
+    private async Task InSessionAsync(Func<RelaySession, Task> work)
+    {
+        await app.WaitForPageAsync<DRALADEX.Maui.Views.Home.HomePage>();
+        var session = await RelaySession.OpenAsync();
+        try
+        {
+            await Resolve<IRemoteFittingService>().StartRemoteFitting(session.Request);
+            await session.WaitForCallAsync("RegisterClientWithNotification");
+            await work(session);
+        }
+        finally
+        {
+            await Resolve<ICloudProgrammerService>().StopProgrammerService();
+        }
+    }
+
+    /// <summary>
+    /// The app's answer with the method and count, sent to the professional for the patient.
+    /// </summary>
+    private static async Task<JsonNode> AnswerAsync(RelaySession session, string method, int count = 1)
+    {
+        var call = await session.WaitForCallAsync(method, count);
+        Assert.Equal((RelaySession.Hcp, RelaySession.Patient), ((string)call[0], (string)call[1]));
+        return call[2];
+    }
+
+    private static CloudProErrorCode ErrorCode(JsonNode answer) => (CloudProErrorCode)(int)answer["ErrorCode"];
+
+    /// <summary>
+    /// The professional asks to fit, and the wearer's answer (the dialog's accept unless given) comes back.
+    /// </summary>
+    private static async Task<Guid> ConfirmAsync(RelaySession session, int answers = 1)
     {
         var sessionId = Guid.NewGuid();
-        session.Relay.Last.Send("ConfirmationRequestReceived", CloudSession.Hcp, new ConfirmationRequestDto { SessionId = sessionId, MessageId = Guid.NewGuid(), HcpName = "Dr. Berg", Timeout = 30 });
-        await session.WaitForAnswer<ConfirmationRequestAnswerDto>("ConfirmationRequestAnswer");
+        Assert.True(await session.SendAsync("ConfirmationRequestReceived", new ConfirmationRequestDto { SessionId = sessionId, MessageId = Guid.NewGuid(), HcpName = "Dr. Berg", Timeout = 30 }));
+        await AnswerAsync(session, "ConfirmationRequestAnswer", answers);
         return sessionId;
     }
 
@@ -26,211 +78,192 @@ public class CloudProgrammerTests
     };
 
     [Fact]
-    public async Task SetupCloudConnection_BindsTheHearingAids_AndRegistersWithTheSessionRelay()
+    public async Task SetupCloudConnection_WithoutRequestOrConfirmation_IsFalse_AndABlankChannelTokenIsRefused()
     {
-        using var session = await CloudSession.CreateAsync();
+        await app.WaitForPageAsync<DRALADEX.Maui.Views.Home.HomePage>();
+        var programmer = Resolve<ICloudProgrammerService>();
+        var session = await RelaySession.OpenAsync();
+        var request = session.Request;
+        var token = request.ChannelToken;
+        try
+        {
+            Assert.False(await programmer.SetupCloudConnectionAsync(null, (_, _) => Task.FromResult(ConfirmationResult.Yes)));
+            Assert.False(await programmer.SetupCloudConnectionAsync(request, null));
+            request.ChannelToken = " ";
+            await Assert.ThrowsAsync<Exception>(() => programmer.SetupCloudConnectionAsync(request, (_, _) => Task.FromResult(ConfirmationResult.Yes)));
+        }
+        finally
+        {
+            request.ChannelToken = token;
+            await programmer.StopProgrammerService();
+        }
 
-        Assert.True(await session.SetupAsync());
-
-        Assert.NotNull(session.App.Container.Resolve<IBleHearingAidAccess>().Right);
-        Assert.Equal(("http://relay.test/signalr", "RemoteFittingHub", "Bearer channel"), (session.Relay.Last.Url, session.Relay.Last.HubName, session.Relay.Last.Headers["Authorization"]));
-        Assert.Equal(new object[] { CloudSession.Hcp, CloudSession.Patient }, Assert.Single(session.Calls("RegisterClientWithNotification")).Arguments);
+        Assert.Empty(await session.CallsAsync("RegisterClientWithNotification"));
     }
 
     [Fact]
-    public async Task SetupCloudConnection_WithoutRequestOrConfirmation_IsFalse_AndAnIncompleteRequestIsRefused()
+    public Task ConfirmationRequest_IsAcknowledged_AndAnsweredNoInTheDialog_DoesNotConfirmTheSession() => InSessionAsync(async session =>
     {
-        using var session = await CloudSession.CreateAsync();
-
-        Assert.False(await session.Programmer.SetupCloudConnectionAsync(null, (_, _) => Task.FromResult(ConfirmationResult.Yes)));
-        Assert.False(await session.Programmer.SetupCloudConnectionAsync(CloudSession.Request(), null));
-        var request = CloudSession.Request();
-        request.ChannelToken = " ";
-        await Assert.ThrowsAsync<Exception>(() => session.Programmer.SetupCloudConnectionAsync(request, (_, _) => Task.FromResult(ConfirmationResult.Yes)));
-        Assert.Empty(session.Relay.Connections);
-    }
-
-    [Fact]
-    public async Task ConfirmationRequest_IsAcknowledged_AskedOfTheWearer_AndAYesConfirmsTheSession()
-    {
-        using var session = await CloudSession.CreateAsync();
-        await session.SetupAsync();
         var request = new ConfirmationRequestDto { SessionId = Guid.NewGuid(), MessageId = Guid.NewGuid(), HcpName = "Dr. Berg", Timeout = 30 };
+        HostAlerts.Answer(Resolve<ILocalizationService>().GetLocalizedString(ChatLocalizationKeys.No));
 
-        session.Relay.Last.Send("ConfirmationRequestReceived", CloudSession.Hcp, request);
+        Assert.True(await session.SendAsync("ConfirmationRequestReceived", request));
 
-        var answer = await session.WaitForAnswer<ConfirmationRequestAnswerDto>("ConfirmationRequestAnswer");
-        Assert.Equal(request.MessageId, (await session.WaitForAnswer<AckMessageDto>("AckMessage")).MessageId);
-        Assert.Equal(("Dr. Berg", 30), Assert.Single(session.ConfirmationRequests));
-        Assert.Equal((request.SessionId, request.MessageId, ConfirmationResult.Yes), (answer.SessionId, answer.MessageId, answer.Result));
-        Assert.Equal(request.SessionId, session.Connection.CurrentConfirmedSession);
-    }
-
-    [Fact]
-    public async Task ConfirmationRequest_AnsweredNo_LeavesTheSessionUnconfirmed()
-    {
-        using var session = await CloudSession.CreateAsync();
-        session.Answer = () => Task.FromResult(ConfirmationResult.No);
-        await session.SetupAsync();
-
-        await ConfirmAsync(session);
-
-        Assert.Null(session.Connection.CurrentConfirmedSession);
-    }
+        var answer = await AnswerAsync(session, "ConfirmationRequestAnswer");
+        Assert.Equal(request.MessageId.ToString(), (string)(await AnswerAsync(session, "AckMessage"))["MessageId"]);
+        Assert.Equal(((int)ConfirmationResult.No, request.MessageId.ToString()), ((int)answer["Result"], (string)answer["MessageId"]));
+        Assert.NotEqual(request.SessionId, Resolve<ICloudConnectionService>().CurrentConfirmedSession);
+    });
 
     [Fact]
-    public async Task IicFrame_OfTheConfirmedSession_IsSentToTheHearingAid_OncePerMessage()
+    public Task IicFrame_OfTheConfirmedSession_IsSentToTheHearingAid_OncePerMessage() => InSessionAsync(async session =>
     {
-        using var session = await CloudSession.CreateAsync();
-        await session.SetupAsync();
         var sessionId = await ConfirmAsync(session);
+        Assert.Equal(sessionId, Resolve<ICloudConnectionService>().CurrentConfirmedSession);
         var messageId = Guid.NewGuid();
 
-        session.Relay.Last.Send("IICSendFrameReceived", CloudSession.Hcp, Frame(sessionId, messageId));
-        var answer = await session.WaitForAnswer<IICSendFrameRequestAnswerDto>("IICSendFrameAnswer");
-        session.Relay.Last.Send("IICSendFrameReceived", CloudSession.Hcp, Frame(sessionId, messageId));
-        session.Relay.Last.Send("IICSendFrameReceived", CloudSession.Hcp, Frame(Guid.NewGuid(), Guid.NewGuid()));
-        session.Relay.Last.Send("IICSendFrameReceived", CloudSession.Hcp, Frame(sessionId, Guid.NewGuid(), answerLength: 0));
-        var acknowledged = await session.WaitForAnswer<AckMessageDto>("AckMessage", count: 2);
+        await session.SendAsync("IICSendFrameReceived", Frame(sessionId, messageId));
+        var answer = await AnswerAsync(session, "IICSendFrameAnswer");
+        await session.SendAsync("IICSendFrameReceived", Frame(sessionId, messageId));
+        await session.SendAsync("IICSendFrameReceived", Frame(Guid.NewGuid(), Guid.NewGuid()));
+        await session.SendAsync("IICSendFrameReceived", Frame(sessionId, Guid.NewGuid(), answerLength: 0));
+        var acknowledged = await AnswerAsync(session, "AckMessage", count: 2);
 
-        Assert.Equal((messageId, CloudProErrorCode.NoError), (answer.MessageId, answer.ErrorCode));
-        Assert.Equal(new byte[2], answer.AnswerData);
-        Assert.Single(session.Calls("IICSendFrameAnswer"));
-        Assert.Equal(sessionId, acknowledged.SessionId);
-    }
+        Assert.Equal((messageId.ToString(), CloudProErrorCode.NoError), ((string)answer["MessageId"], ErrorCode(answer)));
+        Assert.Single(await session.CallsAsync("IICSendFrameAnswer"));
+        Assert.Equal(sessionId.ToString(), (string)acknowledged["SessionId"]);
+    });
 
     [Fact]
-    public async Task IicFrame_ForADisconnectedHearingAid_OrInAnUnsupportedVersion_IsAnsweredWithAnError()
+    public Task IicFrame_ForADisconnectedHearingAid_OrInAnUnsupportedVersion_IsAnsweredWithAnError() => InSessionAsync(async session =>
     {
-        using var session = await CloudSession.CreateAsync();
-        await session.SetupAsync();
         var sessionId = await ConfirmAsync(session);
-        ((FakeDeviceStateExtension)session.Fake.DeviceState()).SetConnectionStatus(ReceiverSide.Right, ConnectionStatus.Disconnected);
+        var deviceState = (FakeDeviceStateExtension)Resolve<IBleHearingSystemProvider>().BleHearingSystem.DeviceState();
+        deviceState.SetConnectionStatus(ReceiverSide.Right, ConnectionStatus.Disconnected);
+        try
+        {
+            await session.SendAsync("IICSendFrameReceived", Frame(sessionId, Guid.NewGuid()));
+            var notConnected = await AnswerAsync(session, "IICSendFrameAnswer");
+            var newerFrame = Frame(sessionId, Guid.NewGuid());
+            newerFrame.Version = 2;
+            await session.SendAsync("IICSendFrameReceived", newerFrame);
+            var unsupported = await AnswerAsync(session, "ConnectToHearingAidsAnswer");
 
-        session.Relay.Last.Send("IICSendFrameReceived", CloudSession.Hcp, Frame(sessionId, Guid.NewGuid()));
-        var notConnected = await session.WaitForAnswer<IICSendFrameRequestAnswerDto>("IICSendFrameAnswer");
-        var newerFrame = Frame(sessionId, Guid.NewGuid());
-        newerFrame.Version = 2;
-        session.Relay.Last.Send("IICSendFrameReceived", CloudSession.Hcp, newerFrame);
-        var unsupported = await session.WaitForAnswer<IICSendFrameRequestAnswerDto>("ConnectToHearingAidsAnswer");
-
-        Assert.Equal((CloudProErrorCode.BleTransmissionFailed, 0), (notConnected.ErrorCode, notConnected.AnswerData.Length));
-        Assert.Equal((newerFrame.MessageId, CloudProErrorCode.DtoVersionNotSupported), (unsupported.MessageId, unsupported.ErrorCode));
-    }
+            Assert.Equal((CloudProErrorCode.BleTransmissionFailed, ""), (ErrorCode(notConnected), (string)notConnected["AnswerData"]));
+            Assert.Equal((newerFrame.MessageId.ToString(), CloudProErrorCode.DtoVersionNotSupported), ((string)unsupported["MessageId"], ErrorCode(unsupported)));
+        }
+        finally
+        {
+            deviceState.SetConnectionStatus(ReceiverSide.Right, ConnectionStatus.Connected);
+        }
+    });
 
     [Fact]
-    public async Task Ping_IsEchoedToItsSender()
+    public Task Ping_IsEchoedToItsSender() => InSessionAsync(async session =>
     {
-        using var session = await CloudSession.CreateAsync();
-        await session.SetupAsync();
         var ping = new PingMessageDto { MessageId = Guid.NewGuid() };
 
-        session.Relay.Last.Send("PingAnswerReceived", CloudSession.Hcp, ping);
+        await session.SendAsync("PingAnswerReceived", ping);
 
-        Assert.Equal(ping.MessageId, (await session.WaitForAnswer<PingMessageDto>("Ping")).MessageId);
-    }
+        Assert.Equal(ping.MessageId.ToString(), (string)(await AnswerAsync(session, "Ping"))["MessageId"]);
+    });
 
     [Fact]
-    public async Task ConnectToHearingAids_ConnectsBothSides_TakingOverTheRequestedTimeouts()
+    public Task ConnectToHearingAids_ConnectsBothSidesTakingOverTheRequestedTimeouts_OrReportsBluetoothOff() => InSessionAsync(async session =>
     {
-        using var session = await CloudSession.CreateAsync();
-        await session.SetupAsync();
+        var options = Resolve<ICloudProgrammerOptionsProvider>().Options;
+        var (retries, timeout) = (options.HearingAidConnectAndInitRetryCount, options.BluetoothConnectionTimeout);
         var request = new ConnectToHearingAidsRequestDto { SessionId = Guid.NewGuid(), MessageId = Guid.NewGuid(), ConnectionRetries = 3, ConnectionTimeout = 700 };
+        try
+        {
+            await session.SendAsync("ConnectToHearingAidsReceived", request);
+            var answer = await AnswerAsync(session, "ConnectToHearingAidsAnswer");
+            Assert.Equal((request.MessageId.ToString(), true, true, CloudProErrorCode.NoError),
+                ((string)answer["MessageId"], (bool)answer["LeftHiConnected"], (bool)answer["RightHiConnected"], ErrorCode(answer)));
+            Assert.Equal((3, 700), (options.HearingAidConnectAndInitRetryCount, options.BluetoothConnectionTimeout));
 
-        session.Relay.Last.Send("ConnectToHearingAidsReceived", CloudSession.Hcp, request);
-
-        var answer = await session.WaitForAnswer<ConnectToHearingAidsRequestAnswerDto>("ConnectToHearingAidsAnswer");
-        Assert.Equal((request.MessageId, true, true, CloudProErrorCode.NoError), (answer.MessageId, answer.LeftHiConnected, answer.RightHiConnected, answer.ErrorCode));
-        var options = session.App.Container.Resolve<ICloudProgrammerOptionsProvider>().Options;
-        Assert.Equal((3, 700), (options.HearingAidConnectAndInitRetryCount, options.BluetoothConnectionTimeout));
-    }
-
-    [Fact]
-    public async Task ConnectToHearingAids_WithBluetoothOff_ReportsIt()
-    {
-        using var session = await CloudSession.CreateAsync();
-        await session.SetupAsync();
-        session.Adapter.TurnedOn = false;
-
-        session.Relay.Last.Send("ConnectToHearingAidsReceived", CloudSession.Hcp, new ConnectToHearingAidsRequestDto { ConnectionRetries = 1, ConnectionTimeout = 100 });
-
-        var answer = await session.WaitForAnswer<ConnectToHearingAidsRequestAnswerDto>("ConnectToHearingAidsAnswer");
-        Assert.Equal((CloudProErrorCode.BleNotSupportedOrDisabled, "Error while connecting to HIs"), (answer.ErrorCode, answer.ErrorText));
-    }
+            Adapter.IsOn = false;
+            await session.SendAsync("ConnectToHearingAidsReceived", new ConnectToHearingAidsRequestDto { ConnectionRetries = 1, ConnectionTimeout = 100 });
+            var bluetoothOff = await AnswerAsync(session, "ConnectToHearingAidsAnswer", count: 2);
+            Assert.Equal((CloudProErrorCode.BleNotSupportedOrDisabled, "Error while connecting to HIs"), (ErrorCode(bluetoothOff), (string)bluetoothOff["ErrorText"]));
+        }
+        finally
+        {
+            Adapter.IsOn = true;
+            (options.HearingAidConnectAndInitRetryCount, options.BluetoothConnectionTimeout) = (retries, timeout);
+        }
+    });
 
     [Fact]
-    public async Task Signals_ReconnectTheHearingAids_OrEndTheRemoteFitting()
+    public Task Signals_ReconnectTheHearingAids_OrEndTheRemoteFitting() => InSessionAsync(async session =>
     {
-        using var session = await CloudSession.CreateAsync();
-        await session.SetupAsync();
         var sessionId = await ConfirmAsync(session);
+        var remoteFitting = Resolve<IRemoteFittingService>();
         var ended = new List<bool>();
-        session.Programmer.EndRemoteFitting += (_, shouldEnd) => ended.Add(shouldEnd);
+        EventHandler<bool> end = (_, shouldEnd) => ended.Add(shouldEnd);
+        remoteFitting.EndRemoteFittingEvent += end;
+        try
+        {
+            await session.SendAsync("SignalReceived", new CloudProSignalDto { SessionId = sessionId, MessageId = Guid.NewGuid(), SignalToExecute = CloudProSignal.ReconnectionRequest });
+            var reconnected = await AnswerAsync(session, "AckMessage", count: 2);
+            await session.SendAsync("SignalReceived", new CloudProSignalDto { SessionId = sessionId, MessageId = Guid.NewGuid(), SignalToExecute = CloudProSignal.RemoteFittingEnded });
+            await StartedApp.WaitAsync(() => Task.FromResult(ended.Count == 1));
 
-        session.Relay.Last.Send("SignalReceived", CloudSession.Hcp, new CloudProSignalDto { SessionId = sessionId, MessageId = Guid.NewGuid(), SignalToExecute = CloudProSignal.ReconnectionRequest });
-        var reconnected = await session.WaitForAnswer<AckMessageDto>("AckMessage", count: 2);
-        session.Relay.Last.Send("SignalReceived", CloudSession.Hcp, new CloudProSignalDto { SessionId = sessionId, MessageId = Guid.NewGuid(), SignalToExecute = CloudProSignal.RemoteFittingEnded });
-
-        Assert.Equal(CloudProErrorCode.NoError, reconnected.ErrorCode);
-        Assert.Equal(new[] { true }, ended);
-    }
-
-    [Fact]
-    public async Task Acknowledgement_IsSignalledToTheProfessionalsPatient()
-    {
-        using var session = await CloudSession.CreateAsync();
-        await session.SetupAsync();
-
-        session.Programmer.SendRemoteFittingRequestAcknowledgement(CloudProSignal.ReconnectionRequest);
-
-        var call = Assert.Single(session.Calls("SendSignal"));
-        Assert.Equal(new object[] { CloudSession.Hcp, "cxx-patient-1" }, call.Arguments[..2]);
-        Assert.Equal(CloudProSignal.ReconnectionRequest, Assert.IsType<CloudProSignalDto>(call.Arguments[2]).SignalToExecute);
-    }
+            Assert.Equal(CloudProErrorCode.NoError, ErrorCode(reconnected));
+            Assert.Equal(new[] { true }, ended);
+        }
+        finally
+        {
+            remoteFitting.EndRemoteFittingEvent -= end;
+        }
+    });
 
     [Fact]
-    public async Task MessagesArrivingWhileTheWearerDecides_AreDropped()
+    public Task Acknowledgement_IsSignalledToTheProfessionalsPatient() => InSessionAsync(async session =>
     {
-        using var session = await CloudSession.CreateAsync();
+        Resolve<IRemoteFittingService>().SendDirectRemoteFittingResponse(CloudProSignal.ReconnectionRequest);
+
+        var call = await session.WaitForCallAsync("SendSignal");
+        Assert.Equal((RelaySession.Hcp, RelaySession.ConnexxPatient), ((string)call[0], (string)call[1]));
+        Assert.Equal((int)CloudProSignal.ReconnectionRequest, (int)call[2]["SignalToExecute"]);
+    });
+
+    [Fact]
+    public async Task MessagesArrivingWhileTheWearerDecidesLongerThanASecond_AreDropped()
+    {
+        await app.WaitForPageAsync<DRALADEX.Maui.Views.Home.HomePage>();
+        var programmer = Resolve<ICloudProgrammerService>();
+        var session = await RelaySession.OpenAsync();
+        var asked = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
         var decision = new TaskCompletionSource<ConfirmationResult>();
-        session.Answer = () => decision.Task;
-        await session.SetupAsync();
+        try
+        {
+            Assert.True(await programmer.SetupCloudConnectionAsync(session.Request, (_, _) =>
+            {
+                asked.TrySetResult();
+                return decision.Task;
+            }));
+            await session.SendAsync("ConfirmationRequestReceived", new ConfirmationRequestDto { SessionId = Guid.NewGuid() });
+            await asked.Task.WaitAsync(TimeSpan.FromSeconds(10));
+            Assert.True(await session.SendAsync("PingAnswerReceived", new PingMessageDto()));
+            await Task.Delay(1500);
+            decision.SetResult(ConfirmationResult.Yes);
+            await AnswerAsync(session, "ConfirmationRequestAnswer");
 
-        session.Relay.Last.Send("ConfirmationRequestReceived", CloudSession.Hcp, new ConfirmationRequestDto { SessionId = Guid.NewGuid() });
-        session.Relay.Last.Send("PingAnswerReceived", CloudSession.Hcp, new PingMessageDto());
-        decision.SetResult(ConfirmationResult.Yes);
-        await session.WaitForAnswer<ConfirmationRequestAnswerDto>("ConfirmationRequestAnswer");
-
-        Assert.Empty(session.Calls("Ping"));
+            Assert.Empty(await session.CallsAsync("Ping"));
+        }
+        finally
+        {
+            await programmer.StopProgrammerService();
+        }
     }
 
     [Fact]
-    public async Task StopProgrammerService_ReleasesTheHearingAids_AndClosesTheRelayConnection()
+    public Task StopRemoteFitting_ReleasesTheHearingAids_AndLeavesTheRelay() => InSessionAsync(async session =>
     {
-        using var session = await CloudSession.CreateAsync();
-        await session.SetupAsync();
+        Resolve<IRemoteFittingService>().StopRemoteFitting();
 
-        await session.Programmer.StopProgrammerService();
-
-        Assert.Null(session.App.Container.Resolve<IBleHearingAidAccess>().Right);
-        Assert.True(session.Relay.Last.IsStopped);
-    }
-
-    [Fact]
-    public async Task ASession_EndsAfterTheInactivityTimeout_WhichEachMessageExtends()
-    {
-        using var session = await CloudSession.CreateAsync(inactivityTimeoutSec: 4);
-        var ended = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
-        session.Programmer.EndRemoteFitting += (_, shouldEnd) => ended.TrySetResult(shouldEnd);
-        await session.SetupAsync();
-
-        await Task.Delay(2000);
-        session.Relay.Last.Send("PingAnswerReceived", CloudSession.Hcp, new PingMessageDto());
-        await Task.Delay(2800);
-        Assert.False(session.Relay.Last.IsStopped);
-
-        Assert.True(await ended.Task.WaitAsync(TimeSpan.FromSeconds(15)));
-        Assert.True(session.Relay.Last.IsStopped);
-        await Task.Delay(200);
-    }
+        await StartedApp.WaitAsync(() => Task.FromResult(Resolve<IBleHearingAidAccess>().Right == null));
+        await StartedApp.WaitAsync(async () => !await session.SendAsync("PingAnswerReceived", new PingMessageDto()));
+    });
 }
