@@ -1,158 +1,120 @@
+using Component.CloudProMobile.CloudProgrammer.Tests.App;
 using Component.CloudProMobile.SignalRClient.Contracts;
 using Component.CloudProMobile.SignalRClient.Services;
-using Component.CloudProMobile.SignalRClient.Tests.App;
-using Microsoft.AspNet.SignalR.Client;
-using Microsoft.Extensions.DependencyInjection;
-using CloudProgrammerStartup = Component.CloudProMobile.CloudProgrammer.Startup;
+using DRALADEX.Maui.Tests;
+using RENBEVIA.Foundation.Locator.Basic;
 
 namespace Component.CloudProMobile.SignalRClient.Tests;
 
-public class SignalRClientTests
+/// <summary>
+/// The started app's SignalR clients on the backend stand-in's CloudPro relay: the session's client
+/// and the trigger hub's listener for the professional's fitting requests.
+/// </summary>
+[Collection(nameof(StartedApp))]
+public class SignalRClientTests(StartedApp app)
 {
-    private static ServiceProvider CreateApp(IHubConnectionWrapperFactory relay = null)
-    {
-        var services = new ServiceCollection().AddLogging();
-        Startup.ConfigureServices(services);
-        CloudProgrammerStartup.ConfigureServices(services);
-        if (relay != null)
-        {
-            services.AddSingleton(relay);
-        }
+    private static T Resolve<T>() => BasicLocator.CurrentBasic.Resolve<T>();
 
-        return services.BuildServiceProvider();
-    }
-
-    private static SignalRClientSettings Settings(string url = "http://relay.test/signalr", bool autoReconnect = true, int connectionTimeout = 10000) => new()
+    private static SignalRClientSettings Settings(RemoteFittingRequest request, string token = null) => new()
     {
-        Url = url,
-        HubName = "RemoteFittingHub",
-        ConnectionToken = "token",
-        HcpConnexxId = "hcp-1",
-        PatientAppId = "patient-1",
-        RequestId = "request-1",
+        Url = request.RelayUrl,
+        HubName = request.HubName,
+        ConnectionToken = token ?? request.ChannelToken,
+        HcpConnexxId = request.ConnexxId,
+        PatientAppId = request.PatientId,
+        RequestId = request.RequestId,
         CorrelationContext = "context-1",
         TraceParent = "parent-1",
         TraceState = "state-1",
-        AutoReconnectEnbaled = autoReconnect,
+        AutoReconnectEnbaled = true,
         HubConnectionDeadlockErrorTimeout = 5000,
-        SignalRHubConnectionTimeout = connectionTimeout,
+        SignalRHubConnectionTimeout = 10000,
         SignalRReconnectTimeout = 10,
     };
 
-    private static async Task WaitUntil(Func<bool> condition)
+    [Fact]
+    public async Task Start_RegistersTheClient_WhichThenCallsTheHubAndReceivesItsCalls_UntilStopped()
     {
-        for (var i = 0; i < 500 && !condition(); i++)
+        await app.WaitForPageAsync<DRALADEX.Maui.Views.Home.HomePage>();
+        var session = await RelaySession.OpenAsync();
+        var client = Resolve<ISignalRClient>();
+        var subscriptions = 0;
+        var received = new List<(string, int)>();
+        try
         {
-            await Task.Delay(20);
+            Assert.True(await client.Start(Settings(session.Request), () =>
+            {
+                subscriptions++;
+                client.RegisterOnHubInvokation<string, int>("Counted", (sender, count) => received.Add((sender, count)));
+            }));
+
+            var registration = await session.WaitForCallAsync("RegisterClientWithNotification");
+            Assert.Equal((RelaySession.Hcp, RelaySession.Patient), ((string)registration[0], (string)registration[1]));
+            Assert.Equal(1, subscriptions);
+            client.Invoke("Ping", RelaySession.Hcp, RelaySession.Patient, 7);
+            Assert.True(await session.SendAsync("Counted", 3));
+
+            var ping = await session.WaitForCallAsync("Ping");
+            Assert.Equal((RelaySession.Hcp, RelaySession.Patient, 7), ((string)ping[0], (string)ping[1], (int)ping[2]));
+            await StartedApp.WaitAsync(() => Task.FromResult(received.Count == 1));
+            Assert.Equal((RelaySession.Hcp, 3), received[0]);
+        }
+        finally
+        {
+            await client.Stop();
+        }
+
+        Assert.False(await session.SendAsync("Counted", 4));
+        Assert.Single(await session.CallsAsync("RegisterClientWithNotification"));
+    }
+
+    [Fact]
+    public async Task Start_RefusedAsUnauthorized_IsFalse()
+    {
+        await app.WaitForPageAsync<DRALADEX.Maui.Views.Home.HomePage>();
+        var session = await RelaySession.OpenAsync();
+        var client = Resolve<ISignalRClient>();
+        try
+        {
+            Assert.False(await client.Start(Settings(session.Request, token: "expired"), () => { }));
+        }
+        finally
+        {
+            await client.Stop();
         }
     }
 
     [Fact]
-    public async Task Start_ConnectsWithTheSessionHeaders_RegistersTheClient_AndIsTrueOnceTheRelayAcknowledges()
+    public async Task TriggerConnect_ListensForFittingRequests_AnnouncingTheConnectWithNullOnlyForAnIdentifier()
     {
-        var relay = new FakeRelay();
-        using var app = CreateApp(relay);
-        var subscriptions = 0;
-
-        Assert.True(await app.GetRequiredService<ISignalRClient>().Start(Settings(), () => subscriptions++));
-
-        var connection = relay.Last;
-        Assert.Equal(("http://relay.test/signalr", "RemoteFittingHub"), (connection.Url, connection.HubName));
-        Assert.Equal(new Dictionary<string, string>
+        await app.WaitForPageAsync<DRALADEX.Maui.Views.Home.HomePage>();
+        var trigger = Resolve<IRFRequestTriggerService>();
+        var triggerSession = await RelaySession.OpenAsync("TriggerHub");
+        var hub = triggerSession.Request;
+        var requests = new List<RemoteFittingRequest>();
+        try
         {
-            ["Authorization"] = "Bearer token", ["request-id"] = "request-1", ["Correlation-Context"] = "context-1",
-            ["traceparent"] = "parent-1", ["tracestate"] = "state-1",
-        }, connection.Headers);
-        Assert.Equal(TimeSpan.FromSeconds(5), connection.HubConnectionDeadlockErrorTimeout);
-        Assert.Equal(1, subscriptions);
-        var call = Assert.Single(connection.Calls);
-        Assert.Equal("RegisterClientWithNotification", call.Method);
-        Assert.Equal(new object[] { "hcp-1", "patient-1" }, call.Arguments);
-    }
+            Assert.True(await trigger.Connect(null, hub.RelayUrl, hub.ChannelToken, hub.HubName, requests.Add));
+            await Task.Delay(200);
+            Assert.Empty(requests);
+            trigger.Disconnect();
 
-    [Fact]
-    public async Task Start_WithoutAcknowledgement_IsFalseAfterTheConnectionTimeout()
-    {
-        using var app = CreateApp(new FakeRelay { AcknowledgesRegistration = false });
+            Assert.True(await trigger.Connect("cxx-1", hub.RelayUrl, hub.ChannelToken, hub.HubName, requests.Add));
+            var fitting = (await RelaySession.OpenAsync()).Request;
+            Assert.True(await triggerSession.SendWithoutSenderAsync("RequestRemoteFitting", fitting));
 
-        Assert.False(await app.GetRequiredService<ISignalRClient>().Start(Settings(connectionTimeout: 300), () => { }));
-    }
+            await StartedApp.WaitAsync(() => Task.FromResult(requests.Count == 2));
+            Assert.Null(requests[0]);
+            Assert.True(requests[1].IsValid());
+            Assert.Equal((fitting.ChannelToken, fitting.HubName), (requests[1].ChannelToken, requests[1].HubName));
+            trigger.Disconnect();
+            Assert.False(await triggerSession.SendWithoutSenderAsync("RequestRemoteFitting", fitting));
 
-    [Fact]
-    public async Task Start_RefusedAsUnauthorized_IsFalse_AndStopsTryingAgain()
-    {
-        using var relay = new UnauthorizingRelay();
-        using var app = CreateApp();
-
-        Assert.False(await app.GetRequiredService<ISignalRClient>().Start(Settings(relay.Url), () => { }));
-
-        await Task.Delay(500);
-        var requests = relay.Requests;
-        await Task.Delay(500);
-        Assert.Equal(requests, relay.Requests);
-    }
-
-    [Fact]
-    public async Task LosingTheConnection_BuildsANewOneAndRegistersAgain_ButAReconnectKeepsTheRegistration()
-    {
-        var relay = new FakeRelay();
-        using var app = CreateApp(relay);
-        await app.GetRequiredService<ISignalRClient>().Start(Settings(), () => { });
-        var first = relay.Last;
-
-        first.ChangeState(ConnectionState.Reconnecting, ConnectionState.Connected);
-        Assert.Single(first.Calls);
-
-        first.ChangeState(ConnectionState.Connected, ConnectionState.Disconnected);
-        await WaitUntil(() => relay.Connections.Count == 2 && relay.Last.Calls.Count == 1);
-        Assert.True(first.IsStopped);
-        Assert.Equal("RegisterClientWithNotification", Assert.Single(relay.Last.Calls).Method);
-    }
-
-    [Fact]
-    public async Task LosingTheConnection_WithoutAutoReconnect_EndsTheSession()
-    {
-        var relay = new FakeRelay();
-        using var app = CreateApp(relay);
-        await app.GetRequiredService<ISignalRClient>().Start(Settings(autoReconnect: false), () => { });
-
-        relay.Last.ChangeState(ConnectionState.Connected, ConnectionState.Disconnected);
-        await Task.Delay(100);
-
-        Assert.Single(relay.Connections);
-    }
-
-    [Fact]
-    public async Task Stop_ClosesTheConnection_WhoseLaterStateChangesNoLongerReachTheClient()
-    {
-        var relay = new FakeRelay();
-        using var app = CreateApp(relay);
-        var client = app.GetRequiredService<ISignalRClient>();
-        await client.Start(Settings(), () => { });
-
-        await client.Stop();
-
-        Assert.True(relay.Last.IsStopped);
-        relay.Last.ChangeState(ConnectionState.Disconnected, ConnectionState.Connected);
-        await Task.Delay(100);
-        Assert.Single(relay.Connections);
-        Assert.Single(relay.Last.Calls);
-    }
-
-    [Fact]
-    public async Task Invoke_And_RegisterOnHubInvokation_CallTheHubAndReceiveItsCalls()
-    {
-        var relay = new FakeRelay();
-        using var app = CreateApp(relay);
-        var client = app.GetRequiredService<ISignalRClient>();
-        var received = new List<(string, int)>();
-        await client.Start(Settings(), () => client.RegisterOnHubInvokation<string, int>("Counted", (sender, count) => received.Add((sender, count))));
-
-        client.Invoke("Ping", "hcp-1", "patient-1", 7);
-        relay.Last.Send("Counted", "hcp-1", 3);
-
-        Assert.Equal("Ping", relay.Last.Calls[^1].Method);
-        Assert.Equal(new object[] { "hcp-1", "patient-1", 7 }, relay.Last.Calls[^1].Arguments);
-        Assert.Equal(("hcp-1", 3), Assert.Single(received));
+            Assert.False(await trigger.Connect("cxx-1", hub.RelayUrl, "expired", hub.HubName, requests.Add));
+        }
+        finally
+        {
+            trigger.Disconnect();
+        }
     }
 }

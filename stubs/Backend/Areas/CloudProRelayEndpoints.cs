@@ -51,7 +51,9 @@ public static class CloudProRelayEndpoints
             var delivered = 0;
             foreach (var connection in Connections.Values.Where(connection => connection.Session == session))
             {
-                connection.Send(body.Method, JsonValue.Create(session.ConnexxId), body.Argument?.DeepClone());
+                connection.Send(body.Method, body.Arguments is { } arguments
+                    ? arguments.Select(argument => argument?.DeepClone()).ToArray()
+                    : [JsonValue.Create(session.ConnexxId), body.Argument?.DeepClone()]);
                 delivered++;
             }
 
@@ -171,9 +173,10 @@ public static class CloudProRelayEndpoints
 
     /// <summary>
     /// A hub method the professional calls on the app, with its message; the app gets it with the
-    /// professional's Connexx id as the sender.
+    /// professional's Connexx id as the sender. A hub whose calls carry no sender (the trigger hub's
+    /// fitting request) gets the arguments given instead.
     /// </summary>
-    public sealed record HubMessageRequest(string Method, JsonNode Argument);
+    public sealed record HubMessageRequest(string Method, JsonNode Argument, JsonArray Arguments = null);
 
     /// <summary>
     /// A hub method the app invoked, with its arguments.

@@ -45,6 +45,17 @@ internal sealed class RelaySession
     }
 
     /// <summary>
+    /// The hub calls the method on the app with the arguments as given, without a sender; false when
+    /// the app is not connected.
+    /// </summary>
+    public async Task<bool> SendWithoutSenderAsync(string method, params object[] arguments)
+    {
+        var nodes = new JsonArray(arguments.Select(argument => JsonSerializer.SerializeToNode(argument, argument.GetType())).ToArray());
+        var response = await BackendAdmin.Client.PostAsJsonAsync(Messages, new { Method = method, Arguments = nodes });
+        return response.IsSuccessStatusCode;
+    }
+
+    /// <summary>
     /// The arguments of each call of the method the app made, in order.
     /// </summary>
     public async Task<JsonArray[]> CallsAsync(string method) =>
