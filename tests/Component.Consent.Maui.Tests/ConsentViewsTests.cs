@@ -240,6 +240,16 @@ public class ConsentViewsTests(StartedApp app)
         Assert.True(confirmed);
     });
 
+    [Fact]
+    public Task Toast_shows_the_message_and_closes_itself_after_its_time() => FromHomeAsync(async () =>
+    {
+        await Ui(() => Get<IToastMessageService>().ShowToastMessage("Saved", System.Drawing.Color.Black, System.Drawing.Color.White, 300));
+        var toast = Assert.IsType<ToastMessage>(MopupService.Instance.PopupStack.Single());
+
+        Assert.Equal("Saved", ((ToastMessageViewModel)toast.BindingContext).MessageText);
+        await StartedApp.WaitAsync(() => Task.FromResult(MopupService.Instance.PopupStack.Count == 0));
+    });
+
     private static WebNavigatingEventArgs Navigate(WebView webView, string url)
     {
         var args = new WebNavigatingEventArgs(WebNavigationEvent.NewPage, null, url);

@@ -6,7 +6,8 @@ using Mopups.Pages;
 namespace Mopups.Services
 {
     /// <summary>
-    /// An in-memory popup stack raising Pushed and Popped.
+    /// An in-memory popup stack raising Pushed and Popped; a pushed page appears over the app's window, a removed
+    /// one disappears.
     /// </summary>
     public class PopupNavigation : IPopupNavigation
     {
@@ -31,6 +32,8 @@ namespace Mopups.Services
 
             _popupStack.Add(page);
             Pushed?.Invoke(this, new PopupNavigationEventArgs(page, animate));
+            page.Parent ??= Application.Current?.Windows.FirstOrDefault()?.Page;
+            page.SendAppearing();
             return Task.CompletedTask;
         }
 
@@ -62,6 +65,7 @@ namespace Mopups.Services
                 throw new InvalidOperationException("The page has not been pushed yet or has been removed already");
             }
 
+            page.SendDisappearing();
             Popped?.Invoke(this, new PopupNavigationEventArgs(page, animate));
             return Task.CompletedTask;
         }
