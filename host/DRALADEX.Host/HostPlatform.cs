@@ -73,8 +73,8 @@ public sealed class HostPlatform
         {
             services.AddSingleton<IFileSystem>(new HostFileSystem(dataDirectory, AppContext.BaseDirectory));
             services.AddSingleton<IAppInfo>(appInfo);
-            services.AddSingleton<IPreferences>(new HostPreferences());
-            services.AddSingleton<ISecureStorage>(new HostSecureStorage());
+            services.AddSingleton<IPreferences>(new HostPreferences(Path.Combine(dataDirectory, "preferences.json")));
+            services.AddSingleton<ISecureStorage>(new HostSecureStorage(Path.Combine(dataDirectory, "securestorage.json")));
             services.AddSingleton<IVersionTracking>(new HostVersionTracking(appInfo));
             services.AddSingleton<IDeviceInfo>(new HostDeviceInfo());
             services.AddSingleton<IDeviceDisplay>(new HostDeviceDisplay());

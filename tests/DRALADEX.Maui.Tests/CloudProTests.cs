@@ -3,6 +3,9 @@ using Component.CloudProMobile.CloudProgrammer.Contracts;
 using DRALADEX.Host;
 using Component.CloudProMobile.SignalRClient.Contracts;
 using DORVINIX.SAT.FittingApps.FitAppBaseContracts;
+using DRALADEX.Core.Models;
+using DRALADEX.Maui.Services.PushNotification;
+using Firebase.Messaging;
 using FitAppBaseShared.CloudPro;
 using RENBEVIA.Foundation.Locator.Basic;
 using RENBEVIA.Foundation.Shared.Abstractions.Models;
@@ -10,23 +13,31 @@ using RENBEVIA.Foundation.Shared.Abstractions.Models;
 namespace DRALADEX.Maui.Tests;
 
 /// <summary>
-/// A remote fitting session of the professional over the SignalR relay of the backend stand-in,
-/// with the started app's fake hearing aids.
+/// A remote fitting session of the professional over the SignalR relay of the backend stand-in, from
+/// the professional's push, with the started app's fake hearing aids.
 /// </summary>
 [Collection(nameof(StartedApp))]
 public class CloudProTests(StartedApp app)
 {
     [Fact]
-    public async Task ConfirmedSessionWritesTheProfessionalsFramesToTheHearingAids()
+    public async Task ProfessionalsPushAndTriggerRequest_StartTheConfirmedSession_WhichWritesTheProfessionalsFramesToTheHearingAids()
     {
         await app.WaitForPageAsync<Views.Home.HomePage>();
+        var trigger = await BackendAdmin.Client.PostAsJsonAsync("/admin/cloudpro/sessions", new { ConnexxId = "hcp-1", PatientId = "patient-1", HubName = "TriggerHub" });
+        var triggerMessages = $"/admin/cloudpro/sessions/{(await trigger.Content.ReadFromJsonAsync<RemoteFittingRequest>()).ChannelToken}/messages";
         var request = await BackendAdmin.PostAsync<RemoteFittingRequest>("/admin/cloudpro/sessions",
             new { ConnexxId = "hcp-1", PatientId = "patient-1", HubName = "RemoteFittingHub" });
         var messages = $"/admin/cloudpro/sessions/{request.ChannelToken}/messages";
         var remoteFitting = BasicLocator.CurrentBasic.Resolve<IRemoteFittingService>();
         var alertsBefore = HostAlerts.Shown.Count;
 
-        await remoteFitting.StartRemoteFitting(request);
+        new PushNotificationMessagingService().DeliverMessage(new RemoteMessage(new Dictionary<string, string>
+        {
+            [NotificationPayload.PushNotificationTypeKey] = "RemoteFitting",
+            [NotificationPayload.PayloadKey] = await trigger.Content.ReadAsStringAsync(),
+        }));
+        await StartedApp.WaitAsync(async () => (await BackendAdmin.Client.PostAsJsonAsync(triggerMessages,
+            new { Method = "RequestRemoteFitting", Arguments = new[] { System.Text.Json.JsonSerializer.SerializeToNode(request) } })).IsSuccessStatusCode);
         await BackendAdmin.WaitForAsync(messages, calls => calls.AsArray().FirstOrDefault(call => (string)call["Method"] == "RegisterClientWithNotification"));
 
         var sessionId = Guid.NewGuid();

@@ -10,6 +10,7 @@ using RENBEVIA.Foundation.Locator.Basic;
 using RENBEVIA.Foundation.Shared.Abstractions.Models;
 using Component.HearingAidConnection.Abstractions;
 using Microsoft.Maui.Controls;
+using System.Net.Http.Json;
 
 namespace DRALADEX.Maui.Tests;
 
@@ -47,5 +48,35 @@ public class StartTests(StartedApp app)
         });
 
         await StartedApp.WaitAsync(async () => (await hearingSystem.Volume().GetAsync(hearingSystem.MasterSide)).SliderValue == 3);
+    }
+
+    [Fact]
+    public async Task SecondStartOnTheSameDataFolder_SkipsTheCountryPrompt_ReconnectsToHome_AndKeepsTheTelecareToken()
+    {
+        await TelecareConnection.ConnectAsync(app);
+        var patient = await TelecareConnection.PatientUuidAsync(app);
+        (await BackendAdmin.Client.PostAsJsonAsync($"/admin/patients/{patient}/chat/messages", new { Message = "Did the restart go well?" })).EnsureSuccessStatusCode();
+        var start = new System.Diagnostics.ProcessStartInfo("dotnet", [Path.Combine(AppContext.BaseDirectory.Replace("tests/DRALADEX.Maui.Tests", "host/DRALADEX.Host"), "DRALADEX.Host.dll")])
+        {
+            RedirectStandardInput = true,
+            RedirectStandardOutput = true,
+            Environment = { ["DRALADEX_DATA"] = app.DataDirectory },
+        };
+
+        using var host = System.Diagnostics.Process.Start(start);
+        var pages = new List<string>();
+        using var timeout = new CancellationTokenSource(TimeSpan.FromSeconds(60));
+        while (!pages.Any(page => page.Contains(typeof(HomePage).FullName)) && await host.StandardOutput.ReadLineAsync(timeout.Token) is { } line)
+        {
+            pages.Add(line);
+        }
+
+        await host.StandardInput.WriteLineAsync(Component.Telecare.Chat.NavigationPaths.AudiologistView);
+        await BackendAdmin.WaitForStoredAsync(store => store["Patients"][0]["ChatMessages"].AsArray().FirstOrDefault(message => (string)message["Message"] == "Did the restart go well?" && message["ReadOnDate"] != null));
+        host.StandardInput.Close();
+        await host.WaitForExitAsync(timeout.Token);
+
+        Assert.DoesNotContain(pages, page => page.Contains(typeof(WelcomePage).FullName));
+        Assert.Equal($"page: {typeof(HomePage).FullName} {DRALADEX.Navigation.Contracts.DraladexViewPaths.HomePage}", pages.Last());
     }
 }

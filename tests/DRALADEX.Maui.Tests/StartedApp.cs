@@ -22,12 +22,17 @@ public sealed class StartedApp : IAsyncLifetime
 
     public List<Type> ShownPages { get; } = new();
 
+    /// <summary>
+    /// The folder the app keeps its data in.
+    /// </summary>
+    public string DataDirectory { get; private set; }
+
     public async Task InitializeAsync()
     {
-        var dataDirectory = Path.Combine(Path.GetTempPath(), $"draladex-start-{Guid.NewGuid()}");
-        System.Environment.SetEnvironmentVariable("XDG_DATA_HOME", Directory.CreateDirectory(Path.Combine(dataDirectory, "local")).FullName);
+        DataDirectory = Path.Combine(Path.GetTempPath(), $"draladex-start-{Guid.NewGuid()}");
+        System.Environment.SetEnvironmentVariable("XDG_DATA_HOME", Directory.CreateDirectory(Path.Combine(DataDirectory, "local")).FullName);
         BackendAdmin.Start();
-        Platform = await HostPlatform.StartAsync(dataDirectory);
+        Platform = await HostPlatform.StartAsync(DataDirectory);
 
         var welcome = await WaitForPageAsync<WelcomePage>();
         var consent = (GeneralConsentViewModel)welcome.BindingContext;

@@ -8,6 +8,11 @@ namespace DRALADEX.Core.Services.Backend;
 public interface IPushNotificationService
 {
     /// <summary>
+    /// Raised for every push handed to <see cref="NotifyReceivedPushNotification"/>.
+    /// </summary>
+    event EventHandler<PushNotificationData> PushNotificationReceived;
+
+    /// <summary>
     /// A lessons push: the lessons start again.
     /// </summary>
     Task HandleLessonRestart();

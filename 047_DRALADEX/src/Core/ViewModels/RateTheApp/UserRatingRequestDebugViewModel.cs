@@ -1,3 +1,6 @@
+using Component.Command;
+using Component.Contracts.Commands;
+using DRALADEX.Core.Services;
 using DRALADEX.Navigation.MVVM;
 
 namespace DRALADEX.Core.ViewModels.RateTheApp;
@@ -7,4 +10,13 @@ namespace DRALADEX.Core.ViewModels.RateTheApp;
 /// </summary>
 public class UserRatingRequestDebugViewModel : PropertyChangedHandlerBase
 {
+    public UserRatingRequestDebugViewModel(IAppRatingService appRatingService)
+    {
+        RequestUserRatingCommand = new AsyncCommand(_ => appRatingService.RequestUserRating());
+    }
+
+    /// <summary>
+    /// Asks the user to rate the app.
+    /// </summary>
+    public IAsyncCommand RequestUserRatingCommand { get; }
 }

@@ -3,7 +3,7 @@ using DRALADEX.Core.ViewModels.RateTheApp;
 namespace DRALADEX.Core.Views.RateTheApp;
 
 /// <summary>
-/// The UserRatingRequestDebugPage page, bound to its view model.
+/// The UserRatingRequestDebugPage page, bound to its view model: one button that requests the user rating.
 /// </summary>
 public class UserRatingRequestDebugPage : ContentPage
 {
@@ -13,5 +13,8 @@ public class UserRatingRequestDebugPage : ContentPage
     public UserRatingRequestDebugPage(UserRatingRequestDebugViewModel viewModel)
     {
         BindingContext = viewModel;
+        var button = new Button { Text = "Request User Rating" };
+        button.SetBinding(Button.CommandProperty, nameof(UserRatingRequestDebugViewModel.RequestUserRatingCommand));
+        Content = button;
     }
 }
