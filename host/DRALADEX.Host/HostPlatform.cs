@@ -113,6 +113,23 @@ public sealed class HostPlatform
         MainThread.InvokeOnMainThreadAsync(() => BasicLocator.CurrentBasic.Resolve<INavigationService>().NavigateAsync(path));
 
     /// <summary>
+    /// Taps the notification, as a user would: the intent goes to the app's activity when it names that
+    /// one, else the activity it names is created with it.
+    /// </summary>
+    public Task TapAsync(Android.App.Notification notification) => MainThread.InvokeOnMainThreadAsync(() =>
+    {
+        var intent = notification.ContentIntent.Intent;
+        if (intent.ComponentType == typeof(MainActivity))
+        {
+            Activity.DeliverNewIntent(intent);
+        }
+        else
+        {
+            ((Android.App.Activity)Activator.CreateInstance(intent.ComponentType)).Create(intent);
+        }
+    });
+
+    /// <summary>
     /// The page the user sees: the top of the modal stack, else of the navigation stack in the drawer.
     /// </summary>
     public Task<Page> ShownPageAsync() => MainThread.InvokeOnMainThreadAsync(() =>

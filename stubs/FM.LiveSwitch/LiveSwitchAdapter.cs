@@ -31,6 +31,11 @@ namespace FM.LiveSwitch
         public IReadOnlyList<KeyValuePair<string, string>> SentMessages => _sentMessages;
 
         /// <summary>
+        /// The register token the client was given, or null.
+        /// </summary>
+        public string Token => _token;
+
+        /// <summary>
         /// True while the channel is joined.
         /// </summary>
         public bool IsJoined => _joinedCallArgs != null;

@@ -36,14 +36,9 @@ public class VideoCallTests(StartedApp app)
     private async Task<string> CallPayloadAsync(bool startedByTheProfessional = true)
     {
         await TelecareConnection.ConnectAsync(app);
-        var call = startedByTheProfessional
-            ? await BackendAdmin.PostAsync<JsonObject>("/admin/videocall/calls", new { CallType = 1, CallerName = "Dr. Berg" })
-            : new JsonObject { ["RequestId"] = "r-1", ["SessionId"] = "unknown-session", ["CorrelationContext"] = "call=unknown-session" };
-        return new JsonObject
-        {
-            ["requestId"] = call["RequestId"]?.DeepClone(), ["sessionId"] = call["SessionId"]?.DeepClone(), ["origin"] = 2,
-            ["correlationContext"] = call["CorrelationContext"]?.DeepClone(), ["callType"] = 1,
-        }.ToJsonString();
+        return startedByTheProfessional
+            ? (await BackendAdmin.PostAsync<JsonObject>("/admin/videocall/calls", new { CallType = 1, CallerName = "Dr. Berg" })).ToJsonString()
+            : """{"requestId":"r-1","sessionId":"unknown-session","origin":2,"correlationContext":"call=unknown-session","callType":1}""";
     }
 
     [Fact]

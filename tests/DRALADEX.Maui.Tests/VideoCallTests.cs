@@ -1,16 +1,19 @@
+using System.Text.Json.Nodes;
 using Android.Content;
 using Component.AudioVideoCall.Core.Models;
+using Component.AudioVideoCall.Droid.Views;
+using Component.AudioVideoCall.Maui.Views;
 using Component.AudioVideoCall.Services.LiveSwitch;
 using Component.AudioVideoCall.Services.VideoCall;
 using Component.Permission.Abstractions;
 using Component.Permission.Maui.Android.Bluetooth;
 using DRALADEX.Core.Models;
 using DRALADEX.Maui.Services.PushNotification;
+using FM.LiveSwitch;
 using Firebase.Messaging;
 using Maui.Essentials.Host;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Devices;
-using Newtonsoft.Json;
 using RENBEVIA.Foundation.Locator.Basic;
 using NotificationManager = Android.App.NotificationManager;
 
@@ -18,47 +21,49 @@ namespace DRALADEX.Maui.Tests;
 
 /// <summary>
 /// The professional's call reaching the started app: the VoIP push shown as the call's notification,
-/// whose payload the app's call service prepares the call from; the call's permissions, which the app
-/// asks for in turn before the call starts.
+/// whose tap opens the call screen that joins the call; the call's permissions, which the app asks for
+/// in turn before the call starts.
 /// </summary>
 [Collection(nameof(StartedApp))]
 public class VideoCallTests(StartedApp app)
 {
     [Fact]
-    public async Task IncomingCallPush_ShowsTheCall_AndItsPayloadPreparesTheCall()
+    public async Task PortalCallsTap_OpensTheCallScreen_WhichJoinsTheCallAndLeavesItOnBack_OrClosesWithoutTheCamera()
     {
-        await app.WaitForPageAsync<Views.Home.HomePage>();
-        var payload = JsonConvert.SerializeObject(new { requestId = "r-1", sessionId = "s-1", origin = 2, correlationContext = "call=s-1", callType = 1, callerName = "Dr. Berg" });
-
-        new PushNotificationMessagingService().DeliverMessage(new RemoteMessage(new Dictionary<string, string>
-        {
-            [NotificationPayload.PushNotificationTypeKey] = "Voip",
-            [NotificationPayload.PayloadKey] = payload,
-        }));
-
-        var notifications = (NotificationManager)Android.App.Application.Context.GetSystemService(Context.NotificationService);
-        var call = notifications.ActiveNotifications.Values.Single(shown => shown.ContentTitle == "Dr. Berg");
-        Assert.Equal("1", call.ContentText);
-        var tapped = call.ContentIntent.Intent.GetStringExtra(NotificationPayload.PayloadKey);
-        Assert.Equal(payload, tapped);
-
+        await TelecareConnection.ConnectAsync(app);
+        var adapter = (LiveSwitchAdapter)BasicLocator.CurrentBasic.Resolve<ILiveSwitchAdapter>();
         var callService = BasicLocator.CurrentBasic.Resolve<IAVCallService>();
-        await callService.StartPrepareCall(tapped);
-        Assert.Equal((CallOrigin.Portal, CallType.Video, "s-1"), (callService.CallOrigin, callService.CallType, callService.SessionId));
-        Assert.IsType<LiveSwitchStrategy>(BasicLocator.CurrentBasic.Resolve<IVideoCallContext>().VideoCallStrategy);
-        Assert.False(callService.IsCallInProgress);
+        await WithCallPermissionsAsync(async permissions =>
+        {
+            permissions.SetUserAnswer<Permissions.Microphone>(PermissionStatus.Granted);
+            await TapIncomingCallAsync();
+            await StartedApp.WaitAsync(() => Task.FromResult(!VideoCallActivity.IsRunning));
+            Assert.False(adapter.IsJoined);
+            await app.WaitForPageAsync<Views.Home.HomePage>();
+
+            permissions.SetUserAnswer<Permissions.Camera>(PermissionStatus.Granted);
+            permissions.SetUserAnswer<BluetoothPermission>(PermissionStatus.Granted);
+            permissions.SetUserAnswer<Permissions.Phone>(PermissionStatus.Granted);
+            var session = await TapIncomingCallAsync();
+            var page = await app.WaitForPageAsync<IceLinkVideoCallPage>();
+            await StartedApp.WaitAsync(() => Task.FromResult(adapter.IsJoined));
+            var store = JsonNode.Parse(await BackendAdmin.Client.GetStringAsync("/admin/store"));
+            var tokenRequest = Assert.Single(store["VideoCalls"].AsArray().Single(call => (string)call["SessionId"] == session)["TokenRequests"].AsArray());
+            Assert.Equal(((string)tokenRequest["RegisterToken"], session), (adapter.Token, callService.SessionId));
+
+            await app.Platform.MainThread.InvokeOnMainThreadAsync(page.SendBackButtonPressed);
+            Assert.False(adapter.IsJoined || callService.IsCallInProgress || VideoCallActivity.IsRunning);
+            await app.WaitForPageAsync<Views.Home.HomePage>();
+        });
     }
 
     [Fact]
     public async Task CallPermissions_AreAskedForInTurn_AndTheUsersRefusalClosesTheCall()
     {
         await app.WaitForPageAsync<Views.Home.HomePage>();
-        var permissions = (HostPermissions)BasicLocator.CurrentBasic.Resolve<IPermissions>();
-        var before = (await permissions.CheckStatusAsync<Permissions.Microphone>(), await permissions.CheckStatusAsync<Permissions.Camera>(),
-            await permissions.CheckStatusAsync<BluetoothPermission>(), await permissions.CheckStatusAsync<Permissions.Phone>());
         var callPermissions = BasicLocator.CurrentBasic.Resolve<IVideoCallPermissionService>();
         var closed = new List<CallConnectionState>();
-        try
+        await WithCallPermissionsAsync(async permissions =>
         {
             permissions.SetUserAnswer<Permissions.Microphone>(PermissionStatus.Granted);
             permissions.SetUserAnswer<Permissions.Camera>(PermissionStatus.Granted);
@@ -70,6 +75,20 @@ public class VideoCallTests(StartedApp app)
             permissions.SetUserAnswer<Permissions.Phone>(PermissionStatus.Granted);
             Assert.True(await callPermissions.RequestPermissionsAsync(CallType.Video, DevicePlatform.Android, closed.Add));
             Assert.Single(closed);
+        });
+    }
+
+    /// <summary>
+    /// Runs the steps with the host's call permissions, whose answers the steps set, and puts the permissions back after.
+    /// </summary>
+    private static async Task WithCallPermissionsAsync(Func<HostPermissions, Task> steps)
+    {
+        var permissions = (HostPermissions)BasicLocator.CurrentBasic.Resolve<IPermissions>();
+        var before = (await permissions.CheckStatusAsync<Permissions.Microphone>(), await permissions.CheckStatusAsync<Permissions.Camera>(),
+            await permissions.CheckStatusAsync<BluetoothPermission>(), await permissions.CheckStatusAsync<Permissions.Phone>());
+        try
+        {
+            await steps(permissions);
         }
         finally
         {
@@ -82,5 +101,25 @@ public class VideoCallTests(StartedApp app)
             permissions.SetStatus<BluetoothPermission>(before.Item3);
             permissions.SetStatus<Permissions.Phone>(before.Item4);
         }
+    }
+
+    /// <summary>
+    /// The portal starts a video call for Maren Holt; its answer reaches the app as the VoIP push, whose
+    /// notification, showing her name, is tapped and opens the call screen. Returns the call's session.
+    /// </summary>
+    private async Task<string> TapIncomingCallAsync()
+    {
+        var call = await BackendAdmin.PostAsync<JsonObject>("/admin/videocall/calls", new { CallType = 1, CallerName = "Maren Holt" });
+        new PushNotificationMessagingService().DeliverMessage(new RemoteMessage(new Dictionary<string, string>
+        {
+            [NotificationPayload.PushNotificationTypeKey] = "Voip",
+            [NotificationPayload.PayloadKey] = call.ToJsonString(),
+        }));
+        var notifications = (NotificationManager)Android.App.Application.Context.GetSystemService(Context.NotificationService);
+
+        await app.Platform.TapAsync(notifications.ActiveNotifications.Values.Single(shown => shown.ContentTitle == "Maren Holt"));
+
+        Assert.True(VideoCallActivity.IsRunning);
+        return (string)call["sessionId"];
     }
 }

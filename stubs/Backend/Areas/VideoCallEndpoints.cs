@@ -34,12 +34,12 @@ public static class VideoCallEndpoints
             });
             return Results.Json(new JsonObject
             {
-                ["RequestId"] = call["RequestId"]?.DeepClone(),
-                ["SessionId"] = call["SessionId"]?.DeepClone(),
-                ["Origin"] = 2,
-                ["CorrelationContext"] = $"call={call["SessionId"]}",
-                ["CallType"] = call["CallType"]?.DeepClone(),
-                ["CallerName"] = call["CallerName"]?.DeepClone()
+                ["requestId"] = call["RequestId"]?.DeepClone(),
+                ["sessionId"] = call["SessionId"]?.DeepClone(),
+                ["origin"] = 2,
+                ["correlationContext"] = $"call={call["SessionId"]}",
+                ["callType"] = call["CallType"]?.DeepClone(),
+                ["callerName"] = call["CallerName"]?.DeepClone()
             });
         });
 

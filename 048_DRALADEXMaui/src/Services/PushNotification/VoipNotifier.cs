@@ -1,6 +1,7 @@
 using Android.App;
 using Android.Content;
 using AndroidX.Core.App;
+using Component.AudioVideoCall.Droid.Views;
 using Newtonsoft.Json;
 using VideoCall.Core.Models;
 
@@ -8,7 +9,7 @@ namespace DRALADEX.Maui.Services.PushNotification
 {
     /// <summary>
     /// Posts an incoming call of the professional: the caller's name and the kind of call from the
-    /// payload's "callerName" and "callType"; its tap carries the type and payload to MainActivity.
+    /// payload's "callerName" and "callType"; its tap starts the call screen with the type and payload.
     /// </summary>
     internal class VoipNotifier : INotifier
     {
@@ -27,7 +28,7 @@ namespace DRALADEX.Maui.Services.PushNotification
             contents.TryGetValue("callerName", out var callerName);
             contents.TryGetValue("callType", out var callType);
 
-            var intent = new Intent(global::Android.App.Application.Context, typeof(MainActivity));
+            var intent = new Intent(global::Android.App.Application.Context, typeof(VideoCallActivity));
             intent.SetFlags(ActivityFlags.NewTask);
             intent.PutExtra("type", PushNotificationType.Voip.ToString());
             intent.PutExtra("payload", payload);

@@ -36,6 +36,30 @@ namespace Android.App
         }
 
         /// <summary>
+        /// The intent that started the activity.
+        /// </summary>
+        public Intent Intent { get; set; }
+
+        /// <summary>
+        /// Closes the activity: the platform destroys it.
+        /// </summary>
+        public virtual void Finish() => OnDestroy();
+
+        /// <summary>
+        /// Called by the platform when the activity is created.
+        /// </summary>
+        protected virtual void OnCreate(OS.Bundle savedInstanceState)
+        {
+        }
+
+        /// <summary>
+        /// Called by the platform when the activity is destroyed.
+        /// </summary>
+        protected virtual void OnDestroy()
+        {
+        }
+
+        /// <summary>
         /// Called by the platform with the answer of an activity started for a result.
         /// </summary>
         protected virtual void OnActivityResult(int requestCode, Result resultCode, Intent data)
@@ -47,6 +71,15 @@ namespace Android.App
         /// </summary>
         protected virtual void OnNewIntent(Intent intent)
         {
+        }
+
+        /// <summary>
+        /// The platform creates the activity that the intent started.
+        /// </summary>
+        public void Create(Intent intent)
+        {
+            Intent = intent;
+            OnCreate(null);
         }
 
         /// <summary>
