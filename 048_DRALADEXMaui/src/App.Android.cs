@@ -38,6 +38,7 @@ namespace DRALADEX.Maui
         private IUiThreadService _uiThreadService;
         private IDigitalAssistantNavigator _digitalAssistantNavigator;
         private IConfigurationService _configurationService;
+        private Component.Consent.Abstraction.IFeatureTrackingService _featureTrackingService;
 
         private const string defaultPrivateLabelBrand = "DefaultPrivateLabel";
         private static string SubBrandKey;
@@ -183,12 +184,14 @@ namespace DRALADEX.Maui
             _uiThreadService = BasicLocator.CurrentBasic.Resolve<IUiThreadService>();
             _digitalAssistantNavigator = BasicLocator.CurrentBasic.Resolve<IDigitalAssistantNavigator>();
             _configurationService = BasicLocator.CurrentBasic.Resolve<IConfigurationService>();
+            _featureTrackingService = BasicLocator.CurrentBasic.Resolve<Component.Consent.Abstraction.IFeatureTrackingService>();
         }
 
         protected override void OnStart()
         {
             base.OnStart();
             _applicationLifecycle.OnStart();
+            _featureTrackingService.SendDataToRemote(false).FireAndForgetSafeAsync();
         }
 
         private void TrackAppStartData()
@@ -226,6 +229,7 @@ namespace DRALADEX.Maui
         {
             base.OnResume();
             _applicationLifecycle.OnResume();
+            _featureTrackingService.SendDataToRemote(false).FireAndForgetSafeAsync();
         }
 
         private static void SetFontScale()

@@ -9,8 +9,6 @@ using Component.Consent.Maui.Views.Telecare;
 using Component.Consent.ViewModels;
 using Component.Consent.ViewModels.DataCollection;
 using Component.Consent.ViewModels.Operational;
-using Component.Consent.ViewModels.PrivacyManagement;
-using Component.Consent.ViewModels.PrivacyManagement.FeaturePrivacySettings;
 using Component.Contracts;
 using DRALADEX.Maui.Tests;
 using DRALADEX.Maui.Views.Home;
@@ -60,25 +58,6 @@ public class ConsentViewsTests(StartedApp app)
         parameters.Add(Constant.StringConstants.FeatureKey, Telecare);
         return parameters;
     }
-
-    [Fact]
-    public Task Settings_lead_from_the_feature_list_to_its_consent_switch() => FromHomeAsync(async () =>
-    {
-        var localization = Get<ILocalizationService>();
-
-        await Ui(() => Get<IConsentManagementService>().ManageConsents());
-        var settingsPage = await app.WaitForPageAsync<ConsentManagementSettingsPage>();
-        var settings = (ConsentManagementSettingsPageViewModel)settingsPage.BindingContext;
-        await StartedApp.WaitAsync(() => Task.FromResult(settings.ConsentSettingsItems?.Any() == true));
-        await Ui(() => settingsPage.GetVisualTreeDescendants().OfType<ListView>().Single().NotifyRowTapped(0, null));
-        var privacy = (FeaturePrivacySettingsViewModel)(await app.WaitForPageAsync<FeaturePrivacySettingsPage>()).BindingContext;
-        await StartedApp.WaitAsync(() => Task.FromResult(privacy.FeaturePrivacySettingsItems?.Any() == true));
-        await Ui(() => privacy.ItemTappedCommand.ExecuteAsync(privacy.FeaturePrivacySettingsItems.Single()));
-        await app.WaitForPageAsync<ConsentSwitchPage>();
-
-        Assert.Equal(localization.GetLocalizedString("Telecare_Title"), settings.ConsentSettingsItems.Single().Title);
-        Assert.Equal((Telecare, localization.GetLocalizedString("NotRequested")), (privacy.FeatureKey, privacy.FeaturePrivacySettingsItems[0].Content));
-    });
 
     [Fact]
     public Task Consent_switch_shows_the_servers_text_and_switches_data_collection() => FromHomeAsync(async () =>

@@ -1,16 +1,26 @@
 using System.Text.Json.Nodes;
 using Component.Consent.Abstraction;
-using Component.Consent.Abstraction.Enum;
 using Component.Consent.Abstraction.Models;
 using Component.Consent.Abstraction.Services;
+using Component.Consent.Maui.Views;
+using Component.Consent.Maui.Views.General.Operational;
+using Component.Consent.ViewModels;
+using Component.Consent.ViewModels.PrivacyManagement;
+using Component.Consent.ViewModels.PrivacyManagement.FeaturePrivacySettings;
 using Component.Contracts;
 using Component.Contracts.Models;
 using Component.DataCollection.Models;
 using Component.DataCollection.Services;
+using Component.HearingAidConnection.Abstractions;
+using Component.RemoteControl.ViewModels;
 using DRALADEX.Maui.Tests;
 using Maui.Essentials.Host;
+using Microsoft.Maui;
+using Microsoft.Maui.Controls;
 using Microsoft.Maui.Networking;
+using RENBEVIA.Foundation.Bluetooth.Abstractions;
 using RENBEVIA.Foundation.Locator.Basic;
+using RENBEVIA.Foundation.Shared.Abstractions.Models;
 using SQLite;
 
 namespace Component.DataCollection.Tests;
@@ -75,12 +85,10 @@ public class DataCollectionTests(StartedApp app)
     }
 
     [Fact]
-    public async Task Feature_events_are_stored_with_the_features_consent_and_sent_in_intervals()
+    public async Task General_data_collection_switched_on_in_its_privacy_settings_keeps_a_volume_change_that_the_next_resume_sends()
     {
         await app.WaitForPageAsync<DRALADEX.Maui.Views.Home.HomePage>();
         var configuration = Get<IConfigurationService>();
-        var consent = Get<IConsentService>();
-        var tracking = Get<IFeatureTrackingService>();
         var storage = Get<IStorageService>();
         var settings = new (ConfigurationKey<string> Key, string Value)[]
         {
@@ -101,36 +109,63 @@ public class DataCollectionTests(StartedApp app)
         var threshold = await configuration.GetConfiguration(DataCollectionConfigurationKeys.IntervalThreshold);
         var lastSync = await configuration.GetConfiguration(DataCollectionConfigurationKeys.LastSyncDate);
         await configuration.SetConfiguration(DataCollectionConfigurationKeys.IntervalThreshold, 1d);
+        var volumeTab = Get<VolumeViewModel>();
+        var volume = Get<IBleHearingSystemProvider>().BleHearingSystem.Volume();
+        var left = await volume.GetAsync(Side.Left);
         var batches = (await StoredAsync("TelemetryBatches")).Count;
         var chosen = await ChooseCountryAsync("DE");
         try
         {
-            await consent.UpdateConsent("Telecare", ConsentStatus.Consented);
-            await consent.UpdateDataCollectionConsent("Telecare", ConsentStatus.Consented);
-            var programChange = new DataTrackingEvent("RCChange");
-            programChange.Add("Program", "Music");
+            await Ui(() => Get<IConsentManagementService>().ManageConsents());
+            var settingsPage = await app.WaitForPageAsync<ConsentManagementSettingsPage>();
+            var features = ((ConsentManagementSettingsPageViewModel)settingsPage.BindingContext).ConsentSettingsItems;
+            await StartedApp.WaitAsync(() => Task.FromResult(features.Any()));
+            await Ui(() => settingsPage.GetVisualTreeDescendants().OfType<ListView>().Single().NotifyRowTapped(features.ToList().FindIndex(item => item.FeatureKey == "General"), null));
+            var privacy = (FeaturePrivacySettingsViewModel)(await app.WaitForPageAsync<FeaturePrivacySettingsPage>()).BindingContext;
+            await StartedApp.WaitAsync(() => Task.FromResult(privacy.FeaturePrivacySettingsItems.Any()));
+            var status = privacy.FeaturePrivacySettingsItems.Single().Content;
+            await Ui(() => privacy.ItemTappedCommand.ExecuteAsync(privacy.FeaturePrivacySettingsItems.Single()));
+            var consentSwitch = (ConsentSwitchViewModel)(await app.WaitForPageAsync<ConsentSwitchPage>()).BindingContext;
+            await StartedApp.WaitAsync(() => Task.FromResult(consentSwitch.Languages != null));
+            var activation = Ui(() => consentSwitch.ActivateFeatureCommand.ExecuteAsync(null));
+            var welcome = (GeneralConsentViewModel)(await app.WaitForPageAsync<WelcomePage>()).BindingContext;
+            await StartedApp.WaitAsync(() => Task.FromResult(welcome.SelectedCountry != null));
+            await Ui(() => welcome.OperationalContinueCommand.ExecuteAsync(null));
+            await activation;
+            await StartedApp.WaitAsync(() => Task.FromResult(consentSwitch.IsLegalTextAvailable));
+            await Ui(() => consentSwitch.IsToggled = true);
+            await StartedApp.WaitAsync(() => Get<IConsentService>().IsDataCollectionAllowed("General"));
 
-            await tracking.TrackEvent(DataTrackingContext.Telecare, programChange);
-            await tracking.TrackEvent(DataTrackingContext.DigitalAssistant, new DataTrackingEvent("NotConsented"));
-            await tracking.SendDataToRemote(false);
-            var sent = await BackendAdmin.WaitForStoredAsync(store => store["TelemetryBatches"]?.AsArray().Skip(batches).FirstOrDefault());
-            await tracking.TrackEvent(DataTrackingContext.Telecare, programChange);
-            await tracking.SendDataToRemote(false);
+            await MoveLeftVolumeAsync(volumeTab, left.SliderValue == 3 ? 4 : 3);
+            var kept = (await storage.GetAllAsync()).Select(data => data.Payload).ToList();
+            await configuration.SetConfiguration(DataCollectionConfigurationKeys.LastSyncDate, DateTime.UtcNow);
+            await Get<IFeatureTrackingService>().SendDataToRemote(false);
             var keptWithinTheInterval = (await storage.GetAllAsync()).Count();
-            await tracking.SendDataToRemote(true);
-            await tracking.SendDataToRemote(true);
+            await configuration.SetConfiguration(DataCollectionConfigurationKeys.LastSyncDate, DateTime.UtcNow.AddDays(-1));
+            await Ui(() =>
+            {
+                var window = (IWindow)Application.Current.Windows[0];
+                window.Stopped();
+                window.Resumed();
+            });
+            var sent = await BackendAdmin.WaitForStoredAsync(store => store["TelemetryBatches"]?.AsArray().Skip(batches).FirstOrDefault());
+            await Ui(() => consentSwitch.IsToggled = false);
+            await StartedApp.WaitAsync(async () => !await Get<IConsentService>().IsDataCollectionAllowed("General"));
+            await MoveLeftVolumeAsync(volumeTab, left.SliderValue.Value);
 
             var payload = Assert.Single(sent["Payload"].AsArray());
-            Assert.Equal("SduTrackingEvents", (string)sent["TaltalinDocumentType"]);
-            Assert.Equal(("RCChange", "Program", "Music"), ((string)payload["EventType"], (string)payload["Key_0"], (string)payload["Value_0"]));
+            Assert.Equal(("General", Get<ILocalizationService>().GetLocalizedString("NotRequested")), (privacy.FeatureKey, status));
+            Assert.Equal(("RCChange", "VolumeChangeValueLeft"), (Assert.Single(kept).EventType, kept[0].Fields.Single().Key));
             Assert.Equal(1, keptWithinTheInterval);
-            Assert.Equal(batches + 2, (await StoredAsync("TelemetryBatches")).Count);
+            Assert.Equal(("RCChange", "VolumeChangeValueLeft", kept[0].Fields.Single().Value), ((string)payload["EventType"], (string)payload["Key_0"], (string)payload["Value_0"]));
             Assert.Empty(await storage.GetAllAsync());
         }
         finally
         {
+            await volume.WriteAsync(left, CancellationToken.None, ReceiverSide.Left);
+            await Ui(() => Get<INavigationService>().PopToRootAsync());
             await Get<IFittingCountryService>().SaveFittingCountry(chosen);
-            await consent.ResetAllConsentStatus();
+            await Get<IConsentService>().ResetAllConsentStatus();
             for (var i = 0; i < settings.Length; i++)
             {
                 await configuration.SetConfiguration(settings[i].Key, before[i]);
@@ -139,5 +174,17 @@ public class DataCollectionTests(StartedApp app)
             await configuration.SetConfiguration(DataCollectionConfigurationKeys.IntervalThreshold, threshold);
             await configuration.SetConfiguration(DataCollectionConfigurationKeys.LastSyncDate, lastSync);
         }
+
+        await app.WaitForPageAsync<DRALADEX.Maui.Views.Home.HomePage>();
     }
+
+    private Task Ui(Func<Task> work) => app.Platform.MainThread.InvokeOnMainThreadAsync(work);
+
+    private Task Ui(Action work) => app.Platform.MainThread.InvokeOnMainThreadAsync(work);
+
+    private Task MoveLeftVolumeAsync(VolumeViewModel volumeTab, int value) => Ui(() =>
+    {
+        volumeTab.LeftSliderValue = value;
+        return volumeTab.LeftSliderValueChangedCommand.ExecuteAsync();
+    });
 }

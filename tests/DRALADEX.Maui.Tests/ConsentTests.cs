@@ -38,6 +38,6 @@ public class ConsentTests(StartedApp app)
         Assert.NotNull(request);
         Assert.Equal(((bool)rules["IsAnonymousDataCollectionAllowed"], (bool?)(bool)rules["IsPseudonymousDataCollectionAllowed"]), (anonymousAllowed, pseudonymousAllowed));
         Assert.False(blacklisted);
-        Assert.Equal(["Telecare"], settings.ConsentSettingsItems.Select(item => item.FeatureKey));
+        Assert.Equal(["DigitalAssistant", "General", "Telecare"], settings.ConsentSettingsItems.Select(item => item.FeatureKey).Order());
     }
 }

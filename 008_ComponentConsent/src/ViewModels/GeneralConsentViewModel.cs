@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Component.Command;
+using Component.Consent.Abstraction.Enum;
 using Component.Consent.Abstraction.Models;
 using Component.Consent.Abstraction.Services;
 using Component.Consent.Constant;
@@ -15,21 +16,24 @@ namespace Component.Consent.ViewModels;
 
 /// <summary>
 /// The welcome page: the terms and conditions and the choice of the fitting country. Continuing
-/// saves the country and hands over to the caller's continuation.
+/// saves the country and hands over to the caller's continuation, or, asked for the operational
+/// consent, ends the consent request consented.
 /// </summary>
 public class GeneralConsentViewModel : BaseConsentViewModel<GeneralConsentViewModel>
 {
     private readonly IFittingCountryService _fittingCountryService;
+    private readonly IConsentNavigationService _consentNavigationService;
     private readonly ILocalizationService _localizationService;
     private IEnumerable<IsoCountry> _countries;
     private IsoCountry _selectedCountry;
     private Func<Task> _onFittingCountrySelected;
 
     public GeneralConsentViewModel(ILogger<GeneralConsentViewModel> logger, IFittingCountryService fittingCountryService,
-        IConsentManagementService consentManagementService, ILocalizationService localizationService)
+        IConsentManagementService consentManagementService, IConsentNavigationService consentNavigationService, ILocalizationService localizationService)
         : base(logger)
     {
         _fittingCountryService = fittingCountryService;
+        _consentNavigationService = consentNavigationService;
         _localizationService = localizationService;
         TermsAndConditionsCommand = new AsyncCommand(_ => consentManagementService.ShowTermsAndConditions());
         OperationalContinueCommand = new AsyncCommand(_ => Continue(), _ => SelectedCountry != null);
@@ -84,6 +88,10 @@ public class GeneralConsentViewModel : BaseConsentViewModel<GeneralConsentViewMo
         if (_onFittingCountrySelected != null)
         {
             await _onFittingCountrySelected();
+        }
+        else
+        {
+            await _consentNavigationService.CompleteConsentAsync(ConsentStatus.Consented);
         }
     }
 }
