@@ -1,4 +1,3 @@
-using Component.Consent.Abstraction.Enum;
 using Component.Consent.Abstraction.Models;
 
 namespace Component.Consent.Configurations;
@@ -7,26 +6,17 @@ namespace Component.Consent.Configurations;
 /// The consent of the digital assistant: asked on the operational consent page before the
 /// assistant is activated, its data-collection consent on the data-collection consent page.
 /// </summary>
-public class DigitalAssistantConsentConfiguration : IConsentConfiguration
+public class DigitalAssistantConsentConfiguration : AbstractConsentConfiguration
 {
     /// <inheritdoc />
-    public string[] FeaturesSupported { get; set; } = ["DigitalAssistant"];
+    public override string[] FeaturesSupported { get; set; } = ["DigitalAssistant"];
 
     /// <inheritdoc />
-    public ConsentStatus OperationalConsentStatus { get; set; }
+    public override bool IsOperationalConsentMandatory { get; set; } = true;
 
     /// <inheritdoc />
-    public ConsentStatus DataCollectionConsentStatus { get; set; }
+    public override UiInfo UiInfo { get; set; } = new(ViewPaths.OperationalConsentPage, ViewPaths.DataCollectionConsentPage);
 
     /// <inheritdoc />
-    public bool IsOperationalConsentMandatory { get; set; } = true;
-
-    /// <inheritdoc />
-    public UiInfo UiInfo { get; set; } = new(ViewPaths.OperationalConsentPage, ViewPaths.DataCollectionConsentPage);
-
-    /// <inheritdoc />
-    public SubConsent[] SubConsents { get; set; } = [];
-
-    /// <inheritdoc />
-    public string ServiceNameLink { get; set; } = "DigitalAssistant";
+    public override string ServiceNameLink { get; set; } = "DigitalAssistant";
 }

@@ -1,4 +1,3 @@
-using Component.Consent.Abstraction.Enum;
 using Component.Consent.Abstraction.Models;
 
 namespace Component.Consent.Configurations;
@@ -7,26 +6,17 @@ namespace Component.Consent.Configurations;
 /// The consent of the app itself: given on the welcome page, which cannot be declined, its
 /// data-collection consent on the data-collection consent page.
 /// </summary>
-public class GeneralConsentConfiguration : IConsentConfiguration
+public class GeneralConsentConfiguration : AbstractConsentConfiguration
 {
     /// <inheritdoc />
-    public string[] FeaturesSupported { get; set; } = ["General"];
+    public override string[] FeaturesSupported { get; set; } = ["General"];
 
     /// <inheritdoc />
-    public ConsentStatus OperationalConsentStatus { get; set; }
+    public override bool IsOperationalConsentMandatory { get; set; } = true;
 
     /// <inheritdoc />
-    public ConsentStatus DataCollectionConsentStatus { get; set; }
+    public override UiInfo UiInfo { get; set; } = new(ViewPaths.WelcomePage, ViewPaths.DataCollectionConsentPage);
 
     /// <inheritdoc />
-    public bool IsOperationalConsentMandatory { get; set; } = true;
-
-    /// <inheritdoc />
-    public UiInfo UiInfo { get; set; } = new(ViewPaths.WelcomePage, ViewPaths.DataCollectionConsentPage);
-
-    /// <inheritdoc />
-    public SubConsent[] SubConsents { get; set; } = [];
-
-    /// <inheritdoc />
-    public string ServiceNameLink { get; set; } = "General";
+    public override string ServiceNameLink { get; set; } = "General";
 }
