@@ -1,11 +1,14 @@
 using Component.Contracts;
 using Component.HearingAidConnection.Abstractions;
+using Component.HearingAidSimulation.Abstraction.Persistency;
 using Component.RemoteControl.MAUI.Views;
 using Component.RemoteControl.MAUI.Views.CustomControls;
 using Component.RemoteControl.ViewModels;
+using DRALADEX.Core.DebugPages.Views;
 using DRALADEX.Host;
 using DRALADEX.Maui.Tests;
 using DRALADEX.Maui.Views.Home;
+using DRALADEX.Navigation.Contracts;
 using Maui.Essentials.Host;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui.Accessibility;
@@ -28,20 +31,21 @@ public class RemoteControlViewsTests(StartedApp app)
     [Fact]
     public async Task HomeCrosTab_TransmitterSliderDrag_WritesTheCrosVolume()
     {
-        var home = await app.WaitForPageAsync<HomePage>();
         var cros = HearingSystem.GetExtension<ICrosVolumeExtension>();
         var before = await cros.GetAsync(Side.Right);
+        var home = await ShowHomeWithCrosFakesAsync(true);
         VerticalSlider transmitter = null;
-        await StartedApp.WaitAsync(() => app.Platform.MainThread.InvokeOnMainThreadAsync(() =>
-            (transmitter = home.GetVisualTreeDescendants().OfType<CrosBiCrosView>().SingleOrDefault()?.FindByName<VerticalSlider>("VerticalSliderRight")) is { Maximum: > 4 }));
         var written = before.SliderValue == 4 ? 3 : 4;
         try
         {
+            await StartedApp.WaitAsync(() => app.Platform.MainThread.InvokeOnMainThreadAsync(() =>
+                (transmitter = home.GetVisualTreeDescendants().OfType<CrosBiCrosView>().SingleOrDefault()?.FindByName<VerticalSlider>("VerticalSliderRight")) is { Maximum: > 4 }));
             await DragAsync(transmitter, written, async () => (await cros.GetAsync(Side.Right)).SliderValue == written);
         }
         finally
         {
             await cros.WriteAsync(before, CancellationToken.None, ReceiverSide.Right);
+            await ShowHomeWithCrosFakesAsync(false);
         }
     }
 
@@ -106,6 +110,20 @@ public class RemoteControlViewsTests(StartedApp app)
         {
             await streaming.WriteVolumeAsync(before, CancellationToken.None, ReceiverSide.Both);
         }
+    }
+
+    /// <summary>
+    /// Makes the fakes CROS systems or ordinary hearing aids, as the SQL panel of the fake hearing
+    /// aids page does, and shows home again, which asks the hearing aids for its tabs.
+    /// </summary>
+    private async Task<HomePage> ShowHomeWithCrosFakesAsync(bool isCros)
+    {
+        await app.WaitForPageAsync<HomePage>();
+        await BasicLocator.CurrentBasic.Resolve<ISqlDatabaseAccess>().ExecuteStatementAsync($"update CrosVolumeEntity set IsCros = {(isCros ? 1 : 0)}");
+        await app.Platform.NavigateAsync(DraladexViewPaths.FakeHearingAidsPage);
+        await app.WaitForPageAsync<FakeHearingAidsPage>();
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => BasicLocator.CurrentBasic.Resolve<INavigationService>().GoBackAsync());
+        return await app.WaitForPageAsync<HomePage>();
     }
 
     private Task<T> CreateAsync<T>() where T : View =>

@@ -115,9 +115,11 @@ public class RemoteControlTests(StartedApp app)
         var directionalHearing = Resolve<IDirectionalHearingService>();
         var intelliZoom = HearingSystem.GetExtension<IIntelliZoomExtension>();
         var platform = await HearingSystem.Platform().GetAsync(HearingSystem.MasterSide);
-        Assert.True(await Resolve<ICrosVolumeService>().IsSupportedAsync());
+        var sql = Resolve<ISqlDatabaseAccess>();
+        await sql.ExecuteStatementAsync("update CrosVolumeEntity set IsCros = 1");
         try
         {
+            Assert.True(await Resolve<ICrosVolumeService>().IsSupportedAsync());
             await SetPlatformAsync(Platform.HIC3);
             Assert.False(await directionalHearing.IsDirectionalHearingSupported(ProgramId.Universal));
 
@@ -127,6 +129,7 @@ public class RemoteControlTests(StartedApp app)
         }
         finally
         {
+            await sql.ExecuteStatementAsync("update CrosVolumeEntity set IsCros = 0");
             await SetPlatformAsync(platform);
         }
     }

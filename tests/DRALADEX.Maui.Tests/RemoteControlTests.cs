@@ -2,7 +2,10 @@ using Component.Contracts;
 using Component.HearingAidConnection.Abstractions;
 using Component.RemoteControl.MAUI.Views;
 using Component.RemoteControl.Models;
+using DRALADEX.Core.DebugPages.ViewModels;
+using DRALADEX.Core.DebugPages.Views;
 using DRALADEX.Maui.Views.Home;
+using DRALADEX.Navigation.Contracts;
 using Microsoft.Maui.Controls;
 using RENBEVIA.Foundation.Bluetooth.Abstractions;
 using RENBEVIA.Foundation.Locator.Basic;
@@ -13,7 +16,7 @@ namespace DRALADEX.Maui.Tests;
 
 /// <summary>
 /// The remote control on the started app's home page: the program list and the modes list, opened
-/// from the home page by the paths the remote control navigates to.
+/// from the home page by the paths the remote control navigates to, and the home page's tabs.
 /// </summary>
 [Collection(nameof(StartedApp))]
 public class RemoteControlTests(StartedApp app)
@@ -70,7 +73,7 @@ public class RemoteControlTests(StartedApp app)
     }
 
     [Fact]
-    public async Task TabTapsOnHome_SwitchTheShownTab_AndTheVolumeTabOfTheCrosFakesIsTheCrosTab()
+    public async Task TabTapsOnHome_SwitchTheShownTab_AndTheVolumeTabIsTheCrosTabOnceTheSqlPanelMakesTheFakesCros()
     {
         var home = await app.WaitForPageAsync<HomePage>();
         var tabs = await app.Platform.MainThread.InvokeOnMainThreadAsync(() => home.GetVisualTreeDescendants().OfType<TabControlView>().Single());
@@ -78,8 +81,35 @@ public class RemoteControlTests(StartedApp app)
         await TapAsync(home, "TA-DirectionalHearingTab");
         await StartedApp.WaitAsync(() => app.Platform.MainThread.InvokeOnMainThreadAsync(() => tabs.GetVisualTreeDescendants().OfType<DirectionalHearingView>().Any()));
         await TapAsync(home, "TA-VolumeTab");
+        await StartedApp.WaitAsync(() => app.Platform.MainThread.InvokeOnMainThreadAsync(() => tabs.GetVisualTreeDescendants().OfType<VolumeView>().Any()));
 
-        await StartedApp.WaitAsync(() => app.Platform.MainThread.InvokeOnMainThreadAsync(() => tabs.GetVisualTreeDescendants().OfType<CrosBiCrosView>().Any()));
+        try
+        {
+            await ExecuteSqlAsync("update CrosVolumeEntity set IsCros = 1");
+            await StartedApp.WaitAsync(() => app.Platform.MainThread.InvokeOnMainThreadAsync(() => tabs.GetVisualTreeDescendants().OfType<CrosBiCrosView>().Any()));
+        }
+        finally
+        {
+            await ExecuteSqlAsync("update CrosVolumeEntity set IsCros = 0");
+        }
+
+        await StartedApp.WaitAsync(() => app.Platform.MainThread.InvokeOnMainThreadAsync(() => tabs.GetVisualTreeDescendants().OfType<VolumeView>().Any()));
+    }
+
+    /// <summary>
+    /// Runs the statement in the fake hearing aids page's SQL panel, then goes back home.
+    /// </summary>
+    private async Task ExecuteSqlAsync(string statement)
+    {
+        await app.Platform.NavigateAsync(DraladexViewPaths.FakeHearingAidsPage);
+        var fakes = (FakeHearingAidsViewModel)(await app.WaitForPageAsync<FakeHearingAidsPage>()).BindingContext;
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() =>
+        {
+            fakes.SqlQuery = statement;
+            return fakes.ExecuteSqlCommand.ExecuteAsync(null);
+        });
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => BasicLocator.CurrentBasic.Resolve<INavigationService>().GoBackAsync());
+        await app.WaitForPageAsync<HomePage>();
     }
 
     private static T FindView<T>(Page page, string automationId) where T : View =>

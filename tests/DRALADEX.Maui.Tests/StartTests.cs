@@ -33,21 +33,36 @@ public class StartTests(StartedApp app)
     }
 
     [Fact]
-    public async Task VolumeStepOnTheHomePagesRemoteControl_WritesTheFakeHearingAidsVolume()
+    public async Task SplitTapAndLeftSliderOnTheHomePagesVolumeTab_WriteTheLeftFakeHearingAidOnly()
     {
-        var hearingSystem = BasicLocator.CurrentBasic.Resolve<IBleHearingSystemProvider>().BleHearingSystem;
+        var volume = BasicLocator.CurrentBasic.Resolve<IBleHearingSystemProvider>().BleHearingSystem.Volume();
+        var (left, right) = (await volume.GetAsync(Side.Left), await volume.GetAsync(Side.Right));
         var home = await app.WaitForPageAsync<HomePage>();
-        VerticalSlider left = null;
+        VolumeView volumeTab = null;
         await StartedApp.WaitAsync(() => app.Platform.MainThread.InvokeOnMainThreadAsync(() =>
-            (left = home.GetVisualTreeDescendants().OfType<VerticalSlider>().FirstOrDefault(slider => slider.AutomationId == "TA-LeftVerticalSlider")) is { Maximum: > 0 }));
-
-        await app.Platform.MainThread.InvokeOnMainThreadAsync(() =>
+            (volumeTab = home.GetVisualTreeDescendants().OfType<VolumeView>().SingleOrDefault()) != null));
+        var written = left.SliderValue == 5 ? 4 : 5;
+        try
         {
-            left.Slider.OnSliderValueChanged(3);
-            left.Slider.OnSliderStopTrackingTouch();
-        });
+            await app.Platform.MainThread.InvokeOnMainThreadAsync(() =>
+            {
+                ((TapGestureRecognizer)volumeTab.FindByName<Label>("SplitMergeLabel").GestureRecognizers.Single()).Command.Execute(null);
+                var slider = volumeTab.FindByName<VerticalSlider>("VerticalSliderLeft");
+                Assert.True(((VisualElement)slider.Parent).IsVisible);
+                slider.Slider.OnSliderValueChanged(written);
+                slider.Slider.OnSliderStopTrackingTouch();
+            });
 
-        await StartedApp.WaitAsync(async () => (await hearingSystem.Volume().GetAsync(hearingSystem.MasterSide)).SliderValue == 3);
+            await StartedApp.WaitAsync(async () => (await volume.GetAsync(Side.Left)).SliderValue == written);
+            Assert.Equal(right.SliderValue, (await volume.GetAsync(Side.Right)).SliderValue);
+        }
+        finally
+        {
+            await app.Platform.MainThread.InvokeOnMainThreadAsync(() =>
+                ((TapGestureRecognizer)volumeTab.FindByName<Label>("SplitMergeLabel").GestureRecognizers.Single()).Command.Execute(null));
+            await volume.WriteAsync(left, CancellationToken.None, ReceiverSide.Left);
+            await volume.WriteAsync(right, CancellationToken.None, ReceiverSide.Right);
+        }
     }
 
     [Fact]

@@ -105,7 +105,7 @@ public class VideoCallTests(StartedApp app)
 
     /// <summary>
     /// The portal starts a video call for Maren Holt; its answer reaches the app as the VoIP push, whose
-    /// notification, showing her name, is tapped and opens the call screen. Returns the call's session.
+    /// notification, showing her name and the kind of call, is tapped and opens the call screen. Returns the call's session.
     /// </summary>
     private async Task<string> TapIncomingCallAsync()
     {
@@ -117,7 +117,10 @@ public class VideoCallTests(StartedApp app)
         }));
         var notifications = (NotificationManager)Android.App.Application.Context.GetSystemService(Context.NotificationService);
 
-        await app.Platform.TapAsync(notifications.ActiveNotifications.Values.Single(shown => shown.ContentTitle == "Maren Holt"));
+        var notification = notifications.ActiveNotifications.Values.Single(shown => shown.ContentTitle == "Maren Holt");
+        Assert.Equal("Video", notification.ContentText);
+
+        await app.Platform.TapAsync(notification);
 
         Assert.True(VideoCallActivity.IsRunning);
         return (string)call["sessionId"];

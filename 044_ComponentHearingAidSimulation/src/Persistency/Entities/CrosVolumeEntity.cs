@@ -5,7 +5,7 @@ namespace Component.HearingAidSimulation.Persistency.Entities;
 /// </summary>
 public class CrosVolumeEntity : SliderEntity
 {
-    public bool IsCros { get; set; } = true;
+    public bool IsCros { get; set; }
 
     public bool IsBiCros { get; set; }
 }

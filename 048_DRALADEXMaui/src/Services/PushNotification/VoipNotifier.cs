@@ -1,6 +1,7 @@
 using Android.App;
 using Android.Content;
 using AndroidX.Core.App;
+using Component.AudioVideoCall.Core.Models;
 using Component.AudioVideoCall.Droid.Views;
 using Newtonsoft.Json;
 using VideoCall.Core.Models;
@@ -8,8 +9,8 @@ using VideoCall.Core.Models;
 namespace DRALADEX.Maui.Services.PushNotification
 {
     /// <summary>
-    /// Posts an incoming call of the professional: the caller's name and the kind of call from the
-    /// payload's "callerName" and "callType"; its tap starts the call screen with the type and payload.
+    /// Posts an incoming call of the professional: the caller's name from the payload's "callerName"
+    /// and the name of its "callType" (e.g. Video); its tap starts the call screen with the type and payload.
     /// </summary>
     internal class VoipNotifier : INotifier
     {
@@ -26,7 +27,7 @@ namespace DRALADEX.Maui.Services.PushNotification
         {
             var contents = JsonConvert.DeserializeObject<Dictionary<string, string>>(payload);
             contents.TryGetValue("callerName", out var callerName);
-            contents.TryGetValue("callType", out var callType);
+            var callType = JsonConvert.DeserializeObject<VoipPayload>(payload).CallType;
 
             var intent = new Intent(global::Android.App.Application.Context, typeof(VideoCallActivity));
             intent.SetFlags(ActivityFlags.NewTask);
@@ -36,7 +37,7 @@ namespace DRALADEX.Maui.Services.PushNotification
 
             var builder = new NotificationCompat.Builder(global::Android.App.Application.Context)
                 .SetContentTitle(callerName)
-                .SetContentText(callType)
+                .SetContentText(callType.ToString())
                 .SetSmallIcon(Resource.Drawable.draladex_logo_push_notification)
                 .SetCategory(Notification.CategoryMessage)
                 .SetAutoCancel(true)
