@@ -90,22 +90,6 @@ public class DataCollectionTests(StartedApp app)
         await app.WaitForPageAsync<DRALADEX.Maui.Views.Home.HomePage>();
         var configuration = Get<IConfigurationService>();
         var storage = Get<IStorageService>();
-        var settings = new (ConfigurationKey<string> Key, string Value)[]
-        {
-            (DataCollectionConfigurationKeys.DocumentType, "SduTrackingEvents"),
-            (DataCollectionConfigurationKeys.ProductSource, "App"),
-            (DataCollectionConfigurationKeys.ClientId, "client"),
-            (DataCollectionConfigurationKeys.ProductSourceVersion, "3.1"),
-            (DataCollectionConfigurationKeys.OrganizationId, "org"),
-            (DataCollectionConfigurationKeys.BackendUrl, "https://telemetry.taltalin.com/api/data-collection/telemetry")
-        };
-        var before = new List<string>();
-        foreach (var (key, value) in settings)
-        {
-            before.Add(await configuration.GetConfiguration(key));
-            await configuration.SetConfiguration(key, value);
-        }
-
         var threshold = await configuration.GetConfiguration(DataCollectionConfigurationKeys.IntervalThreshold);
         var lastSync = await configuration.GetConfiguration(DataCollectionConfigurationKeys.LastSyncDate);
         await configuration.SetConfiguration(DataCollectionConfigurationKeys.IntervalThreshold, 1d);
@@ -158,6 +142,8 @@ public class DataCollectionTests(StartedApp app)
             Assert.Equal(("RCChange", "VolumeChangeValueLeft"), (Assert.Single(kept).EventType, kept[0].Fields.Single().Key));
             Assert.Equal(1, keptWithinTheInterval);
             Assert.Equal(("RCChange", "VolumeChangeValueLeft", kept[0].Fields.Single().Value), ((string)payload["EventType"], (string)payload["Key_0"], (string)payload["Value_0"]));
+            var appInfo = Get<Microsoft.Maui.ApplicationModel.IAppInfo>();
+            Assert.Equal((appInfo.PackageName, appInfo.VersionString), ((string)sent["ProductSource"], (string)sent["ProductSourceVersion"]));
             Assert.Empty(await storage.GetAllAsync());
         }
         finally
@@ -166,11 +152,6 @@ public class DataCollectionTests(StartedApp app)
             await Ui(() => Get<INavigationService>().PopToRootAsync());
             await Get<IFittingCountryService>().SaveFittingCountry(chosen);
             await Get<IConsentService>().ResetAllConsentStatus();
-            for (var i = 0; i < settings.Length; i++)
-            {
-                await configuration.SetConfiguration(settings[i].Key, before[i]);
-            }
-
             await configuration.SetConfiguration(DataCollectionConfigurationKeys.IntervalThreshold, threshold);
             await configuration.SetConfiguration(DataCollectionConfigurationKeys.LastSyncDate, lastSync);
         }

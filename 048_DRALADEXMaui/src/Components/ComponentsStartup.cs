@@ -1,6 +1,7 @@
 using AsyncAwaitBestPractices;
 using Component.Branding.Abstractions.Constants;
 using Component.Contracts.Models;
+using Component.DataCollection.Models;
 using IBrandingService = Component.Branding.Abstractions.IBrandingService;
 using DRALADEX.Maui.Components.Onboarding;
 
@@ -77,6 +78,24 @@ public static class ComponentsStartup
         // After a successful telecare connection, navigation goes to the home page.
         serviceProvider.GetRequiredService<Component.Contracts.IConfigurationService>().SetConfiguration(Component.Telecare.Connection.ConfigurationKeys.NavigationPathAfterSuccessfulConnection,
             "/rtapp/HomePage");
+        ConfigureDataCollection(serviceProvider);
+    }
+
+    /// <summary>
+    /// The data collection's deployment settings: the telemetry intake on the app's backend host, the
+    /// tracking events' document type, and the app as the product that the events come from.
+    /// </summary>
+    private static void ConfigureDataCollection(IServiceProvider serviceProvider)
+    {
+        var configurationService = serviceProvider.GetRequiredService<Component.Contracts.IConfigurationService>();
+        var appInfo = serviceProvider.GetRequiredService<IAppInfo>();
+        configurationService.SetConfiguration(DataCollectionConfigurationKeys.BackendUrl,
+            serviceProvider.GetRequiredService<DRALADEX.Core.Services.Backend.BackendUrlService>().DataCollectionPathToApi);
+        configurationService.SetConfiguration(DataCollectionConfigurationKeys.DocumentType, "SduTrackingEvents");
+        configurationService.SetConfiguration(DataCollectionConfigurationKeys.ProductSource, appInfo.PackageName);
+        configurationService.SetConfiguration(DataCollectionConfigurationKeys.ProductSourceVersion, appInfo.VersionString);
+        configurationService.SetConfiguration(DataCollectionConfigurationKeys.ClientId, "DRALADEX");
+        configurationService.SetConfiguration(DataCollectionConfigurationKeys.OrganizationId, "DRALADEX");
     }
 
     public static void RegisterResourceDictionary(IContainer container, ResourceDictionary resources)
