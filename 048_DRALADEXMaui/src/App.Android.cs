@@ -181,6 +181,7 @@ namespace DRALADEX.Maui
             BasicLocator.CurrentBasic.Resolve<IAppRatingService>();
             BasicLocator.CurrentBasic.Resolve<FitPacketTrackingService>();
             BasicLocator.CurrentBasic.Resolve<DirectRemoteFittingService>();
+            BasicLocator.CurrentBasic.Resolve<IHearingAidContextProvider>();
             _uiThreadService = BasicLocator.CurrentBasic.Resolve<IUiThreadService>();
             _digitalAssistantNavigator = BasicLocator.CurrentBasic.Resolve<IDigitalAssistantNavigator>();
             _configurationService = BasicLocator.CurrentBasic.Resolve<IConfigurationService>();

@@ -6,6 +6,9 @@ using DRALADEX.Core.DebugPages.ViewModels;
 using DRALADEX.Core.DebugPages.Views;
 using DRALADEX.Core.Services.DBManager.FoundationDB.FoundationConfigurationDB;
 using DRALADEX.Maui.CrashReporting;
+using Component.HearingAidConnection.Abstractions;
+using RENBEVIA.Foundation.Bluetooth.Abstractions;
+using RENBEVIA.Foundation.Shared.Abstractions.Models;
 using DRALADEX.Navigation.Contracts;
 using Sentry;
 using RENBEVIA.Foundation.Locator.Basic;
@@ -19,7 +22,7 @@ namespace DRALADEX.Maui.Tests;
 public class CrashReportingTests(StartedApp app)
 {
     [Fact]
-    public async Task CrashFromTheDebugMenu_WhereTheCountryAllowsDataCollection_SendsOneReportWithTheHearingSystem()
+    public async Task CrashFromTheDebugMenu_WhereTheCountryAllowsDataCollection_SendsOneReportWithTheConnectedHearingAids()
     {
         await app.WaitForPageAsync<Views.Home.HomePage>();
         var pairingType = BasicLocator.CurrentBasic.Resolve<IFoundationConfigurationManager>().PairingType;
@@ -33,7 +36,17 @@ public class CrashReportingTests(StartedApp app)
         var hearingSystem = CrashReports()[0].GetProperty("contexts").GetProperty("Hearing System");
         Assert.Equal("AF", country.Alpha2Code);
         Assert.Equal(pairingType.ToString(), hearingSystem.GetProperty("ha_pairing").GetString());
-        Assert.Equal("Unknown", CrashReports()[0].GetProperty("tags").GetProperty("HA Platform").GetString());
+        var fakes = BasicLocator.CurrentBasic.Resolve<IBleHearingSystemProvider>().BleHearingSystem;
+        foreach (var (side, suffix) in new[] { (Side.Left, "l"), (Side.Right, "r") })
+        {
+            Assert.Equal(fakes.DiscoveryInformation().GetSerialNumber(side), hearingSystem.GetProperty($"ha_serial_{suffix}").GetString());
+            Assert.Equal(await fakes.GetExtension<IModelNumberExtension>().GetAsync(side), hearingSystem.GetProperty($"ha_model_{suffix}").GetString());
+            Assert.Equal((await fakes.Platform().GetAsync(side)).ToString(), hearingSystem.GetProperty($"ha_platform_{suffix}").GetString());
+            Assert.Equal((await fakes.FirmwareVersion().GetAsync(side)).ToString(), hearingSystem.GetProperty($"ha_fw_{suffix}").GetString());
+        }
+
+        Assert.Equal((await fakes.DiscoveryInformation().GetBrandAsync(Side.Left)).ToString(), hearingSystem.GetProperty("ha_manufacturer").GetString());
+        Assert.Equal((await fakes.Platform().GetAsync(Side.Left)).ToString(), CrashReports()[0].GetProperty("tags").GetProperty("HA Platform").GetString());
         await app.Platform.MainThread.InvokeOnMainThreadAsync(() => BasicLocator.CurrentBasic.Resolve<INavigationService>().GoBackAsync());
         await app.WaitForPageAsync<Views.Home.HomePage>();
     }

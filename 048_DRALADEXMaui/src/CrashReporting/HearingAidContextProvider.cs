@@ -1,3 +1,4 @@
+using DRALADEX.Core.Services.DBManager.FoundationDB.DeviceInformationDB;
 using DRALADEX.Core.Services.DBManager.FoundationDB.FoundationConfigurationDB;
 
 namespace DRALADEX.Maui.CrashReporting;
@@ -13,20 +14,62 @@ public class HearingAidContextProvider : IHearingAidContextProvider
     private readonly IHearingSystemProvider _hearingSystemProvider;
     private readonly IFoundationConfigurationManager _foundationConfigurationManager;
     private readonly IHiPlatformService _hiPlatformService;
+    private readonly ILogger<HearingAidContextProvider> _logger;
 
     public HearingAidContextProvider(IDeviceInformationManager deviceInformationManager,
         IHearingSystemProvider hearingSystemProvider,
         IFoundationConfigurationManager foundationConfigurationManager,
-        IHiPlatformService hiPlatformService)
+        IHiPlatformService hiPlatformService,
+        ILogger<HearingAidContextProvider> logger)
     {
         _deviceInformationManager = deviceInformationManager;
         _hearingSystemProvider = hearingSystemProvider;
         _foundationConfigurationManager = foundationConfigurationManager;
         _hiPlatformService = hiPlatformService;
+        _logger = logger;
+        _hearingSystemProvider.BleHearingSystemChanged += OnBleHearingSystemChanged;
         // The context exists before any query runs, so crash reports sent early still get the
         // configuration and device-information fields.
         HearingAidContext = new HearingAidContext();
         InitializeHearingAidContext();
+    }
+
+    /// <summary>
+    /// Records the device information of each side of a newly connected hearing system, then reads
+    /// its context; a failed read is logged and leaves the connection as it is.
+    /// </summary>
+    private async void OnBleHearingSystemChanged(object sender, BleHearingSystemChangedEventArgs e)
+    {
+        if (e.NewHearingSystem is not { } hearingSystem)
+        {
+            return;
+        }
+
+        try
+        {
+            // Off the main thread, since the platform check waits for its read.
+            await Task.Run(async () =>
+            {
+                var devices = new List<DeviceInfoTable>();
+                foreach (var side in hearingSystem.Sides)
+                {
+                    devices.Add(new DeviceInfoTable
+                    {
+                        Side = side,
+                        SerialNumber = hearingSystem.DiscoveryInformation().GetSerialNumber(side),
+                        ModelNumber = await hearingSystem.GetExtension<IModelNumberExtension>().GetAsync(side),
+                        ManufacturerName = (await hearingSystem.DiscoveryInformation().GetBrandAsync(side)).ToString()
+                    });
+                }
+
+                _deviceInformationManager.Store(devices);
+                await InitializeHearingAidContextAsync();
+            });
+        }
+        catch (Exception exception)
+        {
+            _logger.LogError(exception, "Unable to read the context of the connected hearing system");
+        }
     }
 
     /// <summary>

@@ -63,6 +63,9 @@ public class SentryCrashReportService
         try
         {
             var hearingAidContext = _hearingAidContextProvider.HearingAidContext;
+            // The pairing can have changed since the hearing system connected.
+            hearingAidContext.PairingType = _foundationConfigurationManager.PairingType;
+            hearingAidContext.ConnectedToTelecare = hearingAidContext.PairingType.IsTelecarePairing();
             @event.Contexts[HearingAidContext.Type] = hearingAidContext;
             //Sets specific tag to be able to search on them in sentry or list them in the web interface
             @event.SetTag("HA Platform", hearingAidContext.PlatformString);

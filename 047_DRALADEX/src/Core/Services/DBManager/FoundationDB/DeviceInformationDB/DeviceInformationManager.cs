@@ -33,5 +33,12 @@ public class DeviceInformationManager : IDeviceInformationManager
     /// </summary>
     public string ManufacturerName => Get(Side.Left)?.ManufacturerName ?? Get(Side.Right)?.ManufacturerName;
 
+    /// <inheritdoc />
+    public void Store(IEnumerable<DeviceInfoTable> devices) => _database.Connection.RunInTransaction(() =>
+    {
+        _database.Connection.DeleteAll<DeviceInfoTable>();
+        _database.Connection.InsertAll(devices);
+    });
+
     private DeviceInfoTable Get(Side side) => _database.Connection.Find<DeviceInfoTable>(side);
 }

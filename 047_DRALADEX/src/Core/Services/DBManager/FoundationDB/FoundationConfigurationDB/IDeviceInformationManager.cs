@@ -1,3 +1,5 @@
+using DRALADEX.Core.Services.DBManager.FoundationDB.DeviceInformationDB;
+
 namespace DRALADEX.Core.Services.DBManager.FoundationDB.FoundationConfigurationDB;
 
 /// <summary>
@@ -29,4 +31,9 @@ public interface IDeviceInformationManager
     /// Manufacturer of the hearing aids.
     /// </summary>
     string ManufacturerName { get; }
+
+    /// <summary>
+    /// Stores the facts of the paired hearing aids, one per side, in place of those stored before.
+    /// </summary>
+    void Store(IEnumerable<DeviceInfoTable> devices);
 }
