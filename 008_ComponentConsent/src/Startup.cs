@@ -42,6 +42,7 @@ public static class Startup
         services.AddSingleton<IOperationalConsentService>(provider => provider.GetRequiredService<ConsentService>());
         services.AddSingleton<IConsentManagementService, ConsentManagementService>();
         services.AddTransient<PrivacyNoticeViewModel>();
+        services.AddTransient<TermsAndConditionsViewModel>();
         services.AddTransient<ConsentSwitchViewModel>();
         services.AddTransient<DataCollectionConsentPageViewModel>();
         services.AddTransient<DataCollectionViewModel>();

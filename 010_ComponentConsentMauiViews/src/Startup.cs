@@ -29,6 +29,9 @@ public static class Startup
         await viewRepository.Register<ConsentManagementSettingsPage>(ViewPaths.ConsentSettings);
         await viewRepository.Register<FeaturePrivacySettingsPage>(ViewPaths.FeaturePrivacySettings);
         await viewRepository.Register<ConsentSwitchPage>(ViewPaths.ConsentSwitchPage);
+        await viewRepository.Register<PrivacyNoticePage>(ViewPaths.PrivacyNoticePage);
+        await viewRepository.Register<TermsAndConditionsPage>(ViewPaths.TermsAndConditionsPage);
+        await viewRepository.Register<LanguageSearchPopUpPage>(ViewPaths.LangaugeSearch);
         await viewRepository.Register<DataCollectionConsentPopUpPage>(ViewPaths.DataCollectionConsentPopUp);
         await viewRepository.Register<DataCollectionConsentPage>(ViewPaths.DataCollectionConsentPage);
         await viewRepository.Register<ThankYouPage>(ViewPaths.DataCollectionThankYouPage);

@@ -52,10 +52,10 @@ public class ConsentViewsTests(StartedApp app)
         }
     }
 
-    private static Core.Navigation.NavigationParameters FeatureParameters()
+    private static Core.Navigation.NavigationParameters FeatureParameters(string featureKey = Telecare)
     {
         var parameters = new Core.Navigation.NavigationParameters();
-        parameters.Add(Constant.StringConstants.FeatureKey, Telecare);
+        parameters.Add(Constant.StringConstants.FeatureKey, featureKey);
         return parameters;
     }
 
@@ -228,6 +228,68 @@ public class ConsentViewsTests(StartedApp app)
         Assert.Equal("Saved", ((ToastMessageViewModel)toast.BindingContext).MessageText);
         await StartedApp.WaitAsync(() => Task.FromResult(MopupService.Instance.PopupStack.Count == 0));
     });
+
+    [Fact]
+    public Task Welcome_pages_terms_link_opens_the_terms_and_back_returns_to_the_welcome_page() => FromHomeAsync(async () =>
+    {
+        await Ui(() => Get<INavigationService>().NavigateAsync(ViewPaths.WelcomePage));
+        var welcome = (GeneralConsentViewModel)(await app.WaitForPageAsync<WelcomePage>()).BindingContext;
+
+        await Ui(() => welcome.TermsAndConditionsCommand.ExecuteAsync(null));
+        var terms = (TermsAndConditionsViewModel)(await app.WaitForPageAsync<TermsAndConditionsPage>()).BindingContext;
+        await StartedApp.WaitAsync(() => Task.FromResult(terms.LegalText != null));
+        await Ui(() => Get<INavigationService>().GoBackAsync());
+
+        Assert.Equal(Get<ILocalizationService>().GetLocalizedStringByExplicitCultureInfo(terms.SelectedLanguage, "TermsAndConditionsLegalTitle"), terms.Title);
+        await app.WaitForPageAsync<WelcomePage>();
+    });
+
+    [Fact]
+    public Task Privacy_notice_opens_with_its_title() => FromHomeAsync(async () =>
+    {
+        await Ui(() => Get<IConsentManagementService>().ShowPrivacyNotice());
+        var notice = (PrivacyNoticeViewModel)(await app.WaitForPageAsync<PrivacyNoticePage>()).BindingContext;
+        await StartedApp.WaitAsync(() => Task.FromResult(notice.Title != null));
+
+        Assert.Equal(Get<ILocalizationService>().GetLocalizedStringByExplicitCultureInfo(notice.SelectedLanguage, "PrivacyNoticeLegalTextTitle"), notice.Title);
+        Assert.Contains(notice.SelectedLanguage, notice.Languages);
+    });
+
+    [Fact]
+    public Task Language_tap_on_the_consent_switch_page_opens_the_search_whose_pick_shows_the_text_in_that_language() => FromHomeAsync(async () =>
+    {
+        await Ui(() => Get<IConsentManagementService>().ManageConsentStatus("General", FeatureParameters("General")));
+        var page = await app.WaitForPageAsync<ConsentSwitchPage>();
+        var viewModel = (ConsentSwitchViewModel)page.BindingContext;
+        await StartedApp.WaitAsync(() => Task.FromResult(viewModel.IsLegalTextAvailable));
+        var languageRow = page.FindByName<LanguageSelectionView>("LanguageContentView");
+
+        var search = await TapForLanguageSearchAsync(languageRow);
+        var current = viewModel.SelectedLanguage.NativeName;
+        var offered = search.FilteredLanguages.Select(language => language.NativeName).ToList();
+        await Ui(() => MopupService.Instance.PopupStack.Single().GetVisualTreeDescendants().OfType<SearchBar>().Single().Text = "deut");
+        var found = search.FilteredLanguages.Select(language => language.NativeName).ToList();
+        await Ui(() => MopupService.Instance.PopupStack.Single().GetVisualTreeDescendants().OfType<CollectionView>().Single().SelectedItem = search.FilteredLanguages.Single());
+
+        Assert.Equal(current, search.NativeLangauge);
+        Assert.DoesNotContain(current, offered);
+        Assert.Contains("Deutsch", offered);
+        Assert.Equal(["Deutsch"], found);
+        await StartedApp.WaitAsync(() => Task.FromResult(MopupService.Instance.PopupStack.Count == 0 && viewModel.LegalText?.StartsWith("Die App darf") == true));
+        Assert.Equal("de", viewModel.SelectedCulture.TwoLetterISOLanguageName);
+        Assert.Equal("Deutsch", (await TapForLanguageSearchAsync(languageRow)).NativeLangauge);
+    });
+
+    /// <summary>
+    /// Taps the language row as a finger does and returns the search popup that it opens.
+    /// </summary>
+    private async Task<LangauageSearchViewModel> TapForLanguageSearchAsync(LanguageSelectionView languageRow)
+    {
+        await Ui(() => typeof(TapGestureRecognizer).GetMethod("SendTapped", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+            .Invoke(languageRow.GestureRecognizers.OfType<TapGestureRecognizer>().Single(), [languageRow, null]));
+        await StartedApp.WaitAsync(() => Task.FromResult(MopupService.Instance.PopupStack.Count == 1));
+        return (LangauageSearchViewModel)MopupService.Instance.PopupStack.Single().BindingContext;
+    }
 
     private static WebNavigatingEventArgs Navigate(WebView webView, string url)
     {
