@@ -2,6 +2,7 @@ using Android.Provider;
 using Component.Consent.ViewModels;
 using Component.Contracts;
 using Component.Core.Navigation;
+using Component.HaDataProvider.Maui.Views;
 using Component.HaDataProvider.Models;
 using Component.HaDataProvider.Utils;
 using Component.HaDataProvider.ViewModels;
@@ -18,8 +19,8 @@ using RENBEVIA.Foundation.Shared.Abstractions.Models;
 namespace Component.HaDataProvider.Tests;
 
 /// <summary>
-/// The partner consent page's view model in the started app with the fake hearing aids connected,
-/// against the partner stand-in.
+/// The partner consent page, opened by its route in the started app with the fake hearing aids
+/// connected, against the partner stand-in.
 /// </summary>
 [Collection(nameof(StartedApp))]
 public class FenroRenConsentTests(StartedApp app)
@@ -28,14 +29,16 @@ public class FenroRenConsentTests(StartedApp app)
 
     private Task Ui(Func<Task> work) => app.Platform.MainThread.InvokeOnMainThreadAsync(work);
 
+    private Task Ui(Action work) => app.Platform.MainThread.InvokeOnMainThreadAsync(work);
+
     private static string Text(string key) => Get<ILocalizationService>().GetLocalizedString(key);
 
     /// <summary>
-    /// Opens the consent page's view model with the stored consent, synced, and the stand-in's
+    /// Opens the consent page by its route with the stored consent, synced, and the stand-in's
     /// partner credentials (or the password given) in the secure settings; runs the test and gives
-    /// the app its consent settings back, with the page left and its toasts closed.
+    /// the app its consent settings back, with the page left and its popups closed.
     /// </summary>
-    private async Task OnThePageAsync(bool storedConsent, Func<FenroRenConsentPageViewModel, Task> test, string password = null, Action beforeOpening = null)
+    private async Task OnThePageAsync(bool storedConsent, Func<FenroRenConsentPage, FenroRenConsentPageViewModel, Task> test, string password = null, Action beforeOpening = null)
     {
         await app.WaitForPageAsync<DRALADEX.Maui.Views.Home.HomePage>();
         var partner = await BackendAdmin.WaitForStoredAsync(store => store["HaDataProvider"]);
@@ -47,17 +50,17 @@ public class FenroRenConsentTests(StartedApp app)
         var synced = await configuration.GetConfiguration(ConfigurationKeys.ConsentSyncedWithFenroRen);
         await configuration.SetConfiguration(ConfigurationKeys.ConsentGrantedForFenroRen, storedConsent);
         await configuration.SetConfiguration(ConfigurationKeys.ConsentSyncedWithFenroRen, true);
-        var page = Get<FenroRenConsentPageViewModel>();
         beforeOpening?.Invoke();
         try
         {
-            await Ui(() => page.OnNavigatedTo(new NavigationParameters()));
-            await test(page);
+            await Ui(() => Get<INavigationService>().NavigateAsync(NavigationConstants.FenroRenWearingTimeConsentPage));
+            var page = await app.WaitForPageAsync<FenroRenConsentPage>();
+            await test(page, (FenroRenConsentPageViewModel)page.BindingContext);
         }
         finally
         {
-            await Ui(() => page.OnNavigatedFrom(new NavigationParameters()));
             await Ui(() => MopupService.Instance.PopAllAsync(false));
+            await Ui(() => Get<INavigationService>().PopToRootAsync());
             await secureConfiguration.SetConfiguration(ConfigurationConstant.RtAppBasicAuthPassword, (string)partner["Password"]);
             await configuration.SetConfiguration(ConfigurationKeys.ConsentGrantedForFenroRen, granted);
             await configuration.SetConfiguration(ConfigurationKeys.ConsentSyncedWithFenroRen, synced);
@@ -80,7 +83,7 @@ public class FenroRenConsentTests(StartedApp app)
         var (left, right) = SerialNumbers();
         try
         {
-            await OnThePageAsync(true, async page =>
+            await OnThePageAsync(true, async (_, page) =>
             {
                 Assert.True(page.IsMessageSectionVisible);
                 Assert.Equal((ErrorDefinition.InternetOff, Text(MessageKeys.InternetOff)), (page.ErrorDefinition, page.MessageText));
@@ -110,7 +113,7 @@ public class FenroRenConsentTests(StartedApp app)
     }
 
     [Fact]
-    public Task Failed_push_shows_the_sync_banner_and_returns_the_toggle_to_the_stored_consent() => OnThePageAsync(false, async page =>
+    public Task Failed_push_shows_the_sync_banner_and_returns_the_toggle_to_the_stored_consent() => OnThePageAsync(false, async (_, page) =>
     {
         await Ui(() => Task.FromResult(page.IsConsentGranted = true));
 
@@ -120,4 +123,41 @@ public class FenroRenConsentTests(StartedApp app)
         Assert.False(await page.GetIsConsentSynced());
         Assert.False(ToastShown(Text(MessageKeys.ShareWearingTimeThankYouMessage)));
     }, password: "wrong");
+
+    [Fact]
+    public Task Switching_off_asks_first_and_only_a_confirmed_withdrawal_reaches_the_partner() => OnThePageAsync(true, async (view, page) =>
+    {
+        var (left, right) = SerialNumbers();
+        ISwitch consentSwitch = view.GetVisualTreeDescendants().OfType<Switch>().Single();
+
+        await Ui(() => consentSwitch.IsOn = false);
+        await TapInConfirmationAsync("TA-FenroRenConfirmation-Confirm");
+        await BackendAdmin.WaitForStoredAsync(store => store["PartnerConsents"]?[$"{left}|{right}"] is { } consent && !(bool)consent["IsConsentGranted"] ? consent : null);
+        await StartedApp.WaitAsync(() => Task.FromResult(ToastShown(Text(MessageKeys.ShareWearingTimeOffMessage))));
+        Assert.False(await page.GetAssumedRemoteConsent());
+
+        await Ui(() => consentSwitch.IsOn = true);
+        await BackendAdmin.WaitForStoredAsync(store => store["PartnerConsents"]?[$"{left}|{right}"] is { } consent && (bool)consent["IsConsentGranted"] ? consent : null);
+        await StartedApp.WaitAsync(() => Task.FromResult(ToastShown(Text(MessageKeys.ShareWearingTimeThankYouMessage))));
+        await Ui(() => consentSwitch.IsOn = false);
+        await TapInConfirmationAsync("TA-FenroRenConfirmation-Cancel");
+
+        await StartedApp.WaitAsync(() => Task.FromResult(consentSwitch.IsOn && !MopupService.Instance.PopupStack.Any(popup => popup.Content is FenroRenConfirmationPopup)));
+        Assert.True(await page.GetAssumedRemoteConsent());
+        await Task.Delay(500);
+        Assert.True((bool)(await BackendAdmin.WaitForStoredAsync(store => store["PartnerConsents"]?[$"{left}|{right}"]))["IsConsentGranted"]);
+    });
+
+    /// <summary>
+    /// Waits for the confirmation popup, which shows the switched-off info, and taps its button.
+    /// </summary>
+    private async Task TapInConfirmationAsync(string automationId)
+    {
+        await StartedApp.WaitAsync(() => Task.FromResult(MopupService.Instance.PopupStack.Any(popup => popup.Content is FenroRenConfirmationPopup)));
+        var popup = MopupService.Instance.PopupStack.Single(popup => popup.Content is FenroRenConfirmationPopup);
+        var button = popup.GetVisualTreeDescendants().OfType<Button>().Single(button => button.AutomationId == automationId);
+
+        Assert.Equal(Text(MessageKeys.ShareWearingTimeInfoOff), popup.GetVisualTreeDescendants().OfType<Label>().Single().Text);
+        await Ui(() => button.Command.Execute(null));
+    }
 }

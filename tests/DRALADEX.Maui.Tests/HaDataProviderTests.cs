@@ -3,6 +3,7 @@ using Component.Consent.ViewModels;
 using Component.Contracts;
 using Component.Core.Navigation;
 using Component.HaDataProvider;
+using Component.HaDataProvider.Maui.Views;
 using Component.HaDataProvider.Models;
 using Component.HaDataProvider.Services;
 using Component.HaDataProvider.Utils;
@@ -19,8 +20,8 @@ using RENBEVIA.Foundation.Shared.Abstractions.Models;
 namespace DRALADEX.Maui.Tests;
 
 /// <summary>
-/// The HA data provider in the started app: the partner consent, granted on its page's view model as
-/// the user switches it on, is pushed for the connected fake hearing aids to the stand-in with the
+/// The HA data provider in the started app: the partner consent, granted on its page (opened by its
+/// route) as the user switches it on, is pushed for the connected fake hearing aids to the stand-in with the
 /// partner credentials of the app's secure settings and thanked for with a toast, and the stand-in then
 /// takes their wearing time; with Bluetooth off the page shows why it cannot share and leads to the settings;
 /// the page opens the partner's app, or its store page when it is not installed.
@@ -42,10 +43,9 @@ public class HaDataProviderTests(StartedApp app)
         var granted = await configuration.GetConfiguration<bool>(ConfigurationKeys.ConsentGrantedForFenroRen);
         var synced = await configuration.GetConfiguration<bool>(ConfigurationKeys.ConsentSyncedWithFenroRen);
         var thankYou = BasicLocator.CurrentBasic.Resolve<ILocalizationService>().GetLocalizedString(MessageKeys.ShareWearingTimeThankYouMessage);
-        var consentPage = BasicLocator.CurrentBasic.Resolve<FenroRenConsentPageViewModel>();
+        var consentPage = await OpenConsentPageAsync();
         try
         {
-            await app.Platform.MainThread.InvokeOnMainThreadAsync(() => consentPage.OnNavigatedTo(new NavigationParameters()));
             await StartedApp.WaitAsync(consentPage.GetIsConsentSynced);
             await app.Platform.MainThread.InvokeOnMainThreadAsync(() => consentPage.IsConsentGranted = true);
 
@@ -67,7 +67,7 @@ public class HaDataProviderTests(StartedApp app)
         }
         finally
         {
-            await app.Platform.MainThread.InvokeOnMainThreadAsync(() => consentPage.OnNavigatedFrom(new NavigationParameters()));
+            await LeaveConsentPageAsync();
             foreach (var toast in MopupService.Instance.PopupStack.Select(popup => popup.BindingContext).OfType<ToastMessageViewModel>())
             {
                 await app.Platform.MainThread.InvokeOnMainThreadAsync(() => toast.CloseTappedCommand.ExecuteAsync(toast.GetHashCode()));
@@ -82,11 +82,10 @@ public class HaDataProviderTests(StartedApp app)
     public async Task BluetoothOff_ShowsItsBanner_AndTheBannersActionOpensTheBluetoothSettings()
     {
         await app.WaitForPageAsync<Views.Home.HomePage>();
-        var consentPage = BasicLocator.CurrentBasic.Resolve<FenroRenConsentPageViewModel>();
         Adapter.IsOn = false;
+        var consentPage = await OpenConsentPageAsync();
         try
         {
-            await app.Platform.MainThread.InvokeOnMainThreadAsync(() => consentPage.OnNavigatedTo(new NavigationParameters()));
             Assert.True(consentPage.IsMessageSectionVisible);
             Assert.Equal(ErrorDefinition.BluetoothOff, consentPage.ErrorDefinition);
 
@@ -97,7 +96,7 @@ public class HaDataProviderTests(StartedApp app)
         finally
         {
             Adapter.IsOn = true;
-            await app.Platform.MainThread.InvokeOnMainThreadAsync(() => consentPage.OnNavigatedFrom(new NavigationParameters()));
+            await LeaveConsentPageAsync();
         }
     }
 
@@ -106,7 +105,7 @@ public class HaDataProviderTests(StartedApp app)
     {
         await app.WaitForPageAsync<Views.Home.HomePage>();
         var launcher = (HostLauncher)BasicLocator.CurrentBasic.Resolve<ILauncher>();
-        var consentPage = BasicLocator.CurrentBasic.Resolve<FenroRenConsentPageViewModel>();
+        var consentPage = await OpenConsentPageAsync();
         var partnerLink = new Uri(HaDataProviderConstants.HearingCoachDeepLink);
 
         await app.Platform.MainThread.InvokeOnMainThreadAsync(() => consentPage.NavigateToFenroRenCommand.ExecuteAsync(null));
@@ -121,6 +120,22 @@ public class HaDataProviderTests(StartedApp app)
         finally
         {
             launcher.Uninstall(partnerLink.Scheme);
+            await LeaveConsentPageAsync();
         }
+    }
+
+    /// <summary>
+    /// Opens the partner consent page by its route and gives its view model.
+    /// </summary>
+    private async Task<FenroRenConsentPageViewModel> OpenConsentPageAsync()
+    {
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => BasicLocator.CurrentBasic.Resolve<INavigationService>().NavigateAsync(NavigationConstants.FenroRenWearingTimeConsentPage));
+        return (FenroRenConsentPageViewModel)(await app.WaitForPageAsync<FenroRenConsentPage>()).BindingContext;
+    }
+
+    private async Task LeaveConsentPageAsync()
+    {
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => BasicLocator.CurrentBasic.Resolve<INavigationService>().GoBackAsync());
+        await app.WaitForPageAsync<Views.Home.HomePage>();
     }
 }

@@ -1,3 +1,6 @@
+using Component.Contracts;
+using Component.HaDataProvider.Maui.Views;
+using Component.HaDataProvider.Utils;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace Component.HaDataProvider.Maui.Platforms;
@@ -19,10 +22,14 @@ public static class Startup
     }
 
     /// <summary>
-    /// Configures the HA data provider once the container is built.
+    /// Configures the HA data provider once the container is built, with the partner consent's page
+    /// and confirmation popup at their paths.
     /// </summary>
     public static void ConfigureHaDataProvider(IServiceProvider serviceProvider)
     {
         HaDataProvider.Startup.Configure(serviceProvider);
+        var viewRepository = serviceProvider.GetRequiredService<IViewRepository>();
+        viewRepository.Register<FenroRenConsentPage>(NavigationConstants.FenroRenWearingTimeConsentPage).GetAwaiter().GetResult();
+        viewRepository.Register<FenroRenConfirmationPopup>(NavigationConstants.FenroRenWearingTimeConfirmationPopup).GetAwaiter().GetResult();
     }
 }
