@@ -387,6 +387,7 @@ namespace DRALADEX.Maui
             serviceCollection.AddTransient<PushNotificationDebugPage>();
             serviceCollection.AddTransient<PushNotificationDebugViewModel>();
             serviceCollection.AddTransient<VideoCallDebugPage>();
+            serviceCollection.AddTransient<VideoCallDebugViewModel>();
             serviceCollection.AddTransient<TelecareConsentPersonalDataPage>();
             serviceCollection.AddTransient<PermissionPage>();
             serviceCollection.AddTransient<ActiveHealthPage>();

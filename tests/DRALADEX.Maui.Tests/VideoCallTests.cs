@@ -7,6 +7,8 @@ using Component.AudioVideoCall.Services.LiveSwitch;
 using Component.AudioVideoCall.Services.VideoCall;
 using Component.Permission.Abstractions;
 using Component.Permission.Maui.Android.Bluetooth;
+using DRALADEX.Core.DebugPages.ViewModels;
+using DRALADEX.Core.DebugPages.Views;
 using DRALADEX.Core.Models;
 using DRALADEX.Maui.Services.PushNotification;
 using FM.LiveSwitch;
@@ -15,6 +17,8 @@ using Maui.Essentials.Host;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Devices;
 using RENBEVIA.Foundation.Locator.Basic;
+using VideoCall.Ui.ViewModels;
+using VideoCall.Ui.Views;
 using NotificationManager = Android.App.NotificationManager;
 
 namespace DRALADEX.Maui.Tests;
@@ -55,6 +59,45 @@ public class VideoCallTests(StartedApp app)
             Assert.False(adapter.IsJoined || callService.IsCallInProgress || VideoCallActivity.IsRunning);
             await app.WaitForPageAsync<Views.Home.HomePage>();
         });
+    }
+
+    [Fact]
+    public async Task DebugMenusVideoCall_GetsTheTypedSessionsConfiguration_AndConnectJoinsItsCall_WhileAnUnknownSessionFails()
+    {
+        await TelecareConnection.ConnectAsync(app);
+        var adapter = (LiveSwitchAdapter)BasicLocator.CurrentBasic.Resolve<ILiveSwitchAdapter>();
+        var call = await BackendAdmin.PostAsync<JsonObject>("/admin/videocall/calls", new { CallType = 1, CallerName = "Maren Holt" });
+        await app.Platform.NavigateAsync(DRALADEX.Navigation.Contracts.DraladexViewPaths.DebugPage);
+        var debugMenu = (DebugViewModel)(await app.WaitForPageAsync<DebugPage>()).BindingContext;
+        await app.Platform.MainThread.InvokeOnMainThreadAsync(() => debugMenu.SelectedOption = debugMenu.Options.Single(item => item.Title == "Video Call"));
+        var debugPage = await app.WaitForPageAsync<VideoCallDebugPage>();
+        var viewModel = (VideoCallDebugViewModel)debugPage.BindingContext;
+        await WithCallPermissionsAsync(async permissions =>
+        {
+            permissions.SetUserAnswer<Permissions.Microphone>(PermissionStatus.Granted);
+            permissions.SetUserAnswer<Permissions.Camera>(PermissionStatus.Granted);
+            permissions.SetUserAnswer<BluetoothPermission>(PermissionStatus.Granted);
+            permissions.SetUserAnswer<Permissions.Phone>(PermissionStatus.Granted);
+
+            await app.Platform.MainThread.InvokeOnMainThreadAsync(() => debugPage.GetVisualTreeDescendants().OfType<Entry>().Single().Text = (string)call["sessionId"]);
+            await app.Platform.MainThread.InvokeOnMainThreadAsync(() => ((Component.Contracts.Commands.IAsyncCommand)viewModel.GetCommand).ExecuteAsync(null));
+            Assert.Contains("GatewayUrl : http://127.0.0.1:5080/liveswitch", viewModel.GetVideoCallConfigurationsText);
+            await app.Platform.MainThread.InvokeOnMainThreadAsync(() => viewModel.ConnectCommand.Execute(null));
+            var callPage = await app.WaitForPageAsync<IceLinkVideoCallPage>();
+            await StartedApp.WaitAsync(() => Task.FromResult(adapter.IsJoined && viewModel.VideoCallOngoingFlag));
+            Assert.True(debugPage.GetVisualTreeDescendants().OfType<Switch>().Single(flag => flag.AutomationId == "TA-VideoCallOngoingFlagSwitch").IsToggled);
+            await app.Platform.MainThread.InvokeOnMainThreadAsync(callPage.SendBackButtonPressed);
+            await app.WaitForPageAsync<VideoCallDebugPage>();
+
+            await app.Platform.MainThread.InvokeOnMainThreadAsync(() => viewModel.EntryText = "unknown-session");
+            await app.Platform.MainThread.InvokeOnMainThreadAsync(() => viewModel.ConnectCommand.Execute(null));
+            callPage = await app.WaitForPageAsync<IceLinkVideoCallPage>();
+            await StartedApp.WaitAsync(() => Task.FromResult(viewModel.GetVideoCallConfigurationsText == "unknown-session: Failed"));
+            Assert.False(adapter.IsJoined || viewModel.VideoCallOngoingFlag);
+            await app.Platform.MainThread.InvokeOnMainThreadAsync(callPage.SendBackButtonPressed);
+            await app.WaitForPageAsync<VideoCallDebugPage>();
+        });
+        await TelecareConnection.BackHomeAsync(app);
     }
 
     [Fact]

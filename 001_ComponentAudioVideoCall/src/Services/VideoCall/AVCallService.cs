@@ -19,6 +19,8 @@ public sealed class AVCallService : IAVCallService, IDisposable
 
     public event EventHandler<MessageReceivedEventArgs> MessageReceived;
 
+    public event EventHandler<CallConnectionState> ConnectionStateChanged;
+
     public string RequestId => _voipPayload?.RequestId;
 
     public string SessionContext => _voipPayload?.CorrelationContext;
@@ -59,6 +61,13 @@ public sealed class AVCallService : IAVCallService, IDisposable
         _avCallLogger.LogInformation("InitializeService Invoked. Setting the VideoCallStrategy");
         _videoCallStrategy = _videoCallContext.SetStrategy(_voipPayload);
         SubscribeToMessageReceived();
+        _videoCallStrategy.ConnectionStateChanged -= OnConnectionStateChanged;
+        _videoCallStrategy.ConnectionStateChanged += OnConnectionStateChanged;
+    }
+
+    private void OnConnectionStateChanged(object sender, CallConnectionState callConnectionState)
+    {
+        ConnectionStateChanged?.Invoke(this, callConnectionState);
     }
 
     private void SubscribeToMessageReceived()

@@ -25,6 +25,12 @@ namespace Component.AudioVideoCall.Services.VideoCall
         event EventHandler<MessageReceivedEventArgs>? MessageReceived;
 
         /// <summary>
+        /// Raised when the connection state of the call changes, e.g. Connected once it is joined or
+        /// Failed when it could not be joined.
+        /// </summary>
+        event EventHandler<CallConnectionState>? ConnectionStateChanged;
+
+        /// <summary>
         /// Gets status of call.
         /// </summary>
         /// <remarks>Returns true if call is in progress; false otherwise.</remarks>

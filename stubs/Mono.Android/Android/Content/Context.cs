@@ -87,13 +87,19 @@ namespace Android.Content
         public object GetSystemService(string name) => _systemServices.GetValueOrDefault(name);
 
         /// <summary>
-        /// Starts the activity the intent names; the host records the intent.
+        /// Starts the activity the intent names; the host records the intent, and an activity of the
+        /// app that the intent names by its class is created with it.
         /// </summary>
         public virtual void StartActivity(Intent intent)
         {
             lock (_startedActivities)
             {
                 _startedActivities.Add(intent);
+            }
+
+            if (intent.ComponentType != null)
+            {
+                ((Activity)Activator.CreateInstance(intent.ComponentType)).Create(intent);
             }
         }
     }

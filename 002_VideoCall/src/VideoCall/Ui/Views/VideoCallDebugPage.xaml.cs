@@ -7,9 +7,10 @@ namespace VideoCall.Ui.Views;
 [ExcludeFromCodeCoverage]
 public partial class VideoCallDebugPage
 {
-    public VideoCallDebugPage()
+    public VideoCallDebugPage(VideoCallDebugViewModel viewModel)
     {
         // Builds the XAML controls; bindings resolve only once BindingContext is set.
         InitializeComponent();
+        BindingContext = viewModel;
     }
 }
