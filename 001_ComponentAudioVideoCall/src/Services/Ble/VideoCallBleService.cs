@@ -89,6 +89,7 @@ namespace Component.AudioVideoCall.Services.Ble
                 return;
             }
             _logger.LogInformation("CleanUpVideoCallBleServices");
+            _bleHearingSystemProvider.BleHearingSystemChanged -= OnBleHearingSystemChanged;
             UnRegisterBleNotifications();
         }
 
