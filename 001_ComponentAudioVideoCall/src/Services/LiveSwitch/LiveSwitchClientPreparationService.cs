@@ -61,9 +61,9 @@ public sealed class LiveSwitchClientPreparationService : ILiveSwitchClientPrepar
             if (IsClientPreparationStatusFailed(preparationStatus))
                 return preparationStatus;
 
-            // The cancellation token is not passed on, so a timeout or stop that fires during
-            // client creation or the token request does not interrupt these steps.
-            await CreateAndRegisterClient(callArgs, payload);
+            // The cancellation token is checked after client creation and after the token request,
+            // so a timeout or stop that fires during these steps prevents registration.
+            await CreateAndRegisterClient(callArgs, payload, cancellationToken);
             _videoCallLogger.LogInformation($"PrepareClientInternalAsync END");
             return PreparationStatus.Success;
         }
@@ -81,11 +81,13 @@ public sealed class LiveSwitchClientPreparationService : ILiveSwitchClientPrepar
         }
     }
 
-    private async Task CreateAndRegisterClient(LiveSwitchCallArgs callArgs, VoipPayload payload)
+    private async Task CreateAndRegisterClient(LiveSwitchCallArgs callArgs, VoipPayload payload, CancellationToken cancellationToken)
     {
         _videoCallLogger.LogInformation($"CreateAndRegisterClient START");
         var clientId = await CreateClient(callArgs);
+        cancellationToken.ThrowIfCancellationRequested();
         var liveSwitchToken = await GetLiveSwitchToken(clientId, payload);
+        cancellationToken.ThrowIfCancellationRequested();
         _liveSwitchAdapter.SetToken(liveSwitchToken);
         _liveSwitchAdapter.RegisterClient();
         _videoCallLogger.LogInformation($"CreateAndRegisterClient END");
@@ -207,9 +209,10 @@ public sealed class LiveSwitchClientPreparationService : ILiveSwitchClientPrepar
     public void Dispose()
     {
         _videoCallLogger.LogInformation($"Dispose START");
-        // Task.Dispose throws if the task has not completed, so this expects preparation to be
-        // finished or cleaned up first.
-        _clientPreparationTask?.Dispose();
+        // Task.Dispose throws if the task has not completed, so the task is disposed only once
+        // it has finished.
+        if (_clientPreparationTask?.IsCompleted == true)
+            _clientPreparationTask.Dispose();
         _clientPreparationCancellationTokenSource?.Dispose();
         _videoCallLogger.LogInformation($"Dispose END");
     }
