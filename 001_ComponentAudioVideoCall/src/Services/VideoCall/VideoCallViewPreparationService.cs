@@ -80,6 +80,7 @@ public sealed class VideoCallViewPreparationService : IVideoCallViewPreparationS
 
     public void Dispose()
     {
+        _callViewPreparationTcs?.TrySetResult(PreparationStatus.Failed);
         _callViewPreparationWaitingTask?.Dispose();
         _callViewPreparationCts?.Dispose();
     }
