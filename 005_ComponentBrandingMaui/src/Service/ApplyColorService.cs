@@ -18,9 +18,13 @@ internal class ApplyColorService : IApplyColorService
     public async Task ApplyColors()
     {
         
-        // GetActiveBrand returns null when resolution fails, which makes the Colors access below
-        // throw.
+        // GetActiveBrand returns null when resolution fails; there is nothing to apply then.
         var brand = await _activeBrandProvider.GetActiveBrand();
+
+        if (brand == null)
+        {
+            return;
+        }
 
         if (brand.Colors.Any())
         {
