@@ -118,7 +118,7 @@ public class BleHearingAid : IBleHearingAid, IDisposable
             
             // transceiveTimeout is in milliseconds and bounds only the write. Cancellation is
             // mapped to a typed error below.
-            using (var cts = new CancellationTokenSource(transceiveTimeout))
+            using (var cts = transceiveTimeout == 0 ? new CancellationTokenSource() : new CancellationTokenSource(transceiveTimeout))
             {
 	            response = await TaltalinProgrammingService.WriteAsync(Side, requestObject, cts.Token);
 	            LogAndPopulate(LogLevel.Information, $"HI programming response received with length {response.Data.Length} for {Side} HI [{_id}]");
@@ -240,6 +240,8 @@ public class BleHearingAid : IBleHearingAid, IDisposable
 
         // On cancellation, the pending wait completes with the current status, so the await yields
         // false instead of throwing.
+        _connectionTaskCompletionSource = new();
+
         cancellationToken.Register(() =>
         {
             LogAndPopulate(LogLevel.Information, "Waiting for hearing aid to reconnect timed out.", new Dictionary<string, string>
@@ -249,8 +251,6 @@ public class BleHearingAid : IBleHearingAid, IDisposable
             
             _connectionTaskCompletionSource?.TrySetResult(ConnectionStatus == ConnectionStatus.Connected);
         });
-        
-        _connectionTaskCompletionSource = new();
 
         return await _connectionTaskCompletionSource.Task;
     }
@@ -283,6 +283,7 @@ public class BleHearingAid : IBleHearingAid, IDisposable
     private async Task<bool> Init(CancellationToken token)
     {
         StartResult? startResult = null;
+        var acquired = false;
 
         try
         {
@@ -291,6 +292,7 @@ public class BleHearingAid : IBleHearingAid, IDisposable
             // Serializes starts, so the event-driven init and the Connect loop never start the
             // service at the same time.
             await _initSemaphoreSlim.WaitAsync(token);
+            acquired = true;
             
             try
             {
@@ -323,9 +325,17 @@ public class BleHearingAid : IBleHearingAid, IDisposable
             // A null result or any OpenResult other than Success counts as failure.
             return startResult is { OpenResult: OpenResult.Success };
         }
+        catch (OperationCanceledException)
+        {
+            LogAndPopulate(LogLevel.Warning, "Init cancelled.");
+            return false;
+        }
         finally
         {
-            _initSemaphoreSlim.Release();
+            if (acquired)
+            {
+                _initSemaphoreSlim.Release();
+            }
         }
     }
 

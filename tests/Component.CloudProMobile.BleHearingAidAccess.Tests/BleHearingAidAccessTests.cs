@@ -84,6 +84,22 @@ public class BleHearingAidAccessTests(StartedApp app)
     });
 
     [Fact]
+    public Task Connect_IsFalseAfterTheBudget_WhenTheProgrammingServiceNeverOpens() => WithAccessAsync(async access =>
+    {
+        var fake = (IFakeBleHearingSystem)Selected;
+        var programming = fake.GetExtension<ITaltalinProgrammingServiceExtension>();
+        fake.AddExtension<ITaltalinProgrammingServiceExtension, UnopeningProgrammingService>(new UnopeningProgrammingService());
+        try
+        {
+            Assert.False(await access.Left.Connect(100, 2));
+        }
+        finally
+        {
+            fake.AddExtension<ITaltalinProgrammingServiceExtension, ITaltalinProgrammingServiceExtension>(programming);
+        }
+    });
+
+    [Fact]
     public Task I2CSendFrame_WithoutAnswer_IsATimeout_OrTheEndOfTheConnectionOnceTheSideIsGone() => WithAccessAsync(async access =>
     {
         var fake = (IFakeBleHearingSystem)Selected;
