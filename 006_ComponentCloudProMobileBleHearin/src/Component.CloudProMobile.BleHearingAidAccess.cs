@@ -131,11 +131,15 @@ public class BleHearingAidAccess : IBleHearingAidAccess
 
         if (hasLeftSide)
         {
-            // Left and Right are only ever assigned, never cleared here, so a side missing from a
-            // new system keeps the aid from the old one.
+            // A side missing from the selected system is cleared, so no aid from an old system
+            // remains.
             Left = new BleHearingAid(selectedHearingSystem, Side.Left, _bleHearingAidLogger);
 
             LogAndPopulate(LogLevel.Information, "Left hearing aid found");
+        }
+        else
+        {
+            Left = null;
         }
 
         if (hasRightSide)
@@ -143,6 +147,10 @@ public class BleHearingAidAccess : IBleHearingAidAccess
             Right = new BleHearingAid(selectedHearingSystem, Side.Right, _bleHearingAidLogger);
 
             LogAndPopulate(LogLevel.Information, "Right hearing aid found");
+        }
+        else
+        {
+            Right = null;
         }
 
         // The unsubscribe and resubscribe run against the current system and the current aids.
