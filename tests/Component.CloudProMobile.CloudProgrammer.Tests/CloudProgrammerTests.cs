@@ -219,6 +219,19 @@ public class CloudProgrammerTests(StartedApp app)
     });
 
     [Fact]
+    public Task UnknownSignal_OfTheConfirmedSession_IsIgnored_AndPingsAreStillEchoed() => InSessionAsync(async session =>
+    {
+        var sessionId = await ConfirmAsync(session);
+        var ping = new PingMessageDto { MessageId = Guid.NewGuid() };
+
+        Assert.True(await session.SendAsync("SignalReceived", new CloudProSignalDto { SessionId = sessionId, MessageId = Guid.NewGuid(), SignalToExecute = (CloudProSignal)99 }));
+        Assert.True(await session.SendAsync("PingAnswerReceived", ping));
+
+        Assert.Equal(ping.MessageId.ToString(), (string)(await AnswerAsync(session, "Ping"))["MessageId"]);
+        Assert.Equal(sessionId, Resolve<ICloudConnectionService>().CurrentConfirmedSession);
+    });
+
+    [Fact]
     public Task Acknowledgement_IsSignalledToTheProfessionalsPatient() => InSessionAsync(async session =>
     {
         Resolve<IRemoteFittingService>().SendDirectRemoteFittingResponse(CloudProSignal.ReconnectionRequest);

@@ -387,9 +387,10 @@ public class CloudConnectionService : ICloudConnectionService
                     EndRemoteFittingSession();
                     break;
                 default:
-                    // An unknown signal throws out of an async void handler after the semaphore is
-                    // released in ExecuteExclusive's finally.
-                    throw new Exception("Signal not defined");
+                    // An unknown signal is logged and ignored, since an exception here would escape
+                    // an async void handler.
+                    LogAndPopulate(LogLevel.Error, "Signal not defined", new Dictionary<string, string> { { "Signal", $"{messageToExecute}" } });
+                    break;
             }
         }, signal);
 
