@@ -158,8 +158,22 @@ public class DelayedCallback(
     {
         if (!_disposed)
         {
-            _cancellationTokenSource?.Dispose();
-            _countDownTask?.Dispose();
+            if (_countDownTask is { IsCompleted: false })
+            {
+                // The running countdown still reads the source, so it is cancelled but left undisposed.
+                try
+                {
+                    _cancellationTokenSource?.Cancel();
+                }
+                catch (ObjectDisposedException)
+                {
+                }
+            }
+            else
+            {
+                _cancellationTokenSource?.Dispose();
+                _countDownTask?.Dispose();
+            }
 
             _disposed = true;
         }
