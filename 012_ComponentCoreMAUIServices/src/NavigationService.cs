@@ -166,7 +166,10 @@ public class NavigationService : INavigationService, IRemoveBackButtonHandlingBe
 
         // On an empty stack a blank page with no binding context stands in as origin, so no
         // from-hooks run.
-        var originPage = !Navigation.NavigationStack.Any() ? new Page { BindingContext = null } : LastPageOnStack;
+        var originPage = Application.Current.MainPage is not (NavigationPage or FlyoutPage) ||
+                         !Navigation.NavigationStack.Any()
+            ? new Page { BindingContext = null }
+            : LastPageOnStack;
 
         ObserveBackButtonPress(destinationPage);
 
@@ -285,7 +288,10 @@ public class NavigationService : INavigationService, IRemoveBackButtonHandlingBe
     /// </summary>
     private void ObserveBackButtonPress(Page page)
     {
-        RemoveBackButtonHandlingBehaviorFromPreviousPages();
+        if (Application.Current.MainPage is NavigationPage or FlyoutPage)
+        {
+            RemoveBackButtonHandlingBehaviorFromPreviousPages();
+        }
         if (page.BindingContext is not IBackButtonAware backButtonAwareViewModel)
         {
             return;
