@@ -15,6 +15,8 @@ internal class DataCollectionDatabase : IDataCollectionRepository
 {
     private readonly SQLiteAsyncConnection _sqliteAsyncConnection;
 
+    private readonly Task _initializeTask;
+
     /// <summary>
     /// A fixed file under local application data shared by every instance.
     /// </summary>
@@ -30,8 +32,8 @@ internal class DataCollectionDatabase : IDataCollectionRepository
         // The second argument, true, stores DateTime as ticks.
         _sqliteAsyncConnection = new SQLiteAsyncConnection(dbPath, true);
 
-        // Not awaited, so a call made right after construction may run before the table exists.
-        InitializeAsync().ConfigureAwait(false);
+        // Awaited by each operation, so a call made right after construction waits until the table exists.
+        _initializeTask = InitializeAsync();
     }
 
     /// <summary>
@@ -51,6 +53,8 @@ internal class DataCollectionDatabase : IDataCollectionRepository
     {
         // Check if the regulatoryData is null and throw an exception if it is
         ArgumentNullException.ThrowIfNull(regulatoryData);
+
+        await _initializeTask.ConfigureAwait(false);
 
         // Check if the record exists in the database
         bool isExistRecord = false;
@@ -80,6 +84,7 @@ internal class DataCollectionDatabase : IDataCollectionRepository
     public async Task<List<RegulatoryDatabaseModel>> GetAllRegulatoryDataAsync()
     {
         // Returns every queued row in one list, which is empty when nothing is stored.
+        await _initializeTask.ConfigureAwait(false);
         return await _sqliteAsyncConnection.Table<RegulatoryDatabaseModel>().ToListAsync();
     }
 
@@ -90,6 +95,7 @@ internal class DataCollectionDatabase : IDataCollectionRepository
     public async Task DeleteRegulatoryDataAsync(int id)
     {
         // Deletes by primary key; an unknown id deletes nothing and does not throw.
+        await _initializeTask.ConfigureAwait(false);
         await _sqliteAsyncConnection.DeleteAsync<RegulatoryDatabaseModel>(id);
     }
     
@@ -99,6 +105,7 @@ internal class DataCollectionDatabase : IDataCollectionRepository
     /// <returns>A task representing the asynchronous operation.</returns>
     public async Task DeleteAllRegulatoryDataAsync()
     {
+        await _initializeTask.ConfigureAwait(false);
         await _sqliteAsyncConnection.DeleteAllAsync<RegulatoryDatabaseModel>();
     }
 }
