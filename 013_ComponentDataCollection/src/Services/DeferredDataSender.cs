@@ -107,7 +107,7 @@ internal sealed class DeferredDataSender : IDeferredDataSender, ILogEvents, IDis
 
                 // Runs only after a Created response, so records are cleared only once the server
                 // has accepted them.
-                _storage.DeleteAllAsync();
+                _storage.DeleteAllAsync().GetAwaiter().GetResult();
                 return true;
             }
         });
