@@ -73,20 +73,31 @@ namespace Component.DataCollection.Services
             // overlap between events.
             await _semaphore.WaitAsync().ConfigureAwait(false);
 
-            eventProperties = PrepareEventProperties(eventName, eventProperties);
-            var eventMetaData = await _eventMetaDataProvider.GetCurrentEventMetaDataAsync().ConfigureAwait(false);
-
-            // The semaphore is released by hand here because this return happens before the
-            // try/finally.
-            if (eventMetaData is null)
+            EventMetaData? eventMetaData;
+            EventMainData eventMainData;
+            RegulatoryDatabaseModel regulatoryDataDbModel;
+            try
             {
-                _logger.LogWarning("EventMetaData is null for event: {EventName}. Skipping regulatory data tracking.", eventName);
-                _semaphore.Release();
-                return;
-            }
+                eventProperties = PrepareEventProperties(eventName, eventProperties);
+                eventMetaData = await _eventMetaDataProvider.GetCurrentEventMetaDataAsync().ConfigureAwait(false);
 
-            var eventMainData = CreateEventMainData(eventMetaData, eventProperties);
-            var regulatoryDataDbModel = CreateRegulatoryDataDbModel(eventMainData);
+                // The semaphore is released by hand here because this return happens before the
+                // try/finally.
+                if (eventMetaData is null)
+                {
+                    _logger.LogWarning("EventMetaData is null for event: {EventName}. Skipping regulatory data tracking.", eventName);
+                    _semaphore.Release();
+                    return;
+                }
+
+                eventMainData = CreateEventMainData(eventMetaData, eventProperties);
+                regulatoryDataDbModel = CreateRegulatoryDataDbModel(eventMainData);
+            }
+            catch
+            {
+                _semaphore.Release();
+                throw;
+            }
 
             try
             {
