@@ -263,6 +263,7 @@ namespace Component.DigitalAssistant.Chat
         private async Task HandlePreviousGroupChat(ChatElement[] suggestions)
         {
             if (suggestions == null || suggestions.Length < 1) return;
+            var failed = false;
 
             await _chatElementsSemaphore.WaitAsync();
 
@@ -298,12 +299,14 @@ namespace Component.DigitalAssistant.Chat
             catch (Exception exception)
             {
                 _logger.LogError("Failed to HandlePreviousGroupChat , Error :{0}, {1}", exception.Message, exception);
-                await ProcessException();
+                failed = true;
             }
             finally
             {
                 _chatElementsSemaphore.Release();
             }
+
+            if (failed) await ProcessException();
         }
 
 
@@ -317,6 +320,7 @@ namespace Component.DigitalAssistant.Chat
         protected virtual async Task AddElements(bool groupChat = true, params ChatElement[] elements)
         {
             if (elements == null) return;
+            var failed = false;
 
             await _chatElementsSemaphore.WaitAsync();
 
@@ -354,12 +358,14 @@ namespace Component.DigitalAssistant.Chat
             catch (Exception exception)
             {
                 _logger.LogError("Failed to AddElements , Error :{0}, {1}", exception.Message, exception);
-                await ProcessException();
+                failed = true;
             }
             finally
             {
                 _chatElementsSemaphore.Release();
             }
+
+            if (failed) await ProcessException();
 
             // Runs after the semaphore is released and also after a failed add. Adding scrolls to
             // the end, while removing does not.
@@ -369,6 +375,7 @@ namespace Component.DigitalAssistant.Chat
         private async Task RemoveElements(params ChatElement[] elements)
         {
             if (elements == null) return;
+            var failed = false;
 
             await _chatElementsSemaphore.WaitAsync();
             try
@@ -381,12 +388,14 @@ namespace Component.DigitalAssistant.Chat
             catch (Exception exception)
             {
                 _logger.LogError("Failed to RemoveElements , Error :{0}, {1}", exception.Message, exception);
-                await ProcessException();
+                failed = true;
             }
             finally
             {
                 _chatElementsSemaphore.Release();
             }
+
+            if (failed) await ProcessException();
 
             UpdateView();
         }
