@@ -215,7 +215,7 @@ namespace Component.DigitalAssistant.Chat
             if (element is AnimationChatElement
                 || element is TextWithIconChatElement)
             {
-                InitialStatusOfShowStreamingSourceText = ShowStreamingSourceText;
+                InitialStatusOfShowStreamingSourceText = InitialStatusOfShowStreamingSourceText || ShowStreamingSourceText;
                 ShowStreamingSourceText = false;
                 return;
             }
@@ -223,6 +223,7 @@ namespace Component.DigitalAssistant.Chat
             if (InitialStatusOfShowStreamingSourceText)
             {
                 ShowStreamingSourceText = InitialStatusOfShowStreamingSourceText;
+                InitialStatusOfShowStreamingSourceText = false;
             }
         }
     }
