@@ -25,12 +25,14 @@ namespace Component.HaDataProvider.Services
             {
                 hearingSystemProvider.BleHearingSystemChanged += OnBleHearingSystemChanged;
 
-                // Subscribes to a system that is already present, but does not read its current
-                // status, so ConnectionState stays at its default until the first change event.
+                // Subscribes to a system that is already present and reads its current status, so
+                // ConnectionState reflects it without waiting for the first change event.
                 if (hearingSystemProvider.BleHearingSystem != null)
                 {
                     var deviceStateExtension = hearingSystemProvider.BleHearingSystem.DeviceState();
                     deviceStateExtension.ConnectionStatusChanged += ConnectionStatusChanged;
+                    var connectionStatus = deviceStateExtension.GetConnectionStatus(hearingSystemProvider.BleHearingSystem.MasterSide);
+                    ConnectionState = ConvertConnectionStatus(connectionStatus);
                 }
             }
         }
