@@ -120,6 +120,7 @@ public class FenroRenConsentTests(StartedApp app)
         await StartedApp.WaitAsync(() => Task.FromResult(page.ErrorDefinition == ErrorDefinition.ConsentSyncFailed));
         Assert.Equal(Text(MessageKeys.ConsentSyncFailed), page.MessageText);
         Assert.False(page.IsConsentGranted);
+        Assert.Equal(Text(MessageKeys.ShareWearingTimeInfoOff), page.InfoMessage);
         Assert.False(await page.GetIsConsentSynced());
         Assert.False(ToastShown(Text(MessageKeys.ShareWearingTimeThankYouMessage)));
     }, password: "wrong");
@@ -147,6 +148,36 @@ public class FenroRenConsentTests(StartedApp app)
         await Task.Delay(500);
         Assert.True((bool)(await BackendAdmin.WaitForStoredAsync(store => store["PartnerConsents"]?[$"{left}|{right}"]))["IsConsentGranted"]);
     });
+
+    [Fact]
+    public async Task A_connectivity_change_while_the_withdrawal_is_asked_sends_nothing_and_cancel_keeps_the_consent_on()
+    {
+        var connectivity = (HostConnectivity)Get<IConnectivity>();
+        try
+        {
+            await OnThePageAsync(true, async (view, page) =>
+            {
+                await page.SetAssumedRemoteConsent(true);
+                ISwitch consentSwitch = view.GetVisualTreeDescendants().OfType<Switch>().Single();
+                await Ui(() => consentSwitch.IsOn = false);
+                await StartedApp.WaitAsync(() => Task.FromResult(MopupService.Instance.PopupStack.Any(popup => popup.Content is FenroRenConfirmationPopup)));
+                connectivity.NetworkAccess = NetworkAccess.None;
+                await StartedApp.WaitAsync(() => Task.FromResult(page.IsMessageSectionVisible));
+                connectivity.NetworkAccess = NetworkAccess.Internet;
+                await StartedApp.WaitAsync(() => Task.FromResult(!page.IsMessageSectionVisible));
+                await Task.Delay(500);
+                await TapInConfirmationAsync("TA-FenroRenConfirmation-Cancel");
+
+                await StartedApp.WaitAsync(() => Task.FromResult(consentSwitch.IsOn && !MopupService.Instance.PopupStack.Any(popup => popup.Content is FenroRenConfirmationPopup)));
+                Assert.True(await page.GetAssumedRemoteConsent());
+                Assert.Equal(Text(MessageKeys.ShareWearingTimeInfoOn), page.InfoMessage);
+            });
+        }
+        finally
+        {
+            connectivity.NetworkAccess = NetworkAccess.Internet;
+        }
+    }
 
     /// <summary>
     /// Waits for the confirmation popup, which shows the switched-off info, and taps its button.

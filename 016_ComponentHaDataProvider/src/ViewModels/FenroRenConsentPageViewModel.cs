@@ -83,13 +83,6 @@ public partial class FenroRenConsentPageViewModel : ObservableObject, INavigable
             _settingPageService = Startup.ServiceProvider.GetService<ISettingPageService>();
         }
 
-        _internetConnectivityWatchdog.InternetConnectivityChanged += OnInternetConnectivityChanged;
-        _bleAdapter.AdapterStateChanged += HandleAdapterStateChange;
-        if (_connectionStateProvider != null)
-        {
-            _connectionStateProvider.ConnectionStateChanged += OnBluetoothConnectivityStateChanged;
-        }
-
         _logger = logger;
     }
 
@@ -224,6 +217,7 @@ public partial class FenroRenConsentPageViewModel : ObservableObject, INavigable
         // Writes the backing field through SetProperty so the IsConsentGranted setter is bypassed:
         // no popup, no sync and no change to the synced flag.
         SetProperty(ref _isConsentGranted, consentValue, nameof(IsConsentGranted));
+        SetConsentInfoMessage();
         _isConfirmationPopupVisible = false;
         await _popupNavigationService.RemovePopupAsync();
     }
@@ -272,6 +266,7 @@ public partial class FenroRenConsentPageViewModel : ObservableObject, INavigable
             // On failure the toggle falls back to the last value the service accepted and stays
             // marked unsynced.
             SetProperty(ref _isConsentGranted, consent, nameof(IsConsentGranted));
+            SetConsentInfoMessage();
             LogConsentError(exception, consent, false);
         }
 
@@ -316,6 +311,16 @@ public partial class FenroRenConsentPageViewModel : ObservableObject, INavigable
         // Removing before adding keeps repeated navigation from subscribing the handler twice.
         _applicationLifecycle.LifecycleStateChanged -= OnLifecycleStateChanged;
         _applicationLifecycle.LifecycleStateChanged += OnLifecycleStateChanged;
+        // Only the shown page follows connectivity, so a page left earlier never syncs its own
+        // stale choice.
+        UnsubscribeFromConnectivity();
+        _internetConnectivityWatchdog.InternetConnectivityChanged += OnInternetConnectivityChanged;
+        _bleAdapter.AdapterStateChanged += HandleAdapterStateChange;
+        if (_connectionStateProvider != null)
+        {
+            _connectionStateProvider.ConnectionStateChanged += OnBluetoothConnectivityStateChanged;
+        }
+
         await Initialize();
     }
 
@@ -327,6 +332,7 @@ public partial class FenroRenConsentPageViewModel : ObservableObject, INavigable
     public async Task OnNavigatedFrom(INavigationParameters parameters)
     {
         _applicationLifecycle.LifecycleStateChanged -= OnLifecycleStateChanged;
+        UnsubscribeFromConnectivity();
         // Leaving with the confirmation still open counts as Cancel, so an unconfirmed withdrawal
         // is never kept.
         if (_isConfirmationPopupVisible)
@@ -335,11 +341,20 @@ public partial class FenroRenConsentPageViewModel : ObservableObject, INavigable
         }
     }
 
+    private void UnsubscribeFromConnectivity()
+    {
+        _internetConnectivityWatchdog.InternetConnectivityChanged -= OnInternetConnectivityChanged;
+        _bleAdapter.AdapterStateChanged -= HandleAdapterStateChange;
+        if (_connectionStateProvider != null)
+        {
+            _connectionStateProvider.ConnectionStateChanged -= OnBluetoothConnectivityStateChanged;
+        }
+    }
+
     private async Task Initialize()
     {
         _errorService.Reset();
         await CheckAndHandlePrerequisite();
-        SetConsentInfoMessage();
         var consent = await GetAssumedRemoteConsent();
         // Loads the last value the service accepted without going through the setter, so opening
         // the page never triggers a popup or a sync.
@@ -347,6 +362,7 @@ public partial class FenroRenConsentPageViewModel : ObservableObject, INavigable
         // SetProperty notifies only on a change. This forces the toggle to redraw even when the
         // stored value equals the field.
         OnPropertyChanged(nameof(IsConsentGranted));
+        SetConsentInfoMessage();
         var synced = await GetIsConsentSynced();
         LogConsentInitialization(consent, synced);
         // Sends any choice that is still pending from an earlier failed attempt, without a success
@@ -376,8 +392,8 @@ public partial class FenroRenConsentPageViewModel : ObservableObject, INavigable
         var canSyncConsent = CanSyncConsent();
         LogConsentTry(canSyncConsent, synced);
         // A stored synced flag means nothing is pending. Any banner other than ConsentSyncFailed
-        // blocks the attempt.
-        if (synced || !canSyncConsent)
+        // blocks the attempt, and an open confirmation popup defers it until Confirm.
+        if (synced || !canSyncConsent || _isConfirmationPopupVisible)
         {
             return;
         }
@@ -446,6 +462,11 @@ public partial class FenroRenConsentPageViewModel : ObservableObject, INavigable
         catch (InvalidAdapterStateException ex)
         {
             // An invalid adapter state is logged and then treated as Bluetooth off.
+            _logger.LogError(ex, "Exception at: {MethodName}", nameof(CheckPrerequisiteAndSetErrorAsync));
+        }
+        catch (OperationCanceledException ex)
+        {
+            // A query that exceeds the timeout is logged and then treated as Bluetooth off.
             _logger.LogError(ex, "Exception at: {MethodName}", nameof(CheckPrerequisiteAndSetErrorAsync));
         }
 
