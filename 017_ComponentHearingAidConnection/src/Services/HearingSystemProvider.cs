@@ -400,6 +400,11 @@ namespace Component.HearingAidConnection.Services
 
                 var result = await arcHearingSystem.SelectAsync(cancellationToken);
                 _logger.LogInformation("Acoustic Hearing System {HearingSystem} {Status}", arcHearingSystem.ToString(), result ? "selected" : "failed to select.");
+                if (!result)
+                {
+                    return;
+                }
+
                 ArcHearingSystem = arcHearingSystem;
 
                 await _hearingSystemPersistenceService.StoreAcousticHearingSystem(ArcHearingSystem);
