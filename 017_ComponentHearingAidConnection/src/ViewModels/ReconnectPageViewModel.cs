@@ -147,8 +147,10 @@ public sealed class ReconnectPageViewModel : BaseViewModel, IDisposable
     {
       _logger.LogError(e.ToString());
     }
-
-    IsScanning = false;
+    finally
+    {
+      IsScanning = false;
+    }
   }
 
   public void Dispose() => _reconnectCancellationTokenSource?.Dispose();
