@@ -39,8 +39,17 @@ internal class AudioStreamingSource : BindableBase, IAudioStreamingSource
     /// </summary>
     private async void OnConnected(object? sender, EventArgs e)
     {
-        var selectedSide = _hearingSystemProvider.MasterSide;
-        StreamingSource source = await _streamService.GetSourceAsync(selectedSide);
+        StreamingSource source;
+        try
+        {
+            var selectedSide = _hearingSystemProvider.MasterSide;
+            source = await _streamService.GetSourceAsync(selectedSide);
+        }
+        catch (Exception)
+        {
+            // The current source is kept when the query fails.
+            return;
+        }
         StreamingSource = source;
     }
 
