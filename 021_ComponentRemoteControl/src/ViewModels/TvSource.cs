@@ -114,17 +114,25 @@ namespace Component.RemoteControl.ViewModels
         }
 
         /// <summary>
-        /// async void because it is an event handler. Exceptions from the stream service are not
-        /// caught here.
+        /// async void because it is an event handler. Exceptions from the stream service are
+        /// caught and logged here, and the button is then hidden.
         /// </summary>
         private async void OnConnected(object? sender, EventArgs e)
         {
-            var streamingSource = await _streamService.GetSourceAsync(_hearingSystemProvider.BleHearingSystem.MasterSide);
-            IsTvSourceStreamingActive = IsTvSource(streamingSource);
-            // Stored so later availability checks use the source read on connect.
-            _audioStreamingSource.StreamingSource = streamingSource;
-            var result = await _streamService.GetAvailableDevicesAsync(_hearingSystemProvider.BleHearingSystem.MasterSide);
-            TvSourceButtonChanged.Invoke(this, new StateChangedEventArgs(result?.NumberOfTvBoxes > 0 && IsTvSourceButtonRequired(streamingSource)));
+            try
+            {
+                var streamingSource = await _streamService.GetSourceAsync(_hearingSystemProvider.BleHearingSystem.MasterSide);
+                IsTvSourceStreamingActive = IsTvSource(streamingSource);
+                // Stored so later availability checks use the source read on connect.
+                _audioStreamingSource.StreamingSource = streamingSource;
+                var result = await _streamService.GetAvailableDevicesAsync(_hearingSystemProvider.BleHearingSystem.MasterSide);
+                TvSourceButtonChanged.Invoke(this, new StateChangedEventArgs(result?.NumberOfTvBoxes > 0 && IsTvSourceButtonRequired(streamingSource)));
+            }
+            catch (Exception ex)
+            {
+                _logger.LogError(ex, $"{nameof(OnConnected)} failed to read the streaming state.");
+                TvSourceButtonChanged.Invoke(this, new StateChangedEventArgs(false));
+            }
         }
 
         /// <summary>
