@@ -19,7 +19,7 @@ public partial class ProgramListingView : ContentPage
     {
         base.OnAppearing();
 
-        if (_accessibilityHelper.IsAccessibilityEnabled() && ToolbarItems.Count > 0)
+        if (_accessibilityHelper.IsAccessibilityEnabled())
         {
             ToolbarItems.Clear();
             // Return so that RefreshToolbarItems does not re-add the buttons that were just
