@@ -38,10 +38,9 @@ namespace Component.Telecare.AsyncRemoteFitting.Services.ChainOfResponsibility
             if (preconditionsContext is null)
                 return false;
 
-            // When disabled, the check returns true without calling the next handler, so later
-            // links in the chain are skipped.
+            // When disabled, the check is skipped and the next handler in the chain is called.
             if (!CheckPrecondition)
-                return await Task.FromResult(true);
+                return await (_next?.Handle(preconditionsContext) ?? Task.FromResult(true));
 
             // Assume it is correct by default. It can be overwritten by every HA battery level if considered wrong
             bool isBatteryPercentageCorrect = true;
