@@ -169,19 +169,24 @@ public partial class AudiologistViewModel : ObservableObject, INavigable
     private async Task Refresh()
     {
         IsRefreshing = true;
-        if (await _connectivityWatchDog.IsInternetConnected())
+        try
         {
-            // Each pull-to-refresh moves one page further back, 20 messages per page. For example,
-            // the third refresh requests page 3.
-            _pageCounter++;
-            await GetChatMessagesAsync();
+            if (await _connectivityWatchDog.IsInternetConnected())
+            {
+                // Each pull-to-refresh moves one page further back, 20 messages per page. For example,
+                // the third refresh requests page 3.
+                _pageCounter++;
+                await GetChatMessagesAsync();
+            }
+            else
+            {
+                await ShowErrorDialog(_noInternetConnectionErrorMessageMapping);
+            }
         }
-        else
+        finally
         {
-            await ShowErrorDialog(_noInternetConnectionErrorMessageMapping);
+            IsRefreshing = false;
         }
-
-        IsRefreshing = false;
     }
 
     /// <summary>
@@ -242,10 +247,15 @@ public partial class AudiologistViewModel : ObservableObject, INavigable
         }
 
         _isChatLoading = true;
-        await GetChatMessagesAsync();
-        // If GetChatMessagesAsync throws, this line is never reached, the flag stays true, and all
-        // later InitializeChatMessages calls return without loading.
-        _isChatLoading = false;
+        try
+        {
+            await GetChatMessagesAsync();
+        }
+        finally
+        {
+            // The flag is cleared even if GetChatMessagesAsync throws, so later calls can load again.
+            _isChatLoading = false;
+        }
     }
 
     private async Task LoadHcpInformation()
@@ -288,11 +298,15 @@ public partial class AudiologistViewModel : ObservableObject, INavigable
                 _localizationService.GetLocalizedString(LocalizationKeys
                     .AudiologistChatHistoryLoaderText)));
 
-        await FetchAndShowChatMessagesAndMarkAsReadAsync();
-
-        // The loader is hidden only when the fetch succeeds. If the fetch throws, this line is not
-        // reached.
-        await _uiThreadService.ExecuteOnUiThread(async () => await _activityLoaderService.HideLoader());
+        try
+        {
+            await FetchAndShowChatMessagesAndMarkAsReadAsync();
+        }
+        finally
+        {
+            // The loader is hidden whether the fetch succeeds or throws.
+            await _uiThreadService.ExecuteOnUiThread(async () => await _activityLoaderService.HideLoader());
+        }
     }
 
     private async Task FetchAndShowChatMessagesAndMarkAsReadAsync()
@@ -382,11 +396,15 @@ public partial class AudiologistViewModel : ObservableObject, INavigable
                 };
                 // Only a successful post is cached locally. On failure nothing is stored.
                 await _chatLocalDataManager.Set(resultChatMessage);
-            }
 
-            // The message is added to the on-screen history even when the post fails. The user
-            // receives no error in that case.
-            await AppendUserInputToLocalChatHistory(message, chatElementType);
+                // Only a successful post is added to the on-screen history.
+                await AppendUserInputToLocalChatHistory(message, chatElementType);
+            }
+            else
+            {
+                var errorMessageCode = HttpErrorCodeMapper.ErrorCodeToMessageMapping.GetValueOrDefault(postResult.PostModelResult.ResultState);
+                await ShowErrorDialog(errorMessageCode);
+            }
         }
         else
         {
