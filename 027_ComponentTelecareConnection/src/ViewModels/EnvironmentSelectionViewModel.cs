@@ -52,8 +52,9 @@ public partial class EnvironmentSelectionViewModel(IConfigurationService configu
     public async Task OnNavigatedTo(INavigationParameters parameters)
     {
         var environment = await _configurationService.GetConfiguration<Environment>(GlobalConfigurationKeys.Environment);
-        // Setting this raises the change hook, so opening the page writes the current environment
-        // back and closes the popup.
-        SelectedEnvironment = environment.ToString();
+        // The backing field is set directly so the change hook does not run; opening the page only
+        // shows the current environment.
+        _selectedEnvironment = environment.ToString();
+        OnPropertyChanged(nameof(SelectedEnvironment));
     }
 }
