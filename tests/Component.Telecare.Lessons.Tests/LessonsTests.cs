@@ -2,6 +2,7 @@ using Component.Contracts;
 using Component.Core.Navigation;
 using Component.Telecare.Lessons.MAUI.Views;
 using Component.Telecare.Lessons.Models;
+using Component.Telecare.Lessons.Services.Interfaces;
 using Component.Telecare.Lessons.ViewModels;
 using DRALADEX.Maui.Tests;
 using Telecare.Tests;
@@ -69,6 +70,32 @@ public class LessonsTests(StartedApp app)
         });
 
         await TelecareSteps.BackHomeAsync(app);
+    }
+
+    [Fact]
+    public async Task Offline_WithNoLessonsStored_ThePageOpensEmptyWithNoProgress()
+    {
+        await TelecareSteps.ConnectAsync(app);
+        var stored = TelecareSteps.Resolve<IHearingLessonDetailLocalDataManager>();
+        var kept = await stored.Get();
+        await stored.Set(new List<HearingLessonDetail>());
+        try
+        {
+            await TelecareSteps.OfflineAsync(async () =>
+            {
+                await app.Platform.NavigateAsync(NavigationPaths.HearingLessons);
+                var lessons = (HearingLessonsViewModel)(await app.WaitForPageAsync<HearingLessonsPage>()).BindingContext;
+
+                await StartedApp.WaitAsync(() => Task.FromResult(lessons.CircularProgressChartViewModel.ChartLineSize > 0));
+                Assert.Empty(lessons.CurrentHearingLessons);
+                Assert.Equal(0f, lessons.CircularProgressChartViewModel.CurrentProgress);
+            });
+        }
+        finally
+        {
+            await stored.Set(kept);
+            await TelecareSteps.BackHomeAsync(app);
+        }
     }
 
     [Fact]

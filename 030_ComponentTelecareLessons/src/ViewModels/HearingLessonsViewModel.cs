@@ -187,24 +187,30 @@ namespace Component.Telecare.Lessons.ViewModels
 
         private async Task UpdateHearingLessons()
         {
-            // The loader is shown before the fetch and hidden after the progress chart is drawn.
+            // The loader is shown before the fetch and hidden once the update ends, even on failure.
             await ShowLoader(_localizationService.GetLocalizedString(LocalizationKeys.HearingLessonsGetLessonsAlert));
             
-            await GetHearingLessons();
-            // Relies on exactly one selected tab; First throws if none is.
-            FilterLessonsByGroup(HearingLessonGroups.First(x => x.IsSelected).GroupType);
-            SetGroupHeader(HearingLessonGroups.First(x => x.IsSelected).GroupType);
-            DrawProgressBar(CalculateLessonProgress());
-            await HideLoader();
+            try
+            {
+                await GetHearingLessons();
+                // Relies on exactly one selected tab; First throws if none is.
+                FilterLessonsByGroup(HearingLessonGroups.First(x => x.IsSelected).GroupType);
+                SetGroupHeader(HearingLessonGroups.First(x => x.IsSelected).GroupType);
+                DrawProgressBar(CalculateLessonProgress());
+            }
+            finally
+            {
+                await HideLoader();
+            }
         }
 
         private void SetGroupHeader(GroupType groupType)
         {
-            // First throws InvalidOperationException when no lesson has this category, including
-            // when the list is empty.
+            // The header is null when no lesson has this category, including when the list is
+            // empty.
             CurrentHearingLessonGroup = _allHearingLessons
-                .First(x => x.LessonCategory.CategoryName.Equals(groupType))
-                .LessonCategory;
+                .FirstOrDefault(x => x.LessonCategory.CategoryName.Equals(groupType))
+                ?.LessonCategory;
         }
         
         private void FilterLessonsByGroup(GroupType groupType)
@@ -299,8 +305,8 @@ namespace Component.Telecare.Lessons.ViewModels
         {
             // Percentage of rated lessons, rounded by Convert.ToInt32 to the nearest even integer
             // on a tie: 3 of 8 rated gives 37.5 and shows 38, 1 of 8 gives 12.5 and shows 12. With
-            // no lessons the division is 0/0, NaN, and Convert.ToInt32 throws OverflowException.
-            return Convert.ToInt32((double)_allHearingLessons.Count(x => x.IsRated) / _allHearingLessons.Count * 100);
+            // no lessons the progress is 0.
+            return _allHearingLessons.Count == 0 ? 0 : Convert.ToInt32((double)_allHearingLessons.Count(x => x.IsRated) / _allHearingLessons.Count * 100);
         }
         
         private async Task ShowErrorDialog(ErrorMessageMapping errorMessageMapping)
