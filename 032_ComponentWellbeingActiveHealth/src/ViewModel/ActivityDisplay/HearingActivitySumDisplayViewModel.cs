@@ -37,6 +37,7 @@ public class HearingActivitySumDisplayViewModel : TimeActivitySumDisplayViewMode
         ShouldShowTotalMinutes = false;
         ShouldShowHoursAndMinutes = false;
         TotalHours = _formatedHours;
+        OnPropertyChanged(nameof(ActivityAsString));
     }
 
     public override void UpdateForOverview(TimeSpan activity)
@@ -52,6 +53,7 @@ public class HearingActivitySumDisplayViewModel : TimeActivitySumDisplayViewMode
         ShouldShowTotalHours = false;
         ShouldShowTotalMinutes = false;
         ShouldShowHoursAndMinutes = true;
+        OnPropertyChanged(nameof(ActivityAsString));
     }
 
     /// <summary>
