@@ -32,6 +32,7 @@ namespace Component.Wellbeing.ActiveHealth.ViewModel
         private ConfigurationKey<bool> _goalEnabledConfigurationKey;
         private bool _isGoalEnabled;
         private bool _isGoalVisible;
+        private bool _isGoalVisibleRequested;
         private TileProgressChartViewModel _tileProgressChartViewModel;
         private ActivitySumDisplayViewModel<T> _activitySumDisplayViewModel;
         private ActivitySumDisplayViewModel<T> _activityTargetDisplayViewModel;
@@ -103,6 +104,7 @@ namespace Component.Wellbeing.ActiveHealth.ViewModel
             IsGoalEnabled = await _configurationService.GetConfiguration(_goalEnabledConfigurationKey);
             // The goal is shown only when it is enabled in configuration and the caller also asks
             // for it.
+            _isGoalVisibleRequested = isGoalVisible;
             IsGoalVisible = IsGoalEnabled && isGoalVisible;
             ActivityDisplayViewModel = activitySumDisplayViewModel;
             ActivityTargetDisplayViewModel = activityTargetDisplayViewModel;
@@ -134,6 +136,8 @@ namespace Component.Wellbeing.ActiveHealth.ViewModel
             if (_goalEnabledConfigurationKey is not null && e.TryGetValue(_goalEnabledConfigurationKey, out var isGoalEnabled))
             {
                 IsGoalEnabled = isGoalEnabled;
+                IsGoalVisible = isGoalEnabled && _isGoalVisibleRequested;
+                UiThreadService.ExecuteOnUiThread(() => { UpdateDailyProgress(_currentDailyActivity, _foregroundColor); });
             }
 
             // A goal change redraws using the last activity and colour passed to Update; before
