@@ -95,9 +95,9 @@ public class StepCounterMenuTileViewModel : MenuTileViewModel
         }
 
         // StepCount is converted to int for the int progress view model; Convert.ToInt32 rounds
-        // fractional values and throws OverflowException above int.MaxValue. The daily steps
-        // record is read without a null check.
-        var stepCount = Convert.ToInt32(wellbeingData.ForActualPeriod(ActualPeriod.Daily, Activity.Steps).StepCount);
+        // fractional values and throws OverflowException above int.MaxValue. A missing daily steps
+        // record counts as zero steps.
+        var stepCount = Convert.ToInt32(wellbeingData.ForActualPeriod(ActualPeriod.Daily, Activity.Steps)?.StepCount ?? 0);
         await DailyProgressViewModel.Update(stepCount, _progressBarForegroundColor);
     }
 }
