@@ -2,7 +2,10 @@ using Component.Contracts;
 using Component.Contracts.Models;
 using Component.Wellbeing.ActiveHealth.Helper;
 using Component.Wellbeing.ActiveHealth.ViewModel;
+using Component.Wellbeing.ActiveHealth.ViewModel.PhysicalActivity;
+using System.Collections.ObjectModel;
 using Component.Wellbeing.Contracts.Models;
+using Microcharts;
 using DRALADEX.Maui.Tests;
 using DRALADEX.Maui.Views.Home;
 using RENBEVIA.Foundation.Locator.Basic;
@@ -62,5 +65,25 @@ public class ActiveHealthTests(StartedApp app) : IAsyncLifetime
         goal.Update(TodaysSteps(4000));
 
         Assert.Equal(0, goal.CircularProgressChartViewModel.CurrentProgress);
+    }
+
+    [Fact]
+    public void PhysicalActivityBarOfMoreThanADayIsLabelledInTotalHours()
+    {
+        var month = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+        var history = Resolve<PhysicalActivityHistoryContentViewModel>();
+        history.Initialize(ActiveHealthCategory.PhysicalActivity);
+        Dictionary<string, ObservableCollection<ChartEntry>> entries = null;
+
+        history.Update(new WellbeingData([], new[]
+        {
+            new HistoricActivity
+            {
+                HistoricPeriod = HistoricPeriod.LastTwelveMonths, Activity = Activity.ModerateActivity,
+                ActivityRecord = new() { Duration = TimeSpan.FromHours(25.5), PeriodStart = month, PeriodEnd = month.AddMonths(1) }
+            },
+        }), chart => entries = chart, HistoricPeriod.LastTwelveMonths);
+
+        Assert.Equal("25:30 h", entries[HistoryContentViewModel.PrimaryEntriesKey][0].ValueLabel);
     }
 }

@@ -125,7 +125,7 @@ namespace Component.Wellbeing.ActiveHealth.ViewModel.PhysicalActivity
                 TextColor = isHighlightedEntry ? _themeProvider.ActiveColorMapping.History_Graph_Highlighted_LabelTextColor.ToSKColor() : _themeProvider.ActiveColorMapping.History_Graph_LabelTextColor.ToSKColor(),
                 ValueLabel = string.Join(" ", new List<string>
                 {
-                    (activityRecord.Duration).ToString("h\\:mm", CultureInfo.InvariantCulture),
+                    string.Format(CultureInfo.InvariantCulture, "{0}:{1:00}", (int)activityRecord.Duration.TotalHours, activityRecord.Duration.Minutes),
                     "h"
                 }),
                 Label = GenerateXAxisLabelForHistoryEntry(activityRecord, CurrentHistorySelection),
