@@ -173,9 +173,9 @@ namespace Component.Wellbeing.ActiveHealth.ViewModel.Settings
         
         public bool HasValues()
         {
-            return !string.IsNullOrEmpty(DisplayHeightInCm)
-                   && !string.IsNullOrEmpty(DisplayHeightInFeet)
-                   && !string.IsNullOrEmpty(DisplayHeightInInches);
+            return IsParsable(DisplayHeightInCm, CultureInfo.CurrentUICulture)
+                   && IsParsable(DisplayHeightInFeet, CultureInfo.CurrentCulture)
+                   && IsParsable(DisplayHeightInInches, CultureInfo.CurrentCulture);
         }
 
         /// <summary>
@@ -209,10 +209,13 @@ namespace Component.Wellbeing.ActiveHealth.ViewModel.Settings
         /// </summary>
         private double ParseCurrentInputInFeetAndInches(string feetInput, string inchesInput) 
             => Math.Round(double.Parse(feetInput)) * InchesInOneFoot + double.Parse(inchesInput);
+
+        private static bool IsParsable(string input, IFormatProvider provider)
+            => double.TryParse(input, NumberStyles.Float | NumberStyles.AllowThousands, provider, out _);
         
         private void SetHeightInCm()
         {
-            if (string.IsNullOrEmpty(DisplayHeightInCm))
+            if (!IsParsable(DisplayHeightInCm, CultureInfo.CurrentUICulture))
             {
                 return;
             }
@@ -225,7 +228,7 @@ namespace Component.Wellbeing.ActiveHealth.ViewModel.Settings
 
         private void SetHeightInFeetAndInches()
         {
-            if (string.IsNullOrEmpty(DisplayHeightInFeet) || string.IsNullOrEmpty(DisplayHeightInInches))
+            if (!IsParsable(DisplayHeightInFeet, CultureInfo.CurrentCulture) || !IsParsable(DisplayHeightInInches, CultureInfo.CurrentCulture))
             {
                 return;
             }
