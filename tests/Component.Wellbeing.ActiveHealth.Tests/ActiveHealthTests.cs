@@ -3,6 +3,7 @@ using Component.Contracts.Models;
 using Component.Wellbeing.ActiveHealth.Helper;
 using Component.Wellbeing.ActiveHealth.ViewModel;
 using Component.Wellbeing.ActiveHealth.ViewModel.PhysicalActivity;
+using Component.Wellbeing.ActiveHealth.ViewModel.Settings;
 using System.Collections.ObjectModel;
 using Component.Wellbeing.Contracts.Models;
 using Microcharts;
@@ -65,6 +66,20 @@ public class ActiveHealthTests(StartedApp app) : IAsyncLifetime
         goal.Update(TodaysSteps(4000));
 
         Assert.Equal(0, goal.CircularProgressChartViewModel.CurrentProgress);
+    }
+
+    [Fact]
+    public void WeightThatIsNoNumberDoesNotThrowAndCannotBeSaved()
+    {
+        var weight = Resolve<WeightSettingsViewModel>();
+        weight.DisplayWeightInKg = "80";
+        weight.WeightInKgUnfocusedCommand.Execute(null);
+        Assert.True(weight.HasValues());
+
+        weight.DisplayWeightInKg = "8a";
+        weight.WeightInKgUnfocusedCommand.Execute(null);
+
+        Assert.False(weight.HasValues());
     }
 
     [Fact]

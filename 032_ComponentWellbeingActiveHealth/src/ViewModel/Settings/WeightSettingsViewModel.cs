@@ -157,8 +157,8 @@ namespace Component.Wellbeing.ActiveHealth.ViewModel.Settings
 
         public bool HasValues()
         {
-            return !string.IsNullOrEmpty(DisplayWeightInKg)
-                   && !string.IsNullOrEmpty(DisplayWeightInLbs);
+            return !double.IsNaN(ParseCurrentInput(DisplayWeightInKg))
+                   && !double.IsNaN(ParseCurrentInput(DisplayWeightInLbs));
         }
 
         public async Task Reset()
@@ -183,6 +183,10 @@ namespace Component.Wellbeing.ActiveHealth.ViewModel.Settings
             }
             
             var weightInKg = ParseCurrentInput(DisplayWeightInKg);
+            if (double.IsNaN(weightInKg))
+            {
+                return;
+            }
             SetDisplayInKg(weightInKg);
             // Each display update may raise WeightChangedEvent, so one unfocus can raise it twice.
             SetDisplayInLbs(ConvertFromKgToPounds(weightInKg));
@@ -196,6 +200,10 @@ namespace Component.Wellbeing.ActiveHealth.ViewModel.Settings
             }
             
             var weightInLbs = ParseCurrentInput(DisplayWeightInLbs);
+            if (double.IsNaN(weightInLbs))
+            {
+                return;
+            }
             SetDisplayInLbs(weightInLbs);
             // 154 lbs / 2.205 = 69.84, rounded to 70 kg; repeated conversions can drift by a unit.
             SetDisplayInKg(ConvertFromPoundsToKg(weightInLbs));
@@ -209,10 +217,12 @@ namespace Component.Wellbeing.ActiveHealth.ViewModel.Settings
 
         /// <summary>
         /// Values are rounded to whole units, so decimals typed by the user are dropped before
-        /// storing.
+        /// storing. Text that is not a number gives NaN.
         /// </summary>
         private double ParseCurrentInput(string input) 
-            => Math.Round(double.Parse(input, CultureInfo.CurrentUICulture));
+            => double.TryParse(input, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentUICulture, out var value)
+                ? Math.Round(value)
+                : double.NaN;
 
         private static double ConvertFromPoundsToKg(double weightValueInPounds)
             => Math.Round(weightValueInPounds / KilogramToPoundConversionFactor);
