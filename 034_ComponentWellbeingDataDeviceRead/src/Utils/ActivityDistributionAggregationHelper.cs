@@ -37,8 +37,8 @@ namespace Component.Wellbeing.Data.DeviceReadout.Utils
 
             // With no packages both step bounds fall back to 0 rather than throwing from Min or
             // Max on an empty sequence.
-            activityInfo.MinStepCount = (uint)(allFitPacketPackagesDto.Any() ? (int)allFitPacketPackagesDto.Min(pkg => pkg.StepCounter) : 0);
-            activityInfo.MaxStepCount = (uint)(allFitPacketPackagesDto.Any() ? (int)allFitPacketPackagesDto.Max(pkg => pkg.StepCounter) : 0);
+            activityInfo.MinStepCount = (uint)(allFitPacketPackagesDto.Any() ? (int)allFitPacketPackagesDto.Min(pkg => pkg.StepCounter).GetValueOrDefault() : 0);
+            activityInfo.MaxStepCount = (uint)(allFitPacketPackagesDto.Any() ? (int)allFitPacketPackagesDto.Max(pkg => pkg.StepCounter).GetValueOrDefault() : 0);
 
             activityInfo.MinOtc = filteredPackets.Any() ? filteredPackets.Min(p => p.OperationTime) : 0;
             activityInfo.MaxOtc = filteredPackets.Any() ? filteredPackets.Max(p => p.OperationTime) : 0;
@@ -67,8 +67,8 @@ namespace Component.Wellbeing.Data.DeviceReadout.Utils
                     { MobilityClass.Sports, NewActivityForMobilityClass(filteredPackages, MobilityClass.Sports) },
                     { MobilityClass.StrenuousSports, NewActivityForMobilityClass(filteredPackages, MobilityClass.StrenuousSports) }
                 },
-                MinStepCount = (filteredPackages.Any() ? filteredPackages.Min(pkg => pkg.StepCounter) : 0).Value,
-                MaxStepCount = (filteredPackages.Any() ? filteredPackages.Max(pkg => pkg.StepCounter) : 0).Value,
+                MinStepCount = (filteredPackages.Any() ? filteredPackages.Min(pkg => pkg.StepCounter) : 0).GetValueOrDefault(),
+                MaxStepCount = (filteredPackages.Any() ? filteredPackages.Max(pkg => pkg.StepCounter) : 0).GetValueOrDefault(),
                 MinOtc = filteredPackages.Any() ? filteredPackages.Min(p => p.OperationTimeCounter) : 0,
                 MaxOtc = filteredPackages.Any() ? filteredPackages.Max(p => p.OperationTimeCounter) : 0,
                 EarliestFetchTime = filteredPackages.Any() ? filteredPackages.Min(p => p.FetchTime) : DateTime.MinValue
