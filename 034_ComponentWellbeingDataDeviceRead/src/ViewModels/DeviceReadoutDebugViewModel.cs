@@ -132,10 +132,20 @@ public class DeviceReadoutDebugViewModel : INotifyPropertyChanged
         }
 
         IsRefreshing = true;
-        await ReadFetchingConfig();
-        await ReadLongTermData();
-        await ReadDataLoggingResetTimestamp();
-        IsRefreshing = false;
+        try
+        {
+            await ReadFetchingConfig();
+            await ReadLongTermData();
+            await ReadDataLoggingResetTimestamp();
+        }
+        catch (Exception)
+        {
+            // A failed read leaves the shown values as they were.
+        }
+        finally
+        {
+            IsRefreshing = false;
+        }
     }
 
     private async Task ReadFetchingConfig()
