@@ -51,7 +51,8 @@ namespace Component.Wellbeing.Data.Processing.Utils
         
         private static string CreateCsvFromObject(object obj)
         {
-            var values = string.Join(",", obj.GetType().GetProperties().Select(p => p.GetValue(obj) != null ? GetPropertyString(p.GetValue(obj)) : "null"));
+            var values = string.Join(",", obj.GetType().GetProperties().Select(p => p.GetValue(obj) != null ? GetPropertyString(p.GetValue(obj))
+                : p.Name != "ActivityRecord" ? "null" : string.Join(",", typeof(ActivityRecord).GetProperties().Select(_ => "null"))));
             
             return values;
         }
