@@ -134,12 +134,15 @@ public class FitbitPackageViewModel : INotifyPropertyChanged
         File.WriteAllText(fitbitPackagesFile, csvExport.CreateCsvData(await GetFitbitPackages()));
 
         // Update mode opens an existing archive or creates a new one. CreateEntryFromFile adds
-        // entries without replacing any, so each export adds another entry under the same three
-        // names.
+        // entries without replacing any, so an existing entry under the same name is deleted
+        // first.
         using (var archive = ZipFile.Open(Path.Combine(StoragePath, WellbeingDataArchiveFileName), ZipArchiveMode.Update))
         {
+            archive.GetEntry(ActualActivitiesFileName)?.Delete();
             archive.CreateEntryFromFile(actualActivitiesFile, ActualActivitiesFileName);
+            archive.GetEntry(HistoricActivitiesFileName)?.Delete();
             archive.CreateEntryFromFile(historicActivitiesFile, HistoricActivitiesFileName);
+            archive.GetEntry(FitbitPackagesFileName)?.Delete();
             archive.CreateEntryFromFile(fitbitPackagesFile, FitbitPackagesFileName);
         }
 
