@@ -39,6 +39,26 @@ public class GattRequestTests
     /// <summary>
     /// Where a hearing aid would answer: grants a session and acknowledges each programming request.
     /// </summary>
+    [Fact]
+    public async Task SessionClosedByTheDevice_AfterAClosingWithoutSession_IsReopened()
+    {
+        var device = new Device();
+        var argsFactory = new FapiAccessoryArgsFactory(new FapiAccessoryProvider(new CommHiAnalyzer()),
+            new EcdsaCalculation(), new DiffieHellmanCalculation(), new HmacCalculation());
+        var client = new FapiCommunicationFactory(argsFactory, new FapiSettingViewerFactory(null, new FapiErrorCodeParser()))
+            .CreateGattClient(device, [1, 2, 3, 4]);
+        var counter = new TaskCompletionSource<int>();
+        client.TransactionCounterChanged += (_, e) => counter.TrySetResult(e.TransactionCounter);
+
+        Assert.True(await client.CloseConnectionAsync(default));
+        Assert.True(await client.OpenSessionAsync(default));
+        device.Notify([(byte)ResponseCode.SessionClosed, Device.Token]);
+
+        // The reopen's first programming request (protocol version) is answered with the device's counter.
+        Assert.Equal(0x1234, await counter.Task.WaitAsync(TimeSpan.FromSeconds(5)));
+        Assert.Equal([(byte)RequestCode.CreateSession, 0, 0, 0, 1, 2, 3, 4], device.Received[1]);
+    }
+
     private sealed class Device : IFapiMessenger
     {
         public const byte Token = 0x2A;
@@ -74,5 +94,10 @@ public class GattRequestTests
         }
 
         public Task<bool> StopUpdatesAsync(EventHandler<byte[]> handler, CancellationToken cancellationToken) => Task.FromResult(true);
+
+        /// <summary>
+        /// The device reports on its own, unasked.
+        /// </summary>
+        public void Notify(byte[] response) => _answer(this, response);
     }
 }

@@ -103,6 +103,10 @@ namespace FapiProtocol.Core.Internals
                 Log.Exception(e, null, 0, _fapiMessenger?.ToString() + $" [{_randomIdentifier}]");
                 return false;
             }
+            finally
+            {
+                _sessionClosedRequested = false;
+            }
 
         }
 
@@ -338,10 +342,10 @@ namespace FapiProtocol.Core.Internals
             }
             finally
             {
-                ReleaseFapiSemaphore(nameof(SendRequestAsync));
                 // A fresh completion source for the next request, because a completed one would
                 // hand back this reply again.
                 _responseTcs = new TaskCompletionSource<byte[]?>();
+                ReleaseFapiSemaphore(nameof(SendRequestAsync));
             }
         }
 
@@ -755,7 +759,9 @@ namespace FapiProtocol.Core.Internals
 
                 // Created before sending, so a start reply that arrives during the send is not
                 // lost. It is also tied to the token, so cancellation ends the wait.
-                _sessionStartTcs = new TaskCompletionSource<bool>(cancellationToken);
+                var sessionStartTcs = new TaskCompletionSource<bool>(cancellationToken);
+                _sessionStartTcs = sessionStartTcs;
+                using var cancellationRegistration = cancellationToken.Register(() => sessionStartTcs.TrySetCanceled());
                 var result = await SendFapiRequestAsync(GetInitializeSessionRequest(), responseLength, cancellationToken) != null;
                 Log.Message($"[{_randomIdentifier}] {(result ? "Session Open request was successful." : "Session Open request failed.")}",
                     _fapiMessenger.ToString());
