@@ -14,6 +14,7 @@ namespace DryIoc
         private readonly Dictionary<Type, List<Registration>> _services = new Dictionary<Type, List<Registration>>();
         private readonly Dictionary<Type, List<Registration>> _decorators = new Dictionary<Type, List<Registration>>();
         private readonly List<IDisposable> _createdSingletons = new List<IDisposable>();
+        private readonly Container _parent;
 
         /// <summary>
         /// Creates a container with the default rules.
@@ -39,8 +40,37 @@ namespace DryIoc
             Rules = rules;
         }
 
+        private Container(Rules rules, Container parent)
+            : this(rules)
+        {
+            _parent = parent;
+        }
+
         /// <inheritdoc />
         public Rules Rules { get; }
+
+        /// <summary>
+        /// A container that starts with this one's registrations; what it registers stays its own, and
+        /// it disposes only the singletons that its own registrations created.
+        /// </summary>
+        public IContainer CreateChild()
+        {
+            var child = new Container(Rules, this);
+            lock (_services)
+            {
+                foreach (var (serviceType, registrations) in _services)
+                {
+                    child._services[serviceType] = registrations.ToList();
+                }
+
+                foreach (var (serviceType, registrations) in _decorators)
+                {
+                    child._decorators[serviceType] = registrations.ToList();
+                }
+            }
+
+            return child;
+        }
 
         /// <inheritdoc />
         public void Register(Type serviceType, Type implementationType, Reuse reuse = null, Setup setup = null, IfAlreadyRegistered? ifAlreadyRegistered = null)
@@ -226,7 +256,7 @@ namespace DryIoc
                 () => registration.Factory is not null
                     ? registration.Factory(this)
                     : Construct(CloseOver(registration.ImplementationType, serviceType), args, null, null),
-                KeepForDisposal);
+                DisposalKeeperOf(registration));
 
             foreach (var decorator in FindRegistrations(_decorators, serviceType))
             {
@@ -234,7 +264,7 @@ namespace DryIoc
                 instance = decorator.GetOrCreate(
                     serviceType,
                     () => Construct(CloseOver(decorator.ImplementationType, serviceType), args, serviceType, inner),
-                    KeepForDisposal);
+                    DisposalKeeperOf(decorator));
             }
 
             return instance;
@@ -248,6 +278,17 @@ namespace DryIoc
                 {
                     _createdSingletons.Add(disposable);
                 }
+            }
+        }
+
+        private Action<object> DisposalKeeperOf(Registration registration) =>
+            _parent is not null && _parent.Owns(registration) ? _parent.DisposalKeeperOf(registration) : KeepForDisposal;
+
+        private bool Owns(Registration registration)
+        {
+            lock (_services)
+            {
+                return _services.Values.Concat(_decorators.Values).Any(registrations => registrations.Contains(registration));
             }
         }
 

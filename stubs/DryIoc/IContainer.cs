@@ -10,5 +10,10 @@ namespace DryIoc
         /// Rules the container follows.
         /// </summary>
         Rules Rules { get; }
+
+        /// <summary>
+        /// A container that starts with this one's registrations and keeps its own apart.
+        /// </summary>
+        IContainer CreateChild();
     }
 }

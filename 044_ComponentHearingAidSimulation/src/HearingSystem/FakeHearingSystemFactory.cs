@@ -70,7 +70,7 @@ internal class FakeHearingSystemFactory : IFakeHearingSystemFactory
 
         foreach (var hearingSystemEntity in allHearingSystemEntities)
         {
-            hearingSystems.Add(new FakeBleHearingSystem(_baseContainer, hearingSystemEntity));
+            hearingSystems.Add(new FakeBleHearingSystem(_baseContainer.CreateChild(), hearingSystemEntity));
         }
 
         return hearingSystems;
