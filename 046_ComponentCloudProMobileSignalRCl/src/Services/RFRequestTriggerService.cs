@@ -23,6 +23,7 @@ namespace Component.CloudProMobile.SignalRClient.Services
         private Action<RemoteFittingRequest> _onRequestRemoteFitting;
         private IHubConnectionWrapper _hubConnection;
         private IHubProxy _hubProxy;
+        private IDisposable _requestSubscription;
         private string _cxxIdentifier;
 
         public RFRequestTriggerService(
@@ -82,10 +83,12 @@ namespace Component.CloudProMobile.SignalRClient.Services
         {
             LogAndPopulate(LogLevel.Information, $"{LogStateChange}{System.Text.Json.JsonSerializer.Serialize(stateChange)}");
 
-            // The handler is registered on every transition to Connected, including reconnects.
+            // The handler is registered on every transition to Connected, including reconnects,
+            // replacing the one registered before.
             if (stateChange.NewState == ConnectionState.Connected && _onRequestRemoteFitting != null)
             {
-                _hubProxy.On("RequestRemoteFitting", _onRequestRemoteFitting);
+                _requestSubscription?.Dispose();
+                _requestSubscription = _hubProxy.On("RequestRemoteFitting", _onRequestRemoteFitting);
 
                 // With a non-empty identifier, the callback is also invoked once with null on each
                 // connect. Callbacks must accept a null request.
