@@ -26,9 +26,8 @@ public class UpdateInfoService : Java.Lang.Object, IUpdateInfoService, IOnSucces
         // Each call replaces _tcs, so overlapping calls leave the earlier task incomplete.
         _tcs = new TaskCompletionSource<bool>();
         var manager = AppUpdateManagerFactory.Create(RTApplication.AppContext);
-        // Only a success listener is attached, so a failed lookup never completes the returned
-        // task.
-        manager.GetAppUpdateInfo().AddOnSuccessListener(this);
+        // A failed lookup completes the returned task with false.
+        manager.GetAppUpdateInfo().AddOnSuccessListener(this).AddOnFailureListener(new FailureListener(_logger, _tcs));
         return _tcs.Task;
     }
 
@@ -50,6 +49,24 @@ public class UpdateInfoService : Java.Lang.Object, IUpdateInfoService, IOnSucces
             var canUpdate = updateAvailability.Equals(UpdateAvailability.UpdateAvailable);
             _logger.LogInformation($"{_logTag}: UpdateAvailability- {canUpdate}");
             _tcs.SetResult(canUpdate);
+        }
+    }
+
+    private sealed class FailureListener : Java.Lang.Object, IOnFailureListener
+    {
+        readonly ILogger _logger;
+        readonly TaskCompletionSource<bool> _tcs;
+
+        public FailureListener(ILogger logger, TaskCompletionSource<bool> tcs)
+        {
+            _logger = logger;
+            _tcs = tcs;
+        }
+
+        public void OnFailure(Java.Lang.Exception e)
+        {
+            _logger.LogInformation($"{_logTag}: OnFailure, failed to check app update availability: {e?.Message}");
+            _tcs.TrySetResult(false);
         }
     }
 }

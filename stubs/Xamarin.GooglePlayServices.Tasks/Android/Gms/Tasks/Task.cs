@@ -26,5 +26,10 @@ namespace Android.Gms.Tasks
         /// Calls the listener with the result once the operation has succeeded; at once if it has.
         /// </summary>
         public abstract Task AddOnSuccessListener(IOnSuccessListener listener);
+
+        /// <summary>
+        /// Calls the listener with the exception once the operation has failed; at once if it has.
+        /// </summary>
+        public abstract Task AddOnFailureListener(IOnFailureListener listener);
     }
 }

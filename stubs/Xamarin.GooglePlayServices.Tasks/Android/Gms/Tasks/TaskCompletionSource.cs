@@ -35,6 +35,7 @@ namespace Android.Gms.Tasks
         {
             private readonly List<IOnCompleteListener> _completeListeners = new();
             private readonly List<IOnSuccessListener> _successListeners = new();
+            private readonly List<IOnFailureListener> _failureListeners = new();
             private readonly object _lock = new();
             private bool _isComplete;
             private Java.Lang.Object _result;
@@ -112,10 +113,31 @@ namespace Android.Gms.Tasks
                 return this;
             }
 
+            public override Task AddOnFailureListener(IOnFailureListener listener)
+            {
+                lock (_lock)
+                {
+                    if (!_isComplete)
+                    {
+                        _failureListeners.Add(listener);
+                        return this;
+                    }
+
+                    if (_exception == null)
+                    {
+                        return this;
+                    }
+                }
+
+                listener.OnFailure(AsJavaException(_exception));
+                return this;
+            }
+
             public void Complete(Java.Lang.Object result, Exception exception)
             {
                 List<IOnCompleteListener> completeListeners;
                 List<IOnSuccessListener> successListeners;
+                List<IOnFailureListener> failureListeners;
                 lock (_lock)
                 {
                     if (_isComplete)
@@ -128,8 +150,10 @@ namespace Android.Gms.Tasks
                     _exception = exception;
                     completeListeners = _completeListeners.ToList();
                     successListeners = exception == null ? _successListeners.ToList() : new List<IOnSuccessListener>();
+                    failureListeners = exception != null ? _failureListeners.ToList() : new List<IOnFailureListener>();
                     _completeListeners.Clear();
                     _successListeners.Clear();
+                    _failureListeners.Clear();
                 }
 
                 foreach (var listener in successListeners)
@@ -137,11 +161,19 @@ namespace Android.Gms.Tasks
                     listener.OnSuccess(result);
                 }
 
+                foreach (var listener in failureListeners)
+                {
+                    listener.OnFailure(AsJavaException(exception));
+                }
+
                 foreach (var listener in completeListeners)
                 {
                     listener.OnComplete(this);
                 }
             }
+
+            private static Java.Lang.Exception AsJavaException(Exception exception) =>
+                exception as Java.Lang.Exception ?? new Java.Lang.Exception(exception.Message);
         }
     }
 }
