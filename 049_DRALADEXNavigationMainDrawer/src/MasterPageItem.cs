@@ -21,6 +21,7 @@ namespace DRALADEX.Navigation.MainDrawer
         /// Starts empty so a new item shows no badge.
         /// </summary>
         private string _BadgeText = string.Empty;
+        private bool _badgeVisible;
         private Color _badgeBackgroundColor = Colors.White;
         private Color _badgeForegroundColor = Color.FromArgb("#FFD60925");
 
@@ -107,6 +108,7 @@ namespace DRALADEX.Navigation.MainDrawer
             set
             {
                 SetProperty(ref _BadgeText, value, nameof(BadgeText));
+                SetProperty(ref _badgeVisible, BadgeVisible, nameof(BadgeVisible));
             }
         }
 
