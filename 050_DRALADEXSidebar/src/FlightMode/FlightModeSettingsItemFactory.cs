@@ -168,8 +168,16 @@ public class FlightModeSettingsItemFactory : IFlightModeSettingsItemFactory
     {
         if (_itemData is not null)
         {
-            _itemData.SettingsCellSwitch = await _bluetoothSwitchStateManager.GetCurrentBluetoothState();
+            var currentState = await _bluetoothSwitchStateManager.GetCurrentBluetoothState();
+            if (_itemData.SettingsCellSwitch != currentState)
+            {
+                _itemData.SettingsCellSwitch = currentState;
+                return;
+            }
         }
+
+        // No property change follows, so the flag is cleared here.
+        _bluetoothStateChanged = false;
     }
 
 }
