@@ -64,7 +64,7 @@ public class SidebarTests(StartedApp app)
     }
 
     [Fact]
-    public async Task CallControlPage_OnIos_ItsTogglesWriteBothFakeSides_AndTheSoundFeedbackTheRightSide()
+    public async Task CallControlPage_OnIos_ItsTogglesWriteBothFakeSides_AndTheSoundFeedbackTheMasterSide_WhichThePageReadsBack()
     {
         await app.WaitForPageAsync<HomePage>();
         await UseCallControlOnIosAsync();
@@ -83,7 +83,8 @@ public class SidebarTests(StartedApp app)
             await viewModel.SoundFeedbackToggledCommand.ExecuteAsync(null);
 
             Assert.Equal($"{(int)CallControlSupport.Yes},{(int)CallControlSupport.Yes}", await FakeRowsAsync("SELECT CallControl FROM CallControlEntity ORDER BY Side"));
-            Assert.Equal((false, true), (await HearingSystem.CallControlIndicator().IsEnabledAsync(Side.Left), await HearingSystem.CallControlIndicator().IsEnabledAsync(Side.Right)));
+            Assert.Equal((true, false), (await HearingSystem.CallControlIndicator().IsEnabledAsync(Side.Left), await HearingSystem.CallControlIndicator().IsEnabledAsync(Side.Right)));
+            Assert.True(await Resolve<ISoundFeedbackService>().IsEnabledAsync());
         }
         finally
         {

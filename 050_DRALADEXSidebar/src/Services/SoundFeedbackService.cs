@@ -61,7 +61,7 @@ public class SoundFeedbackService : ISoundFeedbackService
     }
 
     /// <summary>
-    /// Unlike the queries, enable and disable always address the right side, not MasterSide.
+    /// Like the queries, enable and disable address the master side, as reported when the call runs.
     /// </summary>
     public async Task<bool> EnableAsync()
     {
@@ -70,10 +70,11 @@ public class SoundFeedbackService : ISoundFeedbackService
 
         // The returned flag is whatever the device call reports; it is logged and passed on
         // unchanged.
+        var side = _hearingSystemProvider.MasterSide;
         var callIndicatorEnabled = await _hearingSystemProvider.BleHearingSystem.CallControlIndicator()
-            .EnableAsync(ReceiverSide.Right);
+            .EnableAsync(side.ToReceiverSide());
         _logger.LogInformation($"{LogHeader}: EnableAsync()," +
-                               $" callIndicatorEnabled: {callIndicatorEnabled} with side {ReceiverSide.Right}");
+                               $" callIndicatorEnabled: {callIndicatorEnabled} with side {side}");
         return callIndicatorEnabled;
     }
 
@@ -82,10 +83,11 @@ public class SoundFeedbackService : ISoundFeedbackService
         if (!BluetoothConnected)
             throw new BluetoothNotConnectedException(ExceptionMsg);
 
+        var side = _hearingSystemProvider.MasterSide;
         var callIndicatorDisabled = await _hearingSystemProvider.BleHearingSystem.CallControlIndicator()
-            .DisableAsync(ReceiverSide.Right);
+            .DisableAsync(side.ToReceiverSide());
         _logger.LogInformation($"{LogHeader}: DisableAsync()," +
-                               $" callIndicatorDisabled: {callIndicatorDisabled} with side {ReceiverSide.Right}");
+                               $" callIndicatorDisabled: {callIndicatorDisabled} with side {side}");
         return callIndicatorDisabled;
     }
 }
