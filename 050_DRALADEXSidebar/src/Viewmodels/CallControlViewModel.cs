@@ -329,6 +329,7 @@ public class CallControlViewModel : ObservableObject, INavigableTo
 
         if (isSuccess)
         {
+            SetTypeOfCallControl(CallControlSupport, CallControlToggle);
             TrackCallControl(Enabled);
             return;
         }
@@ -356,6 +357,7 @@ public class CallControlViewModel : ObservableObject, INavigableTo
 
         if (isSuccess)
         {
+            SetTypeOfCallControl(CallControlSupport, CallControlToggle);
             TrackCallControl(Disabled);
             return;
         }
