@@ -291,6 +291,7 @@ namespace DRALADEX.Sidebar.Viewmodels
             var lowBatteryIntervalCell7 = new SettingsListModel(SettingsCellId.LowBatteryInterval7, SettingsCellType.SelectableTextAndImage, true, lowBatteryIntervalCell7ContentData);
 
             IntervalList = new List<SettingsListModel>() { lowBatteryIntervalCell1, lowBatteryIntervalCell3, lowBatteryIntervalCell5, lowBatteryIntervalCell7 };
+            _selected = BeepInterval.Undefined;
         }
 
         private void OnValueChanged(object sender, LowBatteryBeepIntervalChangedArgs e)
@@ -313,8 +314,8 @@ namespace DRALADEX.Sidebar.Viewmodels
             try
             {
                 // Skips the rewrite when the reported interval matches the one already shown, so
-                // repeated change events or a reload after navigating back leave the list
-                // untouched; _selected starts as Undefined, so the first real read always updates.
+                // repeated change events leave the list untouched; _selected is reset to Undefined
+                // whenever the list is rebuilt, so the first real read always updates.
                 if (interval == _selected)
                 {
                     _logger.LogInformation("{Interval} is already selected - no need to update UI.", interval);
