@@ -124,7 +124,7 @@ public class HearingActivityHistoryContentViewModel : HistoryContentViewModel
             ValueLabel = string.Join(" ",
                 new List<string>
                 {
-                    activityRecord.Duration.ToString(@"h\:mm", CultureInfo.InvariantCulture),
+                    string.Format(CultureInfo.InvariantCulture, "{0}:{1:00}", (int)activityRecord.Duration.TotalHours, activityRecord.Duration.Minutes),
                     "h"
                 }),
             Label = GenerateXAxisLabelForHistoryEntry(activityRecord, CurrentHistorySelection),
