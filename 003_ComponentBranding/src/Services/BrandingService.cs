@@ -32,7 +32,7 @@ namespace Component.Branding.Services
             _logger.LogInformation("Getting BrandInfo");
 
             var activeBrand = await GetActiveBrandAsync();
-            return activeBrand.BrandInfo;
+            return activeBrand?.BrandInfo;
         }
 
         public async Task<System.Drawing.Color> GetColor(string colorName)
@@ -40,7 +40,7 @@ namespace Component.Branding.Services
             _logger.LogInformation("Getting Color for the colorName: {ColorName}", colorName);
 
             var activeBrand = await GetActiveBrandAsync();
-            if (activeBrand.Colors.TryGetValue(colorName, out var color))
+            if (activeBrand != null && activeBrand.Colors.TryGetValue(colorName, out var color))
             {
                 return (System.Drawing.Color)new ThemeColor(color);
             }
@@ -57,7 +57,7 @@ namespace Component.Branding.Services
             var activeBrand = await GetActiveBrandAsync();
             // A switch that is missing reports Unavailable, which differs from one present and set
             // to false.
-            if (!activeBrand.ToggleFeatures.TryGetValue(featureName, out var featureValue))
+            if (activeBrand == null || !activeBrand.ToggleFeatures.TryGetValue(featureName, out var featureValue))
             {
                 _logger.LogInformation("featureName {FeatureName} is unavailable in the repo", featureName);
                 return FeatureStatus.Unavailable;
@@ -74,7 +74,7 @@ namespace Component.Branding.Services
 
             var activeBrand = await GetActiveBrandAsync();
             // MetaData is cast to a string-keyed dictionary of objects before lookup.
-            if (!((IDictionary<string, object>)activeBrand.MetaData).TryGetValue(key, out var value))
+            if (activeBrand == null || !((IDictionary<string, object>)activeBrand.MetaData).TryGetValue(key, out var value))
             {
                 _logger.LogInformation("No meta data is present with the give key {Key}", key);
                 return new Tuple<bool, T>(false, default);
@@ -149,7 +149,7 @@ namespace Component.Branding.Services
         public async Task<IColorPalette> GetColorPalette()
         {
             var activeBrand = await GetActiveBrandAsync();
-            return activeBrand.ColorPalette;
+            return activeBrand?.ColorPalette;
         }
     }
 }
