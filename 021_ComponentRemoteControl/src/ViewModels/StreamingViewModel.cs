@@ -201,7 +201,14 @@ internal class StreamingViewModel : TabViewModel
     private async void OnConnected(object sender, EventArgs e)
     {
         this.IsBluetoothConnected = true;
-        await this.UpdateStreamingSourceAsync();
+        try
+        {
+            await this.UpdateStreamingSourceAsync();
+        }
+        catch (Exception ex)
+        {
+            this.Logger.LogError(ex, "OnConnected failed to read the streaming source.");
+        }
     }
 
     private void OnDisconnected(object sender, EventArgs e)
