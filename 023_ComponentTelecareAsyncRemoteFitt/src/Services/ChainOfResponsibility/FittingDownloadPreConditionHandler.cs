@@ -36,7 +36,7 @@ namespace Component.Telecare.AsyncRemoteFitting.Services.ChainOfResponsibility
 
             // When disabled, later handlers are skipped and no file is downloaded.
             if (!CheckPrecondition)
-                return true;
+                return await (_next?.Handle(preconditionsContext) ?? Task.FromResult(true));
 
             Response<dynamic> response = await _asyncWebClient.GetFittingSettings();
 
