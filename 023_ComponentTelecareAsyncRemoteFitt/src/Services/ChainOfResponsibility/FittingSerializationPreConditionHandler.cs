@@ -33,14 +33,14 @@ public class FittingSerializationPreConditionHandler : IPreconditionHandler
     }
     /// <summary>
     /// Returns false without touching ErrorType when the context is null; when CheckPrecondition is
-    /// false it returns true and does not call the rest of the chain.
+    /// false the check is skipped and the rest of the chain is called.
     /// </summary>
     public async Task<bool> Handle(PreconditionsContext preconditionsContext)
     {
         if (preconditionsContext is null)
             return false;
         if (CheckPrecondition == false)
-            return true;
+            return await (_next?.Handle(preconditionsContext) ?? Task.FromResult(true));
 
         var downloadedFile = preconditionsContext.DownloadedFile;
         var fittingSettingsDto = _fapiRequestDataDeserializer.DeserializeFapiMetaData(downloadedFile);
