@@ -37,7 +37,7 @@ public class HearingAidsConnectionPreconditionHandler : IPreconditionHandler
         if (preconditionsContext is null)
             return Task.FromResult(false);
         if (CheckPrecondition == false)
-            return Task.FromResult(true);
+            return _next?.Handle(preconditionsContext) ?? Task.FromResult(true);
 
         // Starts as true and is ANDed per side, so with zero sides the check passes.
         var isConnected = true;
