@@ -39,7 +39,7 @@ public class SerialNumberPreconditionHandler : IPreconditionHandler
             return false;
 
         if (CheckPrecondition == false)
-            return await Task.FromResult(true);
+            return await (_next?.Handle(preconditionsContext) ?? Task.FromResult(true));
 
         var sessionSerialNumbers = new Dictionary<string, string>();
 
