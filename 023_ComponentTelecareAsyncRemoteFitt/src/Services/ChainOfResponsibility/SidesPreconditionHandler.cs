@@ -36,7 +36,7 @@ public class SidesPreconditionHandler : IPreconditionHandler
             return Task.FromResult(false);
 
         if (CheckPrecondition == false)
-            return Task.FromResult(true);
+            return _next?.Handle(preconditionsContext) ?? Task.FromResult(true);
 
         // The null-conditional covers both a missing hearing system and missing sides. An empty
         // side list still passes.
