@@ -42,7 +42,7 @@ public class TelecareConnectionPreconditionHandler : IPreconditionHandler
         if (preconditionsContext is null)
             return false;
         if (CheckPrecondition == false)
-            return true;
+            return await (_next?.Handle(preconditionsContext) ?? Task.FromResult(true));
 
         var pairingType = _pairingTypeService.GetPairingType();
         // Consent is fetched even when the pairing check alone would already fail.
