@@ -18,7 +18,7 @@ using NotificationManager = Android.App.NotificationManager;
 namespace DRALADEX.Maui.Tests;
 
 /// <summary>
-/// Job 11: the professional's fitting, left on the backend stand-in, reaches the started app's fake
+/// The professional's fitting, left on the backend stand-in, reaches the started app's fake
 /// hearing aids.
 /// </summary>
 [Collection(nameof(StartedApp))]

@@ -4,7 +4,7 @@ using RENBEVIA.Foundation.Locator.Basic;
 namespace DRALADEX.Maui.Tests;
 
 /// <summary>
-/// Job 2: the started app's core services that the other jobs' tests do not reach: timers by scope and
+/// The started app's core services that the other tests do not reach: timers by scope and
 /// a token asked for a scope that has no provider.
 /// </summary>
 [Collection(nameof(StartedApp))]

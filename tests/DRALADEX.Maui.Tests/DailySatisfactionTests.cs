@@ -12,7 +12,7 @@ using RENBEVIA.Foundation.Locator.Basic;
 namespace DRALADEX.Maui.Tests;
 
 /// <summary>
-/// Job 12: the daily satisfaction questionnaire of the started app against the backend stand-in.
+/// The daily satisfaction questionnaire of the started app against the backend stand-in.
 /// </summary>
 [Collection(nameof(StartedApp))]
 public class DailySatisfactionTests(StartedApp app)

@@ -14,7 +14,7 @@ using PermissionStatus = Microsoft.Maui.ApplicationModel.PermissionStatus;
 namespace DRALADEX.Maui.Tests;
 
 /// <summary>
-/// Job 4: the phone's permissions asked through the started app's permission services, the user
+/// The phone's permissions asked through the started app's permission services, the user
 /// answering the system's prompts.
 /// </summary>
 [Collection(nameof(StartedApp))]

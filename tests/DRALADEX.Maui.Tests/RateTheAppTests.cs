@@ -12,7 +12,7 @@ using Xamarin.Google.Android.Play.Core.Review;
 namespace DRALADEX.Maui.Tests;
 
 /// <summary>
-/// Job 24: the user rating request of the started app's debug menu, on the store stand-in.
+/// The user rating request of the started app's debug menu, on the store stand-in.
 /// </summary>
 [Collection(nameof(StartedApp))]
 public class RateTheAppTests(StartedApp app)

@@ -9,7 +9,7 @@ using Component.Telecare.Chat.ViewModels;
 namespace DRALADEX.Maui.Tests;
 
 /// <summary>
-/// Job 10: the chat with the professional in the started app against the backend stand-in.
+/// The chat with the professional in the started app against the backend stand-in.
 /// </summary>
 [Collection(nameof(StartedApp))]
 public class TelecareChatTests(StartedApp app)

@@ -5,7 +5,7 @@ using RENBEVIA.Foundation.Locator.Basic;
 namespace DRALADEX.Maui.Tests;
 
 /// <summary>
-/// Job 9: the Telecare connection of the started app against the backend stand-in.
+/// The Telecare connection of the started app against the backend stand-in.
 /// </summary>
 [Collection(nameof(StartedApp))]
 public class TelecareConnectionTests(StartedApp app)

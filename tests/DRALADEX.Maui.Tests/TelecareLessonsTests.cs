@@ -7,7 +7,7 @@ using Component.Telecare.Lessons.ViewModels;
 namespace DRALADEX.Maui.Tests;
 
 /// <summary>
-/// Job 13: the hearing lessons of the started app against the backend stand-in.
+/// The hearing lessons of the started app against the backend stand-in.
 /// </summary>
 [Collection(nameof(StartedApp))]
 public class TelecareLessonsTests(StartedApp app)

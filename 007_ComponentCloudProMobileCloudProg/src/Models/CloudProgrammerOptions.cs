@@ -21,7 +21,6 @@ public class CloudProgrammerOptions
     public int SignalRHubConnectionTimeout { get; set; } = 8000;
 
     /// <summary>
-    /// IO-500
     /// Gets or sets the Time out value in ms for connection between PC and hearing aid over BT
     /// </summary>
     public int BluetoothConnectionTimeout { get; set; } = 5000;

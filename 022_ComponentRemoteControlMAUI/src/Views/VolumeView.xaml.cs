@@ -42,7 +42,7 @@ public partial class VolumeView : ContentView
         SetSplitMergeSemanticProperties(viewModel.AdjustIndependentlyEnabled);
     }
     
-    // MTAPPS-1043: As a workaround for the fact that the split/merge control doesn't change its semantic description,
+    // As a workaround for the fact that the split/merge control doesn't change its semantic description,
     // manually keep the description in sync with the enabled property.
     private void SetSplitMergeSemanticProperties(bool adjustIndependentlyEnabled)
     {
