@@ -14,8 +14,6 @@ using Component.RemoteControl.Models;
 using Microsoft.Extensions.Logging;
 using RENBEVIA.Foundation.Bluetooth.Abstractions.Models;
 using RENBEVIA.Foundation.Shared.Abstractions.Models;
-using ComponentModel = Component.RemoteControl.Models;
-using ComponentRemoteModel = Component.RemoteControl.Models;
 using Platform = RENBEVIA.Foundation.Shared.Abstractions.Models.Platform;
 
 namespace Component.RemoteControl.ViewModels

@@ -14,7 +14,6 @@ using Component.Contracts.Models;
 using Component.Telecare.Chat.Models;
 using Component.Telecare.Chat.Behaviour;
 using Component.Telecare.Core.Abstractions.Models;
-using DgsConfigurationService = Component.Contracts.IConfigurationService;
 using Newtonsoft.Json;
 
 namespace Component.Telecare.Chat.ViewModels;
@@ -45,7 +44,7 @@ public partial class AudiologistViewModel : ObservableObject, INavigable
     private readonly IChatHistory _chatHistory;
     private readonly IChatLocalDataManager _chatLocalDataManager;
     private readonly IChatRepository _chatRepository;
-    private readonly DgsConfigurationService _configurationService;
+    private readonly IConfigurationService _configurationService;
     private readonly IInternetConnectivityWatchdog _connectivityWatchDog;
     private readonly IDialogService _dialogService;
     private readonly ILocalizationService _localizationService;
@@ -64,7 +63,7 @@ public partial class AudiologistViewModel : ObservableObject, INavigable
         IPlatformNotificationManager platformNotificationManager,
         ILocalizationService localizationService,
         IActivityLoaderService activityLoaderService,
-        DgsConfigurationService configurationService,
+        IConfigurationService configurationService,
         IDialogService dialogService,
         IApplicationLifecycle applicationLifecycle,
         IChatElementFactory chatElementFactory,

@@ -11,7 +11,6 @@ using DRALADEX.Sidebar.Models.Builders;
 using DRALADEX.Sidebar.Models.Utilities;
 using RENBEVIA.Foundation.TaskExtension;
 using RENBEVIA.Plugin.BLE.Abstractions.Contracts;
-using Tasks = System.Threading.Tasks.Task;
 
 namespace DRALADEX.Sidebar.FlightMode;
 
@@ -104,7 +103,7 @@ public class FlightModeSettingsItemFactory : IFlightModeSettingsItemFactory
         }
     }
 
-    private async Tasks OnBluetoothToggleAsync(SettingsItemData itemData)
+    private async Task OnBluetoothToggleAsync(SettingsItemData itemData)
     {
         if (itemData.SettingsCellSwitch)
         {
@@ -139,7 +138,7 @@ public class FlightModeSettingsItemFactory : IFlightModeSettingsItemFactory
         _itemData!.SettingsCellSwitch = await _bluetoothSwitchStateManager.GetCurrentBluetoothState();
         // After 1.5 seconds both flags are cleared, so a flag left set by a write that caused no
         // change cannot block the next real tap.
-        await Tasks.Delay(1500).ContinueWith(_ =>
+        await Task.Delay(1500).ContinueWith(_ =>
         {
             _bluetoothStateChanged = false;
             _isManualToggleChanged = false;
@@ -164,7 +163,7 @@ public class FlightModeSettingsItemFactory : IFlightModeSettingsItemFactory
         _logger.LogInformation($"Bluetooth switch state changed: {bleconnectionState}. Updating item data.");
     }
 
-    private async Tasks UpdateBluetoothSwitchState(bool e)
+    private async Task UpdateBluetoothSwitchState(bool e)
     {
         if (_itemData is not null)
         {
