@@ -28,16 +28,16 @@ internal class ApplyColorService : IApplyColorService
 
         if (brand.Colors.Any())
         {
-            foreach (var maoping in brand.Colors)
+            foreach (var colorMapping in brand.Colors)
             {
-                if (Application.Current.Resources.ContainsKey(maoping.Key))
+                if (Application.Current.Resources.ContainsKey(colorMapping.Key))
                 {
                     // Each value is parsed as an ARGB hex string by Color.FromArgb.
-                    Application.Current.Resources[maoping.Key] = Color.FromArgb(maoping.Value);
+                    Application.Current.Resources[colorMapping.Key] = Color.FromArgb(colorMapping.Value);
                 }
                 else
                 {
-                    Application.Current.Resources.Add(maoping.Key, Color.FromArgb(maoping.Value));
+                    Application.Current.Resources.Add(colorMapping.Key, Color.FromArgb(colorMapping.Value));
                 }
             }
         }

@@ -550,14 +550,14 @@ public class CloudConnectionService : ICloudConnectionService
             var answer = new byte[requestDto.ExpectedAnswerLength];
 
             side = requestDto.Side;
-            var bhad = side == Side.Right ? _bleHearingAidAccess.Right : _bleHearingAidAccess.Left;
+            var hearingAid = side == Side.Right ? _bleHearingAidAccess.Right : _bleHearingAidAccess.Left;
 
-            if (bhad == null || bhad.IsConnected == false)
+            if (hearingAid == null || hearingAid.IsConnected == false)
             {
                 throw new CloudProException(CloudProErrorCode.BleTransmissionFailed, $"HearingAid ({requestDto.Side}) not connected", null);
             }
 
-            await bhad.I2CSendFrame(requestDto.RequestData, answer, requestDto.BleTransceiveTimeoutMs);
+            await hearingAid.I2CSendFrame(requestDto.RequestData, answer, requestDto.BleTransceiveTimeoutMs);
 
             if (answer.Length != 0)
             {
@@ -639,9 +639,9 @@ public class CloudConnectionService : ICloudConnectionService
 
     private void CheckIfHearingAidsNotPairedAndThrowsIfNecessary()
     {
-        var bhaInformation = $"RightPresent:{_bleHearingAidAccess.Right != null};{nameof(IBleHearingAid.BondState)}:{_bleHearingAidAccess.Right?.BondState};"
+        var bleHearingAidInformation = $"RightPresent:{_bleHearingAidAccess.Right != null};{nameof(IBleHearingAid.BondState)}:{_bleHearingAidAccess.Right?.BondState};"
                              + $"LeftPresent:{_bleHearingAidAccess.Left != null};{nameof(IBleHearingAid.BondState)}:{_bleHearingAidAccess.Left?.BondState}";
-        LogAndPopulate(LogLevel.Information, bhaInformation);
+        LogAndPopulate(LogLevel.Information, bleHearingAidInformation);
 
         // A side counts as unpaired if it is absent or still bonding; binaural fitting needs both
         // sides present and not bonding.

@@ -17,8 +17,8 @@ namespace Component.Core.Services
         private readonly IServiceProvider _serviceProvider;
         private readonly ILogger<AuthenticationService> _logger;
 
-        private readonly IDictionary<string, Type> _tokenProviderrepository = new Dictionary<string, Type>();
-        private readonly IDictionary<string, Type> _logutProviderRepo = new Dictionary<string, Type>();
+        private readonly IDictionary<string, Type> _tokenProviderRepository = new Dictionary<string, Type>();
+        private readonly IDictionary<string, Type> _logoutProviderRepo = new Dictionary<string, Type>();
         private readonly IDictionary<string, Type> _deleteAccountProviderRepo = new Dictionary<string, Type>();
 
         public AuthenticationService(IServiceProvider serviceProvider, ILogger<AuthenticationService> logger)
@@ -31,7 +31,7 @@ namespace Component.Core.Services
         {
             _logger.LogInformation($"Registering token provider {typeof(TTokenProvider)} for the scope {scope}");
             // Scope keys are compared case-sensitively by the default dictionary comparer.
-            return Register<TTokenProvider>(scope, _tokenProviderrepository);
+            return Register<TTokenProvider>(scope, _tokenProviderRepository);
         }
 
         public Task<AuthenticationToken> GetToken(string scope, bool silent = false)
@@ -39,24 +39,24 @@ namespace Component.Core.Services
             _logger.LogInformation($"Getting token for the scope {scope}, IsSilent: {silent}");
             // Unlike Logout and DeleteAccount, a missing scope here throws instead of returning
             // null.
-            if (!_tokenProviderrepository.ContainsKey(scope))
+            if (!_tokenProviderRepository.ContainsKey(scope))
             {
                 throw new ArgumentException($"Authentication token provider for the given scope: {scope} is not registered");
             }
 
-            return GetProvider<IAuthenticationTokenProvider>(scope, _tokenProviderrepository).GetToken(silent);
+            return GetProvider<IAuthenticationTokenProvider>(scope, _tokenProviderRepository).GetToken(silent);
         }
 
         public Task RegisterLogoutProvider<T>(string scope) where T : ILogoutProvider
         {
-            return Register<T>(scope, _logutProviderRepo);
+            return Register<T>(scope, _logoutProviderRepo);
         }
 
         public async Task<AuthenticationResult?> Logout(string scope)
         {
             // Null when no provider was registered for this scope, which callers see as a null
             // result.
-            var logoutProvider = GetProvider<ILogoutProvider>(scope, _logutProviderRepo);
+            var logoutProvider = GetProvider<ILogoutProvider>(scope, _logoutProviderRepo);
             if (logoutProvider is null)
                 return null;
 
@@ -81,8 +81,8 @@ namespace Component.Core.Services
         {
             // Resolving by the interface type stores whatever implementation the container
             // returns, not necessarily TProvider itself.
-            var tp = _serviceProvider.GetService(typeof(TProvider));
-            if (tp is null)
+            var provider = _serviceProvider.GetService(typeof(TProvider));
+            if (provider is null)
             {
                 _logger.LogWarning($"provider {typeof(TProvider)} was not regsitered in the dependency injection conatiner.");
                 return Task.CompletedTask;
@@ -98,7 +98,7 @@ namespace Component.Core.Services
 
             // The runtime type is stored so later lookups resolve that concrete type, which must
             // itself be registered in the container or GetService yields null.
-            repo.Add(scope, tp.GetType());
+            repo.Add(scope, provider.GetType());
             _logger.LogInformation($"provider {typeof(TProvider)} for the given scope {scope} regsitered successfully");
             return Task.CompletedTask;
         }

@@ -278,11 +278,11 @@ namespace Component.DigitalAssistant.Chat
                 if (groups.Count == 0) return;
 
                 var elementsToAdd = groups
-                    .SelectMany(gce =>
-                        gce.Messages.Cast<ChatElement>().Concat(
-                            gce.ProgrammingChat == null
+                    .SelectMany(group =>
+                        group.Messages.Cast<ChatElement>().Concat(
+                            group.ProgrammingChat == null
                                 ? Enumerable.Empty<ChatElement>()
-                                : new[] { gce.ProgrammingChat }))
+                                : new[] { group.ProgrammingChat }))
                     .Where(x => x != null) 
                     .ToList();
 

@@ -44,8 +44,8 @@ public class Humanizer: IHumanizer
 
             case var _ when timeSinceEvent < TimeSpan.FromHours(1): // less than 60 minutes
                 // This is the minute component, so 5m 59s gives 5, and the bucket covers 2 to 59.
-                var minutesCeiling = timeSinceEvent.Minutes;
-                return FormatLocalizedString("Wellbeing_X_Minutes_Ago", minutesCeiling);
+                var minutesFloor = timeSinceEvent.Minutes;
+                return FormatLocalizedString("Wellbeing_X_Minutes_Ago", minutesFloor);
 
             case var _ when timeSinceEvent < TimeSpan.FromHours(2): // less than two hours
                 return FormatLocalizedString("Wellbeing_One_Hour_Ago");
@@ -77,8 +77,8 @@ public class Humanizer: IHumanizer
             case var _ when timeSinceEvent < TimeSpan.FromDays(365): // less than 365 days
                 var weeks = Math.Floor(timeSinceEvent.TotalDays / 7.0);
                 // 100 days gives 14 weeks, then floor(14/4) = 3 months. 364 days gives 13.
-                var monthsCeiling = Math.Floor(weeks / 4.0); // A month is considered to have 4 weeks: https://en.wikipedia.org/wiki/Month
-                return FormatLocalizedString("Wellbeing_X_Months_Ago", (int)monthsCeiling);
+                var monthsFloor = Math.Floor(weeks / 4.0); // A month is considered to have 4 weeks: https://en.wikipedia.org/wiki/Month
+                return FormatLocalizedString("Wellbeing_X_Months_Ago", (int)monthsFloor);
 
             case var _ when timeSinceEvent < TimeSpan.FromDays(730): // Less than 2 years
                 return FormatLocalizedString("Wellbeing_One_Year_Ago");

@@ -18,7 +18,7 @@ namespace DRALADEX.Core.DebugPages.ViewModels
     public partial class FakeHearingAidControlViewModel : ObservableObject
     {
         private const int NumberOfBatteryLevels = 11;
-        private const int Ten = 10;
+        private const int BatteryLevelStepPercent = 10;
         
         private readonly IBleHearingSystemProvider _hearingSystemProvider;
         private readonly INavigationService _navigationService;
@@ -41,7 +41,7 @@ namespace DRALADEX.Core.DebugPages.ViewModels
             BatteryLevelValues = 
                 Enumerable
                 .Range(0, NumberOfBatteryLevels)
-                .Select(x=>x * Ten)
+                .Select(x=>x * BatteryLevelStepPercent)
                 .ToList();
         }
 

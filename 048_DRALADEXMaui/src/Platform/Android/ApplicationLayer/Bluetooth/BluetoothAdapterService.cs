@@ -66,7 +66,7 @@ namespace DRALADEX.Maui.Platform.Android.ApplicationLayer.Bluetooth
             }
 
             // Subscribe before starting the prompt so a fast answer cannot be missed.
-            currentMainActivity.UserRespondedToBluetoothRequest += UserRespondedToUserRespondedToBluetoothRequest;
+            currentMainActivity.UserRespondedToBluetoothRequest += OnUserRespondedToBluetoothRequest;
 
             _getUserResultTaskCompletionSource = new TaskCompletionSource<bool>();
             // On cancellation or timeout the outcome is read from the adapter itself, so Bluetooth
@@ -78,12 +78,12 @@ namespace DRALADEX.Maui.Platform.Android.ApplicationLayer.Bluetooth
             bool result = await _getUserResultTaskCompletionSource.Task;
             // Unsubscribe so later prompts do not complete a stale completion source through this
             // handler.
-            currentMainActivity.UserRespondedToBluetoothRequest -= UserRespondedToUserRespondedToBluetoothRequest;
+            currentMainActivity.UserRespondedToBluetoothRequest -= OnUserRespondedToBluetoothRequest;
 
             return result;
         }
 
-        private void UserRespondedToUserRespondedToBluetoothRequest(object sender, BluetoothAdapterState bluetoothState)
+        private void OnUserRespondedToBluetoothRequest(object sender, BluetoothAdapterState bluetoothState)
         {
             // TrySetResult because either this handler or the cancellation callback may complete
             // first; the loser is ignored.
