@@ -429,7 +429,7 @@ namespace DRALADEX.Maui
 
         private static void RegisterDataSenderClasses(IServiceCollection serviceCollection)
         {
-            serviceCollection.AddSingleton<IStorageService, DataSenderDBStorageService>();
+            serviceCollection.AddSingleton<IStorageService, DataSenderDbStorageService>();
             serviceCollection.AddSingleton<IDataSenderConstraintValidator, DataSenderConstraintValidator>();
         }
 
@@ -837,7 +837,7 @@ namespace DRALADEX.Maui
             serviceCollection.AddSingleton<ISendLogFeature, SendLogFeature>();
             serviceCollection.AddSingleton<IAttachmentCreator, ZipFileAttachmentCreator>();
 
-            serviceCollection.AddSingleton<IChatLocalDataManager, ChatLocalDataManger>();
+            serviceCollection.AddSingleton<IChatLocalDataManager, ChatLocalDataManager>();
             serviceCollection.AddSingleton<IDbUpdateService, DbUpdateService>();
             serviceCollection.AddSingleton<ITableFactory, TableFactory>();
             serviceCollection.AddSingleton<ConfigurationTable>();
