@@ -54,7 +54,7 @@ public class ActivityDistributionTimeProvider : IActivityDistributionTimeProvide
 
         // Packets numbered 1 are counted as restarts. The remaining available minutes are shared
         // out among them.
-        var numFit1Packets = packets.Count(p => p.PacketNumber == 1);
+        var numFit1Packets = packets.Count(p => p.PacketNumber == FitbitConstants.PacketNumberForFirstPacket);
         if (numFit1Packets == 0)
         {
             return TimeSpan.Zero;

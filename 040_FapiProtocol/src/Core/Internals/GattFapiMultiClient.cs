@@ -497,7 +497,7 @@ namespace FapiProtocol.Core.Internals
             try
             {
                 var responsePayload = new byte[response.Length - HeaderLength];
-                Array.Copy(response, 4, responsePayload, 0, responsePayload.Length);
+                Array.Copy(response, HeaderLength, responsePayload, 0, responsePayload.Length);
                 // Joins any stored fragment payload in front of this payload, then clears the
                 // stored fragment for the next request.
                 var responseData = new byte[_fapiResponseFragment.Length + responsePayload.Length];
@@ -529,7 +529,7 @@ namespace FapiProtocol.Core.Internals
             try
             {
                 var responsePayload = new byte[response.Length - HeaderLength];
-                Array.Copy(response, 4, responsePayload, 0, responsePayload.Length);
+                Array.Copy(response, HeaderLength, responsePayload, 0, responsePayload.Length);
                 // Holds only one fragment, and a later fragment replaces it. This matches
                 // MaxFapiPayloadFragmentation of 2.
                 _fapiResponseFragment = responsePayload;
@@ -636,7 +636,7 @@ namespace FapiProtocol.Core.Internals
                 return;
             }
 
-            if (!CheckReceivedRandomNumber(BitConverter.ToUInt32(response, 4)))
+            if (!CheckReceivedRandomNumber(BitConverter.ToUInt32(response, HeaderLength)))
             {
                 Log.Error($"[{_randomIdentifier}] Check for random number was not successful. ", _fapiMessenger.ToString());
                 return;
