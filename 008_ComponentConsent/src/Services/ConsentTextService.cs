@@ -146,8 +146,7 @@ namespace Component.Consent.Services
         public async Task<IEnumerable<string>> GetAllSupportedLanguages(string featurekey)
         {
             var langauges= await GetAllOperationalConsentLanguages();
-            var result = langauges.Select(x => x.TwoLetterISOLanguageName);
-            return result;
+            return langauges.Select(x => x.TwoLetterISOLanguageName);
         }
 
         public async Task<LegalTextElement> GetDataCollectionConsentText(string featurekey, CultureInfo cultureInfo)
@@ -188,8 +187,7 @@ namespace Component.Consent.Services
                     // The English fallback is returned without the Digital Assistant placeholder
                     // replacement, so its "{0}" stays in the text, and it is null if the response
                     // has no "en" element.
-                    var englishVersion = response.LegalTextElements().FirstOrDefault(x => x.Language == "en");
-                    return englishVersion;
+                    return response.LegalTextElements().FirstOrDefault(x => x.Language == "en");
                 }
             }
 

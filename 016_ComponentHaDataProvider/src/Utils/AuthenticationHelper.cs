@@ -30,9 +30,7 @@ namespace Component.HaDataProvider.Utils
             // The user name and password are joined with a colon and Base64 encoded as UTF-8,
             // giving the "Basic <value>" header form.
             var encodedToken = Convert.ToBase64String(Encoding.UTF8.GetBytes(token));
-            var basicAuthToken = $"Basic {encodedToken}";
-
-            return basicAuthToken;
+            return $"Basic {encodedToken}";
         }
     }
 }

@@ -228,7 +228,7 @@ internal class ProgramListingViewModel : BaseViewModel, INavigable, INavigableTo
     {
         if (programListModel is null ||
             programListModel.Program is null ||
-            (object)_selectedProgram == programListModel)
+            _selectedProgram == programListModel)
         {
             return;
         }

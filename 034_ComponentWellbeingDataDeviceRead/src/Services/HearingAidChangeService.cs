@@ -29,7 +29,7 @@ namespace Component.Wellbeing.Data.DeviceReadout.Services
             // this is a first use, not a change.
             FitbitPackage lastPacket = await _fitbitPackageRepository.GetLastPackage(System.TimeZoneInfo.Local);
 
-            return (object)lastPacket != null && lastPacket.HearingAidSerialNumber != newSerialNumber;
+            return lastPacket != null && lastPacket.HearingAidSerialNumber != newSerialNumber;
 
         }
     }

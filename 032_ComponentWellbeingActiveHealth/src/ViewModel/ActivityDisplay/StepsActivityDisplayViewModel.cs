@@ -50,6 +50,6 @@ public class StepsActivityDisplayViewModel : ActivitySumDisplayViewModel<int>
     {
         // Values up to 9999 stay plain, for example "9999". From 10000 on, the current culture's
         // group separator is added, for example "12,345" in en-US.
-        return activity > 9999 ? $"{(int)activity:N0}" : activity.ToString(CultureInfo.InvariantCulture);
+        return activity > 9999 ? $"{activity:N0}" : activity.ToString(CultureInfo.InvariantCulture);
     }
 }
