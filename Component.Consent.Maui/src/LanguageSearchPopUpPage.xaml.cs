@@ -5,7 +5,7 @@ namespace Component.Consent.Maui.Views;
 
 /// <summary>
 /// The language search popup: the current language, a search field and the languages to pick
-/// from; its binding context is the <see cref="ViewModels.LangauageSearchViewModel"/> that the
+/// from; its binding context is the <see cref="ViewModels.LanguageSearchViewModel"/> that the
 /// language row hands in.
 /// </summary>
 [ExcludeFromCodeCoverage]

@@ -48,7 +48,7 @@ public static class Startup
         services.AddTransient<DataCollectionViewModel>();
         services.AddTransient<OperationalConsentSetupViewModel>();
         services.AddTransient<GeneralConsentViewModel>();
-        services.AddTransient<LangauageSearchViewModel>();
+        services.AddTransient<LanguageSearchViewModel>();
         services.AddTransient<WebViewPopUpPageViewModel>();
         services.AddTransient<FeaturePrivacySettingsViewModel>();
         services.AddTransient(provider => new ConsentManagementSettingsPageViewModel(provider.GetRequiredService<ConfigurationRepository>(),

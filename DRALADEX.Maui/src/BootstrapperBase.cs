@@ -127,7 +127,7 @@ using DRALADEX.Core.ViewModels.Settings.Version;
 using DRALADEX.Core.ViewModels.Settings.Wellbeing;
 using DRALADEX.Core.ViewModels.Setup;
 using DRALADEX.Core.ViewModels.Toolbar;
-using DRALADEX.Core.ViewModels.UserStatisficationPopup;
+using DRALADEX.Core.ViewModels.UserSatisfactionPopup;
 using DRALADEX.Core.ViewModels.Utilities;
 using DRALADEX.Core.ViewModels.Widgets;
 using DRALADEX.Core.Views.ActiveHealth;
@@ -892,7 +892,7 @@ namespace DRALADEX.Maui
             serviceCollection.AddSingleton(_ => Browser.Default);
             serviceCollection.AddTransient<IDraladexConsentManager, TelecareConsentDeletionSafeGuardService>();
             serviceCollection.AddTransient<TelecareActivationProvider>();
-            serviceCollection.AddTransient<DigitalAssitantActivationProvider>();
+            serviceCollection.AddTransient<DigitalAssistantActivationProvider>();
             serviceCollection.AddSingleton<DigitalAssistantNavigator>();
             // The navigator and helper interfaces share one DigitalAssistantNavigator instance.
             serviceCollection.AddSingleton<IDigitalAssistantNavigator>(sp =>

@@ -283,12 +283,12 @@ public class ConsentViewsTests(StartedApp app)
     /// <summary>
     /// Taps the language row as a finger does and returns the search popup that it opens.
     /// </summary>
-    private async Task<LangauageSearchViewModel> TapForLanguageSearchAsync(LanguageSelectionView languageRow)
+    private async Task<LanguageSearchViewModel> TapForLanguageSearchAsync(LanguageSelectionView languageRow)
     {
         await Ui(() => typeof(TapGestureRecognizer).GetMethod("SendTapped", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
             .Invoke(languageRow.GestureRecognizers.OfType<TapGestureRecognizer>().Single(), [languageRow, null]));
         await StartedApp.WaitAsync(() => Task.FromResult(MopupService.Instance.PopupStack.Count == 1));
-        return (LangauageSearchViewModel)MopupService.Instance.PopupStack.Single().BindingContext;
+        return (LanguageSearchViewModel)MopupService.Instance.PopupStack.Single().BindingContext;
     }
 
     private static WebNavigatingEventArgs Navigate(WebView webView, string url)

@@ -95,7 +95,7 @@ public partial class LanguageSelectionView : ContentView
 		{
 			isLanguageTapped = true;
 			var popupNavigation = Startup.ServiceProvider.GetService<IPopupNavigationService>();
-			var searchPopup = Startup.ServiceProvider.GetService<LangauageSearchViewModel>();			
+			var searchPopup = Startup.ServiceProvider.GetService<LanguageSearchViewModel>();			
 			// Languages and FilteredLanguages start as the same collection, so removing the
 			// current language below also removes it from Languages. A null Languages gives an
 			// empty list.
@@ -136,7 +136,7 @@ public partial class LanguageSelectionView : ContentView
 	/// </summary>
 	private void SearchViewModel_PropertyChanged(object? sender, PropertyChangedEventArgs e)
 	{
-		if (sender is LangauageSearchViewModel searchViewModel && e.PropertyName == nameof(searchViewModel.SelectedLanguage))
+		if (sender is LanguageSearchViewModel searchViewModel && e.PropertyName == nameof(searchViewModel.SelectedLanguage))
 		{
 			// Writing the two-way property passes the choice back to the host; the label is set
 			// directly as well.

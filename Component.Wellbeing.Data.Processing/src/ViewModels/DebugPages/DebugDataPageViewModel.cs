@@ -29,7 +29,7 @@ public class DebugDataPageViewModel : INotifyPropertyChanged
     }
 
     public IAsyncCommand AddOldDataCommand { get; private set; }
-    public IAsyncCommand CheckOldestFidbitFetchDateCommand { get; private set; }
+    public IAsyncCommand CheckOldestFitbitFetchDateCommand { get; private set; }
 
     public DebugDataPageViewModel(IFitbitPackageRepository fitbitPackageRepository)
     {
@@ -41,20 +41,20 @@ public class DebugDataPageViewModel : INotifyPropertyChanged
             await AddDebugData();
         });
 
-        CheckOldestFidbitFetchDateCommand = new AsyncCommand(async _ =>
+        CheckOldestFitbitFetchDateCommand = new AsyncCommand(async _ =>
         {
 
-            await CheckOldestFidbitFetchDate();
+            await CheckOldestFitbitFetchDate();
         });
     }
 
     public void Initialize()
     {
         // The command's lambda ignores its parameter, so passing null is fine.
-        CheckOldestFidbitFetchDateCommand.Execute(null);
+        CheckOldestFitbitFetchDateCommand.Execute(null);
     }
 
-    public async Task CheckOldestFidbitFetchDate()
+    public async Task CheckOldestFitbitFetchDate()
     {
         var packages = await _fitbitPackageRepository.GetAll(TimeZoneInfo.Local);
         // Ascending FetchTime puts the oldest first. An empty result gives null, which shows "No
@@ -107,7 +107,7 @@ public class DebugDataPageViewModel : INotifyPropertyChanged
         await _fitbitPackageRepository.SaveAll(debugData);
         // Refresh only after SaveAll completes, so the shown date can include the samples just
         // stored, one of which may now be the oldest.
-        await CheckOldestFidbitFetchDate();
+        await CheckOldestFitbitFetchDate();
     }
 
     #region NotifyPropertyChanged

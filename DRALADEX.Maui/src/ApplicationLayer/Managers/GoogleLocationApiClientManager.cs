@@ -2,7 +2,7 @@ using System;
 using System.Threading.Tasks;
 using Android.Gms.Common.Apis;
 using Android.Gms.Location;
-using DRALADEX.Maui.ApplicationLayer.Uitilities;
+using DRALADEX.Maui.ApplicationLayer.Utilities;
 
 namespace DRALADEX.Maui.ApplicationLayer.Managers
 {

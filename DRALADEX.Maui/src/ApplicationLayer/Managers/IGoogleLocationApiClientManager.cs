@@ -1,4 +1,4 @@
-using DRALADEX.Maui.ApplicationLayer.Uitilities;
+using DRALADEX.Maui.ApplicationLayer.Utilities;
 using System;
 using System.Threading.Tasks;
 

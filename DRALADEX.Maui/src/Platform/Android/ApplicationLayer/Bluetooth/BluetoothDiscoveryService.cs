@@ -10,7 +10,7 @@ using Android.Gms.Common.Apis;
 using Android.Gms.Location;
 using Android.OS;
 using DRALADEX.Maui.ApplicationLayer.Managers;
-using DRALADEX.Maui.ApplicationLayer.Uitilities;
+using DRALADEX.Maui.ApplicationLayer.Utilities;
 using Component.Branding.Abstractions;
 using Component.Branding.Abstractions.Constants;
 using Component.Branding.Abstractions.Enums;

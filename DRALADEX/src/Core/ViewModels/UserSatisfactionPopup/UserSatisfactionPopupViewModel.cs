@@ -1,6 +1,6 @@
 using DRALADEX.Navigation.MVVM;
 
-namespace DRALADEX.Core.ViewModels.UserStatisficationPopup;
+namespace DRALADEX.Core.ViewModels.UserSatisfactionPopup;
 
 /// <summary>
 /// View model of the UserSatisfactionPopup page.

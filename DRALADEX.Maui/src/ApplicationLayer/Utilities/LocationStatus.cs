@@ -1,6 +1,6 @@
 using Android.App;
 
-namespace DRALADEX.Maui.ApplicationLayer.Uitilities
+namespace DRALADEX.Maui.ApplicationLayer.Utilities
 {
     /// <summary>
     /// Unknown is the zero value, so a default LocationStatus means the status has not been

@@ -11,7 +11,7 @@ namespace Component.Consent.ViewModels;
 /// The language search popup: the languages offered, the current one shown apart, and the one the
 /// user picks as <see cref="BaseConsentViewModel{T}.SelectedLanguage"/>, which closes the popup.
 /// </summary>
-public class LangauageSearchViewModel : BaseConsentViewModel<LangauageSearchViewModel>
+public class LanguageSearchViewModel : BaseConsentViewModel<LanguageSearchViewModel>
 {
     private readonly IPopupNavigationService _popupNavigationService;
     private ObservableCollection<CultureInfo> _filteredLanguages;
@@ -19,7 +19,7 @@ public class LangauageSearchViewModel : BaseConsentViewModel<LangauageSearchView
     private string _englishLangauge;
     private string _searchText;
 
-    public LangauageSearchViewModel(ILogger<LangauageSearchViewModel> logger, IPopupNavigationService popupNavigationService) : base(logger)
+    public LanguageSearchViewModel(ILogger<LanguageSearchViewModel> logger, IPopupNavigationService popupNavigationService) : base(logger)
     {
         _popupNavigationService = popupNavigationService;
     }

@@ -1,6 +1,6 @@
 using Android.Gms.Location;
 
-namespace DRALADEX.Maui.ApplicationLayer.Uitilities;
+namespace DRALADEX.Maui.ApplicationLayer.Utilities;
 
 /// <summary>
 /// The answer of the location settings check.
