@@ -51,9 +51,8 @@ public class ActiveHealthTests(StartedApp app) : IAsyncLifetime
         goal.TargetSettingsPopupViewModel.SelectedItem = "8000";
         await goal.TargetSettingsPopupViewModel.SaveCommand.ExecuteAsync(null);
 
-        Assert.Equal(8000, await Configuration.GetConfiguration(ConfigurationKeys.StepCounterTargetSettings));
-        Assert.Equal(8000, goal.Target);
-        await StartedApp.WaitAsync(() => Task.FromResult(goal.CircularProgressChartViewModel.CurrentProgress == 50));
+        await StartedApp.WaitAsync(async () => await Configuration.GetConfiguration(ConfigurationKeys.StepCounterTargetSettings) == 8000);
+        await StartedApp.WaitAsync(() => Task.FromResult(goal.Target == 8000 && goal.CircularProgressChartViewModel.CurrentProgress == 50));
     }
 
     [Fact]

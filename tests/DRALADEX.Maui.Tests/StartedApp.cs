@@ -78,16 +78,17 @@ public sealed class StartedApp : IAsyncLifetime
     }
 
     /// <summary>
-    /// Waits until the condition holds, and fails the test when it does not in time.
+    /// Waits until the condition holds, and fails the test when it does not in time; a condition that held is not asked again.
     /// </summary>
     public static async Task WaitAsync(Func<Task<bool>> condition)
     {
-        for (var attempt = 0; attempt < 400 && !await condition(); attempt++)
+        var held = false;
+        for (var attempt = 0; attempt < 400 && !(held = await condition()); attempt++)
         {
             await Task.Delay(50);
         }
 
-        Assert.True(await condition());
+        Assert.True(held);
     }
 }
 

@@ -111,17 +111,19 @@ public class FakeHearingAidsTests(StartedApp app)
         var fake = BasicLocator.CurrentBasic.Resolve<IBleHearingSystemProvider>().BleHearingSystem;
         var control = (await OpenAsync()).HearingAidControl;
         var batteryRight = control.SelectedBatteryPercentageRight;
+        var written = batteryRight == 30 ? 40 : 30;
         try
         {
             await app.Platform.MainThread.InvokeOnMainThreadAsync(() =>
             {
                 control.SelectedConnectionStatusLeft = nameof(ConnectionStatus.Disconnected);
-                control.SelectedBatteryPercentageRight = batteryRight == 30 ? 40 : 30;
+                control.SelectedBatteryPercentageRight = written;
             });
 
             Assert.Equal((ConnectionStatus.Disconnected, ConnectionStatus.Connected), (fake.DeviceState().GetConnectionStatus(Side.Left), fake.DeviceState().GetConnectionStatus(Side.Right)));
             Assert.Equal(nameof(ConnectionStatus.Disconnected), control.SelectedConnectionStatusLeft);
-            await StartedApp.WaitAsync(async () => (await fake.GetExtension<IBatteryExtension>().GetBatteryLevelAsync(Side.Right, CancellationToken.None)).Percentage == control.SelectedBatteryPercentageRight);
+            await StartedApp.WaitAsync(async () => (await fake.GetExtension<IBatteryExtension>().GetBatteryLevelAsync(Side.Right, CancellationToken.None)).Percentage == written);
+            Assert.Equal(written, control.SelectedBatteryPercentageRight);
             Assert.NotEqual(control.SelectedBatteryPercentageRight, control.SelectedBatteryPercentageLeft);
         }
         finally
