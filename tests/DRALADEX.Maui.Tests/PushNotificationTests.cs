@@ -1,5 +1,6 @@
 using Android.Content;
 using Component.Contracts;
+using Component.Telecare.Chat.ViewModels;
 using DRALADEX.Core.Models;
 using DRALADEX.Core.Services.Utilities;
 using DRALADEX.Maui.Services.PushNotification;
@@ -40,8 +41,15 @@ public class PushNotificationTests(StartedApp app)
     [Fact]
     public async Task ChatAndLessonsNotificationTaps_HandedToTheActivity_OpenTheChatAndTheLessons()
     {
-        await TapOpensAsync<Component.Telecare.Chat.Maui.Views.AudiologistView>("Chat", "A new message.");
-        await TapOpensAsync<Component.Telecare.Lessons.MAUI.Views.HearingLessonsPage>("LessonReset", "New lessons to read.");
+        // The chat has opened once it scrolls to its last message; only then does it listen for new ones, so
+        // leaving it earlier would leave it listening.
+        var chat = BasicLocator.CurrentBasic.Resolve<AudiologistViewModel>();
+        var chatOpened = false;
+        void Opened() => chatOpened = true;
+        chat.UpdateChatView += Opened;
+        await TapOpensAsync<Component.Telecare.Chat.Maui.Views.AudiologistView>("Chat", "A new message.", () => chatOpened);
+        chat.UpdateChatView -= Opened;
+        await TapOpensAsync<Component.Telecare.Lessons.MAUI.Views.HearingLessonsPage>("LessonReset", "New lessons to read.", () => true);
     }
 
     [Fact]
@@ -67,9 +75,10 @@ public class PushNotificationTests(StartedApp app)
     }
 
     /// <summary>
-    /// Delivers a push of the type, taps its notification and waits for the page it opens; then back home.
+    /// Delivers a push of the type, taps its notification and waits for the page it opens; once the page has
+    /// opened, back home.
     /// </summary>
-    private async Task TapOpensAsync<TPage>(string type, string body) where TPage : Microsoft.Maui.Controls.Page
+    private async Task TapOpensAsync<TPage>(string type, string body, Func<bool> opened) where TPage : Microsoft.Maui.Controls.Page
     {
         await app.WaitForPageAsync<Views.Home.HomePage>();
         Deliver(type, JsonConvert.SerializeObject(new Dictionary<string, string> { ["title"] = type, ["body"] = body }));
@@ -78,6 +87,7 @@ public class PushNotificationTests(StartedApp app)
         await app.Platform.MainThread.InvokeOnMainThreadAsync(() => app.Platform.Activity.DeliverNewIntent(notification.ContentIntent.Intent));
 
         await app.WaitForPageAsync<TPage>();
+        await StartedApp.WaitAsync(() => Task.FromResult(opened()));
         await app.Platform.MainThread.InvokeOnMainThreadAsync(() => BasicLocator.CurrentBasic.Resolve<INavigationService>().GoBackAsync());
         await app.WaitForPageAsync<Views.Home.HomePage>();
     }
