@@ -103,8 +103,8 @@ namespace Component.DigitalAssistant.Chat
 
             await _digitalAssistantPopupHelper.ShowActionAlertWithMenuIcons(settingsMenuRowItems, async (selection) =>
             {
-                // Unlike OpenSettingsActionSheet, a selection that fails the parse leaves the menu
-                // locked, since the only unlock sits inside this branch.
+                // As in OpenSettingsActionSheet, a negative selection fails the uint parse and
+                // skips to the unlock below, so a cancelled sheet still releases the lock.
                 if (uint.TryParse(selection.ToString(), out _))
                 {
                     if (selection < 0 || selection >= _menuEntries.Count)
@@ -134,9 +134,8 @@ namespace Component.DigitalAssistant.Chat
                     }
 
                     if (menuActionSuccess) await RestartChatIfNecessary(currentEntry);
-
-                    UnlockSettingsMenu();
                 }
+                UnlockSettingsMenu();
             }, _localizationService.GetLocalizedString(LocalizationKeys.Settings));
         }
 
