@@ -65,10 +65,8 @@ public class FakeDigitalAssistantExtensionTests : IClassFixture<SimulatedHearing
     }
 
     [Fact]
-    public async Task SetActorSettings_OverridesOnlyTheGivenSettings_MappingOffsetBandsByNumber()
+    public async Task SetActorSettings_OverridesOnlyTheGivenSettings_MappingOffsetBandsByNumber_EvenBeforeTheSideIsRead()
     {
-        var context = await DigitalAssistant.GetContextInformationAsync(Side.Right, 1, None);
-
         Assert.True(await DigitalAssistant.SetActorSettingsAsync(new ActorSettings
         {
             NaturalFocusStrength = "Step02",
@@ -79,6 +77,7 @@ public class FakeDigitalAssistantExtensionTests : IClassFixture<SimulatedHearing
             },
             Sbss = new Sbss { Telephone = new SbssStreamingSettings { MicAttenuation = 2 } }
         }, Side.Right, None));
+        var context = await DigitalAssistant.GetContextInformationAsync(Side.Right, 1, None);
 
         Assert.Equal(("Step02", "Set3"), (context.NaturalFocusStrengthPreset, context.OvdStrength));
         Assert.Equal(12, context.CbfsGainOffsetsCar[ClassBasedFrequencyBands.Band03]);

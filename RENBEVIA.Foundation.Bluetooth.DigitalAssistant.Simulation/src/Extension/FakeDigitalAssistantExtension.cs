@@ -33,8 +33,8 @@ internal class FakeDigitalAssistantExtension : IDigitalAssistantExtension
     private readonly IDigitalAssistantRepository _repository;
 
     /// <summary>
-    /// Stays null until GetContextInformationAsync is first called for the left side;
-    /// SetActorSettingsAsync dereferences it, so that call must come first.
+    /// Stays null until GetContextInformationAsync or SetActorSettingsAsync is first called for the
+    /// left side.
     /// </summary>
     private FakeDaContextDto _leftContextDto;
 
@@ -287,21 +287,22 @@ internal class FakeDigitalAssistantExtension : IDigitalAssistantExtension
     /// <returns>
     /// A <see cref="bool"/> value indicating whether the operation succeeded.
     /// </returns>
-    public Task<bool> SetActorSettingsAsync(
+    public async Task<bool> SetActorSettingsAsync(
         ActorSettings actorSettings, Side side, CancellationToken cancellationToken)
     {
-        // The context for the side must already exist, which only happens after a
-        // GetContextInformationAsync call for that side; otherwise a NullReferenceException is
-        // thrown.
+        // A side whose context has not been read yet gets it built first, as
+        // GetContextInformationAsync does.
         switch (side)
         {
             case Side.Left:
                 // Settings are applied only to the cached context object; nothing is written to
                 // the repository.
+                if (_leftContextDto == null) await GetContextInformationAsync(side, 0, cancellationToken);
                 _leftContextDto.ApplyActorSettings(actorSettings);
                 break;
             
             case Side.Right:
+                if (_rightContextDto == null) await GetContextInformationAsync(side, 0, cancellationToken);
                 _rightContextDto.ApplyActorSettings(actorSettings);
                 break;
 
@@ -309,8 +310,8 @@ internal class FakeDigitalAssistantExtension : IDigitalAssistantExtension
                 throw new InvalidSideException(side);
         }
 
-        // Reports success whenever the side is valid and its context exists.
-        return Task.FromResult(true);
+        // Reports success whenever the side is valid.
+        return true;
     }
 
     /// <summary>
