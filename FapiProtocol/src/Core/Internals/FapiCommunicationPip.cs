@@ -213,10 +213,11 @@ namespace FapiProtocol.Core.Internals
             }
             finally
             {
-                ReleaseFapiSemaphore(nameof(SendRequestAsync));
-                // A new completion source after every request, whether it passed or failed, so the
-                // next request never sees an already completed one.
+                // A new completion source after every request, whether it passed or failed, and
+                // before the semaphore lets the next request in, so it never sees an already
+                // completed one.
                 _responseTcs = new TaskCompletionSource<byte[]>();
+                ReleaseFapiSemaphore(nameof(SendRequestAsync));
             }
         }
 
