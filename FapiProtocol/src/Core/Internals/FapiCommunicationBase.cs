@@ -118,9 +118,9 @@ internal abstract class FapiCommunicationBase : IFapiCommunication
 		}
 
 		await WaitAuthenticationSemaphore(cancellationToken);
-		InitFapiServiceParameters();
 		try
 		{
+			InitFapiServiceParameters();
 			byte[] byteRequest = null;
 			var authenticateRequest = ProtocolFunction.Authentication(
 				ServiceArgs.CertificateProvider,
