@@ -57,9 +57,9 @@ namespace Component.Telecare.Connection.Services
             }
             catch (Exception)
             {
-                // An exception produces null content with state Ok, so callers must check the
-                // content for null and not rely on the state alone.
-                result = new PracticeInfoWrapper(null, HttpOperationResultState.Ok, "");
+                // An exception produces null content with state UnknownError, as the HTTP manager
+                // reports a request that throws.
+                result = new PracticeInfoWrapper(null, HttpOperationResultState.UnknownError, "");
             }
 
             return result;
