@@ -371,6 +371,9 @@ namespace Component.Telecare.DailySatisfaction.ViewModels
         private void SaveUserOptionSelection()
         {
             _satisfactionResponse.QuestionAnswerResponses ??= new List<QuestionAnswerResponse>();
+            // A Finish tapped again after a failed post answers the same question again, so its
+            // earlier answer is replaced.
+            _satisfactionResponse.QuestionAnswerResponses.RemoveAll(answer => answer.QuestionId == QuestionID);
             _satisfactionResponse.QuestionAnswerResponses.Add(new QuestionAnswerResponse { OptionId = _selectedItem!.OptionId, QuestionId = QuestionID });
         }
     }
