@@ -67,8 +67,9 @@ namespace Component.CloudProMobile.SignalRClient.Services
                 _hubWrapper.SubscribeToError(OnHubError);
                 _hubProxy = _hubWrapper.CreateHubProxy(_settings.HubName);
                 // SignalRHubConnectionTimeout is in milliseconds. When it elapses without an ack,
-                // the wait below ends with false and does not throw.
-                CancellationTokenSource connectCancelToken = new CancellationTokenSource(settings.SignalRHubConnectionTimeout);
+                // the wait below ends with false and does not throw. The source is disposed however
+                // this attempt ends, so its timer cannot complete a later attempt's wait.
+                using CancellationTokenSource connectCancelToken = new CancellationTokenSource(settings.SignalRHubConnectionTimeout);
                 connectCancelToken.Token.Register(() =>
                 {
                     if (!_registeredToHubTsc.Task.IsCompleted) _registeredToHubTsc.TrySetResult(false);
@@ -77,7 +78,6 @@ namespace Component.CloudProMobile.SignalRClient.Services
                 // registers the client, and can complete the wait.
                 await _hubWrapper.Start();
                 var result = await _registeredToHubTsc.Task;
-                connectCancelToken.Dispose();
                 LogAndPopulate(LogLevel.Information, "END", new Dictionary<string, string> { { "Result", result.ToString() } });
                 return result;
             }
