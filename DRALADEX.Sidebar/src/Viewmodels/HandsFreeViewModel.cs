@@ -95,6 +95,7 @@ public class HandsFreeViewModel : ObservableObject, INavigableTo, INavigableFrom
                               LocalizationKeys.HandsFreeSpeakerOnlyInfo,
                               HandsFreeSpeakerOnly)
         };
+        OnPropertyChanged(nameof(HandsFreeModeList));
     }
 
     private HandsFreeModel GetHandsFreeModel(HandsFreeState handsFreeState,
