@@ -17,10 +17,7 @@ public class GattRequestTests
     public async Task DataLoggingReadout_LeavesTheGattClientAsOneProgrammingRequest_AndTheDevicesAnswerCompletesIt()
     {
         var device = new Device();
-        var argsFactory = new FapiAccessoryArgsFactory(new FapiAccessoryProvider(new CommHiAnalyzer()),
-            new EcdsaCalculation(), new DiffieHellmanCalculation(), new HmacCalculation());
-        var client = new FapiCommunicationFactory(argsFactory, new FapiSettingViewerFactory(null, new FapiErrorCodeParser()))
-            .CreateGattClient(device, [1, 2, 3, 4]);
+        var client = GattClient(device);
         var counter = new TaskCompletionSource<int>();
         client.TransactionCounterChanged += (_, e) => counter.TrySetResult(e.TransactionCounter);
         var request = new DataLoggingRequest(NullLogger<DataLoggingRequest>.Instance)
@@ -43,10 +40,7 @@ public class GattRequestTests
     public async Task SessionClosedByTheDevice_AfterAClosingWithoutSession_IsReopened()
     {
         var device = new Device();
-        var argsFactory = new FapiAccessoryArgsFactory(new FapiAccessoryProvider(new CommHiAnalyzer()),
-            new EcdsaCalculation(), new DiffieHellmanCalculation(), new HmacCalculation());
-        var client = new FapiCommunicationFactory(argsFactory, new FapiSettingViewerFactory(null, new FapiErrorCodeParser()))
-            .CreateGattClient(device, [1, 2, 3, 4]);
+        var client = GattClient(device);
         var counter = new TaskCompletionSource<int>();
         client.TransactionCounterChanged += (_, e) => counter.TrySetResult(e.TransactionCounter);
 
@@ -57,6 +51,28 @@ public class GattRequestTests
         // The reopen's first programming request (protocol version) is answered with the device's counter.
         Assert.Equal(0x1234, await counter.Task.WaitAsync(TimeSpan.FromSeconds(5)));
         Assert.Equal([(byte)RequestCode.CreateSession, 0, 0, 0, 1, 2, 3, 4], device.Received[1]);
+    }
+
+    [Fact]
+    public async Task Close_TheDeviceDoesNotTake_IsReportedAsFailed()
+    {
+        var device = new Device();
+        var client = GattClient(device);
+        var request = new DataLoggingRequest(NullLogger<DataLoggingRequest>.Instance)
+            .GetRequest([new FapiContract(Datalogging.Id, 16, 2)], new FapiRequestGeneratorFactory());
+        Assert.True(await client.OpenSessionAsync(default));
+        Assert.True(await client.SendRequestAsync(request, default));
+
+        Assert.False(await client.CloseConnectionAsync(default));
+        Assert.Equal((byte)RequestCode.CloseSession, device.Received[^1][0]);
+    }
+
+    private static IFapiCommunication GattClient(Device device)
+    {
+        var argsFactory = new FapiAccessoryArgsFactory(new FapiAccessoryProvider(new CommHiAnalyzer()),
+            new EcdsaCalculation(), new DiffieHellmanCalculation(), new HmacCalculation());
+        return new FapiCommunicationFactory(argsFactory, new FapiSettingViewerFactory(null, new FapiErrorCodeParser()))
+            .CreateGattClient(device, [1, 2, 3, 4]);
     }
 
     private sealed class Device : IFapiMessenger
@@ -84,7 +100,8 @@ public class GattRequestTests
                 _answer(this, [(byte)ResponseCode.ProgrammingResponse, Token, 0x34, 0x12]);
             }
 
-            return Task.FromResult(true);
+            // A close request does not get through to it.
+            return Task.FromResult(data[0] != (byte)RequestCode.CloseSession);
         }
 
         public Task<bool> StartUpdatesAsync(EventHandler<byte[]> handler, CancellationToken cancellationToken)

@@ -82,7 +82,13 @@ namespace FapiProtocol.Core.Internals
             try
             {
                 Log.Message($"[{_randomIdentifier}] Closing FAPI connection.", _fapiMessenger.ToString());
-                await SendCloseSessionRequest(cancellationToken);
+                // A close the device did not confirm leaves its session open, so the client keeps
+                // its state and reports the failure.
+                if (!await SendCloseSessionRequest(cancellationToken))
+                {
+                    return false;
+                }
+
                 await StopFapiResponses(cancellationToken);
 
                 // Clears the key, protocol version and contracts so the next open discovers and
